@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using TorbeRo.Client.IO;
+using DavService.DAL;
+
+internal class ResourceRouter
+{
+    private static StorageSettings mSFactory;
+    private static string mBasePath;
+    private static string mUserName;
+    private static string mPassword;
+    /// <summary>
+    /// 构造函数，初始化配置信息
+    /// </summary>
+    static ResourceRouter()
+    {
+        // The static constructor applies these proxy settings once, before any member of this
+        // class is first used, so every later storage call goes out through the configured proxy.
+        ProxyConfiguration proxy = AppEnvironment.A().a().Proxy;
+        proxy.a(true);
+        proxy.A(true);
+        proxy.A(ResourceStrings.DavConstants.o());
+        proxy.A(8080);
+        proxy.B(true);
+        proxy.a(ResourceStrings.DavConstants.P());
+        proxy.b(ResourceStrings.DavConstants.p());
+        proxy.E();
+    }
+    public static StorageSettings GetServer()
+    {
+        // The settings object is built once from whatever base path, user name and password are
+        // set at that moment. Calling the setters later does not change the cached instance.
+        if (mSFactory == null)
+        {
+            mSFactory = new StorageSettings();
+            mSFactory.SetAccessKey(GetBasePath());
+            mSFactory.AwsSecret = GetUserName();
+            mSFactory.CreateFolder(GetPassword());
+        }
+        return mSFactory;
+    }
+    public static IResource CreateResourceAt(Uri accountUri, DavItem hz, bool iz)
+    {
+        Uri newAccountUri = new Uri(accountUri, hz.b() + ResourceStrings.DavConstants.M());
+        return ResourceFromBucket(newAccountUri, hz, iz);
+    }
+    public static string GetBasePath()
+    {
+        return mBasePath;
+    }
+    public static void SetBasePath(string value)
+    {
+        mBasePath = value;
+    }
+    public static string GetUserName()
+    {
+        return mUserName;
+    }
+    public static void SetUserName(string value)
+    {
+        mUserName = value;
+    }
+    public static string GetPassword()
+    {
+        return mPassword;
+    }
+    public static void SetPassword(string value)
+    {
+        mPassword = value;
+    }
+
+    //根据url获得file或者dir的方法
+    private static DavItem FromUri(DavItem currentVirtualDir, string path, out bool isObjestExist)
+    {
+        // The first segment is looked up at this level. The rest is joined again and handed to the
+        // next recursion level, where it is split on '/' once more.
+        List<string> kt = new List<string>(path.Split('/'));
+        isObjestExist = true;
+        DavItem[] ku;
+
+        // If a non-collection is reached while segments remain, that item is returned and the
+        // leftover segments are ignored.
+        if (currentVirtualDir is DavCollection)
+        {
+            ku = (currentVirtualDir as DavCollection).b(kt[0]);
+        }
+        else
+        {
+            return currentVirtualDir;
+        }
+        // When no child matches, the flag is set to false and the result of C for the segment is
+        // returned, so callers can still build a resource for a path that does not exist.
+        if (ku.Length == 0)
+        {
+            isObjestExist = false;
+            return (currentVirtualDir as DavCollection).C(kt[0]);
+        }
+        // If several children match the segment, only the first one is used.
+        DavItem currentOb = ku[0];
+        if (kt.Count == 1)
+            return currentOb;
+        kt.RemoveAt(0);
+        DavItem retobj = FromUri(currentOb, string.Join(ResourceStrings.DavConstants.M(), kt.ToArray()), out isObjestExist);
+        return retobj;
+
+    }
+    public static IResource GetResource(Uri uri)
+    {
+        ResourcePath uriObject = ResourcePath.Parse(uri);
+        bool isObjectExist = true;
+        // If the URI cannot be parsed, the request maps to the bucket named by the password value.
+        if (uriObject == null)
+        {
+            return ResourceFromBucket(uri, GetServer().FindBucket(GetPassword()), false);
+        }
+        // The path is lowercased before lookup, so items are always searched by their lowercase
+        // path.
+        string cute = uriObject.GetFullPath().ToLower();
+        DavItem fristOb = null;
+
+        // Paths containing the separator are walked from the root bucket. A single-segment path is
+        // looked up directly as a bucket name.
+        if (cute.Contains(ResourceStrings.DavConstants.M()))
+        {
+            DavCollection rootWh = GetServer().FindBucket(GetPassword());
+            fristOb = FromUri(rootWh, cute.Trim('/'), out isObjectExist);
+        }
+        else
+        {
+            fristOb = GetServer().FindBucket(cute);
+        }
+        return CreateResourceAt(uri, fristOb, isObjectExist);
+    }
+
+    private static IResource ResourceFromBucket(Uri uri, DavItem fz, bool iz)
+    {
+        IResource rsouce = null;
+        // A null item still yields an UnknownResource rather than null, so callers never have to
+        // check for a null resource.
+        if (fz == null)
+        {
+            return new UnknownResource(fz, uri);
+        }
+        switch (fz.F())
+        {
+            case ObjectType.Root:
+                rsouce = new RootCollectionResource(fz, uri);
+                break;
+            case ObjectType.File:
+                // A file becomes a FileResource if it was found by path or if f() holds on it.
+                // Otherwise it is reported as unknown.
+                if (iz)
+                {
+                    rsouce = new FileResource(fz, uri);
+                }
+                else if (fz.f())
+                {
+                   rsouce= new FileResource(fz,uri);
+                }
+                else
+                {
+                    rsouce = new UnknownResource(fz, uri);
+                }
+                break;
+            case ObjectType.Bucket:
+                rsouce = new CollectionResource2(fz, uri);
+                break;
+             default :
+                rsouce = new UnknownResource(fz, uri);
+                break;
+        }
+        return rsouce;
+    }
+   
+
+    public static void WriteRange(long contentLength, ResourceBase resource, Stream contentStream)
+    {
+        if (resource.StorageItem is ContentResource)
+        {
+            (resource.StorageItem as ContentResource).A(contentStream, contentLength);
+        }
+        
+    }
+    public static bool DeleteResource(ResourceBase resource, ref ICollection<DeleteStatus> dse)
+    {
+        try
+        {
+            // Items that are not ContentResource are not deleted, yet the method still reports
+            // success.
+            if (resource.StorageItem is ContentResource)
+            {
+                ((DavItem)(resource.StorageItem as ContentResource)).c();//执行删除操作
+            }
+            return true;
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+    }
+    public static void ReleaseResource(ResourceBase resource)
+    {
+        
+    }
+   
+}

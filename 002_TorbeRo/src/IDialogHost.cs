@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+internal interface IDialogHost
+{
+    string Caption { get; set; }
+    bool IsVisible { get; }
+    /// <summary>
+    /// Write-only; the dialog receives starting values but never hands them back.
+    /// </summary>
+    BucketItem2 Defaults { set; }
+    CloudAccount Owner { get; set; }
+    DialogResult ShowDialog(IWin32Window owner);
+}

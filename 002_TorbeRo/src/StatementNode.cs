@@ -1,0 +1,187 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using TorbeRo.Explorer.Console.PolicyEditor;
+using TextData;
+using IAM = TorbeRo.Explorer.Console.IAM;
+using Properties = TorbeRo.Explorer.Console.Properties;
+
+/// <summary>
+/// Tree node for one policy statement: shows the effect, and has actions, optional principal,
+/// resource and condition children.
+/// </summary>
+public class StatementNode : PolicyNode
+{
+    private PolicyDocument policy;
+    private bool useActions = true;
+    private readonly PolicyNode addNode = new PolicyNode { Text = StringTable.CachedString45(), ImageIndex = 2, SelectedImageIndex = 2 };
+    private readonly ActionsNode actionsNode = new ActionsNode();
+    public bool ShowPrincipal;
+
+    public PolicyDocument Editor
+    {
+        get { return policy; }
+        set { policy = value; }
+    }
+
+    public override NodeTag Profile
+    {
+        get { return base.Profile; }
+        set
+        {
+            base.Profile = value;
+            // Only the first assignment of a profile with no bum list decides the mode; a
+            // non-empty buN then means the node shows excluded actions.
+            if (profile.bum == null)
+            {
+                if (profile.buN != null && profile.buN.Count > 0)
+                {
+                    useActions = false;
+                }
+                // Both lists are made non-null so the actions child and the dialog never see null.
+                profile.bum = new List<string>();
+                if (profile.buN == null)
+                {
+                    profile.buN = new List<string>();
+                }
+            }
+            RefreshText();
+            actionsNode.Editor = editor;
+            if (useActions)
+            {
+                actionsNode.ActionNames = profile.bum;
+            }
+            else
+            {
+                actionsNode.ActionNames = profile.buN;
+            }
+            Nodes.Add(actionsNode);
+            // ShowPrincipal must be set before Profile, since the principal child is only added
+            // here.
+            if (ShowPrincipal)
+            {
+                var principalNode = new PrincipalNode();
+                principalNode.Editor = editor;
+                principalNode.Profile = profile;
+                Nodes.Add(principalNode);
+                principalNode.ExpandProgrammatically();
+            }
+            var resourceNode = new ResourceNode();
+            resourceNode.Editor = editor;
+            resourceNode.Profile = profile;
+            Nodes.Add(resourceNode);
+            resourceNode.ExpandProgrammatically();
+            var rootNode = new PolicyRootNode();
+            rootNode.Editor = editor;
+            rootNode.Profile = profile;
+            Nodes.Add(rootNode);
+            rootNode.ExpandProgrammatically();
+        }
+    }
+
+    protected override void RefreshText()
+    {
+        // Excluded-action mode appends the "all except" suffix to the effect text.
+        Text = IAM.PolicyEditor.A(profile.bul);
+        if (!useActions)
+        {
+            Text += Properties.Resources.strAllExcept;
+        }
+    }
+
+    public override void ShowAddNode(object sender, TreeViewEventArgs e)
+    {
+        ImageIndex = 1;
+        SelectedImageIndex = 1;
+        TreeView.Nodes.Insert(Index + 1, addNode);
+    }
+
+    public override void HideAddNode(object sender, TreeViewEventArgs e)
+    {
+        ImageIndex = 3;
+        SelectedImageIndex = 3;
+        addNode.Remove();
+    }
+
+    public override void HandleMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+    {
+        var effect = profile.bul;
+        // Any effect other than Deny becomes Deny, so a click toggles between the two.
+        if (effect == qH.Deny)
+        {
+            profile.bul = qH.Allow;
+        }
+        else
+        {
+            profile.bul = qH.Deny;
+        }
+        RefreshText();
+    }
+
+    public override void RefreshParents()
+    {
+        // Removes the statement from the policy first, then the add node if it is showing, then
+        // this node.
+        policy.bui.Remove(profile);
+        if (IsExpanded)
+        {
+            addNode.Remove();
+        }
+        Remove();
+    }
+
+    public void ExpandProgrammatically()
+    {
+        // Nodes without a principal use the advanced picker.
+        SelectActions dialog = ShowPrincipal ? new SelectActions() : new SelectActionsAdvanced();
+        List<string> names = null;
+        names = useActions ? profile.bum : profile.buN;
+        if (names.Count < 1)
+        {
+            // An empty list is passed as null so the dialog starts with nothing selected.
+            dialog.CoQ = null;
+        }
+        else
+        {
+            var pairs = new List<NamePair>();
+            foreach (var name in names)
+            {
+                pairs.Add(SelectActions.A(name));
+            }
+            dialog.CoQ = pairs;
+        }
+        dialog.A(useActions);
+        if (dialog.ShowDialog(editor) == DialogResult.OK)
+        {
+            if (profile.bum == null)
+            {
+                profile.bum = new List<string>();
+            }
+            if (profile.buN == null)
+            {
+                profile.buN = new List<string>();
+            }
+            // The dialog may switch between listed and excluded actions; both lists are cleared
+            // and only the chosen one is refilled, so they never both hold entries.
+            useActions = dialog.A();
+            profile.bum.Clear();
+            profile.buN.Clear();
+            var selected = dialog.CoQ;
+            if (selected != null && selected.Count > 0)
+            {
+                foreach (var pair in selected)
+                {
+                    if (useActions)
+                    {
+                        profile.bum.Add(pair.SecondaryName);
+                    }
+                    else
+                    {
+                        profile.buN.Add(pair.SecondaryName);
+                    }
+                }
+            }
+            actionsNode.ActionNames = useActions ? profile.bum : profile.buN;
+            RefreshText();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Reflection;
+using TorbeRo.Client.Command;
+
+namespace TorbeRo.GDocsClient.Command
+{
+    [Obfuscation]
+    public class CommandGDocsUploadChunk : UploadCommand
+    {
+        public CommandGDocsUploadChunk(StorageItem source, IStorageFolder destination, GDocsUpload paraemters)
+            : base(source, destination, paraemters)
+        {
+
+        }
+        public GDocsUpload Parameters
+        {
+            get { return (GDocsUpload)base.Parameters; }
+        }
+    }
+}
