@@ -8,7 +8,7 @@ namespace TextData
 	/// not change how any of the table's data is stored.
 	/// </summary>
 	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-internal class StringTable
+internal partial class StringTable
 	{
 		/// <summary>
 		/// Must be assigned before any accessor runs, or decoding throws. The last range (offset
