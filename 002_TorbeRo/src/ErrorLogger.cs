@@ -9,7 +9,8 @@ internal static class ErrorLogger
     /// <summary>
     /// The suffix on each wrapper name gives its shape, the same for every level. 7 is a plain
     /// message, 6 is a message with an exception, 2 is a format with a params array, 5, 4 and 3 are
-    /// a format with one, two or three arguments, and 8 is a format with an IFormatProvider. Every
+    /// a format with one, two or three arguments, and 8 is a format with an IFormatProvider. A
+    /// wrapper that callers call by another name carries that name instead. Every
     /// wrapper writes through the single logger returned here. Callers check the IsXxxEnabled
     /// properties before building a costly message, since the wrapper's arguments are evaluated
     /// even when that level is off.
@@ -52,7 +53,7 @@ internal static class ErrorLogger
     /// </summary>
     /// <param name="format">Logging message template</param>
     /// <param name="arg">Logging message item</param>
-    public static void Debug5(String format, Object arg) { logger.DebugFormat(format, arg); }
+    public static void WriteLine(String format, Object arg) { logger.DebugFormat(format, arg); }
     
     /// <summary>
     /// Writes debug log with formatting
@@ -97,7 +98,7 @@ internal static class ErrorLogger
     /// </summary>
     /// <param name="format">Logging message template</param>
     /// <param name="args">Logging message item</param>
-    public static void Info2(String format, params object[] args) { logger.InfoFormat(format, args); }
+    public static void Info(String format, params object[] args) { logger.InfoFormat(format, args); }
     
     /// <summary>
     /// Writes info log with formatting
@@ -112,7 +113,7 @@ internal static class ErrorLogger
     /// <param name="format">Logging message template</param>
     /// <param name="arg0">Logging message item 1</param>
     /// <param name="arg1">Logging message item 2</param>
-    public static void Info4(String format, Object arg0, Object arg1) { logger.InfoFormat(format, arg0, arg1); }
+    public static void TraceInformation(String format, Object arg0, Object arg1) { logger.InfoFormat(format, arg0, arg1); }
     /// <summary>
     /// Writes info log with formatting
     /// </summary>
@@ -134,21 +135,21 @@ internal static class ErrorLogger
     /// Writes warn log
     /// </summary>
     /// <param name="message">Logging message item</param>
-    public static void Warn7(Object message) { logger.Warn(message); }
+    public static void Warn(Object message) { logger.Warn(message); }
     
     /// <summary>
     /// Writes warn log with exception
     /// </summary>
     /// <param name="message">Logging message item</param>
     /// <param name="exception">Exception item</param>
-    public static void Warn6(Object message, Exception exception) { logger.Warn(message, exception); }
+    public static void Warn(Object message, Exception exception) { logger.Warn(message, exception); }
 
     /// <summary>
     /// Writes warn log with formatting
     /// </summary>
     /// <param name="format">Logging message template</param>
     /// <param name="args">Logging message item</param>
-    public static void Warn2(String format, params object[] args) { logger.WarnFormat(format, args); }
+    public static void Warning(String format, params object[] args) { logger.WarnFormat(format, args); }
     
     /// <summary>
     /// Writes warn log with formatting
@@ -199,7 +200,7 @@ internal static class ErrorLogger
     /// </summary>
     /// <param name="format">Logging message template</param>
     /// <param name="args">Logging message item</param>
-    public static void Error2(String format, params object[] args) { logger.ErrorFormat(format, args); }
+    public static void Error(String format, params object[] args) { logger.ErrorFormat(format, args); }
     
     /// <summary>
     /// Writes error log with formatting
@@ -244,7 +245,7 @@ internal static class ErrorLogger
     /// </summary>
     /// <param name="message">Logging message item</param>
     /// <param name="exception">Exception item</param>
-    public static void Fatal6(Object message, Exception exception) { logger.Fatal(message, exception); }
+    public static void Fatal(Object message, Exception exception) { logger.Fatal(message, exception); }
     
     /// <summary>
     /// Writes fatal log with formatting
@@ -286,6 +287,28 @@ internal static class ErrorLogger
     public static void Fatal8(IFormatProvider provider, String format, params object[] args) { logger.FatalFormat(provider, format, args); }
     
     
+    /// <summary>
+    /// Further names the callers use. a, A, b and B follow the level order Debug, Info, Warn, Error.
+    /// </summary>
+    public static void Error(String message, Exception exception) { logger.Error(message, exception); }
+    public static void ErrorFormat(String format, Object arg) { logger.ErrorFormat(format, arg); }
+    public static void ErrorException(Object message, Exception exception) { logger.Error(message, exception); }
+    public static void ErrorWithException(Object message, Exception exception) { logger.Error(message, exception); }
+    public static void LogError(Object message, Exception exception) { logger.Error(message, exception); }
+    public static void WriteError(Object message, Exception exception) { logger.Error(message, exception); }
+    public static void TraceError(Object message) { logger.Error(message); }
+    public static void Trace(Object message) { logger.Debug(message); }
+    public static void WriteDebug(Object message) { logger.Debug(message); }
+    public static void WriteInfo(Object message) { logger.Info(message); }
+    public static void Log(Object message) { logger.Info(message); }
+    public static void a(Object message) { logger.Debug(message); }
+    public static void a(String format, Object arg) { logger.DebugFormat(format, arg); }
+    public static void A(Object message) { logger.Info(message); }
+    public static void A(String format, Object arg0, Object arg1) { logger.InfoFormat(format, arg0, arg1); }
+    public static void B(Object message) { logger.Warn(message); }
+    public static void B(Object message, Exception exception) { logger.Warn(message, exception); }
+    public static void b(Object message) { logger.Error(message); }
+    public static void b(Object message, Exception exception) { logger.Error(message, exception); }
     #endregion
 
     /// <summary>
