@@ -431,15 +431,15 @@ namespace TorbeRo.Explorer.Console.Properties {
             }
         }
         
-        internal static string strAutomaticallyGeneratedByCloudberryExplorer {
+        internal static string strAutomaticallyGeneratedByTordafenExplorer {
             get {
-                return ResourceManager.GetString("strAutomaticallyGeneratedByCloudberryExplorer", resourceCulture);
+                return ResourceManager.GetString("strAutomaticallyGeneratedByTordafenExplorer", resourceCulture);
             }
         }
         
-        internal static string strAutomaticallyGeneratedByCloudberryExplorerForBucket {
+        internal static string strAutomaticallyGeneratedByTordafenExplorerForBucket {
             get {
-                return ResourceManager.GetString("strAutomaticallyGeneratedByCloudberryExplorerForBucket", resourceCulture);
+                return ResourceManager.GetString("strAutomaticallyGeneratedByTordafenExplorerForBucket", resourceCulture);
             }
         }
         

@@ -435,7 +435,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to This wizard allow you to update existing Manifest files to use new closest AWS S3 source region. Select manifest files, specify new AWS S3 source region and press Finish to save selected updated manifest files. All manifest and containing data must be uploaded to Aws S3 bucket located in selected AWS S3 source region..
+        ///   Looks up a localized string similar to This wizard allow you to update existing Manifest files to use new closest AWS S3 source region. Select manifest files, specify new AWS S3 source region and press Finish to save selected updated manifest files. All manifest and containing data must be uploaded to Aws S3 bucket located in selected AWS region..
         /// </summary>
         internal static string strImportExportWizard_Welcome_UpdateDescription {
             get {
@@ -498,7 +498,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to days in.
+        ///   Looks up a localized string similar to in {0} days.
         /// </summary>
         internal static string strInDays {
             get {
@@ -777,7 +777,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to You can use,facebook,twitter,google,github,yahoo account to authorize on &lt;a href=&quot;https://github.com/&quot;&gt;http://s3stat.com&lt;/a&gt;.
+        ///   Looks up a localized string similar to http://s3stat.com/?bucket={0}&amp;distribution={1}.
         /// </summary>
         internal static string strLinkSignUpS3StatCloudFront {
             get {
@@ -885,7 +885,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ApplyAcl failed with error {0} for object {1}.
+        ///   Looks up a localized string similar to ApplyAcl failed for object {0}.
         /// </summary>
         internal static string strLogApplyAclFail {
             get {
@@ -930,7 +930,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Proxy is applied.
+        ///   Looks up a localized string similar to Proxy is applied: address {0}, user {1}, password {2}.
         /// </summary>
         internal static string strLogApplyProxy {
             get {
@@ -1155,7 +1155,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Starting listing bucket &quot;{0}&quot; with starting object &quot;{1}&quot;.
+        ///   Looks up a localized string similar to Starting listing bucket &quot;{0}&quot;.
         /// </summary>
         internal static string strLogListingBucket {
             get {
@@ -1173,7 +1173,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Load Application Settings.
+        ///   Looks up a localized string similar to Load application settings from {0}.
         /// </summary>
         internal static string strLogLoadAppSettings {
             get {
@@ -1272,7 +1272,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Received {0} elements.
+        ///   Looks up a localized string similar to Received {0} elements from {1}.
         /// </summary>
         internal static string strLogReceivedElements {
             get {
@@ -1299,7 +1299,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Logs are downloaded to {0}.
+        ///   Looks up a localized string similar to Logs are downloaded.
         /// </summary>
         internal static string strLogsAreDownloaded {
             get {
@@ -1308,7 +1308,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Save Application Settings.
+        ///   Looks up a localized string similar to Save application settings to {0}.
         /// </summary>
         internal static string strLogSaveAppSettings {
             get {
@@ -1335,7 +1335,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Show retrieving data.
+        ///   Looks up a localized string similar to Show retrieving data: {0}.
         /// </summary>
         internal static string strLogShowRetrievingData {
             get {
@@ -1605,7 +1605,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to New Account.
+        ///   Looks up a localized string similar to New {0} Account.
         /// </summary>
         internal static string strNewAccount {
             get {
@@ -1708,7 +1708,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to New Account.
+        ///   Looks up a localized string similar to New {0} Account.
         /// </summary>
         internal static string strNewStorageAccount {
             get {
@@ -1798,7 +1798,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Load {0} log files.
+        ///   Looks up a localized string similar to Loaded {0} of {1} log files.
         /// </summary>
         internal static string strNLogFilesLoaded {
             get {
