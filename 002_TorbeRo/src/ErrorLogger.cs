@@ -301,6 +301,8 @@ internal static class ErrorLogger
     public static void WriteDebug(Object message) { logger.Debug(message); }
     public static void WriteInfo(Object message) { logger.Info(message); }
     public static void Log(Object message) { logger.Info(message); }
+    public static void Log(Object message, Exception exception) { logger.Error(message, exception); }
+    public static void structuredLog(Object message) { logger.Debug(message); }
     public static void a(Object message) { logger.Debug(message); }
     public static void a(String format, Object arg) { logger.DebugFormat(format, arg); }
     public static void A(Object message) { logger.Info(message); }
