@@ -25,6 +25,7 @@ public class AppInfo : LogImpl
         s_file.AppendToFile = true;
         s_file.RollingStyle = RollingFileAppender.RollingMode.Size;
         s_events.Layout = layout;
+        s_events.Fix = FixFlags.Partial;
         s_hierarchy.Root.AddAppender(s_events);
         s_hierarchy.Configured = true;
     }
