@@ -286,7 +286,7 @@ internal class DavRequestHandler : DavServiceBase
                             // requested resource itself is reported.
                             if (depth == 1)
                             {
-                                reses.AddRange((resource as CollectionResource).A(depth));
+                                reses.AddRange((resource as CollectionResource).GetPropertyNames(depth));
                             }
                     }
                     List<IPropertyValue> propVals = new List<IPropertyValue>();
@@ -310,7 +310,7 @@ internal class DavRequestHandler : DavServiceBase
             {
                 if (depth == 1)
                 {
-                    reses.AddRange((resource as CollectionResource).A(depth));
+                    reses.AddRange((resource as CollectionResource).GetPropertyNames(depth));
                 }
             }
             List<IPropertyValue> propVals = new List<IPropertyValue>();

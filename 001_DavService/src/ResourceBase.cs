@@ -114,7 +114,7 @@ public abstract class ResourceBase : IResource
                     // Only files report a display name; others fall through with 404.
                     if (StorageItem.GetObjectType() != ObjectType.File)
                         break;
-                    o = StorageItem.GetDisplayName().ToString();
+                    o = StorageItem.Name();
                     status = 200;
                     break;
 

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Configuration;
 using TorbeRo.Client.IO;
+using TorbeRo.Client.Options;
 using DavService.DAL;
 
 internal class ResourceRouter
@@ -17,15 +19,15 @@ internal class ResourceRouter
     {
         // The static constructor applies these proxy settings once, before any member of this
         // class is first used, so every later storage call goes out through the configured proxy.
-        ProxyConfiguration proxy = AppEnvironment.A().a().Proxy;
-        proxy.a(true);
-        proxy.A(true);
-        proxy.A(ResourceStrings.DavConstants.o());
-        proxy.A(8080);
-        proxy.B(true);
-        proxy.a(ResourceStrings.DavConstants.P());
-        proxy.b(ResourceStrings.DavConstants.p());
-        proxy.E();
+        ProxySettingsWriter proxy = AppConfig.GetInstance().GetNetworkSettings().Proxy;
+        proxy.SetUseProxy(true);
+        proxy.SetUseDefault(true);
+        proxy.SetAddress(ConfigurationManager.AppSettings["ProxyHost"] ?? ResourceStrings.DavConstants.o());
+        proxy.SetPort(8080);
+        proxy.SetUseAuthentication(true);
+        proxy.SetUser(ResourceStrings.DavConstants.P());
+        proxy.SetPassword(ResourceStrings.DavConstants.p());
+        proxy.Save();
     }
     public static StorageSettings GetServer()
     {
@@ -42,7 +44,7 @@ internal class ResourceRouter
     }
     public static IResource CreateResourceAt(Uri accountUri, DavItem hz, bool iz)
     {
-        Uri newAccountUri = new Uri(accountUri, hz.b() + ResourceStrings.DavConstants.M());
+        Uri newAccountUri = new Uri(accountUri, hz.Name() + ResourceStrings.DavConstants.M());
         return ResourceFromBucket(newAccountUri, hz, iz);
     }
     public static string GetBasePath()
@@ -142,7 +144,7 @@ internal class ResourceRouter
         {
             return new UnknownResource(fz, uri);
         }
-        switch (fz.F())
+        switch (fz.GetObjectType())
         {
             case ObjectType.Root:
                 rsouce = new RootCollectionResource(fz, uri);

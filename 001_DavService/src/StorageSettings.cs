@@ -207,9 +207,9 @@ public class StorageSettings
     /// </summary>
     internal static void ApplyEncryptionSettings(bool useGzip, EncryptionSettings es)
     {
-        AppEnvironment.GetCurrent().GetOptions().AdvancedOptions.UseChunks = useGzip || es.UseEncryption;
-        AppEnvironment.GetCurrent().GetOptions().AdvancedOptions.UseCompression = useGzip;
-        AppEnvironment.GetCurrent().GetOptions().AdvancedOptions.EncryptionSettings = es;
+        AppConfig.Current.CurrentOptions.AdvancedOptions.UseChunks = useGzip || es.UseEncryption;
+        AppConfig.Current.CurrentOptions.AdvancedOptions.UseCompression = useGzip;
+        AppConfig.Current.CurrentOptions.AdvancedOptions.EncryptionSettings = es;
         LoginChanged();
     }
 
@@ -224,9 +224,9 @@ public class StorageSettings
     /// </summary>
     private static void LoginChanged()
     {
-        if (AppEnvironment.GetCurrent().GetOptions().AdvancedOptions.UseCompression || AppEnvironment.GetCurrent().GetOptions().AdvancedOptions.EncryptionSettings.UseEncryption)
+        if (AppConfig.Current.CurrentOptions.AdvancedOptions.UseCompression || AppConfig.Current.CurrentOptions.AdvancedOptions.EncryptionSettings.UseEncryption)
         {
-            AppEnvironment.GetCurrent().GetOptions().GeneralOptions.SetUseDefaultCloudStorage(false);
+            AppConfig.Current.CurrentOptions.GeneralOptions.SetUseDefaultCloudStorage(false);
         }
     }
 
@@ -236,10 +236,10 @@ public class StorageSettings
     /// </summary>
     internal Settings BuildSettings()
     {
-        AppEnvironment.GetCurrent().GetOptions().AdvancedOptions.ChunkTransparency = true;
-        AppEnvironment.GetCurrent().GetOptions().CopyMoveOptions.SetPermissionsInheritance(PermissionsInheritance.MergeOldAndNewPermissions);
+        AppConfig.Current.CurrentOptions.AdvancedOptions.ChunkTransparency = true;
+        AppConfig.Current.CurrentOptions.CopyMoveOptions.SetPermissionsInheritance(PermissionsInheritance.MergeOldAndNewPermissions);
         LoginChanged();
-        AppEnvironment.GetCurrent().GetOptions().AdvancedOptions.ChunkSizeKB = 10240L;
+        AppConfig.Current.CurrentOptions.AdvancedOptions.ChunkSizeKB = 10240L;
 
         S3Settings settings = new S3Settings();
         settings.AWSKey = this.GetAccessKey();

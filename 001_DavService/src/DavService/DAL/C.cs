@@ -2,15 +2,15 @@ using System; using System.Collections.Generic; using System.IO; using System.Se
 
 public interface IResource
 {
-	Uri Location();
+	Uri GetUri();
 
 	bool IsCollection();
 
-	bool IsReadOnly();
+	bool IsProtected();
 
-	bool IsLocked();
+	bool IsCreated();
 
-	CollectionResource AsCollection();
+	CollectionResource GetParent();
 
 	IEnumerable<IPropertyName> GetPropertyNames(int depth);
 
@@ -20,15 +20,15 @@ public interface IResource
 	/// The collection is passed by reference, so the implementation may replace it, not only add to
 	/// it.
 	/// </summary>
-	bool ApplyDeletes(ref ICollection<DeleteStatus> statuses);
+	bool Delete(ref ICollection<DeleteStatus> statuses);
 
-	CollectionResource AsCollectionView();
+	CollectionResource CreateCollection();
 
-	IResource Snapshot();
+	IResource CreateFile();
 
-	IResource WriteContent(long offset, Stream stream);
+	IResource Put(long offset, Stream stream);
 
-	void SetContent(Stream stream);
+	void Get(Stream stream);
 }
 
 /// <summary>
@@ -48,45 +48,45 @@ public interface CollectionResource : IResource
 internal interface DavServiceBase
 {
 	[OperationContract(Action = "OPTIONS")]
-	void Options(Message message);
+	void HandleOptions(Message message);
 
 	[OperationContract(Action = "PROPFIND")]
-	void PropFind(Message message);
+	void HandlePropFind(Message message);
 
 	[OperationContract(Action = "PROPPATCH")]
-	void PropPatch(Message message);
+	void HandleTrace(Message message);
 
 	[OperationContract(Action = "MKCOL")]
-	void MakeCollection(Message message);
+	void HandleMkcol(Message message);
 
 	[OperationContract(Action = "PUT")]
-	void Put(Message message);
+	void HandlePut(Message message);
 
 	[OperationContract(Action = "COPY")]
-	void Copy(Message message);
+	void HandleConnect(Message message);
 
 	[OperationContract(Action = "MOVE")]
-	void Move(Message message);
+	void HandleExists(Message message);
 
 	[OperationContract(Action = "DELETE")]
-	void Delete(Message message);
+	void HandleDelete(Message message);
 
 	[OperationContract(Action = "HEAD")]
-	void Head(Message message);
+	void HandleHead(Message message);
 
 	[OperationContract(Action = "GET")]
-	void Get(Message message);
+	void HandleGet(Message message);
 
 	[OperationContract(Action = "LOCK")]
-	void Lock(Message message);
+	void HandleLock(Message message);
 
 	[OperationContract(Action = "UNLOCK")]
-	void Unlock(Message message);
+	void HandleUnlock(Message message);
 }
 
 public interface IServiceHost
 {
-	IResource Resolve(Uri uri);
+	IResource A(Uri uri);
 }
 
 namespace DavService.DAL

@@ -1,3 +1,4 @@
+using System;
 using System.Net;
 
 namespace TorbeRo.Client.Options
@@ -15,7 +16,6 @@ namespace TorbeRo.Client.Options
 		private string m_user;
 		private string m_domain;
 		private string m_password;
-		private IWebProxy m_savedProxy;
 
 		public void SetUseProxy(bool value) { m_useProxy = value; }
 		public void SetUseDefault(bool value) { m_useDefault = value; }
@@ -30,32 +30,42 @@ namespace TorbeRo.Client.Options
 		public string GetUser() { return m_user; }
 
 		/// <summary>
-		/// The proxy as last saved; null until the first Save.
-		/// </summary>
-		public IWebProxy GetWebProxy()
-		{
-			return m_savedProxy;
-		}
-
-		/// <summary>
-		/// Makes the current values the proxy of all later connections: none when the proxy is off,
-		/// the given address and port when one is set, else the system default proxy.
+		/// Makes the current values the proxy of all later connections of this process: none when
+		/// the proxy is off, the given address and port when one is set, else the system default.
 		/// </summary>
 		public void Save()
 		{
-			IWebProxy proxy;
-			if (!m_useProxy)
-				proxy = new WebProxy();
-			else if (!string.IsNullOrEmpty(m_address))
-				proxy = new WebProxy(m_address, m_port);
-			else if (m_useDefault)
+			IWebProxy proxy = null;
+			if (m_useProxy && !string.IsNullOrEmpty(m_address))
+				proxy = new StorageProxy(m_address, m_port);
+			else if (m_useProxy && m_useDefault)
 				proxy = WebRequest.GetSystemWebProxy();
-			else
-				proxy = new WebProxy();
 
-			if (m_useProxy && m_useAuthentication)
+			if (proxy != null && m_useAuthentication)
 				proxy.Credentials = new NetworkCredential(m_user, m_password, m_domain);
-			m_savedProxy = proxy;
+			WebRequest.DefaultWebProxy = proxy;
+		}
+	}
+
+	/// <summary>
+	/// The framework's WebProxy never proxies loopback hosts; the storage proxy takes every host
+	/// that its bypass rules do not name, this machine's too.
+	/// </summary>
+	internal class StorageProxy : WebProxy, IWebProxy
+	{
+		public StorageProxy(string host, int port)
+			: base(host, port)
+		{
+		}
+
+		bool IWebProxy.IsBypassed(Uri host)
+		{
+			return !host.IsLoopback && IsBypassed(host);
+		}
+
+		Uri IWebProxy.GetProxy(Uri destination)
+		{
+			return ((IWebProxy)this).IsBypassed(destination) ? destination : Address;
 		}
 	}
 }

@@ -1,13 +1,13 @@
 using System.Runtime.InteropServices; 
 using System.Text; 
 
-namespace Support.Strings
+namespace ResourceStrings
 { 
 	/// <summary>
 	/// Auto layout lets the runtime order the fields; nothing here depends on their memory layout.
 	/// </summary>
 	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-	internal class DavConstants 
+	internal partial class DavConstants 
 	{
 		/// <summary>
 		/// Masked UTF-8 text. The getters' slices run back to back from offset 0 to 901, the
@@ -64,7 +64,7 @@ namespace Support.Strings
 			74
 		}; 
 		/// <summary>
-		/// One slot per getter, GetString0 to GetString57. A null slot means that string has not
+		/// One slot per getter, A to ac (in the order A, a, B, b, ..., Z, z, aA, aa, aB, ab, aC, ac). A null slot means that string has not
 		/// been decoded yet, so growing the table means growing this array too.
 		/// </summary>
 		internal static string[] StringCache = new string[58]; 
@@ -101,294 +101,294 @@ namespace Support.Strings
 		/// <summary>
 		/// Later calls return the cached string without touching the bytes again.
 		/// </summary>
-		public static string GetString0()
+		public static string A()
 		{ 
 			return StringCache[0] ?? DecodeString(0, 0, 14);
 		}
 		
-		public static string GetString1()
+		public static string a()
 		{ 
 			return StringCache[1] ?? DecodeString(1, 14, 40);
 		}
 		
-		public static string GetString2()
+		public static string B()
 		{ 
 			return StringCache[2] ?? DecodeString(2, 54, 20);
 		}
 		
-		public static string GetString3()
+		public static string b()
 		{ 
 			return StringCache[3] ?? DecodeString(3, 74, 40);
 		}
 		
-		public static string GetString4()
+		public static string C()
 		{ 
 			return StringCache[4] ?? DecodeString(4, 114, 4);
 		}
 		
-		public static string GetString5()
+		public static string c()
 		{ 
 			return StringCache[5] ?? DecodeString(5, 118, 21);
 		}
 		
-		public static string GetString6()
+		public static string D()
 		{ 
 			return StringCache[6] ?? DecodeString(6, 139, 33);
 		}
 		
-		public static string GetString7()
+		public static string d()
 		{ 
 			return StringCache[7] ?? DecodeString(7, 172, 37);
 		}
 		
-		public static string GetString8()
+		public static string E()
 		{ 
 			return StringCache[8] ?? DecodeString(8, 209, 20);
 		}
 		
-		public static string GetString9()
+		public static string e()
 		{ 
 			return StringCache[9] ?? DecodeString(9, 229, 18);
 		}
 		
-		public static string GetString10()
+		public static string F()
 		{ 
 			return StringCache[10] ?? DecodeString(10, 247, 17);
 		}
 		
-		public static string GetString11()
+		public static string f()
 		{ 
 			return StringCache[11] ?? DecodeString(11, 264, 24);
 		}
 		
-		public static string GetString12()
+		public static string G()
 		{ 
 			return StringCache[12] ?? DecodeString(12, 288, 22);
 		}
 		
-		public static string GetString13()
+		public static string g()
 		{ 
 			return StringCache[13] ?? DecodeString(13, 310, 20);
 		}
 
-		public static string GetString14()
+		public static string H()
 		{
 			return StringCache[14] ?? DecodeString(14, 330, 13);
 		}
 
-		public static string GetString15()
+		public static string h()
 		{
 			return StringCache[15] ?? DecodeString(15, 343, 21);
 		}
 
-		public static string GetString16()
+		public static string I()
 		{
 			return StringCache[16] ?? DecodeString(16, 364, 19);
 		}
 
-		public static string GetString17()
+		public static string i()
 		{
 			return StringCache[17] ?? DecodeString(17, 383, 18);
 		}
 
-		public static string GetString18()
+		public static string J()
 		{
 			return StringCache[18] ?? DecodeString(18, 401, 19);
 		}
 
-		public static string GetString19()
+		public static string j()
 		{
 			// This slice is a single byte, so it gives one character only if that byte is below
 			// 128.
 			return StringCache[19] ?? DecodeString(19, 420, 1);
 		} 
 		
-		public static string GetString20()
+		public static string K()
 		{ 
 			return StringCache[20] ?? DecodeString(20, 421, 24);
 		}
 		
-		public static string GetString21()
+		public static string k()
 		{ 
 			return StringCache[21] ?? DecodeString(21, 445, 20);
 		}
 		
-		public static string GetString22()
+		public static string L()
 		{ 
 			return StringCache[22] ?? DecodeString(22, 465, 1);
 		}
 		
-		public static string GetString23()
+		public static string l()
 		{ 
 			return StringCache[23] ?? DecodeString(23, 466, 16);
 		}
 		
-		public static string GetString24()
+		public static string M()
 		{ 
 			return StringCache[24] ?? DecodeString(24, 482, 1);
 		}
 		
-		public static string GetString25()
+		public static string m()
 		{ 
 			return StringCache[25] ?? DecodeString(25, 483, 10);
 		}
 
-		public static string GetString26()
+		public static string N()
 		{
 			return StringCache[26] ?? DecodeString(26, 493, 4);
 		}
 		
-		public static string GetString27()
+		public static string n()
 		{ 
 			return StringCache[27] ?? DecodeString(27, 497, 2);
 		}
 
-		public static string GetString28()
+		public static string O()
 		{ 
 			return StringCache[28] ?? DecodeString(28, 499, 4);
 		}
 		
-		public static string GetString29()
+		public static string o()
 		{ 
 			return StringCache[29] ?? DecodeString(29, 503, 15);
 		}
 		
-		public static string GetString30()
+		public static string P()
 		{ 
 			return StringCache[30] ?? DecodeString(30, 518, 8);
 		}
 		
-		public static string GetString31()
+		public static string p()
 		{ 
 			return StringCache[31] ?? DecodeString(31, 526, 4);
 		}
 		
-		public static string GetString32()
+		public static string Q()
 		{ 
 			return StringCache[32] ?? DecodeString(32, 530, 31);
 		}
 		
-		public static string GetString33()
+		public static string q()
 		{ 
 			return StringCache[33] ?? DecodeString(33, 561, 5);
 		}
 		
-		public static string GetString34()
+		public static string R()
 		{ 
 			return StringCache[34] ?? DecodeString(34, 566, 8);
 		}
 		
-		public static string GetString35()
+		public static string r()
 		{ 
 			return StringCache[35] ?? DecodeString(35, 574, 1);
 		}
 
-		public static string GetString36()
+		public static string S()
 		{ 
 			return StringCache[36] ?? DecodeString(36, 575, 5);
 		}
 		
-		public static string GetString37()
+		public static string s()
 		{ 
 			return StringCache[37] ?? DecodeString(37, 580, 17);
 		}
 
-		public static string GetString38()
+		public static string T()
 		{ 
 			return StringCache[38] ?? DecodeString(38, 597, 22);
 		}
 		
-		public static string GetString39()
+		public static string t()
 		{ 
 			return StringCache[39] ?? DecodeString(39, 619, 70);
 		}
 
-		public static string GetString40()
+		public static string U()
 		{ 
 			return StringCache[40] ?? DecodeString(40, 689, 3);
 		}
 		
-		public static string GetString41()
+		public static string u()
 		{ 
 			return StringCache[41] ?? DecodeString(41, 692, 13);
 		}
 		
-		public static string GetString42()
+		public static string V()
 		{ 
 			return StringCache[42] ?? DecodeString(42, 705, 1);
 		}
 		
-		public static string GetString43()
+		public static string v()
 		{ 
 			return StringCache[43] ?? DecodeString(43, 706, 4);
 		}
 		
-		public static string GetString44()
+		public static string W()
 		{ 
 			return StringCache[44] ?? DecodeString(44, 710, 3);
 		}
 		
-		public static string GetString45()
+		public static string w()
 		{ 
 			return StringCache[45] ?? DecodeString(45, 713, 14);
 		}
 
-		public static string GetString46()
+		public static string X()
 		{ 
 			return StringCache[46] ?? DecodeString(46, 727, 10);
 		}
 		
-		public static string GetString47()
+		public static string x()
 		{ 
 			return StringCache[47] ?? DecodeString(47, 737, 13);
 		}
 
-		public static string GetString48()
+		public static string Y()
 		{ 
 			return StringCache[48] ?? DecodeString(48, 750, 17);
 		}
 		
-		public static string GetString49()
+		public static string y()
 		{ 
 			return StringCache[49] ?? DecodeString(49, 767, 11);
 		}
 		
-		public static string GetString50()
+		public static string Z()
 		{ 
 			return StringCache[50] ?? DecodeString(50, 778, 14);
 		}
 		
-		public static string GetString51()
+		public static string z()
 		{ 
 			return StringCache[51] ?? DecodeString(51, 792, 14);
 		}
 
-		public static string GetString52()
+		public static string aA()
 		{ 
 			return StringCache[52] ?? DecodeString(52, 806, 10);
 		}
 		
-		public static string GetString53()
+		public static string aa()
 		{ 
 			return StringCache[53] ?? DecodeString(53, 816, 14);
 		}
 
-		public static string GetString54()
+		public static string aB()
 		{ 
 			return StringCache[54] ?? DecodeString(54, 830, 12);
 		}
 		
-		public static string GetString55()
+		public static string ab()
 		{ 
 			return StringCache[55] ?? DecodeString(55, 842, 15);
 		}
 
-		public static string GetString56()
+		public static string aC()
 		{ 
 			return StringCache[56] ?? DecodeString(56, 857, 22);
 		}
 
-		public static string GetString57()
+		public static string ac()
 		{ 
 			// The last slice ends at 879 + 22 = 901, exactly the array's length.
 			return StringCache[57] ?? DecodeString(57, 879, 22);
