@@ -1,0 +1,26 @@
+using System;
+
+/// <summary>
+/// STAND-IN for the Amazon Cloud Drive sign-in service, which is not rebuilt here: it only keeps
+/// the handlers that are asked for an interactive token.
+/// </summary>
+public static class AmazonAuthService
+{
+    private static event EventHandler<AmazonAuthArgs> TokenRequired;
+
+    public static void AddTokenRequired(EventHandler<AmazonAuthArgs> handler)
+    {
+        TokenRequired += handler;
+    }
+}
+
+/// <summary>
+/// A token request: the OAuth client and scope in, the token out.
+/// </summary>
+public class AmazonAuthArgs : EventArgs
+{
+    public string ClientId { get; set; }
+    public string ClientSecret { get; set; }
+    public string Scope { get; set; }
+    public string Result { get; set; }
+}
