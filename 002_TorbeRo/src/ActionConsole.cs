@@ -146,7 +146,7 @@ internal class Program {
             return;
         }
         if (args.Length > 0 && args[0].Equals("/webdav")) {
-            AttachConsole(ATTACH_PARENT_PROCESS);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) AttachConsole(ATTACH_PARENT_PROCESS);
             var newArgs = new List<string>(args);
             newArgs.RemoveAt(0);
             CommandLineRunner.Run(newArgs.ToArray());
