@@ -9,6 +9,18 @@ namespace TorbeRo.Explorer.Console.Options
 	[System.Serializable]
 	public class CopyMoveOptions
 	{
+		private static CopyMoveOptions s_instance = new CopyMoveOptions();
+
+		public static CopyMoveOptions Instance
+		{
+			get { return s_instance; }
+		}
+
+		public static void SetInstance(CopyMoveOptions value)
+		{
+			s_instance = value;
+		}
+
 		private OverwriteAction m_overwriteAction;
 
 		/// <summary>
@@ -184,7 +196,7 @@ namespace TorbeRo.Explorer.Console.Options
 		/// </summary>
 		public void ApplyOptions()
 		{
-			Logger.structuredLog(Properties.Resources.strLogApplyCopyMoveSettings);
+			ErrorLogger.Info(Properties.Resources.strLogApplyCopyMoveSettings);
 			ConsoleOptionsManager.Instance.ExplorerOptions.CopyMoveOptions.ForceSharing = ForceSharing;
 			ConsoleOptionsManager.Instance.ExplorerOptions.CopyMoveOptions.CopyMoveViaLocalPcOnAccessDenied = CopyMoveViaLocalPcOnAccessDenied;
 			ConsoleOptionsManager.Instance.ExplorerOptions.CopyMoveOptions.OverwriteAction = OverwriteAction;

@@ -14,6 +14,20 @@ namespace TorbeRo.Explorer.Console.Options
 	[XmlType("GeneralOptions")]
 	public class GeneralOptions
 	{
+		private static GeneralOptions s_instance = new GeneralOptions();
+
+		public static GeneralOptions Instance
+		{
+			get { return s_instance; }
+		}
+
+		public static void SetInstance(GeneralOptions value)
+		{
+			s_instance = value;
+		}
+
+		public bool DeleteToRecycleBin { get; set; }
+
 		/// <summary>
 		/// Never is the first member, so a fresh instance starts with Never.
 		/// </summary>
@@ -735,7 +749,7 @@ namespace TorbeRo.Explorer.Console.Options
 		/// </summary>
 		public void ApplyOptions()
 		{
-			Logger.structuredLog(Resources.strLogApplyGeneralSettings);
+			ErrorLogger.Info(Resources.strLogApplyGeneralSettings);
             ConsoleOptionsManager.Instance.ExplorerOptions.GeneralOptions.RetryAttempts = RetryAttempts;
             ConsoleOptionsManager.Instance.ExplorerOptions.GeneralOptions.TimeBetweenRetryAttempts = TimeBetweenRetryAttempts;
             ConsoleOptionsManager.Instance.ExplorerOptions.GeneralOptions.UseMD5 = UseMD5;

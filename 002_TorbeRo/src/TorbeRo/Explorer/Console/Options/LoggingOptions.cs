@@ -33,7 +33,7 @@ namespace TorbeRo.Explorer.Console.Options
 
             set { m_level = value; }
         }
-        [ImportExclude(false)]
+        [AllowImport(false)]
         public String LogPath
         {
             get

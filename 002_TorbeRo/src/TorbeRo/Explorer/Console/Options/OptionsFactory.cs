@@ -618,7 +618,7 @@ namespace TorbeRo.Explorer.Console.Options {
 		#endregion
 
 		/// <summary>
-		/// Copies every public read/write property by reflection; an ImportExcludeAttribute
+		/// Copies every public read/write property by reflection; an AllowImportAttribute
 		/// overrides that, and with several attributes the last one decides.
 		/// </summary>
 		private static void ImportOptions(object source, Object target) {
@@ -627,8 +627,8 @@ namespace TorbeRo.Explorer.Console.Options {
             bool allow;
 			foreach (PropertyInfo p in t.GetProperties()) {
 				allow = p.CanRead && p.CanWrite;
-				foreach (object attr in p.GetCustomAttributes(typeof(ImportExcludeAttribute), true)) {
-					allow = ((ImportExcludeAttribute)attr).IsAllowed();
+				foreach (object attr in p.GetCustomAttributes(typeof(AllowImportAttribute), true)) {
+					allow = ((AllowImportAttribute)attr).IsAllowed();
 				}
 				if (allow) {
 					// Source and target must share the type of target, since the PropertyInfo

@@ -400,8 +400,8 @@ namespace TorbeRo.Explorer.Console.Options {
 
                             // Migrates the older boolean flag to the key type only while no type
                             // has been chosen yet.
-                            if (S3Options.Instance.SSEKeyType == ServerSideEncryption.Nothing) {
-                                S3Options.Instance.SSEKeyType = serializer.AdvancedOptions.UseServerSideEncryption ? ServerSideEncryption.Amazon : ServerSideEncryption.Nothing;
+                            if (S3Options.Instance.SSEKeyType == ServerSideEncryption.None) {
+                                S3Options.Instance.SSEKeyType = serializer.AdvancedOptions.UseServerSideEncryption ? ServerSideEncryption.AWSManaged : ServerSideEncryption.None;
                             }
                             // Reads the singletons, which Deserialize has just replaced with the
                             // loaded values.

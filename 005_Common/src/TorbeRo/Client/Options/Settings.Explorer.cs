@@ -1,0 +1,45 @@
+using System;
+using TorbeRo.Base;
+
+namespace TorbeRo.Client.Options
+{
+	/// <summary>
+	/// What the explorer keeps of each account in its settings file.
+	/// </summary>
+	public partial class Settings
+	{
+		/// <summary>
+		/// The password the user unlocked the stored accounts with; null when none is in use.
+		/// </summary>
+		public static string MasterPassword { get; set; }
+
+		public string Name { get; set; }
+
+		public CloudType CloudType { get; set; }
+
+		/// <summary>
+		/// True when the other settings stand for the same account: same kind and same name.
+		/// </summary>
+		public bool Compare(Settings other)
+		{
+			return other != null && other.GetType() == GetType() && other.CloudType == CloudType
+				&& string.Equals(other.Name, Name, StringComparison.InvariantCultureIgnoreCase);
+		}
+
+		/// <summary>
+		/// Called after the settings file is read, with the version that wrote it and the running
+		/// version; accounts whose stored form changed between versions bring it up to date here.
+		/// </summary>
+		public virtual void OnLoaded(Version settingsVersion, Version appVersion)
+		{
+		}
+
+		/// <summary>
+		/// Forgets what this account unlocked with the master password, so the next use asks for
+		/// it again.
+		/// </summary>
+		public virtual void ClearMasterPassword()
+		{
+		}
+	}
+}
