@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using System.Windows.Interop;
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Controls;
 using TorbeRo.Explorer.Console.Properties;

@@ -1,6 +1,6 @@
 using System;
 using TorbeRo.Explorer.Console.Options;
-using TorbeRo.Explorer.Console.Options.OptionsFactory;
+using static TorbeRo.Explorer.Console.Options.OptionsFactory;
 using TorbeRo.Explorer.Console.Properties;
 
 // ReSharper disable once CheckNamespace
@@ -21,7 +21,7 @@ public class CommandLineRunner
     /// <summary>
     /// Command line activation and trial requests of the product.
     /// </summary>
-    public static void RunCommand(string[] args)
+    public static void Run(string[] args)
     {
         // All options must be registered before ProcessCommandline, and WasFound is only
         // meaningful after it.

@@ -21,7 +21,9 @@ namespace TorbeRo.Explorer.Console.WebService.Activation {
         private bool useDefaultCredentialsSetExplicitly;
         
         public Activation2() {
-            this.Url = "http://www.vendor.example/payment/activation2.asmx";
+            // The address is the ActivationServiceUrl setting of the program's .config (the
+            // service's own address ends in /payment/activation2.asmx).
+            this.Url = System.Configuration.ConfigurationManager.AppSettings["ActivationServiceUrl"];
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;

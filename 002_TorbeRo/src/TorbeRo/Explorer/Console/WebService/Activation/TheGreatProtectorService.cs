@@ -9,6 +9,38 @@ using System.Xml.Serialization;
 
 namespace TorbeRo.Explorer.Console.WebService.Activation
 {
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void CanActivateWithThisVersionCompletedEventHandler(object sender, CanActivateWithThisVersionCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void ReleaseActivationKeyCompletedEventHandler(object sender, ReleaseActivationKeyCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void GetActivationKeyCompletedEventHandler(object sender, GetActivationKeyCompletedEventArgs e);
+
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public class GetActivationKeyCompletedEventArgs : AsyncCompletedEventArgs
+    {
+        private object[] results;
+
+        internal GetActivationKeyCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState)
+            : base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+
+        public string Result
+        {
+            get
+            {
+                this.RaiseExceptionIfNecessary();
+                return (string)this.results[0];
+            }
+        }
+    }
+
     [DebuggerStepThrough]
     [GeneratedCode("wsdl", "2.0.50727.3038")]
     [DesignerCategory("code")]
