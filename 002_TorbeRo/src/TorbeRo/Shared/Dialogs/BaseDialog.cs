@@ -25,7 +25,7 @@ namespace TorbeRo.Shared.Dialogs
 
         public static bool IsDesignMode
         {
-            get { return (LicenseManager.UsageMode == LicenseUsageMode.Designtime); }
+            get { return (System.ComponentModel.LicenseManager.UsageMode == LicenseUsageMode.Designtime); }
         }
 
         public BaseDialog()
