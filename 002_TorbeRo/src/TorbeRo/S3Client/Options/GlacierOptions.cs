@@ -32,5 +32,13 @@ namespace TorbeRo.S3Client.Options
 		}
 
 		public bool UseParallelUpload { get; set; }
+
+		/// <summary>
+		/// Restore archives in batches, so no more than SmartRestoreSizePerHourMB is retrieved
+		/// in an hour.
+		/// </summary>
+		public bool UseSmartRestore { get; set; }
+
+		public int SmartRestoreSizePerHourMB { get; set; } = 1024;
 	}
 }

@@ -27,11 +27,12 @@ namespace TorbeRo.Shared.Controls
         {
             string str = "    ";
             int num = 0;
-            // Loops forever if the measured width never grows, for example with a zero-width font.
+            // The dot ends the measured text, because trailing spaces are not measured on every
+            // platform; without it the width never grows there and the loop does not end.
             while (num < this.lblNote.Width)
             {
                 str = str + " ";
-                num = TextRenderer.MeasureText(str, this.lblNoteText.Font).Width;
+                num = TextRenderer.MeasureText(str + ".", this.lblNoteText.Font).Width;
             }
             // Two extra spaces leave a gap after the label.
             str = str + "  ";

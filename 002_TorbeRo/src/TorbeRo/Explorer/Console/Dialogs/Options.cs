@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using TorbeRo.Explorer.Console.Controls.Options;
+using GeneralOptions = TorbeRo.Explorer.Console.Controls.Options.GeneralOptions;
+using CopyMoveOptions = TorbeRo.Explorer.Console.Controls.Options.CopyMoveOptions;
 
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;

@@ -196,7 +196,7 @@ namespace TorbeRo.Explorer.Console.Options
 		/// </summary>
 		public void ApplyOptions()
 		{
-			ErrorLogger.Info(Properties.Resources.strLogApplyCopyMoveSettings);
+			ErrorLogger.structuredLog(Properties.Resources.strLogApplyCopyMoveSettings);
 			ConsoleOptionsManager.Instance.ExplorerOptions.CopyMoveOptions.ForceSharing = ForceSharing;
 			ConsoleOptionsManager.Instance.ExplorerOptions.CopyMoveOptions.CopyMoveViaLocalPcOnAccessDenied = CopyMoveViaLocalPcOnAccessDenied;
 			ConsoleOptionsManager.Instance.ExplorerOptions.CopyMoveOptions.OverwriteAction = OverwriteAction;

@@ -749,7 +749,7 @@ namespace TorbeRo.Explorer.Console.Options
 		/// </summary>
 		public void ApplyOptions()
 		{
-			ErrorLogger.Info(Resources.strLogApplyGeneralSettings);
+			ErrorLogger.structuredLog(Resources.strLogApplyGeneralSettings);
             ConsoleOptionsManager.Instance.ExplorerOptions.GeneralOptions.RetryAttempts = RetryAttempts;
             ConsoleOptionsManager.Instance.ExplorerOptions.GeneralOptions.TimeBetweenRetryAttempts = TimeBetweenRetryAttempts;
             ConsoleOptionsManager.Instance.ExplorerOptions.GeneralOptions.UseMD5 = UseMD5;

@@ -474,8 +474,8 @@ namespace TorbeRo.Explorer.Console.Options {
             target.Version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             try {
                 FileLocker.Lock(fileName);
-                // Requires a backslash in fileName; the containing folder is created if missing.
-                DirectoryInfo info = new DirectoryInfo(fileName.Substring(0, fileName.LastIndexOf("\\")));
+                // The containing folder is created if missing.
+                DirectoryInfo info = new DirectoryInfo(Path.GetDirectoryName(fileName));
                 if (!info.Exists) {
                     info.Create();
                 }

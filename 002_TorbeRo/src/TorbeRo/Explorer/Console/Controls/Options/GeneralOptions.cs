@@ -8,6 +8,8 @@ using TorbeRo.Explorer.Console.Controls.Options;
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;
 using TorbeRo.Shared.Controls;
+using TextData;
+using ShowInSystemTray = TorbeRo.Explorer.Console.Options.GeneralOptions.ShowInSystemTray;
 
 namespace TorbeRo.Explorer.Console.Controls.Options
 {

@@ -59,7 +59,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             m_sud_chunkSize.Value = size;
             
 
-            m_chbx_transparency.Checked = OptionsFactory.Factory.Serializer.AdvancedOptions.ChunkTransparency == Client.Chunks.ChunkTransparency.Enable;
+            m_chbx_transparency.Checked = OptionsFactory.Factory.Serializer.AdvancedOptions.ChunkTransparency;
             
             m_chbx_updateETag.Checked = OptionsFactory.Factory.Serializer.AdvancedOptions.FixETagAfterMultipartUpload;
             m_chbx_parallelUpload.Checked = OptionsFactory.Factory.Serializer.AdvancedOptions.UseParallelUpload;
@@ -74,7 +74,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
         {
             OptionsFactory.Factory.Serializer.AdvancedOptions.UseChunks = m_rb_chunks.Checked;
             OptionsFactory.Factory.Serializer.AdvancedOptions.ChunkSizeKB = (long) m_sud_chunkSize.Value*1024;
-            OptionsFactory.Factory.Serializer.AdvancedOptions.ChunkTransparency = m_chbx_transparency.Enabled && m_chbx_transparency.Checked ? Client.Chunks.ChunkTransparency.Enable : Client.Chunks.ChunkTransparency.Disable;
+            OptionsFactory.Factory.Serializer.AdvancedOptions.ChunkTransparency = m_chbx_transparency.Enabled && m_chbx_transparency.Checked;
             OptionsFactory.Factory.Serializer.AdvancedOptions.FixETagAfterMultipartUpload = m_chbx_updateETag.Enabled && m_chbx_updateETag.Checked;
             OptionsFactory.Factory.Serializer.AdvancedOptions.UseParallelUpload = m_chbx_parallelUpload.Enabled && m_chbx_parallelUpload.Checked;
             return true;

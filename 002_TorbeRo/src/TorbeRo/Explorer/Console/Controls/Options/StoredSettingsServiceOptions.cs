@@ -39,15 +39,15 @@ namespace TorbeRo.Explorer.Console.Controls.Options
       // The panel holds one view at a time; the cleared view is kept in its field, not disposed.
       m_topPanel.Controls.Clear();
       m_topPanel.Controls.Add(m_youAreSignedIn);
-      m_youAreSignedIn.AccountEmail = GeneralOptions.Instance.CBLEMail;
+      m_youAreSignedIn.AccountEmail = TorbeRo.Base.Options.GeneralOptions.Instance.CBLEMail;
     }
 
     private void m_youAreSignedIn_SignOutLinkLabelClick(object sender, EventArgs e)
     {
       // Email and password are cleared before SignOut, and the not-signed-in view is shown
       // whatever SignOut does.
-      GeneralOptions.Instance.CBLEMail = null;
-      GeneralOptions.Instance.MIVEVOPassword = null;
+      TorbeRo.Base.Options.GeneralOptions.Instance.CBLEMail = null;
+      TorbeRo.Base.Options.GeneralOptions.Instance.MIVEVOPassword = null;
       AccountService.GetInstance().SignOut();
       DisplayYouAreNotSignedIn();
     }
@@ -79,7 +79,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
     public override void PreInit()
     {
       // A null or empty stored email counts as signed out.
-      if (string.IsNullOrEmpty(GeneralOptions.Instance.CBLEMail))
+      if (string.IsNullOrEmpty(TorbeRo.Base.Options.GeneralOptions.Instance.CBLEMail))
         DisplayYouAreNotSignedIn();
       else
         DisplayYouAreSignedIn();
@@ -103,14 +103,14 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
         // The warning appears only when a password is already stored and the new one differs; a
         // first-time password is saved without asking.
-        if (!string.IsNullOrEmpty(GeneralOptions.Instance.MIVEVOSettingsEncryptionPassword) &&
-          GeneralOptions.Instance.MIVEVOSettingsEncryptionPassword != m_passwordControl.GetPassword())
+        if (!string.IsNullOrEmpty(TorbeRo.Base.Options.GeneralOptions.Instance.MIVEVOSettingsEncryptionPassword) &&
+          TorbeRo.Base.Options.GeneralOptions.Instance.MIVEVOSettingsEncryptionPassword != m_passwordControl.GetPassword())
         {
           var dr = MessageBox.Show(Resources.strChangeEncryptionPassword, FindForm().Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
           if (dr != DialogResult.Yes) return false;
         }
 
-        GeneralOptions.Instance.MIVEVOSettingsEncryptionPassword = m_passwordControl.GetPassword();
+        TorbeRo.Base.Options.GeneralOptions.Instance.MIVEVOSettingsEncryptionPassword = m_passwordControl.GetPassword();
       }
       return true;
     }

@@ -7,7 +7,7 @@ using TorbeRo.Explorer.Console.Options;
 
 namespace TorbeRo.Explorer.Console.Controls.Options
 {
-	public class ThrottlingOptions : BaseOptions
+	public class BandwidthOptions : BaseOptions
 	{
 		/// <summary> 
 		/// Required designer variable.
@@ -17,7 +17,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 		/// <summary> 
 		/// Creates components for this control.
 		/// </summary>
-		public ThrottlingOptions()
+		public BandwidthOptions()
 		{
 			InitializeComponent();
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\TorbeRo\\ComonDLLs");
@@ -71,17 +71,17 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
 		#region abstract class implementation
 
-		public override bool IsDeprecated
+		public bool IsDeprecated
 		{
 			get { return true; }
 		}
 
-		public override bool IsTransferGroup
+		public bool IsTransferGroup
 		{
 			get { return true; }
 		}
 
-        public override bool Save()
+        public override bool Apply()
         {
             OptionsFactory.Factory.Serializer.GeneralOptions.RetryAttempts = cbRetryAttempts.Checked ? (int)udRetryAttempts.Value : 1;
             OptionsFactory.Factory.Serializer.GeneralOptions.TimeBetweenRetryAttempts = (int) udRetryTimeBeetwenUploadAttempts.Value;
@@ -101,22 +101,22 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 				}
 			}
 
-			OptionsFactory.Factory.Serializer.GeneralOptions.BandwidtLimitEnabled = rbLimitBandwidth.Checked;
+			OptionsFactory.Factory.Serializer.GeneralOptions.NetworkBandwidthLimitEnabled = rbLimitBandwidth.Checked;
             OptionsFactory.Factory.Serializer.GeneralOptions.QueueVisualMode = SelectedQueueMode;
 
 			if (rbLimitBandwidth.Checked)
-				OptionsFactory.Factory.Serializer.GeneralOptions.BandwidthLimit = MaxSpeedValue;
+				OptionsFactory.Factory.Serializer.GeneralOptions.NetworkBandwidthLimit = MaxSpeedValue;
 
 			return true;
 		}
 
 
-        public override void RevertToSaved()
+        public override void PreInit()
         {
             InitValues();
-            cbMaxTransferSpeed.Text = OptionsFactory.Factory.Serializer.GeneralOptions.BandwidthLimit.ToString();
+            cbMaxTransferSpeed.Text = OptionsFactory.Factory.Serializer.GeneralOptions.NetworkBandwidthLimit.ToString();
             SelectedQueueMode = OptionsFactory.Factory.Serializer.GeneralOptions.QueueVisualMode;
-            if (OptionsFactory.Factory.Serializer.GeneralOptions.BandwidtLimitEnabled)
+            if (OptionsFactory.Factory.Serializer.GeneralOptions.NetworkBandwidthLimitEnabled)
             {
                 rbLimitBandwidth.Checked = true;
             }
@@ -183,7 +183,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 		/// </summary>
 		private void InitializeComponent()
         {
-            global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(ThrottlingOptions));
+            global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(BandwidthOptions));
             this.groupBoxBandwidthLimit = new global::System.Windows.Forms.Panel();
             this.lblMaxTransferSpeed = new global::System.Windows.Forms.Label();
             this.cbMaxTransferSpeed = new global::System.Windows.Forms.ComboBox();
@@ -195,13 +195,13 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             this.cbRetryAttempts = new global::System.Windows.Forms.CheckBox();
             this.lblRetryAttemptsTimeSecs = new global::System.Windows.Forms.Label();
             this.udRetryAttempts = new global::System.Windows.Forms.NumericUpDown();
-            this.lblNote = new global::TorbeRo.Explorer.Console.Controls.Options.NoteControl();
+            this.lblNote = new global::TorbeRo.Shared.Controls.NoteControl();
             this.lblTabCount = new global::System.Windows.Forms.Label();
             this.udTabCount = new global::System.Windows.Forms.NumericUpDown();
             this.groupBoxTabCount = new global::System.Windows.Forms.Panel();
             this.rbMultitabTransfer = new global::System.Windows.Forms.RadioButton();
             this.rbSingleQueueTransfer = new global::System.Windows.Forms.RadioButton();
-            ((global::System.ComponentModel.ISupportInitialize)(this.pbHeader)).BeginInit();
+            ((global::System.ComponentModel.ISupportInitialize)(this.optionIcon)).BeginInit();
             this.groupBoxBandwidthLimit.SuspendLayout();
             ((global::System.ComponentModel.ISupportInitialize)(this.udRetryTimeBeetwenUploadAttempts)).BeginInit();
             ((global::System.ComponentModel.ISupportInitialize)(this.udRetryAttempts)).BeginInit();
@@ -211,11 +211,11 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             // 
             // gbDefAction
             // 
-            resources.ApplyResources(this.gbDefAction, "gbDefAction");
+            resources.ApplyResources(this.headerLabel, "gbDefAction");
             // 
             // lblHeader
             // 
-            resources.ApplyResources(this.lblHeader, "lblHeader");
+            resources.ApplyResources(this.titleLabel, "lblHeader");
             // 
             // groupBoxBandwidthLimit
             // 
@@ -394,9 +394,9 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             this.Controls.Add(this.lblRetryAttempts);
             resources.ApplyResources(this, "$this");
             this.Name = "ThrottlingOptions";
-            this.Controls.SetChildIndex(this.pbHeader, 0);
-            this.Controls.SetChildIndex(this.lblHeader, 0);
-            this.Controls.SetChildIndex(this.gbDefAction, 0);
+            this.Controls.SetChildIndex(this.optionIcon, 0);
+            this.Controls.SetChildIndex(this.titleLabel, 0);
+            this.Controls.SetChildIndex(this.headerLabel, 0);
             this.Controls.SetChildIndex(this.lblRetryAttempts, 0);
             this.Controls.SetChildIndex(this.groupBoxBandwidthLimit, 0);
             this.Controls.SetChildIndex(this.udRetryAttempts, 0);
@@ -408,7 +408,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             this.Controls.SetChildIndex(this.udTabCount, 0);
             this.Controls.SetChildIndex(this.lblTabCount, 0);
             this.Controls.SetChildIndex(this.groupBoxTabCount, 0);
-            ((global::System.ComponentModel.ISupportInitialize)(this.pbHeader)).EndInit();
+            ((global::System.ComponentModel.ISupportInitialize)(this.optionIcon)).EndInit();
             this.groupBoxBandwidthLimit.ResumeLayout(false);
             this.groupBoxBandwidthLimit.PerformLayout();
             ((global::System.ComponentModel.ISupportInitialize)(this.udRetryTimeBeetwenUploadAttempts)).EndInit();
@@ -436,7 +436,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
         private System.Windows.Forms.CheckBox cbRetryAttempts;
         private System.Windows.Forms.Label lblRetryAttemptsTimeSecs;
         private System.Windows.Forms.NumericUpDown udRetryAttempts;
-        private TorbeRo.Explorer.Console.Controls.Options.NoteControl lblNote;
+        private TorbeRo.Shared.Controls.NoteControl lblNote;
         private System.Windows.Forms.Label lblTabCount;
         private System.Windows.Forms.NumericUpDown udTabCount;
         private System.Windows.Forms.Panel groupBoxTabCount;

@@ -1,0 +1,85 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace TorbeRo.Explorer.Console.Controls.Options
+{
+	/// <summary>
+	/// Base of the option pages: a title with an icon and a line under it, and the page's state.
+	/// PreInit shows the stored values; Apply stores the edited ones, or throws with the message
+	/// that tells why they are refused.
+	/// </summary>
+	public abstract class BaseOptions : UserControl
+	{
+		protected PictureBox optionIcon;
+		protected Label titleLabel;
+		protected Label headerLabel;
+
+		private bool m_isInit;
+		private bool m_isChanged;
+
+		public BaseOptions()
+		{
+			optionIcon = new PictureBox();
+			titleLabel = new Label();
+			headerLabel = new Label();
+			optionIcon.Location = new Point(8, 8);
+			optionIcon.Size = new Size(32, 32);
+			optionIcon.Name = "optionIcon";
+			titleLabel.Location = new Point(48, 8);
+			titleLabel.Size = new Size(380, 32);
+			titleLabel.Font = new Font(Font, FontStyle.Bold);
+			titleLabel.Name = "titleLabel";
+			headerLabel.BorderStyle = BorderStyle.Fixed3D;
+			headerLabel.Location = new Point(8, 44);
+			headerLabel.Size = new Size(420, 2);
+			headerLabel.Name = "headerLabel";
+			Controls.Add(optionIcon);
+			Controls.Add(titleLabel);
+			Controls.Add(headerLabel);
+		}
+
+		public string OptionTitle
+		{
+			get { return titleLabel.Text; }
+			set { titleLabel.Text = value; }
+		}
+
+		public virtual bool IsInit
+		{
+			get { return m_isInit; }
+		}
+
+		public virtual bool IsChanged
+		{
+			get { return m_isChanged; }
+		}
+
+		public void SetInit(bool value)
+		{
+			m_isInit = value;
+		}
+
+		public virtual void MarkChanged(bool value)
+		{
+			m_isChanged = value;
+		}
+
+		/// <summary>
+		/// Marks the page as edited, so OK applies it.
+		/// </summary>
+		protected void OnChanged()
+		{
+			MarkChanged(true);
+		}
+
+		/// <summary>
+		/// Shows the stored values; the dialog calls it before the page is first shown.
+		/// </summary>
+		public abstract void PreInit();
+
+		/// <summary>
+		/// Stores the page's values; false keeps the dialog open.
+		/// </summary>
+		public abstract bool Apply();
+	}
+}
