@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using System.Text.RegularExpressions;
 using TorbeRo.Explorer.Console.WebService.Activation;
@@ -10,6 +11,20 @@ using TorbeRo.Explorer.Console.WebService.Activation;
 public abstract class LicenseHelper
 {
     private static readonly Regex s_email = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+
+    /// <summary>
+    /// Addresses of the activation and trial services: the ActivationServiceUrl and
+    /// TrialServiceUrl settings of the program's .config, read before any service client exists
+    /// (Mono's web service client may swap the configuration system once it is first used).
+    /// </summary>
+    protected static readonly string ActivationServiceUrl;
+    protected static readonly string TrialServiceUrl;
+
+    static LicenseHelper()
+    {
+        ActivationServiceUrl = ConfigurationManager.AppSettings["ActivationServiceUrl"];
+        TrialServiceUrl = ConfigurationManager.AppSettings["TrialServiceUrl"];
+    }
 
     public abstract LicenseBase GetLicenseData();
 
@@ -57,7 +72,7 @@ public abstract class LicenseHelper
         DateTime expires;
         try
         {
-            if (!new ActivationService().GetTrialKey2(email, name, subscribe, GetMachineId(), GetProductId(), GetVersion(), out message, out expires))
+            if (!new ActivationService { Url = TrialServiceUrl }.GetTrialKey2(email, name, subscribe, GetMachineId(), GetProductId(), GetVersion(), out message, out expires))
             {
                 return false;
             }
@@ -77,7 +92,7 @@ public abstract class LicenseHelper
         try
         {
             string message;
-            switch (new ActivationService().GetTrialKey(GetLicenseData().UserEmail ?? string.Empty, GetMachineId(), GetProductId(), out daysLeft, out message))
+            switch (new ActivationService { Url = TrialServiceUrl }.GetTrialKey(GetLicenseData().UserEmail ?? string.Empty, GetMachineId(), GetProductId(), out daysLeft, out message))
             {
                 case 0:
                     return LicenseStatus.Trial;

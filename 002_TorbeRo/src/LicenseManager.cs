@@ -95,7 +95,7 @@ public abstract class LicenseManager : LicenseHelper
         DateTime maintenanceTill;
         try
         {
-            string activationKey = new Activation2().GetActivationKey(GetActivationRequest(email, key), Environment.OSVersion.ToString(),
+            string activationKey = new Activation2 { Url = ActivationServiceUrl }.GetActivationKey(GetActivationRequest(email, key), Environment.OSVersion.ToString(),
                 out errorCode, out lastVersionAvailable, out maintenanceTill, out currentlyActivated, out allowedActivation);
             if (errorCode != 0 || string.IsNullOrEmpty(activationKey))
             {
@@ -137,7 +137,7 @@ public abstract class LicenseManager : LicenseHelper
     public ActivationResult ReleaseActivation()
     {
         LicenseBase license = GetLicenseData();
-        return (ActivationResult)new Activation2().ReleaseActivationKey(GetActivationRequest(license.UserEmail, license.ActivateKey), GetMachineId());
+        return (ActivationResult)new Activation2 { Url = ActivationServiceUrl }.ReleaseActivationKey(GetActivationRequest(license.UserEmail, license.ActivateKey), GetMachineId());
     }
 
     private static ActivationResult CheckCode(string code)
@@ -145,7 +145,7 @@ public abstract class LicenseManager : LicenseHelper
         int errorCode, currentlyActivated, allowedActivation;
         string lastVersionAvailable;
         DateTime maintenanceTill;
-        bool activated = new Activation2().CanActivateWithThisVersion(code, out errorCode, out lastVersionAvailable, out maintenanceTill,
+        bool activated = new Activation2 { Url = ActivationServiceUrl }.CanActivateWithThisVersion(code, out errorCode, out lastVersionAvailable, out maintenanceTill,
             out currentlyActivated, out allowedActivation);
         return activated || errorCode != 0 ? (ActivationResult)errorCode : ActivationResult.LicenseNotFound;
     }

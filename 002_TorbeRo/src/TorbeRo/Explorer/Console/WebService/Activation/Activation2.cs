@@ -21,9 +21,7 @@ namespace TorbeRo.Explorer.Console.WebService.Activation {
         private bool useDefaultCredentialsSetExplicitly;
         
         public Activation2() {
-            // The address is the ActivationServiceUrl setting of the program's .config (the
-            // service's own address ends in /payment/activation2.asmx).
-            this.Url = System.Configuration.ConfigurationManager.AppSettings["ActivationServiceUrl"];
+            this.Url = "http://www.vendor.example/payment/activation2.asmx";
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;

@@ -16,17 +16,13 @@ namespace TorbeRo.Explorer.Console.WebService.Activation {
 
     /// <summary>
     /// Client of the trial service: GetTrialKey reports the trial of a machine, GetTrialKey2 asks
-    /// for a new one. The address is the TrialServiceUrl setting of the program's .config.
+    /// for a new one. The caller sets Url.
     /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="ActivationServiceSoap", Namespace="http://www.vendor.example/payment")]
     public class ActivationService : System.Web.Services.Protocols.SoapHttpClientProtocol {
-
-        public ActivationService() {
-            this.Url = System.Configuration.ConfigurationManager.AppSettings["TrialServiceUrl"];
-        }
 
         /// <summary>
         /// Returns 0 while the machine's trial runs (daysLeft days left), 1 once it has expired and
