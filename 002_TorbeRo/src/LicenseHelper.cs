@@ -89,6 +89,10 @@ public abstract class LicenseHelper
     private LicenseStatus QueryTrial(out int daysLeft)
     {
         daysLeft = 0;
+        if (string.IsNullOrEmpty(TrialServiceUrl))
+        {
+            return LicenseStatus.Unavailable;
+        }
         try
         {
             string message;

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 
 namespace Tests.Explorer.Licence
 {
@@ -23,6 +25,27 @@ namespace Tests.Explorer.Licence
                 Console.SetOut(console);
             }
             return output.ToString();
+        }
+
+        /// <summary>
+        /// Shows the about box as "-aboutbox" does and returns its title and texts once it is up.
+        /// </summary>
+        public string ShowAboutBox()
+        {
+            string seen = null;
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    seen = form.Text + "|" + string.Join("|", form.Controls.Cast<Control>().Select(c => c.Text));
+                    form.Close();
+                }
+            };
+            timer.Start();
+            StartupDialogs.ShowAboutBox(null);
+            return seen;
         }
 
         public string Activate(string email, string key)

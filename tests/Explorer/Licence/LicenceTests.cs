@@ -52,6 +52,16 @@ namespace Tests.Explorer.Licence
         }
 
         [Fact]
+        public void AboutBoxShowsProductVersionAndTheLicenceState()
+        {
+            string[] texts = m_standIn.Program.ShowAboutBox().Split('|');
+
+            Assert.Equal("About Tordafen Explorer PRO", texts[0]);
+            Assert.Equal(new[] { "Tordafen Explorer PRO", "Version " + typeof(ActivationProduct).Assembly.GetName().Version, "Not activated" },
+                texts[1].Split(new[] { Environment.NewLine }, StringSplitOptions.None).Take(3));
+        }
+
+        [Fact]
         public void RefusedActivationLeavesTheProductUnregistered()
         {
             string result = m_standIn.Program.Activate(Email, Key);
