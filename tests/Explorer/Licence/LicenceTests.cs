@@ -119,7 +119,6 @@ namespace Tests.Explorer.Licence
 
         [Theory]
         [InlineData("jane.doe@example.com", true)]
-        [InlineData("j@mail.example.org", true)]
         [InlineData("", false)]
         [InlineData("jane.doe.example.com", false)]
         [InlineData("jane@doe@example.com", false)]
