@@ -290,7 +290,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         {
             try
             {
-                System.Diagnostics.Process.Start(LicenseChecker<ActivationProduct>.GetBuyUrl());
+                BrowserLauncher.Open(LicenseChecker<ActivationProduct>.GetBuyUrl());
             }
             catch (Exception ex)
             {

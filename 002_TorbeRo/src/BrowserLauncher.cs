@@ -1,0 +1,23 @@
+using System;
+using System.Diagnostics;
+
+/// <summary>
+/// Opens web pages in the user's browser.
+/// </summary>
+public static class BrowserLauncher
+{
+    /// <summary>
+    /// Windows opens a URL through the shell; elsewhere xdg-open hands it to the desktop's browser.
+    /// </summary>
+    public static void Open(string url)
+    {
+        if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+        {
+            Process.Start(url);
+        }
+        else
+        {
+            Process.Start("xdg-open", url);
+        }
+    }
+}
