@@ -39,6 +39,8 @@ namespace Tests.Explorer.Options
             S3Options.SetInstance(new S3Options());
             GlacierOptions.SetInstance(new GlacierOptions());
             AdvancedOptions.SetInstance(new AdvancedOptions());
+            TorbeRo.Client.IO.ConnectionPool.GeneralPurpose.Throttle.Enabled = false;
+            TorbeRo.Client.IO.ConnectionPool.GeneralPurpose.Throttle.MaxBytesPerSecond = 0;
             return Serializer.Load(OptionsFactory.PathToConfig);
         }
 

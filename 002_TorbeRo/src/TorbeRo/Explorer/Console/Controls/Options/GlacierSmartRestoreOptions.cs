@@ -20,6 +20,20 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 			InitializeComponent();
 		}
 
+		/// <summary>
+		/// Like the other pages the dialog adds itself, the page has nothing to load first and is
+		/// always applied.
+		/// </summary>
+		public override bool IsInit
+		{
+			get { return true; }
+		}
+
+		public override bool IsChanged
+		{
+			get { return true; }
+		}
+
 		public override void PreInit()
 		{
 			_chkSmartRestore.Checked = GlacierOptions.Instance.UseSmartRestore;
