@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Text;
-using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.WebService.Activation;
 
 /// <summary>
@@ -58,9 +57,12 @@ public abstract class LicenseManager : LicenseHelper
         }
     }
 
+    /// <summary>
+    /// The name Main gives the shared parts of the program.
+    /// </summary>
     public string GetProductName()
     {
-        return OptionsFactory.ProductName;
+        return AccountFilterSettings.ProductName;
     }
 
     public string GetLicenseEmail()

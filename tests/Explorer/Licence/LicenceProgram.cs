@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using TorbeRo.Explorer.Console.Options;
 
 namespace Tests.Explorer.Licence
 {
@@ -11,6 +12,12 @@ namespace Tests.Explorer.Licence
     /// </summary>
     public class LicenceProgram : MarshalByRefObject
     {
+        public LicenceProgram()
+        {
+            // As Main does before it reaches the licence.
+            AccountFilterSettings.ProductName = OptionsFactory.ProductName;
+        }
+
         public string RunCommandLine(params string[] args)
         {
             TextWriter console = Console.Out;
