@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -116,7 +115,7 @@ public class LicenseChecker<T> where T : LicenseManager, new()
             text.Text = string.Join(Environment.NewLine, product.GetProductName(), "Version " + product.GetVersion(), product.GetStatusText(),
                 "Support: " + product.GetSupportEmail());
             var home = new LinkLabel { Location = new Point(12, 105), Size = new Size(336, 20), Text = product.GetHomeUrl() };
-            home.LinkClicked += (s, e) => Process.Start(product.GetHomeUrl());
+            home.LinkClicked += (s, e) => BrowserLauncher.Open(product.GetHomeUrl());
             var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(273, 135) };
             box.Controls.AddRange(new Control[] { text, home, ok });
             box.AcceptButton = ok;

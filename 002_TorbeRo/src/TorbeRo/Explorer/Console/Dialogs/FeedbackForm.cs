@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using TorbeRo.Explorer.Console.Options;
@@ -61,7 +60,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 Uri.EscapeDataString(OptionsFactory.ProductName + " feedback"), Uri.EscapeDataString(body));
             try
             {
-                Process.Start(mail);
+                BrowserLauncher.Open(mail);
                 DialogResult = DialogResult.OK;
                 Close();
             }
