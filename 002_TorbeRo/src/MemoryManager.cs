@@ -18,29 +18,32 @@ public class MemoryManager : IDisposable
         return s_instance;
     }
 
-    public long MaxMemoryUsage { get; private set; }
-    public long MaxDiskUsage { get; private set; }
-    public string SwapFolder { get; private set; }
+    private long m_maxMemoryUsage;
+    private long m_maxDiskUsage;
+    private string m_swapFolder;
 
     /// <summary>
     /// An empty temporary folder means the process temp folder. When availMemPercent is above zero
-    /// the memory limit is that share of the given maximum.
+    /// the memory limit is that share of the physical memory available now, else maxMemoryUsage.
     /// </summary>
     public void Start(long maxMemoryUsage, long maxDiskUsage, string temporaryFolder, int availMemPercent)
     {
-        MaxMemoryUsage = availMemPercent > 0 ? maxMemoryUsage * availMemPercent / 100 : maxMemoryUsage;
-        MaxDiskUsage = maxDiskUsage;
+        m_maxMemoryUsage = availMemPercent > 0
+            ? (long)(new Microsoft.VisualBasic.Devices.ComputerInfo().AvailablePhysicalMemory / 100 * (ulong)availMemPercent)
+            : maxMemoryUsage;
+        m_maxDiskUsage = maxDiskUsage;
         string root = string.IsNullOrEmpty(temporaryFolder) ? Path.GetTempPath() : temporaryFolder;
-        SwapFolder = Path.Combine(root, "swap-" + System.Diagnostics.Process.GetCurrentProcess().Id);
-        Directory.CreateDirectory(SwapFolder);
+        m_swapFolder = Path.Combine(root, "swap-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+        Directory.CreateDirectory(m_swapFolder);
+        ErrorLogger.Info("Memory manager: {0} bytes in memory, {1} bytes on disk in {2}", m_maxMemoryUsage, m_maxDiskUsage, m_swapFolder);
     }
 
     public void Dispose()
     {
-        if (SwapFolder != null && Directory.Exists(SwapFolder))
+        if (m_swapFolder != null && Directory.Exists(m_swapFolder))
         {
-            Directory.Delete(SwapFolder, true);
+            Directory.Delete(m_swapFolder, true);
         }
-        SwapFolder = null;
+        m_swapFolder = null;
     }
 }
