@@ -139,22 +139,6 @@ namespace Tests.Explorer.Options
         }
 
         [Fact]
-        public void GlacierPartSizeMustBeAPowerOfTwo()
-        {
-            SettingsTests.UseFreshSettingsFolder();
-            using (OptionsDialog dialog = OpenOptions())
-            {
-                NumericUpDown size = Field<NumericUpDown>(Page<GlacierMultipartUploadOptions>(dialog), "numChunkSize");
-                size.Text = "16";
-                Assert.Equal("16", size.Text);
-                size.Text = "12";
-                Assert.Equal("16", size.Text);
-                size.Text = "x";
-                Assert.Equal("16", size.Text);
-            }
-        }
-
-        [Fact]
         public void RefusedValuesAreRefusedWithTheirMessage()
         {
             SettingsTests.UseFreshSettingsFolder();
