@@ -74,7 +74,9 @@ namespace Tests.Explorer.Options
             Assert.Equal(ServerSideEncryption.KMSManaged, S3Options.Instance.SSEKeyType);
             Assert.Equal("127.0.0.1", loaded.Proxer.Address);
             Assert.Equal(3128, loaded.Proxer.Port);
-            // SaveSettings applied the proxy to the network settings the clients use.
+            // SaveSettings applied the options to the settings the clients use.
+            Assert.Equal(7, ConsoleOptionsManager.Instance.ExplorerOptions.GeneralOptions.RetryAttempts);
+            Assert.Equal(OverwriteAction.Skip, ConsoleOptionsManager.Instance.ExplorerOptions.CopyMoveOptions.OverwriteAction);
             Assert.Equal("127.0.0.1", AppConfig.GetInstance().GetNetworkSettings().Proxy.GetAddress());
         }
 

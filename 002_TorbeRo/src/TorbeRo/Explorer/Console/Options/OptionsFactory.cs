@@ -506,6 +506,8 @@ namespace TorbeRo.Explorer.Console.Options {
 		public void ApplyOptions() {
 			AppConfig.GetInstance().GetNetworkSettings().SetPathToConfig(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + ProductNameInternal);
 			this.Serializer.LoggingOptions.ApplyOptions();
+			this.Serializer.GeneralOptions.ApplyOptions();
+			this.Serializer.CopyMoveOptions.ApplyOptions();
 
 			this.Serializer.Proxer.ApplyOptions();
 
