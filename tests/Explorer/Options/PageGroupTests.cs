@@ -191,5 +191,35 @@ namespace Tests.Explorer.Options
             Assert.Equal(loaded.HashCode, ArrayUtils.CalculateHashCode(salt, "m4ster"));
             Assert.NotEqual(loaded.HashCode, ArrayUtils.CalculateHashCode(salt, "other"));
         }
+
+        [Fact]
+        public void StoredSettingsPageSignsOutAndKeepsTheEncryptionPassword()
+        {
+            SettingsTests.UseFreshSettingsFolder();
+            TorbeRo.Base.Options.GeneralOptions.Instance.CBLEMail = "user@example.org";
+            TorbeRo.Base.Options.GeneralOptions.Instance.MIVEVOSettingsEncryptionPassword = null;
+            using (OptionsDialog dialog = OpenOptions())
+            {
+                StoredSettingsServiceOptions page = Page<StoredSettingsServiceOptions>(dialog);
+                Panel top = Field<Panel>(page, "m_topPanel");
+                Assert.IsType<TorbeRo.Shared.Controls.YouAreSignedIn>(top.Controls[0]);
+
+                typeof(StoredSettingsServiceOptions).GetMethod("m_youAreSignedIn_SignOutLinkLabelClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(page, new object[] { null, EventArgs.Empty });
+                Assert.Null(TorbeRo.Base.Options.GeneralOptions.Instance.CBLEMail);
+                Assert.IsType<TorbeRo.Shared.Controls.YouAreNotSignedIn>(top.Controls[0]);
+
+                var passwords = Field<TorbeRo.Shared.Controls.PasswordControl>(page, "m_passwordControl");
+                TextBox password = Field<TextBox>(passwords, "passwordTextBox");
+                // As when the user enters the box: the placeholder is cleared first.
+                typeof(TorbeRo.Shared.Controls.PasswordControl).GetMethod("passwordTextBox_Enter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(passwords, new object[] { password, EventArgs.Empty });
+                password.Text = "enc-pass";
+                Field<TextBox>(passwords, "repeatPassword").Text = "enc-pass";
+                PressOk(dialog);
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+            Assert.Equal("enc-pass", TorbeRo.Base.Options.GeneralOptions.Instance.MIVEVOSettingsEncryptionPassword);
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 {
 	/// <summary>
 	/// A dialog of option pages on tabs. Each page shows the stored values when the dialog loads;
-	/// OK applies every page that is initialised and changed, and closes only when all succeed.
+	/// OK applies every page that is changed, and closes only when all succeed.
 	/// </summary>
 	public class BaseTabForm : BaseDialog
 	{
@@ -52,13 +52,13 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		}
 
 		/// <summary>
-		/// Applies the pages in tab order and stops at the first that refuses its values.
+		/// Applies the changed pages in tab order and stops at the first that refuses its values.
 		/// </summary>
 		protected virtual bool ApplyChanges()
 		{
 			foreach (BaseOptions page in GetPages())
 			{
-				if (page.IsInit && page.IsChanged && !page.Apply())
+				if (page.IsChanged && !page.Apply())
 				{
 					return false;
 				}
