@@ -2,8 +2,9 @@ using System;
 using System.IO;
 
 /// <summary>
-/// Holds the limits for transfer buffers: up to MaxMemoryUsage bytes in memory, the rest spilled
-/// to files in a folder of its own, up to MaxDiskUsage bytes. Dispose removes that folder.
+/// Holds the limits for transfer buffers: up to the memory limit in memory, the rest spilled to
+/// files in a folder of its own (made when first needed), up to the disk limit. Dispose removes
+/// that folder.
 /// </summary>
 public class MemoryManager : IDisposable
 {
@@ -34,7 +35,6 @@ public class MemoryManager : IDisposable
         m_maxDiskUsage = maxDiskUsage;
         string root = string.IsNullOrEmpty(temporaryFolder) ? Path.GetTempPath() : temporaryFolder;
         m_swapFolder = Path.Combine(root, "swap-" + System.Diagnostics.Process.GetCurrentProcess().Id);
-        Directory.CreateDirectory(m_swapFolder);
         ErrorLogger.Info("Memory manager: {0} bytes in memory, {1} bytes on disk in {2}", m_maxMemoryUsage, m_maxDiskUsage, m_swapFolder);
     }
 
