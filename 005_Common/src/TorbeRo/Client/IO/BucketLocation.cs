@@ -1,10 +1,14 @@
 namespace TorbeRo.Client.IO
 {
 	/// <summary>
-	/// Where a new bucket is created; Unspecified leaves it to the service's default.
+	/// The region a new bucket is created in.
 	/// </summary>
 	public enum BucketLocation
 	{
-		Unspecified
+		Unspecified,
+		US,
+		WestUS,
+		USWest1,
+		EU
 	}
 }

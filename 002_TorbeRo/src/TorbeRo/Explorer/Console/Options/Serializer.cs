@@ -400,8 +400,8 @@ namespace TorbeRo.Explorer.Console.Options {
 
                             // Migrates the older boolean flag to the key type only while no type
                             // has been chosen yet.
-                            if (S3Options.Instance.SSEKeyType == ServerSideEncryption.Nothing) {
-                                S3Options.Instance.SSEKeyType = serializer.AdvancedOptions.UseServerSideEncryption ? ServerSideEncryption.Amazon : ServerSideEncryption.Nothing;
+                            if (S3Options.Instance.SSEKeyType == ServerSideEncryption.None) {
+                                S3Options.Instance.SSEKeyType = serializer.AdvancedOptions.UseServerSideEncryption ? ServerSideEncryption.AWSManaged : ServerSideEncryption.None;
                             }
                             // Reads the singletons, which Deserialize has just replaced with the
                             // loaded values.
@@ -474,8 +474,8 @@ namespace TorbeRo.Explorer.Console.Options {
             target.Version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             try {
                 FileLocker.Lock(fileName);
-                // Requires a backslash in fileName; the containing folder is created if missing.
-                DirectoryInfo info = new DirectoryInfo(fileName.Substring(0, fileName.LastIndexOf("\\")));
+                // The containing folder is created if missing.
+                DirectoryInfo info = new DirectoryInfo(Path.GetDirectoryName(fileName));
                 if (!info.Exists) {
                     info.Create();
                 }
