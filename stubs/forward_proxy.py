@@ -60,6 +60,7 @@ class ForwardingHandler(BaseHTTPRequestHandler):
             answer = conn.getresponse()
             data = answer.read()
         except OSError as e:
+            sys.stderr.write("%s %s user=%s -> 502 %s\n" % (self.command, self.path, self.proxy_user(), e))
             self.send_error(502, str(e))
             return
         finally:
