@@ -38,13 +38,21 @@ namespace WcfHttpTransport
 		}
 
 		/// <summary>
-		/// A fault (no operation for the verb, or a handler that threw) ends the response with 500.
+		/// A fault (no operation for the verb, or a handler that threw) ends the response with 500
+		/// unless the response went out already.
 		/// </summary>
 		public override void Reply(Message message)
 		{
-			if (message != null && message.IsFault)
-				context.Response.StatusCode = 500;
-			context.Response.Close();
+			try
+			{
+				if (message != null && message.IsFault)
+					context.Response.StatusCode = 500;
+				context.Response.Close();
+			}
+			catch (InvalidOperationException)
+			{
+				// The handler sent or closed the response itself; it stands as sent.
+			}
 		}
 
 		public override void Reply(Message message, TimeSpan timeout)
