@@ -4,12 +4,11 @@
 
 A small forwarding HTTP proxy on 127.0.0.1: it takes requests in absolute form
 ("PUT http://host:port/path HTTP/1.1"), sends them on to that host without the proxy's own
-headers, and returns the answer. Each forwarded request is logged on stderr with the proxy
-user it carried, if any.
+headers, and returns the answer. Each forwarded request is logged on stderr, with whether it
+carried proxy credentials.
 
 Usage: python3 stubs/forward_proxy.py [PORT]   (default 8080)
 """
-import base64
 import http.client
 import sys
 import urllib.parse
@@ -36,11 +35,8 @@ class ForwardingHandler(BaseHTTPRequestHandler):
         length = int(self.headers.get("Content-Length") or 0)
         return self.rfile.read(length) if length else None
 
-    def proxy_user(self):
-        auth = self.headers.get("Proxy-Authorization", "")
-        if auth.lower().startswith("basic "):
-            return base64.b64decode(auth[6:]).decode("utf-8", "replace").split(":", 1)[0]
-        return "-"
+    def credentials(self):
+        return "with" if self.headers.get("Proxy-Authorization") else "without"
 
     def forward(self):
         target = urllib.parse.urlsplit(self.path)
@@ -60,12 +56,12 @@ class ForwardingHandler(BaseHTTPRequestHandler):
             answer = conn.getresponse()
             data = answer.read()
         except OSError as e:
-            sys.stderr.write("%s %s user=%s -> 502 %s\n" % (self.command, self.path, self.proxy_user(), e))
+            sys.stderr.write("%s %s (%s credentials) -> 502 %s\n" % (self.command, self.path, self.credentials(), e))
             self.send_error(502, str(e))
             return
         finally:
             conn.close()
-        sys.stderr.write("%s %s user=%s -> %d\n" % (self.command, self.path, self.proxy_user(), answer.status))
+        sys.stderr.write("%s %s (%s credentials) -> %d\n" % (self.command, self.path, self.credentials(), answer.status))
         self.send_response(answer.status, answer.reason)
         for k, v in answer.getheaders():
             if k.lower() not in HOP_BY_HOP and k.lower() != "content-length":

@@ -51,7 +51,8 @@ namespace WcfHttpTransport
 			}
 			catch (InvalidOperationException)
 			{
-				// The handler sent or closed the response itself; it stands as sent.
+				// The handler, or the listener itself (411 for a body without length), ended the
+				// response already; it stands as sent.
 			}
 		}
 
