@@ -1,16 +1,23 @@
 using System;
+using System.Configuration;
+using System.IO;
+using System.Net;
+using System.Text;
 using TorbeRo.Client.MIVEVO;
 
 /// <summary>
-/// STAND-IN for the client of the vendor's stored-settings ("MIVEVO") account service, which is
-/// not rebuilt here. It keeps the sign-in flow of its callers running: it asks its subscribers for
-/// credentials and refuses every sign-in, since no such service can be reached.
+/// Client of the stored-settings ("MIVEVO") account service, at the address in the
+/// StoredSettingsServiceUrl setting (stand-in: stubs/settings_account_server.py). It signs in with
+/// e-mail and password, keeps the session the service hands out, and asks its subscribers for
+/// credentials when a sync finds it signed out.
 /// </summary>
 public class AccountService
 {
     private static AccountService s_instance;
 
     private event EventHandler<MivevoSignInArgs> AuthenticationNeeded;
+
+    private readonly string m_serviceUrl = ConfigurationManager.AppSettings["StoredSettingsServiceUrl"];
 
     public static AccountService GetInstance()
     {
@@ -22,31 +29,41 @@ public class AccountService
     }
 
     /// <summary>
-    /// The e-mail of the signed-in account; null while signed out.
+    /// The session the service gave at sign-in; null while signed out.
     /// </summary>
-    private string m_signedInEmail;
+    private string m_session;
 
     public void AddAuthenticationNeeded(EventHandler<MivevoSignInArgs> handler)
     {
         AuthenticationNeeded += handler;
     }
 
+    /// <summary>
+    /// Throws MIVEVOAuthenticationFailedException when the service refuses the e-mail or password.
+    /// </summary>
     public void SignIn(string email, string password)
     {
-        throw new MIVEVOAuthenticationFailedException("Stored-settings service stand-in: sign-in refused for " + email);
+        m_session = Send("POST", "signin", "email=" + Uri.EscapeDataString(email ?? "") + "&password=" + Uri.EscapeDataString(password ?? ""));
     }
 
     public void SignOut()
     {
-        m_signedInEmail = null;
+        string session = m_session;
+        m_session = null;
+        if (session != null)
+        {
+            Send("POST", "signout", "", session);
+        }
     }
 
     /// <summary>
-    /// Signs in through the AuthenticationNeeded subscribers first when signed out.
+    /// Signs in through the AuthenticationNeeded subscribers first when signed out, then reads the
+    /// account's stored settings from the service. A session the service no longer knows is
+    /// dropped, so the next sync asks the subscribers again.
     /// </summary>
     public void Sync()
     {
-        if (m_signedInEmail == null)
+        if (m_session == null)
         {
             var args = new MivevoSignInArgs();
             EventHandler<MivevoSignInArgs> handler = AuthenticationNeeded;
@@ -54,9 +71,62 @@ public class AccountService
             {
                 handler(this, args);
             }
-            if (args.CancelLogin || m_signedInEmail == null)
+            if (args.CancelLogin || m_session == null)
             {
-                throw new MIVEVOAuthenticationFailedException("Stored-settings service stand-in: not signed in");
+                throw new MIVEVOAuthenticationFailedException("Not signed in to the stored-settings service");
+            }
+        }
+        try
+        {
+            Send("GET", "settings", null, m_session);
+        }
+        catch (MIVEVOAuthenticationFailedException)
+        {
+            m_session = null;
+            throw;
+        }
+    }
+
+    /// <summary>
+    /// One request to the service; returns its text. Refusals (401, 403) become
+    /// MIVEVOAuthenticationFailedException with the service's message.
+    /// </summary>
+    private string Send(string method, string operation, string form, string session = null)
+    {
+        var request = (HttpWebRequest)WebRequest.Create(m_serviceUrl.TrimEnd('/') + "/" + operation);
+        request.Method = method;
+        if (session != null)
+        {
+            request.Headers["Session"] = session;
+        }
+        if (form != null)
+        {
+            byte[] body = Encoding.UTF8.GetBytes(form);
+            request.ContentType = "application/x-www-form-urlencoded";
+            request.ContentLength = body.Length;
+            using (Stream stream = request.GetRequestStream())
+            {
+                stream.Write(body, 0, body.Length);
+            }
+        }
+        try
+        {
+            using (var response = (HttpWebResponse)request.GetResponse())
+            using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+        catch (WebException ex)
+        {
+            var response = ex.Response as HttpWebResponse;
+            if (response == null || (response.StatusCode != HttpStatusCode.Unauthorized && response.StatusCode != HttpStatusCode.Forbidden))
+            {
+                throw;
+            }
+            using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                throw new MIVEVOAuthenticationFailedException(reader.ReadToEnd());
             }
         }
     }

@@ -1,0 +1,68 @@
+using System;
+using TorbeRo.Base.Options;
+using TorbeRo.Client.MIVEVO;
+
+namespace Tests.Explorer.SignIn
+{
+    /// <summary>
+    /// AccountService as the explorer uses it, run in the stand-in's application domain. Each call
+    /// returns null when it succeeds, or the exception's type and message.
+    /// </summary>
+    public class SignInProgram : MarshalByRefObject
+    {
+        public int AuthenticationAsked { get; private set; }
+
+        public SignInProgram()
+        {
+            AccountService.GetInstance().AddAuthenticationNeeded(OnAuthenticationNeeded);
+        }
+
+        /// <summary>
+        /// As Main's handler: signs in with the stored e-mail and password, cancels without them.
+        /// </summary>
+        private void OnAuthenticationNeeded(object sender, MivevoSignInArgs a)
+        {
+            AuthenticationAsked++;
+            if (string.IsNullOrEmpty(GeneralOptions.Instance.CBLEMail) || string.IsNullOrEmpty(GeneralOptions.Instance.MIVEVOPassword))
+            {
+                a.CancelLogin = true;
+                return;
+            }
+            AccountService.GetInstance().SignIn(GeneralOptions.Instance.CBLEMail, GeneralOptions.Instance.MIVEVOPassword);
+        }
+
+        public void StoreCredentials(string email, string password)
+        {
+            GeneralOptions.Instance.CBLEMail = email;
+            GeneralOptions.Instance.MIVEVOPassword = password;
+        }
+
+        public string SignIn(string email, string password)
+        {
+            return Run(() => AccountService.GetInstance().SignIn(email, password));
+        }
+
+        public string SignOut()
+        {
+            return Run(() => AccountService.GetInstance().SignOut());
+        }
+
+        public string Sync()
+        {
+            return Run(() => AccountService.GetInstance().Sync());
+        }
+
+        private static string Run(Action action)
+        {
+            try
+            {
+                action();
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return ex.GetType().Name + ": " + ex.Message;
+            }
+        }
+    }
+}

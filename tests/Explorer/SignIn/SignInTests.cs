@@ -1,0 +1,58 @@
+using System;
+using Xunit;
+
+namespace Tests.Explorer.SignIn
+{
+    /// <summary>
+    /// Sign-in, sync and sign-out of the stored-settings service through AccountService, against
+    /// the stand-in.
+    /// </summary>
+    public class SignInTests : IClassFixture<SignInStandIn>, IDisposable
+    {
+        private readonly AppDomain m_domain;
+        private readonly SignInProgram m_program;
+
+        public SignInTests(SignInStandIn standIn)
+        {
+            m_program = standIn.CreateProgram(out m_domain);
+        }
+
+        public void Dispose()
+        {
+            SignInStandIn.Unload(m_domain);
+        }
+
+        [Fact]
+        public void SignedInAccountSyncs()
+        {
+            Assert.Equal("MIVEVOAuthenticationFailedException: Not signed in to the stored-settings service", m_program.Sync());
+            Assert.Equal(1, m_program.AuthenticationAsked);
+
+            Assert.Null(m_program.SignIn(SignInStandIn.Email, SignInStandIn.Password));
+            Assert.Null(m_program.Sync());
+            Assert.Equal(1, m_program.AuthenticationAsked);
+        }
+
+        [Fact]
+        public void WrongPasswordAndUnknownAccountAreRefused()
+        {
+            Assert.Equal("MIVEVOAuthenticationFailedException: The password is wrong for " + SignInStandIn.Email + ".",
+                m_program.SignIn(SignInStandIn.Email, "wrong"));
+            Assert.Equal("MIVEVOAuthenticationFailedException: No account is registered for john@example.com.",
+                m_program.SignIn("john@example.com", SignInStandIn.Password));
+        }
+
+        [Fact]
+        public void SyncAfterSignOutAsksTheHandlersToSignIn()
+        {
+            Assert.Null(m_program.SignIn(SignInStandIn.Email, SignInStandIn.Password));
+            Assert.Null(m_program.SignOut());
+            m_program.StoreCredentials(SignInStandIn.Email, SignInStandIn.Password);
+
+            Assert.Null(m_program.Sync());
+            Assert.Equal(1, m_program.AuthenticationAsked);
+            Assert.Null(m_program.Sync());
+            Assert.Equal(1, m_program.AuthenticationAsked);
+        }
+    }
+}
