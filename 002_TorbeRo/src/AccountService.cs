@@ -43,7 +43,7 @@ public class AccountService
     /// </summary>
     public void SignIn(string email, string password)
     {
-        m_session = Send("POST", "signin", "email=" + Uri.EscapeDataString(email ?? "") + "&password=" + Uri.EscapeDataString(password ?? ""));
+        m_session = Send("POST", "signin", "email=" + Uri.EscapeDataString(email) + "&password=" + Uri.EscapeDataString(password));
     }
 
     public void SignOut()
