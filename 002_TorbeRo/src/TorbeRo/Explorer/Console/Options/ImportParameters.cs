@@ -1,5 +1,4 @@
 using System;
-using TorbeRo.Shared.CommandConsole.CommandParams;
 using TorbeRo.Shared.Dialogs;
 
 namespace TorbeRo.Explorer.Console.Options

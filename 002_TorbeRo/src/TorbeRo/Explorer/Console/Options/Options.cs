@@ -6,10 +6,7 @@ using System.Xml.Serialization;
 using TorbeRo.Client;
 using TorbeRo.Client.Options;
 using TorbeRo.S3Client;
-using TorbeRo.OpenStackClient;
-using TorbeRo.AzureClient;
 using Microsoft.Win32;
-using TorbeRo.GoogleClient;
 using TorbeRo.Explorer.Console.Properties;
 
 namespace TorbeRo.Explorer.Console.Options

@@ -16,7 +16,6 @@ namespace TorbeRo.Explorer.Console.Options {
     using TorbeRo.Client.Security;
     using TorbeRo.Explorer.Console.Properties;
     using TorbeRo.S3Client.AmazonCloudDrive;
-    using TorbeRo.S3Client.IO;
     using TorbeRo.S3Client.Options;
     using TorbeRo.S3Client.S3;
 

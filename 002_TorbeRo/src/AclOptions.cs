@@ -1,0 +1,17 @@
+/// <summary>
+/// Lets a long job be cancelled from outside: the job reads Cancelled between its steps.
+/// </summary>
+public class AclOptions
+{
+	private volatile bool m_cancelled;
+
+	public bool Cancelled
+	{
+		get { return m_cancelled; }
+	}
+
+	public void Cancel()
+	{
+		m_cancelled = true;
+	}
+}

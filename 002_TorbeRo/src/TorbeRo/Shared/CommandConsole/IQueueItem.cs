@@ -1,0 +1,12 @@
+using TorbeRo.Client.Command;
+
+namespace TorbeRo.Shared.CommandConsole
+{
+	/// <summary>
+	/// One entry of a command queue.
+	/// </summary>
+	public interface IQueueItem
+	{
+		ICloudCommand GetCommand();
+	}
+}
