@@ -83,7 +83,7 @@ public static class AclTool
             UseSSL = false
         };
 
-        var connection = (CloudSession) ConnectionFactory.CreateConnection(settings);
+        var connection = (CloudSession) ConnectionFactory.Create(settings);
         ErrorLogger.WriteDebug(Resources.strLogCreateS3Connection);
 
         var uploader = ClientFactory.GetCounterUploader(connection);

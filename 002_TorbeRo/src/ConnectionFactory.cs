@@ -1,4 +1,6 @@
 using System;
+using TorbeRo.Base;
+using TorbeRo.Client.Command;
 using TorbeRo.Client.Options;
 
 /// <summary>
@@ -10,7 +12,7 @@ public class ConnectionFactory
     /// <summary>
     /// Returns cloud explorer instance object for specified settings object
     /// </summary>
-    public static CloudAccount CreateProvider(Settings p_item)
+    public static CloudAccount Create(Settings p_item)
     {
         // Stays null when the settings type matches none of the checks below.
         CloudAccount instance = null;

@@ -15,7 +15,7 @@ namespace TorbeRo.Base
             m_settings = settings;
         }
 
-        public Settings GetSettings()
+        public Settings A()
         {
             return m_settings;
         }

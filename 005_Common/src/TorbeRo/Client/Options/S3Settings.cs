@@ -7,7 +7,7 @@ namespace TorbeRo.Client.Options
 	/// Amazon S3 account settings; the secret is kept only in encrypted form.
 	/// </summary>
 	[Serializable]
-	public partial class S3Settings : Settings
+	public partial class S3Settings : S3SettingsBase
 	{
 		public string AWSKey { get; set; }
 

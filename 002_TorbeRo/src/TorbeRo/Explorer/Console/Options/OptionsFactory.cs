@@ -461,7 +461,7 @@ namespace TorbeRo.Explorer.Console.Options {
 			// Matches by reference to the same Settings object; if none matches, Remove is called
 			// with null.
 			foreach (CloudAccount @base in m_instances) {
-				if (@base.GetSettings() == targetSettings) {
+				if (@base.A() == targetSettings) {
 					toRemove = @base;
 					break;
 				}

@@ -14,7 +14,7 @@ using TorbeRo.Explorer.Console.Properties;
 
 namespace TorbeRo.Explorer.Console.Controls.TabControl
 {
-	public class AdvancedTabControl : UserControl
+	public partial class AdvancedTabControl : UserControl
 	{
 		private EventHandler TabChanged;
 
@@ -341,29 +341,6 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 			}
 
 			tabStrip.BackColor = Color.FromArgb(191, 219, 254);
-		}
-
-		/// <summary>
-		/// Returns the cloud account with the given name, or the first one if none matches
-		/// </summary>
-		/// <param name="cloudName"></param>
-		/// <returns></returns>
-		public static CloudAccount FindTabEndpoint(string cloudName)
-		{
-			CloudAccount foundAccount = null;
-
-			foreach (CloudAccount account in OptionsFactory.Factory.Instances)
-			{
-				var accountName = account.A().Name;
-				if (accountName.Equals(cloudName))
-				{
-					foundAccount = account;
-					break;
-				}
-			}
-
-			// Instances[0] is read without a check, so an empty account list makes this throw.
-			return foundAccount ?? OptionsFactory.Factory.Instances[0];
 		}
 
 		private void tabStrip_Spacious(object sender, EventArgs e)

@@ -598,7 +598,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             var settings = (OpenStackSettings) GetSettings();
             // The cast assumes the factory returns a ContainerRegionProvider for every OpenStack
             // settings type. Otherwise it throws.
-            var conn = (ContainerRegionProvider) ConnectionFactory.CreateConnector(settings);
+            var conn = (ContainerRegionProvider) ConnectionFactory.Create(settings);
 
             // The key editor is disposed as soon as its modal dialog closes.
             using (var form = new EditTemporaryURLKey())

@@ -1,0 +1,14 @@
+using TorbeRo.Base;
+using TorbeRo.Client.Options;
+
+/// <summary>
+/// An Amazon Glacier account in the China regions.
+/// </summary>
+// ReSharper disable once CheckNamespace
+public class GlacierChineseProvider : GlacierProvider
+{
+    public GlacierChineseProvider(AmazonGlacierChineseSettings settings, bool option)
+        : base(settings, option)
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using TorbeRo.Base;
+using TorbeRo.Client.Options;
+
+/// <summary>
+/// An Amazon Glacier account in the GovCloud region.
+/// </summary>
+// ReSharper disable once CheckNamespace
+public class GlacierGovCloudProvider : GlacierProvider
+{
+    public GlacierGovCloudProvider(AmazonGlacierGovCloudSettings settings, bool option)
+        : base(settings, option)
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace TorbeRo.Client.Options
+{
+	/// <summary>
+	/// Settings of an Amazon Glacier account.
+	/// </summary>
+	[Serializable]
+	public class AmazonGlacierSettings : GlacierSettings
+	{
+	}
+}

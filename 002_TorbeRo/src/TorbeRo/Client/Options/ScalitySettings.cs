@@ -1,0 +1,12 @@
+using System;
+
+namespace TorbeRo.Client.Options
+{
+	/// <summary>
+	/// Settings of a Scality S3-compatible storage account.
+	/// </summary>
+	[Serializable]
+	public class ScalitySettings : S3SettingsBase
+	{
+	}
+}

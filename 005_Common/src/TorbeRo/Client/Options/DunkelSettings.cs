@@ -1,0 +1,12 @@
+using System;
+
+namespace TorbeRo.Client.Options
+{
+	/// <summary>
+	/// Settings of a Dunkel S3-compatible storage account.
+	/// </summary>
+	[Serializable]
+	public class DunkelSettings : S3SettingsBase
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace TorbeRo.Client.Options
+{
+	/// <summary>
+	/// Settings of a Walrus (Eucalyptus) storage account.
+	/// </summary>
+	[Serializable]
+	public class WalrusSettings : S3SettingsBase
+	{
+	}
+}
