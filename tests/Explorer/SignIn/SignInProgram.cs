@@ -1,6 +1,10 @@
 using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Tests.Explorer.Options;
 using TorbeRo.Base.Options;
 using TorbeRo.Client.MIVEVO;
+using StoredSettingsServiceOptions = TorbeRo.Explorer.Console.Controls.Options.StoredSettingsServiceOptions;
 
 namespace Tests.Explorer.SignIn
 {
@@ -50,6 +54,29 @@ namespace Tests.Explorer.SignIn
         public string Sync()
         {
             return Run(() => AccountService.GetInstance().Sync());
+        }
+
+        /// <summary>
+        /// The Options dialog's Stored settings service page: its sign-in link, then its sign-out
+        /// link, as the user clicks them. Returns the view the page shows after each.
+        /// </summary>
+        public string SignInAndOutOnTheOptionsPage()
+        {
+            SettingsTests.UseFreshSettingsFolder();
+            using (var dialog = OptionsDialogTests.OpenOptions())
+            {
+                var page = OptionsDialogTests.Field<StoredSettingsServiceOptions>(dialog, "_storedSettingsServiceOptions");
+                Panel top = OptionsDialogTests.Field<Panel>(page, "m_topPanel");
+                Click(page, "m_youAreNotSignedIn_SignInLinkLabelClick");
+                string signedIn = top.Controls[0].GetType().Name + ": " + OptionsDialogTests.Field<Label>(top.Controls[0], "_lblSignedIn").Text;
+                Click(page, "m_youAreSignedIn_SignOutLinkLabelClick");
+                return signedIn + ", " + top.Controls[0].GetType().Name;
+            }
+        }
+
+        private static void Click(StoredSettingsServiceOptions page, string handler)
+        {
+            typeof(StoredSettingsServiceOptions).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, EventArgs.Empty });
         }
 
         private static string Run(Action action)

@@ -54,5 +54,18 @@ namespace Tests.Explorer.SignIn
             Assert.Null(m_program.Sync());
             Assert.Equal(1, m_program.AuthenticationAsked);
         }
+
+        [Fact]
+        public void OptionsPageSignsInAndOutThroughTheService()
+        {
+            m_program.StoreCredentials(SignInStandIn.Email, SignInStandIn.Password);
+
+            Assert.Equal("YouAreSignedIn: Signed in as " + SignInStandIn.Email + ", YouAreNotSignedIn", m_program.SignInAndOutOnTheOptionsPage());
+            Assert.Equal(1, m_program.AuthenticationAsked);
+
+            // AccountService is signed out, and the page cleared the stored credentials the handler uses.
+            Assert.Equal("MIVEVOAuthenticationFailedException: Not signed in to the stored-settings service", m_program.Sync());
+            Assert.Equal(2, m_program.AuthenticationAsked);
+        }
     }
 }
