@@ -44,6 +44,7 @@ namespace Tests.Explorer.SignIn
             // signs in.
             using (var client = new WebClient())
             {
+                client.Proxy = null;
                 client.UploadValues(string.Format("http://127.0.0.1:{0}/register", m_port),
                     new NameValueCollection { { "email", Email }, { "password", Password } });
             }
