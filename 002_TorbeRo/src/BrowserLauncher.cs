@@ -20,4 +20,12 @@ public static class BrowserLauncher
             Process.Start("xdg-open", url);
         }
     }
+
+    /// <summary>
+    /// The values on one line, separated by spaces, as a command line is written in the log.
+    /// </summary>
+    public static string ToDataString(string[] values)
+    {
+        return string.Join(" ", values);
+    }
 }

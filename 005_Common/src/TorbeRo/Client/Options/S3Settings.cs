@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Serialization;
+using TorbeRo.Base.HttpUtil;
 
 namespace TorbeRo.Client.Options
 {
@@ -14,6 +15,8 @@ namespace TorbeRo.Client.Options
 		public string AWSSecretEncrypted { get; set; }
 
 		public bool UseSSL { get; set; }
+
+		public RequestStyle RequestStyle { get; set; }
 
 		[XmlIgnore]
 		public string AWSSecret

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace TorbeRo.Client.Security
 {
 	/// <summary>
-	/// An access list kept in the settings file (the ACL last applied to a bucket).
+	/// An access list kept in the settings file (the ACL last applied to a bucket): its owner and
+	/// its grants, each written as "grantee permission".
 	/// </summary>
 	[Serializable]
 	public class FakeCloudClientACL
@@ -12,5 +15,28 @@ namespace TorbeRo.Client.Security
 		/// The types a settings serializer must know to write and read access lists.
 		/// </summary>
 		public static readonly Type[] SerializeTypes = { typeof(FakeCloudClientACL) };
+
+		public string Owner { get; set; }
+
+		public List<string> Grants { get; set; } = new List<string>();
+
+		/// <summary>
+		/// A plain copy of the list, of this type whatever the type of the original, so the
+		/// settings serializer can write it.
+		/// </summary>
+		public static FakeCloudClientACL Clone(FakeCloudClientACL acl)
+		{
+			return new FakeCloudClientACL { Owner = acl.Owner, Grants = new List<string>(acl.Grants) };
+		}
+
+		/// <summary>
+		/// Equal when the owner and the grants are the same, in any order.
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			var other = obj as FakeCloudClientACL;
+			return other != null && other.Owner == Owner
+				&& other.Grants.OrderBy(g => g).SequenceEqual(Grants.OrderBy(g => g));
+		}
 	}
 }

@@ -1,0 +1,14 @@
+/// <summary>
+/// Makes the clients that work on an account's buckets and objects.
+/// </summary>
+// ReSharper disable once CheckNamespace
+public static class ClientFactory
+{
+    /// <summary>
+    /// The client that reads and sets the access lists of a bucket and its objects.
+    /// </summary>
+    public static ObjectAclClient GetCounterUploader(CloudSession connection)
+    {
+        return new ObjectAclClient(connection.GetClient());
+    }
+}
