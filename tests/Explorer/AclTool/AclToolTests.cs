@@ -22,6 +22,7 @@ namespace Tests.Explorer.AclTool
     {
         private readonly Process m_moto;
         private readonly int m_port;
+        private readonly IWebProxy m_proxy;
 
         public AmazonS3Client S3 { get; private set; }
 
@@ -39,6 +40,9 @@ namespace Tests.Explorer.AclTool
                 try { using (new TcpClient("127.0.0.1", m_port)) break; }
                 catch (SocketException) when (i < 100) { Thread.Sleep(100); }
             }
+            // This domain's requests go direct while the fixture lives, whatever proxy other tests applied.
+            m_proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = null;
             S3 = new AmazonS3Client(new BasicAWSCredentials("key", "secret"), new AmazonS3Config { ServiceURL = "http://127.0.0.1:" + m_port, ForcePathStyle = true });
         }
 
@@ -84,6 +88,7 @@ namespace Tests.Explorer.AclTool
         public void Dispose()
         {
             S3.Dispose();
+            WebRequest.DefaultWebProxy = m_proxy;
             m_moto.Kill();
             m_moto.WaitForExit();
         }
