@@ -80,9 +80,12 @@ namespace Tests.Explorer.AclTool
                 .Where(g => g.Grantee.URI != null).Select(g => g.Grantee.URI.Split('/').Last() + " " + g.Permission).ToArray();
         }
 
+        /// <summary>
+        /// A private object (moto would otherwise give it the bucket's ACL).
+        /// </summary>
         public void Put(string bucket, string key)
         {
-            S3.PutObject(new PutObjectRequest { BucketName = bucket, Key = key, ContentBody = key });
+            S3.PutObject(new PutObjectRequest { BucketName = bucket, Key = key, ContentBody = key, CannedACL = S3CannedACL.Private });
         }
 
         public void Dispose()
@@ -137,6 +140,7 @@ namespace Tests.Explorer.AclTool
         {
             FirstRun("acl-job");
             m_moto.Put("acl-job", "c.txt");
+            Assert.Empty(m_moto.GroupGrants("acl-job", "c.txt"));
 
             string log = m_moto.Run(m_dataHome, "acl-job");
 
