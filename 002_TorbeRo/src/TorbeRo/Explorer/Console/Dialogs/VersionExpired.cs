@@ -59,7 +59,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         {
             try
             {
-                Process.Start(ConsoleForm.CloudberryLiteDownloadUrl);
+                Process.Start(ConsoleForm.TordafenLiteDownloadUrl);
             }
             catch (Exception exception)
             {
