@@ -44,14 +44,14 @@ namespace TorbeRo.Shared.Dialogs
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
             MinimizeBox = MaximizeBox = false;
-            ClientSize = new Size(480, 330);
+            ClientSize = new Size(480, 340);
             AddRow("&E-mail:", txtEmail, 12, 20);
             AddRow("&Key:", txtKey, 40, 20);
             AddRow("Request code (send it to the vendor):", txtRequest, 68, 90);
             AddRow("&Response code:", txtResponse, 182, 90);
-            btnActivate.Location = new Point(312, 295);
+            btnActivate.Location = new Point(312, 305);
             btnActivate.Click += btnActivate_Click;
-            var btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(393, 295) };
+            var btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(393, 305) };
             Controls.Add(btnActivate);
             Controls.Add(btnCancel);
             CancelButton = btnCancel;
