@@ -42,12 +42,12 @@ namespace Tests.Explorer.Options
         public void ProxyTabAppliesAndPersists()
         {
             SettingsTests.UseFreshSettingsFolder();
-            OptionsFactory.Factory.Serializer.Proxer.Address = "10.1.1.1";
+            OptionsFactory.Factory.Serializer.Proxer.Address = "127.0.0.9";
             using (OptionsDialog dialog = OpenOptions())
             {
                 dialog.ShowOnlyTab(OptionsDialog.OptionsTabKind.Proxy);
                 ProxyOptions page = Field<ProxyOptions>(dialog, "_proxyOptions");
-                Assert.Equal("10.1.1.1", Field<TextBox>(page, "_txtAddress").Text);
+                Assert.Equal("127.0.0.9", Field<TextBox>(page, "_txtAddress").Text);
 
                 Field<CheckBox>(page, "_chkUseProxy").Checked = true;
                 Field<RadioButton>(page, "_rbCustom").Checked = true;
