@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Xml.Serialization;
 using TorbeRo.Client.Options;
 
@@ -10,13 +9,10 @@ namespace TorbeRo.Explorer.Console.Options
 	/// </summary>
 	[Serializable]
 	[XmlType("SyncFolders")]
-	public class SyncFolders
+	public class SyncFolders : SettingsFile<SyncFolders>
 	{
 		private SettingsCollection m_settingsCollection = new SettingsCollection();
 		private static XmlSerializer s_serializer;
-
-		[XmlIgnore]
-		private string Path { get; set; }
 
 		public SettingsCollection SettingsCollection
 		{
@@ -24,7 +20,7 @@ namespace TorbeRo.Explorer.Console.Options
 			set { m_settingsCollection = value; }
 		}
 
-		protected static XmlSerializer XmlSerializer
+		protected override XmlSerializer FileSerializer
 		{
 			get
 			{
@@ -34,41 +30,9 @@ namespace TorbeRo.Explorer.Console.Options
 			}
 		}
 
-		public static SyncFolders Load(string fileName)
+		protected override string FileDescription
 		{
-			SyncFolders folders = new SyncFolders();
-			try
-			{
-				if (File.Exists(fileName))
-				{
-					using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
-					{
-						folders = (SyncFolders)XmlSerializer.Deserialize(stream);
-					}
-				}
-			}
-			catch (Exception ex)
-			{
-				ErrorLogger.Error("Failed to load sync folders", ex);
-			}
-			folders.Path = fileName;
-			return folders;
-		}
-
-		public void Save()
-		{
-			try
-			{
-				Directory.CreateDirectory(System.IO.Path.GetDirectoryName(Path));
-				using (FileStream stream = new FileStream(Path, FileMode.Create, FileAccess.Write, FileShare.Read))
-				{
-					XmlSerializer.Serialize(stream, this);
-				}
-			}
-			catch (Exception ex)
-			{
-				ErrorLogger.Error("Failed to save sync folders", ex);
-			}
+			get { return "sync folders"; }
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using TorbeRo.Explorer.Console.UploadRules;
@@ -11,13 +10,10 @@ namespace TorbeRo.Explorer.Console.Options
 	/// </summary>
 	[Serializable]
 	[XmlType("UploadRules")]
-	public class UploadRules
+	public class UploadRules : SettingsFile<UploadRules>
 	{
 		private List<BaseRules> m_rules = new List<BaseRules>();
 		private static XmlSerializer s_serializer;
-
-		[XmlIgnore]
-		private string Path { get; set; }
 
 		public List<BaseRules> Rules
 		{
@@ -25,7 +21,7 @@ namespace TorbeRo.Explorer.Console.Options
 			set { m_rules = value; }
 		}
 
-		protected static XmlSerializer XmlSerializer
+		protected override XmlSerializer FileSerializer
 		{
 			get
 			{
@@ -35,41 +31,9 @@ namespace TorbeRo.Explorer.Console.Options
 			}
 		}
 
-		public static UploadRules Load(string fileName)
+		protected override string FileDescription
 		{
-			UploadRules folders = new UploadRules();
-			try
-			{
-				if (File.Exists(fileName))
-				{
-					using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
-					{
-						folders = (UploadRules)XmlSerializer.Deserialize(stream);
-					}
-				}
-			}
-			catch (Exception ex)
-			{
-				ErrorLogger.Error("Failed to load upload rules", ex);
-			}
-			folders.Path = fileName;
-			return folders;
-		}
-
-		public void Save()
-		{
-			try
-			{
-				Directory.CreateDirectory(System.IO.Path.GetDirectoryName(Path));
-				using (FileStream stream = new FileStream(Path, FileMode.Create, FileAccess.Write, FileShare.Read))
-				{
-					XmlSerializer.Serialize(stream, this);
-				}
-			}
-			catch (Exception ex)
-			{
-				ErrorLogger.Error("Failed to save upload rules", ex);
-			}
+			get { return "upload rules"; }
 		}
 	}
 }
