@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using TorbeRo.Client.Command;
+using TorbeRo.Explorer.Console.Properties;
 
 /// <summary>
 /// Opens web pages in the user's browser.
@@ -27,5 +30,37 @@ public static class BrowserLauncher
     public static string ToDataString(string[] values)
     {
         return string.Join(" ", values);
+    }
+
+    /// <summary>
+    /// How a command is listed in the progress window.
+    /// </summary>
+    public static string A(ICloudCommand command)
+    {
+        return command.ToString();
+    }
+
+    /// <summary>
+    /// The progress window's text before the commands run: how many there are and the first.
+    /// </summary>
+    public static string A(List<ICloudCommand> commands)
+    {
+        return string.Format("{0} ({1}): {2}", Resources.strExecutingOperations, commands.Count, commands.Count > 0 ? A(commands[0]) : string.Empty);
+    }
+
+    public static string A(List<ICloudCommand> commands, long totalBytes)
+    {
+        return A(commands) + ", " + ArrayUtils.FormatBytesToString(totalBytes, 3, 1);
+    }
+
+    /// <summary>
+    /// The progress window's text while a command runs: which one of how many, the percentage,
+    /// the bytes moved and the time taken.
+    /// </summary>
+    public static string A(JobProgress progress, int index, int count, int percentage, long bytes, TimeSpan elapsed)
+    {
+        return string.Format("{0} ({1}/{2}), {3}, {4}, {5} {6}", A(progress.Target), index, count,
+            string.Format(Resources.strPercents, progress.Percent), ArrayUtils.FormatBytesToString(Math.Max(0, bytes), 3, 1),
+            Resources.strElapsedTime, elapsed.ToString(@"hh\:mm\:ss"));
     }
 }

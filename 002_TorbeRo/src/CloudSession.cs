@@ -11,6 +11,9 @@ using TorbeRo.Client.Options;
 // ReSharper disable once CheckNamespace
 public class CloudSession : CloudAccount
 {
+    private AmazonS3Client m_client;
+    private S3Folder m_root;
+
     public CloudSession(Settings settings)
         : base(settings)
     {
@@ -36,5 +39,35 @@ public class CloudSession : CloudAccount
             config.UseHttp = !settings.UseSSL;
         }
         return new AmazonS3Client(new BasicAWSCredentials(settings.AWSKey, settings.AWSSecret), config);
+    }
+
+    /// <summary>
+    /// The one client the account's items share.
+    /// </summary>
+    public AmazonS3Client Client
+    {
+        get { return m_client ?? (m_client = GetClient()); }
+    }
+
+    /// <summary>
+    /// The account's buckets.
+    /// </summary>
+    public override Bucket ConnectedBucket
+    {
+        get { return m_root ?? (m_root = new S3Folder(this, null, string.Empty, string.Empty)); }
+    }
+
+    /// <summary>
+    /// "bucket/key": an object when one has that key, else a folder.
+    /// </summary>
+    public override StorageItem FindItem(string path)
+    {
+        if (string.IsNullOrEmpty(path))
+            return ConnectedBucket;
+        int slash = path.IndexOf('/');
+        if (slash < 0)
+            return new BucketItem2(this, (S3Folder)ConnectedBucket, path);
+        var file = new S3FileItem(this, null, path.Substring(0, slash), path.Substring(slash + 1));
+        return file.Exists ? (StorageItem)file : new S3Folder(this, null, path.Substring(0, slash), path.Substring(slash + 1));
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using TorbeRo.Client.Command;
 using TorbeRo.Client.IO;
-using Cloud.Base.EvalCode;
 using TorbeRo.Explorer.Console.Utils;
 
 /// <summary>

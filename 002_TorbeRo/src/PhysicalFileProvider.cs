@@ -1,3 +1,4 @@
+using System.IO;
 using TorbeRo.Base;
 using TorbeRo.Client.Options;
 
@@ -7,8 +8,29 @@ using TorbeRo.Client.Options;
 // ReSharper disable once CheckNamespace
 public class PhysicalFileProvider : CloudAccount
 {
+    private LocalFolder m_root;
+
     public PhysicalFileProvider(Settings settings)
         : base(settings)
     {
+    }
+
+    /// <summary>
+    /// The computer: its drives, or the file system's root where there are no drive letters.
+    /// </summary>
+    public override Bucket ConnectedBucket
+    {
+        get { return m_root ?? (m_root = new LocalFolder(A(), null, string.Empty)); }
+    }
+
+    public override StorageItem FindItem(string path)
+    {
+        if (string.IsNullOrEmpty(path))
+            return ConnectedBucket;
+        if (Directory.Exists(path))
+            return new LocalFolder(A(), null, path);
+        if (File.Exists(path))
+            return new IShellItem(A(), null, path);
+        return null;
     }
 }

@@ -4,6 +4,7 @@ using TorbeRo.Client.Command;
 using System.ComponentModel;
 using System.Threading;
 using TorbeRo.Client.IO;
+using TorbeRo.Client.Options;
 using TorbeRo.Explorer.Console.Utils;
 using TorbeRo.Explorer.Console.Properties;
 using TextData;
@@ -323,7 +324,7 @@ public class JobRunner
                         // Transfers share a key by destination path, plus the source path when the
                         // source is remote; e.g. destination "bucket/dir" and remote source "a/b"
                         // give "bucket/dira/b".
-                        key = ((StorageItem)command.Destination).PathName + (command.Source.ObjectType == ObjectType.RemoteObject ? command.Source.Path : string.Empty);
+                        key = ((StorageItem)command.Destination).PathName + (command.Source.ItemType == ObjectType.RemoteObject ? command.Source.Path : string.Empty);
                         break;
                     // Delete and Move fall through to the default key: the source path, or the
                     // command type name when there is no source.

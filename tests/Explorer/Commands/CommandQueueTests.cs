@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
+using TorbeRo.Base;
 using TorbeRo.Client.Command;
+using TorbeRo.Client.Command.CommandQueue.SerializationItems;
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Options.Command;
 using TorbeRo.Explorer.Console.Options.Command.QueueSerialization2;
@@ -14,34 +16,35 @@ namespace Tests.Explorer.Commands
     /// </summary>
     public class CommandQueueTests
     {
-        /// <summary>
-        /// A queued command that cannot be paused, so it is not saved.
-        /// </summary>
-        private class RunningCommand : ICloudCommand
-        {
-        }
-
         [Fact]
-        public void QueuesAreSavedAndLoadedBack()
+        public void QueuedCopiesAreSavedAndRestored()
         {
-            SettingsTests.UseFreshSettingsFolder();
+            string dir = SettingsTests.UseFreshSettingsFolder();
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
+            Directory.CreateDirectory(Path.Combine(dir, "to"));
+            CloudAccount local = OptionsFactory.Factory.Instances[0];
+            StorageItem file = local.FindItem(Path.Combine(dir, "a.txt"));
+            var target = (Bucket)local.FindItem(Path.Combine(dir, "to"));
             CommandDispatcher dispatcher = CommandDispatcher.GetInstance();
-            var commands = new List<ICloudCommand> { new RunningCommand(), new RunningCommand(), new RunningCommand() };
-            dispatcher.AddItem(commands, 1, 2);
+            // A delete is not kept with the queue; the copy is.
+            var commands = new List<ICloudCommand> { new DeleteCommand(file), new CopyCommandBase(file, target, null) };
+            dispatcher.AddItem(commands, 0, 2);
             int queues = dispatcher.GetCommandQueues().Count;
-            Assert.Equal(2, dispatcher.GetCommandQueues()[queues - 1].GetAllCommandItems().Count);
 
             OptionsFactory.Factory.SaveQueue();
 
             Assert.True(File.Exists(OptionsFactory.PathToConfigQueue));
             QueueSerializer2 saved = QueueSerializer2.Load(OptionsFactory.PathToConfigQueue2);
             Assert.Equal(queues, saved.Queues.Count);
-            Assert.Empty(saved.Queues[queues - 1].QueueItems);
+            var item = (CommandCopyQueueSerializationItem)Assert.Single(saved.Queues[queues - 1].QueueItems);
+            Assert.Equal(Path.Combine(dir, "to"), item.DestinationPath);
             Assert.Empty(QueueSerializer.Load(OptionsFactory.PathToConfigQueue).QueueItems);
 
-            // Queues with nothing to restore are not added again.
+            dispatcher.Remove(dispatcher.GetCommandQueues()[queues - 1]);
             OptionsFactory.Factory.LoadQueue();
-            Assert.Equal(queues, dispatcher.GetCommandQueues().Count);
+            ICloudCommand restored = Assert.Single(dispatcher.GetCommandQueues()[queues - 1].GetCommands());
+            restored.Run();
+            Assert.Equal("a", File.ReadAllText(Path.Combine(dir, "to", "a.txt")));
         }
     }
 }

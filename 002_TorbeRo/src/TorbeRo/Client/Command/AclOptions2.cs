@@ -16,6 +16,24 @@ namespace TorbeRo.Client.Command
 				m_items.Add(new QueueItem(command));
 		}
 
+		public List<ICloudCommand> GetCommands()
+		{
+			lock (m_items)
+				return m_items.ConvertAll(item => item.GetCommand());
+		}
+
+		/// <summary>
+		/// Runs the queue's commands on a job runner and takes the queue off the dispatcher when
+		/// they are done.
+		/// </summary>
+		public void RunInBackground(CommandDispatcher dispatcher)
+		{
+			var runner = new JobRunner();
+			runner.SpeedCounter = new SpeedCounter(0);
+			runner.WorkCompleted += (sender, e) => dispatcher.Remove(this);
+			runner.Start(GetCommands());
+		}
+
 		public List<IQueueItem> GetAllCommandItems()
 		{
 			lock (m_items)

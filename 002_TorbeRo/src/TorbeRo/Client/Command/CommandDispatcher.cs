@@ -22,6 +22,27 @@ namespace TorbeRo.Client.Command
 		}
 
 		/// <summary>
+		/// Makes the request's commands with the handler and queues them as one new queue. Without
+		/// a progress window to run them, they run in the background at once and the queue is
+		/// removed when they are done.
+		/// </summary>
+		public AclOptions2 Enqueue(CommandHandler handler, CommandRequest request, bool showProgress)
+		{
+			var queue = new AclOptions2(handler.Create(request));
+			lock (m_queues)
+				m_queues.Add(queue);
+			if (!showProgress)
+				queue.RunInBackground(this);
+			return queue;
+		}
+
+		public void Remove(AclOptions2 queue)
+		{
+			lock (m_queues)
+				m_queues.Remove(queue);
+		}
+
+		/// <summary>
 		/// Queues count commands from index on as one new queue.
 		/// </summary>
 		public void AddItem(List<ICloudCommand> commands, int index, int count)

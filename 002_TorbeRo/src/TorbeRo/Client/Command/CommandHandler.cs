@@ -1,11 +1,28 @@
+using System.Collections.Generic;
+
 namespace TorbeRo.Client.Command
 {
 	/// <summary>
 	/// Makes the commands of one kind of storage; OptionsFactory.GetCommandFactory picks one by the
 	/// command and the items it works on.
 	/// </summary>
-	public abstract class CommandHandler
+	public abstract class CommandHandler : CommandFactoryBase
 	{
+		/// <summary>
+		/// One command per item of the request; a new folder is one command on the destination.
+		/// </summary>
+		public List<ICloudCommand> Create(CommandRequest request)
+		{
+			var commands = new List<ICloudCommand>();
+			if (request.GetCommandType() == CommandType.CreateFolder)
+			{
+				commands.Add(CreateCommandStub(null, request.GetDestination(), null, CommandType.CreateFolder, request.GetUserData()));
+				return commands;
+			}
+			foreach (StorageItem item in request.GetItems())
+				commands.Add(CreateCommandStub(item, request.GetDestination(), null, request.GetCommandType(), request.GetUserData()));
+			return commands;
+		}
 	}
 
 	/// <summary>

@@ -46,6 +46,17 @@ namespace TorbeRo.Client.Command
 		create_preassigned_url_click,
 		query_unfinished_uploads,
 		compare_click,
-		drag_and_drop
+		drag_and_drop,
+		Transfer,
+		Copy,
+		Sync,
+		Move,
+		Delete,
+		Rename,
+		CreateFolder,
+		Open,
+		CreateFile,
+		CreateDirectory,
+		CopyFromLocal
 	}
 }

@@ -1,13 +1,19 @@
 namespace TorbeRo.Client.IO
 {
 	/// <summary>
-	/// What a storage item is: the account root, a bucket, a folder in a bucket or a file.
+	/// What a storage item is: the account root, a bucket or container, a folder or a file.
 	/// </summary>
 	public enum ObjectType
 	{
 		Root,
 		Bucket,
 		Folder,
-		File
+		File,
+		Container,
+		Pseudofolder,
+		BlobBlock,
+		BlobPage,
+		BlobAppend,
+		RemoteObject
 	}
 }

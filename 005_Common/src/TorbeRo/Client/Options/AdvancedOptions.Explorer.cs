@@ -41,5 +41,10 @@ namespace TorbeRo.Client.Options
 		public bool UseParallelUpload { get; set; }
 
 		public bool LogRequestCountersOnExit { get; set; }
+
+		/// <summary>
+		/// How many threads run commands at once, over all running queues.
+		/// </summary>
+		public int ThreadCount { get; set; } = 4;
 	}
 }

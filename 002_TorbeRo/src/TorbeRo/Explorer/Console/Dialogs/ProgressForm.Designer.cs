@@ -293,11 +293,13 @@ namespace TorbeRo.Explorer.Console.Dialogs
 						var lvi = this.procListView.Items.Add(CreateListViewItem(entry));
 						this.m_FilesToItems.Add(entry, lvi);
 					}));
+					entry.UserInputRequested += this.OnUserInputRequested;
 				}
 				else
 				{
 					var lvi = this.procListView.Items.Add(CreateListViewItem(entry));
 					this.m_FilesToItems.Add(entry, lvi);
+					entry.UserInputRequested += this.OnUserInputRequested;
 				}
 			}
 		}
@@ -342,8 +344,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		private void Init()
 		{
 			this.progressBar1.Value = 0;
-			this.Text = Options.OptionsFactory.ProductName;
-			this.Icon = Options.OptionsFactory.ProductIcon;
+			this.Text = Console.Options.OptionsFactory.ProductName;
+			this.Icon = Console.Options.OptionsFactory.ProductIcon;
 
 			this.secondTimer = new System.Windows.Forms.Timer();
 			this.secondTimer.Interval = 1000;
@@ -435,9 +437,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
 					this.SetMode(ProgressState.Running);
 
 					this.workerOperations = new JobRunner();
-					this.workerOperations.WorkCompleted(new RunWorkerCompletedEventHandler(this.OperationsProcessCompleted));
-					this.workerOperations.ProgressChanged(new ProgressChangedEventHandler(this.ProcessChanged));
-					this.workerOperations.SpeedCounter(new SpeedCounter(this.GetTotalBytes()));
+					this.workerOperations.WorkCompleted += new RunWorkerCompletedEventHandler(this.OperationsProcessCompleted);
+					this.workerOperations.ProgressChanged += new ProgressChangedEventHandler(this.ProcessChanged);
+					this.workerOperations.SpeedCounter = new SpeedCounter(this.GetTotalBytes());
 					this.SetProgressBarStyle(this.GetTransferItems()[0]);
 					this.workerOperations.Start(this.GetTransferItems());
 
@@ -472,36 +474,36 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
 			var state = (JobProgress)e.UserState;
 
-			if (state.Bytes() != 0 && this.m_IsSessionCalculating)
+			if (state.Bytes != 0 && this.m_IsSessionCalculating)
 			{
-				this.m_sessionTotal = state.Bytes();
-				this.m_Estimated = state.Elapsed();
+				this.m_sessionTotal = state.Bytes;
+				this.m_Estimated = state.Elapsed;
 				this.m_IsSessionCalculating = false;
 			}
 
-			switch (state.Operation())
+			switch (state.Operation)
 			{
 				case OperationType.Start:
 				case OperationType.Progress:
 					{
-						this.m_FilesToItems[state.Target()].ImageIndex = 1;
-						this.m_FilesToItems[state.Target()].SubItems[1].Text = string.Format(Properties.Resources.strPercents, state.Percent());
-						this.descriptionLabel.Text = BrowserLauncher.A(state, this.m_FilesToItems[state.Target()].Index + 1, this.m_FilesToItems.Count, e.ProgressPercentage, this.m_sessionTotal, this.m_Estimated);
+						this.m_FilesToItems[state.Target].ImageIndex = 1;
+						this.m_FilesToItems[state.Target].SubItems[1].Text = string.Format(Properties.Resources.strPercents, state.Percent);
+						this.descriptionLabel.Text = BrowserLauncher.A(state, this.m_FilesToItems[state.Target].Index + 1, this.m_FilesToItems.Count, e.ProgressPercentage, this.m_sessionTotal, this.m_Estimated);
 						break;
 					}
 
 				case OperationType.Finish:
-					if (state.Target().LastError == null)
+					if (state.Target.LastError == null)
 					{
-						this.m_FilesToItems[state.Target()].ImageIndex = 2;
-						this.m_FilesToItems[state.Target()].SubItems[1].Text = string.Format(Properties.Resources.strPercents, state.Percent());
-						this.descriptionLabel.Text = BrowserLauncher.A(state, this.m_FilesToItems[state.Target()].Index + 1, this.m_FilesToItems.Count, e.ProgressPercentage, this.m_sessionTotal, this.m_Estimated);
+						this.m_FilesToItems[state.Target].ImageIndex = 2;
+						this.m_FilesToItems[state.Target].SubItems[1].Text = string.Format(Properties.Resources.strPercents, state.Percent);
+						this.descriptionLabel.Text = BrowserLauncher.A(state, this.m_FilesToItems[state.Target].Index + 1, this.m_FilesToItems.Count, e.ProgressPercentage, this.m_sessionTotal, this.m_Estimated);
 					}
 					else
 					{
 						this.Error = true;
-						this.m_FilesToItems[state.Target()].ImageIndex = 3;
-						this.m_FilesToItems[state.Target()].Tag = state.Target().LastError;
+						this.m_FilesToItems[state.Target].ImageIndex = 3;
+						this.m_FilesToItems[state.Target].Tag = state.Target.LastError;
 					}
 
 					break;
@@ -546,7 +548,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			if (hti.Item.Tag != null)
 			{
 				var ex = (ApplicationException)hti.Item.Tag;
-				MessageBox.Show(this, ex.InnerException.Message, Options.OptionsFactory.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(this, ex.InnerException.Message, Console.Options.OptionsFactory.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -565,7 +567,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
 			if (op != null)
 			{
-				fileName = op.Source.e();
+				fileName = op.Source.Name;
 
 				if (ArrayUtils.A(op.CommandType, new object[] { CommandType.CreateFolder, CommandType.CreateFile, CommandType.CreateDirectory, CommandType.CopyFromLocal }))
 				{

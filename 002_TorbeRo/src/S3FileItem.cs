@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using Amazon.S3;
+using Amazon.S3.Model;
+using TorbeRo.Client.IO;
+
+/// <summary>
+/// An object of an S3 bucket.
+/// </summary>
+// ReSharper disable once CheckNamespace
+public class S3FileItem : FileItem2
+{
+    private readonly CloudSession m_session;
+    private readonly string m_key;
+
+    public S3FileItem(CloudSession session, Bucket parent, string bucketName, string key)
+    {
+        m_session = session;
+        m_key = key;
+        Initialize(session.A());
+        ParentItem = parent;
+        BucketName = bucketName;
+        ItemType = ObjectType.File;
+        Name = key.Substring(key.LastIndexOf('/') + 1);
+        Path = bucketName + "/" + key;
+    }
+
+    public string BucketName { get; private set; }
+
+    public override string Key
+    {
+        get { return m_key; }
+    }
+
+    public override bool Exists
+    {
+        get
+        {
+            try
+            {
+                GetObjectMetadataResponse metadata = m_session.Client.GetObjectMetadata(BucketName, m_key);
+                Size = metadata.ContentLength;
+                TimeStamp = metadata.LastModified.ToUniversalTime();
+                return true;
+            }
+            catch (AmazonS3Exception ex)
+            {
+                if (ex.StatusCode == System.Net.HttpStatusCode.NotFound)
+                    return false;
+                throw;
+            }
+        }
+    }
+
+    public override Stream GetFileStream(SyncContext sync)
+    {
+        return m_session.Client.GetObject(BucketName, m_key).ResponseStream;
+    }
+
+    public override void PutFileStream(Stream stream, long length, DateTime modifyDate, DeleteResourceOptions eventSync)
+    {
+        var request = new PutObjectRequest { BucketName = BucketName, Key = m_key, InputStream = stream, AutoCloseStream = false };
+        request.Headers.ContentLength = length;
+        m_session.Client.PutObject(request);
+        Size = length;
+    }
+
+    public override void Delete(DeleteResourceOptions eventSync)
+    {
+        m_session.Client.DeleteObject(BucketName, m_key);
+    }
+
+    public override void Rename(string newName, DeleteResourceOptions eventSync)
+    {
+        string newKey = m_key.Substring(0, m_key.Length - Name.Length) + newName;
+        m_session.Client.CopyObject(BucketName, m_key, BucketName, newKey);
+        m_session.Client.DeleteObject(BucketName, m_key);
+    }
+}

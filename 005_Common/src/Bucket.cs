@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using TorbeRo.Client.IO;
+
+/// <summary>
+/// An item that holds others: an account's root, a bucket or a folder. A pane shows one at a time
+/// and a tab keeps the one each side showed.
+/// </summary>
+// ReSharper disable once CheckNamespace
+public class Bucket : StorageItem, IStorageFolder
+{
+    /// <summary>
+    /// Names starting with a dot are hidden, as on the local disk.
+    /// </summary>
+    public bool IsHiddenObject()
+    {
+        return Name != null && Name.StartsWith(".");
+    }
+
+    public virtual List<StorageItem> GetItems()
+    {
+        throw new System.NotSupportedException(NotSupported("list"));
+    }
+
+    public virtual Bucket CreateFolder(string name)
+    {
+        throw new System.NotSupportedException(NotSupported("create a folder in"));
+    }
+
+    public virtual StorageItem CreateItem(string name)
+    {
+        throw new System.NotSupportedException(NotSupported("create a file in"));
+    }
+}

@@ -1,0 +1,115 @@
+using TorbeRo.Client.IO;
+
+namespace TorbeRo.Client.Command
+{
+	/// <summary>
+	/// What a command is created with besides its items; storage kinds add their own.
+	/// </summary>
+	public class CommandParametersBase
+	{
+	}
+
+	/// <summary>
+	/// A copy that deletes the source once everything is copied.
+	/// </summary>
+	public class MoveCommand : CopyCommandBase
+	{
+		public MoveCommand(StorageItem source, IStorageFolder destination, CommandParametersBase commandParameters)
+			: base(CommandType.Move, source, destination, commandParameters)
+		{
+		}
+
+		protected override void RunInternal()
+		{
+			base.RunInternal();
+			if (!IsCancelled)
+				Source.Delete(this);
+		}
+	}
+
+	/// <summary>
+	/// Deletes a file, or a folder with everything in it.
+	/// </summary>
+	public class DeleteCommand : ExecutableCommand
+	{
+		public DeleteCommand(StorageItem source)
+			: base(CommandType.Delete, source, null)
+		{
+		}
+
+		protected override void RunInternal()
+		{
+			Source.Delete(this);
+		}
+	}
+
+	/// <summary>
+	/// Gives an item the name in Parameters, in the folder it is in.
+	/// </summary>
+	public class RenameCommand : ExecutableCommand
+	{
+		public RenameCommand(StorageItem source)
+			: base(CommandType.Rename, source, null)
+		{
+		}
+
+		protected override void RunInternal()
+		{
+			Source.Rename((string)Parameters, this);
+		}
+	}
+
+	/// <summary>
+	/// Makes a folder of the name in Parameters in the destination.
+	/// </summary>
+	public class CreateFolderCommand : ExecutableCommand
+	{
+		public CreateFolderCommand(IStorageFolder destination)
+			: base(CommandType.CreateFolder, null, destination)
+		{
+		}
+
+		protected override void RunInternal()
+		{
+			destination.CreateFolder((string)Parameters);
+		}
+
+		public override string ToString()
+		{
+			return CommandType + " " + Parameters;
+		}
+	}
+
+	/// <summary>
+	/// Makes the command of a type for one item; each kind of storage can make its own.
+	/// </summary>
+	public class CommandFactoryBase
+	{
+		public virtual ExecutableCommand CreateCommandStub(StorageItem source, IStorageFolder destination, CommandParametersBase commandParameters, CommandType commandType, object parameters)
+		{
+			ExecutableCommand command;
+			switch (commandType)
+			{
+				case CommandType.Copy:
+					command = new CopyCommandBase(source, destination, commandParameters);
+					break;
+				case CommandType.Move:
+					command = new MoveCommand(source, destination, commandParameters);
+					break;
+				case CommandType.Delete:
+					command = new DeleteCommand(source);
+					break;
+				case CommandType.Rename:
+					command = new RenameCommand(source);
+					break;
+				case CommandType.CreateFolder:
+					command = new CreateFolderCommand(destination);
+					break;
+				default:
+					throw new System.NotSupportedException(string.Format("{0} makes no {1} command", GetType().Name, commandType));
+			}
+			command.Parameters = parameters;
+			return command;
+		}
+	}
+}
