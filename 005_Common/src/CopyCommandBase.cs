@@ -3,6 +3,7 @@ using System.IO;
 using TorbeRo.Base.Options;
 using TorbeRo.Client.Command;
 using TorbeRo.Client.Command.CommandQueue.SerializationItems;
+using TorbeRo.Client.Command.Parameters;
 using TorbeRo.Client.IO;
 using TorbeRo.Client.Options;
 using TorbeRo.Shared.ComponentObjects;
@@ -13,7 +14,7 @@ using TorbeRo.Shared.ComponentObjects;
 /// options say.
 /// </summary>
 // ReSharper disable once CheckNamespace
-public class CopyCommandBase : ExecutableCommand, IPausableCommand
+public class CopyCommandBase : ExecutableCommand, IPausableCommand, ICommandSync
 {
     private volatile bool m_inProgress;
     private UserResponse? m_answerForAll;

@@ -74,6 +74,15 @@ public abstract class ExecutableCommand : DeleteResourceOptions, ICloudCommand
 
     protected abstract void RunInternal();
 
+    /// <summary>
+    /// The command to run again after this one failed: the same command, unless a kind of storage
+    /// prepares another.
+    /// </summary>
+    public virtual ExecutableCommand GetRetryFailedCommand()
+    {
+        return this;
+    }
+
     public override void Processed(long bytes)
     {
         m_processed += bytes;

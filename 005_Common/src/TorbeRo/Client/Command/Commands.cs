@@ -1,3 +1,4 @@
+using TorbeRo.Client.Command.Parameters;
 using TorbeRo.Client.IO;
 
 namespace TorbeRo.Client.Command
@@ -7,6 +8,20 @@ namespace TorbeRo.Client.Command
 	/// </summary>
 	public class CommandParametersBase
 	{
+		/// <summary>
+		/// What is known or decided about the target that may exist already.
+		/// </summary>
+		public ExistState ExistingPolicy { get; set; }
+
+		/// <summary>
+		/// True while the command runs again after it failed.
+		/// </summary>
+		public bool IsRetried { get; set; }
+
+		/// <summary>
+		/// Set when the command is to run its transfer again from the start.
+		/// </summary>
+		public bool IsDownload { get; set; }
 	}
 
 	/// <summary>
@@ -110,6 +125,20 @@ namespace TorbeRo.Client.Command
 			}
 			command.Parameters = parameters;
 			return command;
+		}
+
+		/// <summary>
+		/// The name a copy of the item gets when its own name lacks the extension of its content;
+		/// null to keep the name.
+		/// </summary>
+		protected virtual string AddExtensionIfNecessary(IStorageItem source)
+		{
+			return null;
+		}
+
+		protected virtual CommandStrategy GetStrategy()
+		{
+			return new CommandStrategy();
 		}
 	}
 }
