@@ -156,7 +156,7 @@ internal class GDocsChunkStore : ChunkManagerBase
         ChunkMapManifest map;
         StorageItem item = (StorageItem)obj;
         IList<GDocsFileInfo> files = _connection.ListFiles(
-            (GDocsFolder)item.ParentDirectory,
+            (GDocsFolder)item.ParentItem,
             GetChunkFileName(item.Name),
             null);
         
@@ -165,8 +165,8 @@ internal class GDocsChunkStore : ChunkManagerBase
             return null;
         }
 
-        GDocsFile mapFile = (GDocsFile)GDocsFileFactory.Create(item.Bucket, (IStorageFolder)item.ParentDirectory, files[0]);
-        using (Stream mapStream = mapFile.GetWriteStream())
+        GDocsFile mapFile = (GDocsFile)GDocsFileFactory.Create(item.GetStorage(), (IStorageFolder)item.ParentItem, files[0]);
+        using (Stream mapStream = mapFile.GetFileStream(null))
         {
             XmlSerializer ser = new XmlSerializer(typeof(ChunkMapManifest));
             map = (ChunkMapManifest)ser.Deserialize(mapStream);

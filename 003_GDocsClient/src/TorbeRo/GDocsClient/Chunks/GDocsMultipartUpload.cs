@@ -75,7 +75,7 @@ public class LegacyChunkUpload : IChunkUpload
     private void SaveManifest()
     {
         IList<GDocsFileInfo> files = m_connection.ListFiles(
-            (GDocsFolder)((StorageItem)m_file).ParentDirectory,
+            (GDocsFolder)((StorageItem)m_file).ParentItem,
             GetManifestFileName(),
             null);
         foreach (GDocsFileInfo info in files)
@@ -87,7 +87,7 @@ public class LegacyChunkUpload : IChunkUpload
         {
             long length = manifestStream.Length;
             m_connection.InternalPutObjectNonChunked(
-                (IStorageFolder)((StorageItem)m_file).ParentDirectory,
+                (IStorageFolder)((StorageItem)m_file).ParentItem,
                 GetManifestFileName(),
                 null,
                 delegate() { return manifestStream; },
@@ -147,7 +147,7 @@ public class LegacyChunkUpload : IChunkUpload
         }
 
         string hash = CalculateHash(data);
-        return string.Compare(entry.GetName(), hash, true) == 0;
+        return string.Compare(((FileInfo2)entry).GetName(), hash, true) == 0;
     }
 
     /// <summary>
@@ -225,7 +225,7 @@ public class LegacyChunkUpload : IChunkUpload
             using (MemoryStream manifestStream = m_chunkMap.GetMapStream())
             {
                 m_connection.InternalPutObjectNonChunked(
-                    (IStorageFolder)((StorageItem)m_file).ParentDirectory,
+                    (IStorageFolder)((StorageItem)m_file).ParentItem,
                     GetManifestFileName(),
                     null,
                     delegate() { return manifestStream; },
@@ -420,7 +420,7 @@ public class LegacyChunkUpload : IChunkUpload
         try
         {
             IList<GDocsFileInfo> files = m_connection.ListFiles(
-                (GDocsFolder)((StorageItem)m_file).ParentDirectory,
+                (GDocsFolder)((StorageItem)m_file).ParentItem,
                 GetManifestFileName(),
                 null);
             foreach (GDocsFileInfo info in files)
@@ -469,7 +469,7 @@ public class LegacyChunkUpload : IChunkUpload
             chunk,
             this,
             sender,
-            ((StorageItem)((StorageItem)m_file).ParentDirectory).Name,
+            ((StorageItem)((StorageItem)m_file).ParentItem).Name,
             ObjectName(),
             null,
             entry);
@@ -792,7 +792,7 @@ namespace TorbeRo.GDocsClient.Chunks
                 chunk,
                 this,
                 sender,
-                m_file.ParentDirectory.Name,
+                m_file.ParentItem.Name,
                 Path,
                 null,
                 null);

@@ -35,7 +35,7 @@ namespace TorbeRo.GDocsClient.Command
             {
                 try
                 {
-                    if (!GetParameters().IsRetried)
+                    if (!CommandParameters.IsRetried)
                     {
                         base.RunInternal();
                     }
@@ -46,8 +46,8 @@ namespace TorbeRo.GDocsClient.Command
                 }
                 catch (NeedRestartException)
                 {
-                    GetParameters().IsRetried = false;
-                    GetParameters().IsDownload = true;
+                    CommandParameters.IsRetried = false;
+                    CommandParameters.IsDownload = true;
                     Location = null;
 
                     continue;
@@ -59,7 +59,7 @@ namespace TorbeRo.GDocsClient.Command
         public override ExecutableCommand GetRetryFailedCommand()
         {
             if (this.destination is GDocsFile)
-                this.GetParameters().IsDownload = true;
+                this.CommandParameters.IsDownload = true;
             return this;
         }
 

@@ -1,5 +1,6 @@
 using System.Reflection;
 using TorbeRo.Client.Command;
+using TorbeRo.Client.IO;
 
 namespace TorbeRo.GDocsClient.Command
 {

@@ -43,13 +43,13 @@ namespace TorbeRo.GDocsClient.GDocs
             {
                 return
                     () =>
-                    new RetryPolicy(ServiceLocator.GetInstance().GetSettings().GeneralOptions.GetRetrySeconds(), ServiceLocator.GetInstance().GetSettings().GeneralOptions.GetRetryTimes());
+                    new RetryPolicy(AppConfig.GetInstance().CurrentOptions.GeneralOptions.TimeBetweenRetryAttempts, AppConfig.GetInstance().CurrentOptions.GeneralOptions.RetryAttempts);
             }
         }
 
         internal static Uri DefaultRootUri
         {
-            get { return new Uri("https://" + GDocsConstants.DocumentFeedHost); }
+            get { return new Uri(GDocsConstants.DocumentFeedScheme + GDocsConstants.DocumentFeedHost); }
         }
 
         private AuthToken GetToken(SyncContext sync)
@@ -250,12 +250,12 @@ namespace TorbeRo.GDocsClient.GDocs
             string xmlTemplate = string.Format(@"<?xml version=""1.0"" encoding=""UTF-8""?>
 <entry xmlns=""http://www.w3.org/2005/Atom"" xmlns:docs=""http://schemas.google.com/docs/2007"">
   <title>{0}</title>
-</entry>", System.Security.SecurityElement.Escape(file.GetName()));
+</entry>", System.Security.SecurityElement.Escape(file.Name));
 
             using (Stream xmlStream = HashUtil.ToStream(xmlTemplate))
             {
                 ServiceRequest clientRequest = requestFactory
-                    .CreateStartUploadingRequest(resumableMediaLink, file.GetName(), xmlStream, convertFile, ((IStorageItem)file).Size.ToString(),
+                    .CreateStartUploadingRequest(resumableMediaLink, file.Name, xmlStream, convertFile, ((IStorageItem)file).Size.ToString(),
                                                  GetToken(eventSync),
                                                  eventSync);
                 return base.DoAuthorizedRequest(clientRequest, GetRootUri());
@@ -265,7 +265,7 @@ namespace TorbeRo.GDocsClient.GDocs
         internal IncompleteUploadStatus UploadWholeFile(string location, StorageItem file, Stream stream, bool convertFile, SyncContext eventSync)
         {
             var requestFactory = new RequestFactory(this);
-            ServiceRequest clientRequest = requestFactory.CreatePostWholeFileRequest(location, file.GetName(), stream,
+            ServiceRequest clientRequest = requestFactory.CreatePostWholeFileRequest(location, file.Name, stream,
                                                                                      convertFile, ((IStorageItem)file).Size.ToString(),
                                                                                      GetToken(eventSync),
                                                                                      eventSync);
@@ -279,7 +279,7 @@ namespace TorbeRo.GDocsClient.GDocs
         internal string CreateResumableMediaLink(StorageItem file, bool convertFile, SyncContext eventSync)
         {
             var requestFactory = new RequestFactory(this);
-            ServiceRequest clientRequest = requestFactory.CreateGetResumableMediaLinkRequest((GDocsFolder) file.GetParent(),
+            ServiceRequest clientRequest = requestFactory.CreateGetResumableMediaLinkRequest((GDocsFolder) file.ParentItem,
                                                                                              GetToken(eventSync),
                                                                                              eventSync);
             IncompleteUploadStatus webResponse = base.DoAuthorizedRequest(clientRequest, GetRootUri());
@@ -291,7 +291,7 @@ namespace TorbeRo.GDocsClient.GDocs
                 throw new Exception(webResponse.ReadContentAsString(), webResponse.GetError());
             }
 
-            bool isRootFolder = ((GDocsFolder)file.GetParent()).IsRoot;
+            bool isRootFolder = ((GDocsFolder)file.ParentItem).IsRoot;
 
             string responseXml = webResponse.ReadContentAsString();
             var xmlDocument = new System.Xml.XmlDocument();

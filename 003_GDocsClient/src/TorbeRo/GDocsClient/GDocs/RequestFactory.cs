@@ -9,11 +9,9 @@ using TorbeRo.GDocsClient.IO;
 using TorbeRo.GDocsClient.Data;
 using TorbeRo.Client;
 using TorbeRo.Client.IO;
-using TorbeRo.Client.Exceptions;
 using TorbeRo.GDocsClient.Data.Internal;
 using TorbeRo.GDocsClient.Util;
 using TorbeRo.GDocsClient.Interfaces;
-using TorbeRo.GDocsClient.Exceptions;
 using TorbeRo.Client.Options;
 
 namespace TorbeRo.GDocsClient.GDocs

@@ -7,14 +7,11 @@ using System.Runtime.Remoting.Messaging;
 using TorbeRo.GDocsClient.IO;
 using TorbeRo.GDocsClient.GDocs;
 using TorbeRo.GDocsClient.Data;
-using TorbeRo.GDocsClient.Data.Atom;
 using TorbeRo.GDocsClient.Chunks;
 using TorbeRo.GDocsClient.Command;
 using TorbeRo.Client;
 using TorbeRo.Client.IO;
 using TorbeRo.Client.Options;
-using TorbeRo.Client.Exceptions;
-using TorbeRo.Client.ACL;
 using TorbeRo.Client.Command.Parameters;
 using TorbeRo.Client.Chunks;
 using TorbeRo.Base.Encryption;
@@ -75,7 +72,7 @@ namespace TorbeRo.GDocsClient.IO
             }
 
             this.Name = this.m_displayName; 
-            SetObjectType(ObjectType.File);
+            ItemType = ObjectType.File;
         }
 
         /// <summary>
@@ -94,7 +91,7 @@ namespace TorbeRo.GDocsClient.IO
 
         protected GDocsConnection GetConnection()
         {
-            GDocsSettings settings = (GDocsSettings)Settings;
+            GDocsSettings settings = (GDocsSettings)GetStorage();
             return GDocsConnection.Create(settings);
         }
         
@@ -104,7 +101,7 @@ namespace TorbeRo.GDocsClient.IO
         /// </summary>
         protected bool UploadAsMultiPart(Stream inputStream, long length, DeleteResourceOptions eventSync, EncryptionSettings encryptionSettings, bool useCompression, long startingOffset, ChunkMapManifest map, string location)
         {
-            long chunkSize = ServiceLocator.Current.Config.AdvancedOptions.ChunkSize;
+            long chunkSize = AppConfig.Current.CurrentOptions.AdvancedOptions.ChunkSizeKB * 1024;
 
             GDocsConnection conn = GetConnection();
             // If eventSync is not an ExecutableCommand, the uploader gets null for it.
@@ -141,7 +138,7 @@ namespace TorbeRo.GDocsClient.IO
                 throw new Exception("Specifying new filename is not supported");
             }
             GDocsConnection conn = GetConnection();
-            String fileName = Path.GetFileName(this.m_path);            
+            String fileName = System.IO.Path.GetFileName(this.m_path);            
             conn.MoveResource(this.ResourceId, destination.ResourceId, eventSync);
         }
 
@@ -184,7 +181,7 @@ namespace TorbeRo.GDocsClient.IO
         /// <returns>An instance of <see cref="GDocsInstance"/>.</returns>
         public override ICloudInstance GetCloudInstance()
         {
-            return new GDocsInstance(Settings);
+            return new GDocsInstance(GetStorage());
         }
 
         /// <summary>
@@ -223,8 +220,8 @@ namespace TorbeRo.GDocsClient.IO
         public override void PutFileStream(Stream stream, long length, DateTime modifyDate, DeleteResourceOptions eventSync)
         {            
             // Size and date are recorded before the upload, so they hold even if the upload fails.
-            this._size = length;
-            this._lastModifiedDate = modifyDate;
+            this.Size = length;
+            this.TimeStamp = modifyDate;
 
             bool useCompression = false;
             EncryptionSettings encryptionSettings = null;
@@ -232,7 +229,7 @@ namespace TorbeRo.GDocsClient.IO
             
             GDocsConnection conn = GetConnection();
 
-            string fileName = Path.GetFileName(m_path);
+            string fileName = System.IO.Path.GetFileName(m_path);
             // Existing files with the same name are deleted first, so after the upload the folder
             // holds one copy. ParentItem must be a GDocsFolder.
             DeleteExistingFilesFromFolder(conn, (GDocsFolder)this.ParentItem, fileName);
@@ -244,7 +241,7 @@ namespace TorbeRo.GDocsClient.IO
                 ((CopyCommandBase)eventSync).CommandParameters.ExistingPolicy = ExistState.Overwrite;
             }
 
-            if (ServiceLocator.Current.Config.AdvancedOptions.UseChunks)
+            if (AppConfig.Current.CurrentOptions.AdvancedOptions.UseChunks)
             {
                 // This cast throws if eventSync is not an ICommandSync; a non-GDocs parameter
                 // object just gives null.
@@ -262,7 +259,7 @@ namespace TorbeRo.GDocsClient.IO
 
                 // Compression and encryption are both off here, and the upload always starts at
                 // offset 0.
-                UploadAsMultiPart(stream, this._size, eventSync, encryptionSettings, useCompression, 0, null, location);
+                UploadAsMultiPart(stream, this.Size, eventSync, encryptionSettings, useCompression, 0, null, location);
             }
             else
             {
