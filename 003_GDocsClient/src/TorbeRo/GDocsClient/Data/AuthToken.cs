@@ -93,8 +93,8 @@ namespace TorbeRo.GDocsClient.Data
 		}
 
 		/// <summary>
-		/// Returns null for any authentication type other than ClientLogin or OAuth, so callers
-		/// must check before adding the header.
+		/// The Authorization header value: GoogleLogin for ClientLogin, OAuth for OAuth and OAuth
+		/// 2.0 tokens.
 		/// </summary>
 		public string ToHttpHeader()
 		{
@@ -102,7 +102,7 @@ namespace TorbeRo.GDocsClient.Data
 			{
 				return string.Format("GoogleLogin auth={0}", (object)Auth);
 			}
-			if (GAuthType == AuthenticationType.OAuth)
+			if (GAuthType == AuthenticationType.OAuth || GAuthType == AuthenticationType.OAuth2)
 			{
 				return string.Format("OAuth {0}", (object)Auth);
 			}
