@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TorbeRo.Base.Data;
 
 namespace TorbeRo.Client.Security
 {
@@ -9,7 +10,7 @@ namespace TorbeRo.Client.Security
 	/// its grants, each written as "grantee permission".
 	/// </summary>
 	[Serializable]
-	public class FakeCloudClientACL
+	public class FakeCloudClientACL : CloudClientACL
 	{
 		/// <summary>
 		/// The types a settings serializer must know to write and read access lists.
@@ -27,6 +28,25 @@ namespace TorbeRo.Client.Security
 		public static FakeCloudClientACL Clone(FakeCloudClientACL acl)
 		{
 			return new FakeCloudClientACL { Owner = acl.Owner, Grants = new List<string>(acl.Grants) };
+		}
+
+		/// <summary>
+		/// A detached copy of any access list (null for none): its entries, and its owner and grants
+		/// as the settings file keeps them.
+		/// </summary>
+		public static FakeCloudClientACL Clone(CloudClientACL acl)
+		{
+			if (acl == null || acl is FakeCloudClientACL)
+				return acl == null ? null : Clone((FakeCloudClientACL)acl);
+			object owner = acl.GetOwner();
+			var copy = new FakeCloudClientACL { Owner = owner is ACLPrincipal ? ((ACLPrincipal)owner).ID : Convert.ToString(owner) };
+			copy.m_owner = owner;
+			foreach (CloudClientACE ace in acl)
+			{
+				copy.Add(ace);
+				copy.Grants.AddRange(ace.Permissions.Select(p => (ace.Principal.ID ?? ace.Principal.Name) + " " + p));
+			}
+			return copy;
 		}
 
 		/// <summary>

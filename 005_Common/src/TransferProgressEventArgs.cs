@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 
 /// <summary>
 /// Carries one transfer's progress; the constructor stores the values as given and does not check

@@ -1,0 +1,13 @@
+namespace TorbeRo.Base.Data
+{
+	/// <summary>
+	/// The well-known kind of an access-control principal; Unknown for an ordinary user.
+	/// </summary>
+	public enum PrincipalType
+	{
+		Unknown,
+		Anonymous,
+		Authenticated,
+		ServerLog
+	}
+}
