@@ -118,7 +118,7 @@ public class ChunkStore : BaseInterface
 
     public string Url
     {
-        get { return _endPoint.AccessKeyId; }
+        get { return _endPoint.AccessKeyId(); }
     }
 
     public bool UseProxy
@@ -1250,7 +1250,7 @@ public class ChunkStore : BaseInterface
         LogFacade.Info3(StringTable.GetString200(), bucketName, key, response.StatusCode.Code);
     }
 
-    public void VersioningSaveObject(string bucketName, string key, ChunkMetadata metadata, Fn<Stream> onWriteStream, bool canSeek, long length, ProgressCallback progress)
+    public void UploadStream(string bucketName, string key, ChunkMetadata metadata, Fn<Stream> onWriteStream, bool canSeek, long length, ProgressCallback progress)
     {
         SaveSingleObject(bucketName, key, metadata, onWriteStream, canSeek, length, progress);
     }
@@ -1449,7 +1449,7 @@ public class ChunkStore : BaseInterface
         {
             // Each retry builds a new request against the given host with the same scheme. The
             // clock skew is copied so signing stays consistent with the original endpoint.
-            WalrusRequest redirected = new WalrusRequest(_endPoint, new Uri(((WalrusClientBase)_endPoint).EndpointUri.Scheme + StringTable.GetString266() + host + StringTable.GetString1()));
+            WalrusRequest redirected = new WalrusRequest(_endPoint, new Uri(((WalrusClientBase)_endPoint).Endpoint().Scheme + StringTable.GetString266() + host + StringTable.GetString1()));
             redirected.SetClockSkew(_endPoint.ClockSkew);
             response = request.Invoke(redirected, RequestStyle.VHost);
         };
@@ -1970,7 +1970,7 @@ public class ChunkStore : BaseInterface
     /// <summary>
     /// Reads the chunk object named by node.Name.
     /// </summary>
-    public Stream GetStorageChunkStream(string bucketName, string key, ChunkEntry node, ProgressCallback progress)
+    public Stream GetStorageChunkStream(string bucketName, string key, ChunkNode node, ProgressCallback progress)
     {
         return VersioningGetObject(bucketName, node.Name, null, false, progress);
     }

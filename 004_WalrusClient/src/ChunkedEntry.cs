@@ -164,11 +164,11 @@ public class ChunkedEntry : BlobFile
     {
         if (store == null)
         {
-            store = RequestFactory.CreateClient(Settings);
+            store = RequestFactory.CreateClient(AppSettings);
         }
         if (mapper == null)
         {
-            mapper = new ChunkMapper(store, store.GetBucketName());
+            mapper = new ChunkMapper(store, store.ChunkSettings);
         }
     }
 
@@ -265,7 +265,7 @@ public class ChunkedEntry : BlobFile
                 // The chunk size and transparency come from the current options, not from the
                 // manifest, so changing the options between attempts changes the size of the
                 // remaining parts.
-                ChunkSettings chunkSettings = new ChunkSettings(true, SettingsProvider.GetInstance().GetOptions().AdvancedOptions.ChunkSizeKB, SettingsProvider.GetInstance().GetOptions().AdvancedOptions.ChunkTransparency);
+                ChunkSettings chunkSettings = new ChunkSettings(true, AppConfig.GetInstance().CurrentOptions.AdvancedOptions.ChunkSizeKB, AppConfig.GetInstance().CurrentOptions.AdvancedOptions.ChunkTransparency);
 
                 EncryptionSettings encryptionSettings = null;
                 if (chunkMap.EncryptionInfo == null)
@@ -276,12 +276,12 @@ public class ChunkedEntry : BlobFile
                 {
                     LogFacade.Debug2("Encrypted chunked upload: source={0} path={1} algorithm={2} keySize={3}", new object[] { parent, path, chunkMap.EncryptionInfo.Algo, chunkMap.EncryptionInfo.KeySize });
 
-                    string password = SettingsProvider.GetInstance().GetOptions().AdvancedOptions.EncryptionSettings.Password;
+                    string password = AppConfig.GetInstance().CurrentOptions.AdvancedOptions.EncryptionSettings.Password;
                     // The key is derived from the configured password. Its hash is compared with
                     // the one in the manifest, so a resume with a different password fails instead
                     // of writing parts under another key.
                     byte[] hash = KeyDeriver.DeriveKey(password, chunkMap.EncryptionInfo.KeySize);
-                    if (chunkMap.EncryptionInfo.Hash != null && !KeyDeriver.AreEqual(KeyDeriver.ComputeHash(hash), chunkMap.EncryptionInfo.Hash))
+                    if (chunkMap.EncryptionInfo.Hash != null && !KeyDeriver.HashesEqual(KeyDeriver.ComputeHash(hash), chunkMap.EncryptionInfo.Hash))
                     {
                         LogFacade.Error4("Invalid encryption password parent={0} path={1}", (object)parent, (object)path);
                         throw new InvalidKeyException(StringTable.GetString47());
@@ -304,7 +304,7 @@ public class ChunkedEntry : BlobFile
                 // below meaningless, so it is rejected early.
                 if (chunkSettings.SizeKbytes <= 0L)
                 {
-                    throw ClientLibException.A(Resources.strFormatInvalidChunkSizekB, chunkSettings.SizeKbytes);
+                    throw ClientLibException.Create(Resources.strFormatInvalidChunkSizekB, chunkSettings.SizeKbytes);
                 }
 
                 // Numbering continues after the parts already listed in the manifest. For example,
@@ -466,7 +466,7 @@ public class ChunkedEntry : BlobFile
                                 {
                                     if (compress)
                                     {
-                                        compressedStreamWriter.Complete();
+                                        compressedStreamWriter.Finish();
                                     }
                                     if (encryptionSettings.UseEncryption)
                                     {
@@ -533,7 +533,7 @@ public class ChunkedEntry : BlobFile
                                     // and count, so an interruption leaves a manifest that matches
                                     // the parts already stored.
                                     chunkMap.AddNode(new ChunkNode(nodeId, block));
-                                    AddPart(new BlobFile(Settings, ParentDirectory as DirectoryEntry, parent, nodeId, block, LastModified));
+                                    AddPart(new BlobFile(AppSettings, ParentDirectory as DirectoryEntry, parent, nodeId, block, LastModified));
                                     chunkMap.ChunkCount = currentPartNumber;
 
                                     using (MemoryStream mapStream = chunkMap.GetMapStream())
@@ -583,7 +583,7 @@ public class ChunkedEntry : BlobFile
 
                 LogFacade.Debug4("Uploading integrity file: source={0} path={1}", (object)parent, (object)chunkFolder);
                 // The integrity file is written last, after the completed manifest is in place.
-                store.CreateEmptyFile(parent, chunkFolder, null);
+                store.UploadStream(parent, chunkFolder, null, null, true, 0L, null);
             }
             finally
             {

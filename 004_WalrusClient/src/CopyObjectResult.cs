@@ -87,6 +87,6 @@ internal class CopyObjectResult
         }
 
         // Running out of input before a closing wrapper throws rather than returning partial data.
-        throw ClientLibException.A(Resources.strFailedParseCopyObjectResult);
+        throw ClientLibException.Create(Resources.strFailedParseCopyObjectResult);
     }
 }

@@ -39,9 +39,9 @@ internal class ListBucketResult
         return prefix;
     }
 
-    public string Marker()
+    public string Marker
     {
-        return marker;
+        get { return marker; }
     }
 
     public int MaxKeys()
@@ -49,9 +49,9 @@ internal class ListBucketResult
         return maxKeys;
     }
 
-    public bool IsTruncated()
+    public bool IsTruncated
     {
-        return isTruncated;
+        get { return isTruncated; }
     }
 
     public string Delimiter()
@@ -59,14 +59,14 @@ internal class ListBucketResult
         return delimiter;
     }
 
-    public ReadOnlyList<ObjectSummary> Contents()
+    public ReadOnlyList<ObjectSummary> Contents
     {
-        return contents;
+        get { return contents; }
     }
 
-    public ReadOnlyList<string> CommonPrefixes()
+    public ReadOnlyList<string> CommonPrefixes
     {
-        return commonPrefixes;
+        get { return commonPrefixes; }
     }
 
     public static ListBucketResult Parse(XmlReader reader)

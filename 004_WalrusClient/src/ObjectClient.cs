@@ -19,15 +19,15 @@ public class ObjectClient: WalrusFolder
     /// </summary>
     public ObjectClient(Settings settings, string bucketName) : base(settings, bucketName, null)
     {
-        BnB = bucketName;
-        base.A(ObjectType.Bucket);
+        SetBucketName(bucketName);
+        SetNodeType(ObjectType.Bucket);
     }
 
     public override void Delete(DeleteObjectRequest request)
     {
         // The second argument feeds the option flag of the client factory.
-        ChunkStore store = RequestFactory.CreateClientWithOptions(((FileSystemEntry)this).A(), GetItemInfo().I());
-        store.c(BnB);
+        ChunkStore store = RequestFactory.CreateClientWithOptions(((FileSystemEntry)this).A(), GetItemInfo().IsExternal());
+        store.DeleteBucket(bucketName);
     }
 
     private bool? versioningEnabled;

@@ -41,14 +41,14 @@ public class RequestFactory
 
         // Chunking, encryption and compression come from the global advanced options, not from the
         // account settings passed in.
-        var chunkSettings = new ChunkSettings(SettingsProvider.A().a().AdvancedOptions.UseChunks, SettingsProvider.A().a().AdvancedOptions.ChunkSizeKB, SettingsProvider.A().a().AdvancedOptions.ChunkTransparency);
-        var encryptionSettings = SettingsProvider.A().a().AdvancedOptions.EncryptionSettings;
+        var chunkSettings = new ChunkSettings(AppConfig.GetInstance().CurrentOptions.AdvancedOptions.UseChunks, AppConfig.GetInstance().CurrentOptions.AdvancedOptions.ChunkSizeKB, AppConfig.GetInstance().CurrentOptions.AdvancedOptions.ChunkTransparency);
+        var encryptionSettings = AppConfig.GetInstance().CurrentOptions.AdvancedOptions.EncryptionSettings;
         // A missing encryption block is replaced with defaults, and a missing password falls back
         // to the decryption password, so reads still work when only that is configured.
         if (encryptionSettings == null) encryptionSettings = new EncryptionSettings();
-        if (encryptionSettings.Password == null) encryptionSettings.Password = SettingsProvider.A().a().AdvancedOptions.DecryptionPassword;
+        if (encryptionSettings.Password == null) encryptionSettings.Password = AppConfig.GetInstance().CurrentOptions.AdvancedOptions.DecryptionPassword;
 
-        return new ChunkStore(request, requestStyle, chunkSettings, encryptionSettings, SettingsProvider.A().a().AdvancedOptions.UseCompression, SettingsProvider.A().a().GeneralOptions.C());
+        return new ChunkStore(request, requestStyle, chunkSettings, encryptionSettings, AppConfig.GetInstance().CurrentOptions.AdvancedOptions.UseCompression, AppConfig.GetInstance().CurrentOptions.GeneralOptions.UseMD5);
     }
 
     public static string BuildSignedUrl(Settings settings, string bucketName, string key, string host, UrlType urlType, DateTime? expires)
@@ -61,10 +61,10 @@ public class RequestFactory
         var store = CreateClient(settings);
         // Virtual-host style needs a DNS-valid bucket name; names that fail that check or have the
         // excluded ending use path style.
-        if (store.A(bucketName, BucketNaming.ValidDNS) && !bucketName.EndsWith(StringTable.GetString97()))
-            url = store.A(RequestStyle.Vhost, HttpMethods.awX, bucketName, key, lifetime);
+        if (store.VerifyBucketName(bucketName, BucketNaming.ValidDNS) && !bucketName.EndsWith(StringTable.GetString97()))
+            url = store.GeneratePreSignedUrl(RequestStyle.VHost, bucketName, key, HttpMethods.Get, lifetime);
         else
-            url = store.A(RequestStyle.Path, HttpMethods.awX, bucketName, key, lifetime);
+            url = store.GeneratePreSignedUrl(RequestStyle.Path, bucketName, key, HttpMethods.Get, lifetime);
 
         // Without an expiry the query string, which carries the signature, is cut off, leaving a
         // plain unsigned link. This assumes the signed url always holds a '?'.

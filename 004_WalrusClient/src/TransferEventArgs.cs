@@ -343,11 +343,11 @@ public class FolderAcl : TorbeRo.Client.Security.CloudClientACL
         AclTree tree = null;
         if (string.IsNullOrEmpty(file))
         {
-            tree = client.GetBucketAcl(path);
+            tree = client.GetBucketACL(path);
         }
         else
         {
-            tree = client.GetObjectAcl(path, file, null);
+            tree = client.GetObjectACL(path, file, null);
         }
         acl = tree;
 
@@ -464,7 +464,7 @@ public class FolderAcl : TorbeRo.Client.Security.CloudClientACL
         if (string.IsNullOrEmpty(ws.UserID))
         {
             ChunkStore walrusClient = RequestFactory.CreateClient(this.settings);
-            AclTree _acl = walrusClient.GetObjectAcl(this.folderPath, this.fileName, null);
+            AclTree _acl = walrusClient.GetObjectACL(this.folderPath, this.fileName, null);
             ws.UserID = _acl.GetOwner().ID;
         }
         if (!string.IsNullOrEmpty(ws.UserID))
@@ -496,7 +496,7 @@ public class FolderAcl : TorbeRo.Client.Security.CloudClientACL
             }
         }
 
-        AclTree walrusACL = ac.GetBucketAcl(this.folderPath);
+        AclTree walrusACL = ac.GetBucketACL(this.folderPath);
         aclOwner = this.GetOwnerPrincipal();
         bucketOwner = walrusACL.GetOwner();
         if (aclOwner.ID != bucketOwner.ID)
@@ -524,10 +524,10 @@ public class FolderAcl : TorbeRo.Client.Security.CloudClientACL
         }
         if (string.IsNullOrEmpty(this.fileName))
         {
-            ac.SetBucketAcl(this.folderPath, this.acl);
+            ac.SetBucketACL(this.folderPath, this.acl);
             return;
         }
-        ac.SetObjectAcl(this.folderPath, this.fileName, null, this.acl);
+        ac.SetObjectACL(this.folderPath, this.fileName, null, this.acl);
     }
     
     internal TorbeRo.Base.Data.ACLPrincipal GetOwnerPrincipal()
@@ -555,7 +555,7 @@ public class FolderAcl : TorbeRo.Client.Security.CloudClientACL
     {
         m_internalList.Clear();
 
-        acl = new AclTree(this.acl.IsOwner(), this.acl.GetOwner(), new Converter<string, string>(ChunkStore.NormalizeName));
+        acl = new AclTree(this.acl.IsOwner(), this.acl.GetOwner(), new Converter<string, string>(ChunkStore.GetPermissionName));
         for (int i = acl.GetGrantees().Count - 1; i >= 0; i--)
         {
             ReadOnlyList<string> x = acl.GetGrants(this.acl.GetGrantees()[i]);
@@ -597,7 +597,7 @@ public class SharedToMeFolder : FolderBrowserBase
         ChunkStore sgclient = RequestFactory.CreateClientWithOptions(this.settings, isPublic);
         try
         {
-            return sgclient.CanAccessBucket(bucket);
+            return sgclient.BucketExists(bucket);
         }
         catch (Exception exception_)
         {

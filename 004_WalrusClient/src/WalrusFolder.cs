@@ -306,7 +306,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
 
                 var chunksTransparency = new Dictionary<string, List<FileSystemEntry>>();
 
-                bool displayChunkTransparency = SettingsProvider.Current.AppSettings.AdvancedOptions.ChunkTransparency;
+                bool displayChunkTransparency = AppConfig.Current.CurrentOptions.AdvancedOptions.ChunkTransparency;
 
                 var folder_chunks = new Dictionary<string, ChunkedEntry>();
 
@@ -479,7 +479,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
                 string prefix = keyPrefix ?? string.Empty;
                 int prefixLength = prefix.Length;
 
-                bool displayChunkTransparency = SettingsProvider.Current.AppSettings.AdvancedOptions.ChunkTransparency;
+                bool displayChunkTransparency = AppConfig.Current.CurrentOptions.AdvancedOptions.ChunkTransparency;
 
                 var folder_chunks = new Dictionary<string, ChunkedEntry>();
 
@@ -785,7 +785,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
             ChunkStore client = RequestFactory.CreateClientWithOptions(AppSettings, GetItemInfo().IsExternal());
             // A folder is stored as an empty object whose key ends in exactly one delimiter, so
             // existing trailing delimiters are trimmed before one is appended.
-            client.PutObject(bucketName, keyPrefix.TrimEnd(new char[] { '/' }) + StringTable.GetString1(), new ChunkMetadata(), new byte[0], wsHelper);
+            client.SaveObject(bucketName, keyPrefix.TrimEnd(new char[] { '/' }) + StringTable.GetString1(), new ChunkMetadata(), new byte[0], wsHelper);
         }
     }
 
@@ -801,7 +801,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
         else
         {
             ChunkStore client = RequestFactory.CreateClientWithOptions(AppSettings, GetItemInfo().IsExternal());
-            client.PutObject(bucketName, StringTable.GetString1(), new ChunkMetadata(), new byte[0], wsHelper);
+            client.SaveObject(bucketName, StringTable.GetString1(), new ChunkMetadata(), new byte[0], wsHelper);
         }
     }
 
@@ -823,7 +823,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
         {
             ChunkStore client = RequestFactory.CreateClientWithOptions(AppSettings, GetItemInfo().IsExternal());
             string prefix = GetPrefixPath() + folderName + StringTable.GetString1();
-            client.PutObject(bucketName, prefix, new ChunkMetadata(), new byte[0], wsHelper);
+            client.SaveObject(bucketName, prefix, new ChunkMetadata(), new byte[0], wsHelper);
             WalrusFolder mq = new WalrusFolder(AppSettings, bucketName, prefix);
             return mq;
         }
@@ -838,13 +838,13 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
         switch (bucketLocation)
         {
             case BucketLocation.EU:
-                walrus.CreateBucket(folder_name, Datacenter.EU);
+                walrus.SetRequestPaymentForBucket(folder_name, Datacenter.EU);
                 break;
             case BucketLocation.US:
-                walrus.CreateBucket(folder_name, Datacenter.US);
+                walrus.SetRequestPaymentForBucket(folder_name, Datacenter.US);
                 break;
             case BucketLocation.USWest1:
-                walrus.CreateBucket(folder_name, Datacenter.US_WEST_1);
+                walrus.SetRequestPaymentForBucket(folder_name, Datacenter.US_WEST_1);
                 break;
         }
         WalrusFolder mq = new WalrusFolder(AppSettings, bucketName, null);
@@ -1144,7 +1144,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
                 ChunkMetadata h = null;
                 try
                 {
-                    existsChecked = s3CheckExists.ObjectExists(bucketName, keyPrefix, null, out h);
+                    existsChecked = s3CheckExists.GetStorageObjectMetadata(bucketName, keyPrefix, null, out h);
                 }
                 catch
                 {
@@ -1272,7 +1272,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
 
             if (Exists)
             {
-                ChunkMetadata metadata = client.GetMetadata(bucketName, bucketPrefix, null);
+                ChunkMetadata metadata = client.GetObjectMetadata(bucketName, bucketPrefix, null);
                 foreach (string key in metadata.Keys)
                 {
                     DetailedExtendedInfo.Add(key, metadata[key]);
@@ -1287,7 +1287,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
                 DetailedExtendedInfo.Add(StringTable.GetString26(), OwnerAcl.GetOwnerPrincipal().Name);
                 DetailedExtendedInfo.Add(StringTable.GetString27(), OwnerAcl.GetOwnerPrincipal().ID);
                 DetailedExtendedInfo.Add(StringTable.GetString93(),
-                    string.Format(StringTable.GetString89(), DatacenterMapper.ToRegionName(client.GetBucketLocation(bucketName))));
+                    string.Format(StringTable.GetString89(), DatacenterMapper.ToRegionName(client.GetBucketLocationContraint(bucketName))));
             } //if
         }
         return DetailedExtendedInfo;
@@ -1301,7 +1301,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
         }
 
         ChunkStore client = RequestFactory.CreateClientWithOptions(AppSettings, GetItemInfo().IsExternal());
-        client.SetBucketAccess(bucketName, AccessMode.Readonly == _accessMode);
+        client.SetBucketRequestPaymentGet(bucketName, AccessMode.Readonly == _accessMode);
     }
 
     public string GetUrl(UrlType urlType, string fileName, DateTime? expires)
@@ -1333,7 +1333,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
             url = helper.GetShortUrl(url, ShortUrlHelper.ShortenUrlSite.Bitly);
             // When HTTPS is requested and the short URL starts with the given prefix, the marker
             // is inserted at index 4, right after the first four characters.
-            if (UrlType.Https == urlType && url.StartsWith(StringTable.GetString31()))
+            if (UrlType.https == urlType && url.StartsWith(StringTable.GetString31()))
             {
                 url = url.Insert(4, StringTable.GetString32());
             }
@@ -1398,7 +1398,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
         if (AccessMode.Shared == _accessMode && GetNodeType() != ObjectType.S3ExternalBucket)
         {
             ChunkStore client = RequestFactory.CreateClient(AppSettings);
-            _accessMode = client.IsBucketReadonly(bucketName) ? AccessMode.Readonly : AccessMode.Unset;
+            _accessMode = client.BucketRequestPaymentGet(bucketName) ? AccessMode.Readonly : AccessMode.Unset;
         }
 
         return _accessMode == AccessMode.Readonly;
@@ -1505,7 +1505,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
             ObjectClient mq = new ObjectClient(AppSettings, prefix);
             try
             {
-                RequestFactory.CreateClient(AppSettings).ListBuckets();
+                RequestFactory.CreateClient(AppSettings).GetListBuckets();
             }
             catch (NotSignedUpException)
             {
@@ -1539,7 +1539,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
             }
 
             ChunkStore helper = RequestFactory.CreateClientWithOptions(AppSettings, GetNodeType() != ObjectType.S3Root && GetItemInfo().IsExternal());
-            if (!helper.FolderExists(((WalrusFolder)newnode).bucketName, ((WalrusFolder)newnode).keyPrefix))
+            if (!helper.PrefixExists(((WalrusFolder)newnode).bucketName, ((WalrusFolder)newnode).keyPrefix))
                 throw new Exception(String.Format(
                     Resources.strFolderDoesNotExist, FullPath));
         }

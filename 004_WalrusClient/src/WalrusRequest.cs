@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using TorbeRo.WalrusClient.Walrus;
 using System.Web.Services;
 using TorbeRo.Base;
+using HttpUtil = TorbeRo.Base.HttpUtil;
 using System.Text.RegularExpressions;
 using System.Reflection;
 using System.Collections.Specialized;
@@ -189,9 +190,9 @@ public class WalrusRequest : WalrusClientBase
         return _accessKeyId;
     }
 
-    public bool IsHttps()
+    public bool IsHttps
     {
-        return _isHttps;
+        get { return _isHttps; }
     }
 
     /// <summary>
@@ -199,9 +200,9 @@ public class WalrusRequest : WalrusClientBase
     /// </summary>
     private TimeSpan _clockSkew = TimeSpan.Zero;
 
-    public TimeSpan ClockSkew()
+    public TimeSpan ClockSkew
     {
-        return _clockSkew;
+        get { return _clockSkew; }
     }
 
     public void SetClockSkew(TimeSpan value)
@@ -265,7 +266,7 @@ public class WalrusRequest : WalrusClientBase
     public WalrusResponse PutObject(string bucket, IStreamSource source)
     {
         WalrusResponse response = null;
-        using (Stream body = source.OpenStream())
+        using (Stream body = source.BuildConfigStream())
         {
             response = SendRequest(HttpUtil.RequestStyle.BucketInResource, HttpMethods.Put, bucket, null, RequestKeys.UploadsKey, null, body, false, null);
         }
@@ -476,7 +477,7 @@ public class WalrusRequest : WalrusClientBase
 
         // Relaxed mode stops after the character check, so upper case and a leading symbol are
         // allowed.
-        if (bucketNaming == BucketNaming.BucketNameRelaxed)
+        if (bucketNaming == BucketNaming.Allowed)
         {
             return true;
         }
@@ -497,7 +498,7 @@ public class WalrusRequest : WalrusClientBase
             return false;
         }
 
-        if (bucketNaming == BucketNaming.BucketNameFlexible)
+        if (bucketNaming == BucketNaming.Valid)
         {
             return true;
         }
@@ -772,13 +773,13 @@ public class WalrusRequest : WalrusClientBase
 
         // Only a Forbidden status triggers the clock check; any other response, or a null one, is
         // returned unchanged.
-        if (response != null && response.StatusCode().Equals(HttpStatusCodes.Forbidden))
+        if (response != null && response.StatusCode.Equals(HttpStatusCodes.Forbidden))
         {
             // Retry is allowed only when clock sync is enabled in config and either no body was
             // sent or the caller said the body factory can be called again.
             if (config.ShouldSyncClock() && (body == null || retryWithBody))
             {
-                string responseText = response.ResponseText();
+                string responseText = response.ResponseText;
                 Match match = Regex.Match(responseText, StringTable.GetString300(), RegexOptions.Singleline);
                 if (match.Success)
                 {
@@ -999,10 +1000,11 @@ public class WalrusRequest : WalrusClientBase
         
         var dateString2 = datetime.ToString(StringTable.GetString302(), CultureInfo.InvariantCulture);
         // The date header is restricted on HttpWebRequest headers, so it is set through a
-        // non-public method found by reflection; if that method is not found, addDateInfo is null
-        // and Invoke throws.
+        // non-public method found by reflection; where the runtime has no such method, the
+        // request's Date property sets the header.
         MethodInfo addDateInfo = client.Headers.GetType().GetMethod(StringTable.GetString303(), BindingFlags.Instance | BindingFlags.NonPublic);
-        addDateInfo.Invoke(client.Headers, new string[2] { StringTable.GetString304(), dateString2 });
+        if (addDateInfo != null) addDateInfo.Invoke(client.Headers, new string[2] { StringTable.GetString304(), dateString2 });
+        else client.Date = datetime;
         // The same date string goes into the signed headers, so the header sent and the value
         // signed always match.
         requestHeaders[HeaderNames.Date] = dateString2;
@@ -1055,7 +1057,7 @@ public class WalrusRequest : WalrusClientBase
 
     private static IClientConfig CreateDefaultConfig()
     {
-        return new ClientConfig(SettingsProvider.Current().Settings().GeneralOptions.SyncClock(), SettingsProvider.Current().Settings().GeneralOptions.SyncClockRetries());
+        return new ClientConfig(TorbeRo.Client.Options.AppConfig.Current.CurrentOptions.GeneralOptions.SyncClock, TorbeRo.Client.Options.AppConfig.Current.CurrentOptions.GeneralOptions.SyncClockRetries);
     }
 
     /// <summary>
