@@ -945,7 +945,7 @@ public class ChunkStore : BaseInterface
             cm.Size = length;
             cm.Key = key;
             if (CompressionFlag)
-                cm.CompressionInfo = new ChunkCompressionInfo(ChunkCompressionInfo.CompressionAlgorithm.Gzip);
+                cm.CompressionInfo = new ChunkCompressionInfo(ChunkCompressionInfo.CompressionAlgorithm.GZip);
 
             Stream baseStream = null;
             Stream uploadStream = null;

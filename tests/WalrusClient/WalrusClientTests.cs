@@ -17,6 +17,7 @@ using TorbeRo.Base.HttpUtil;
 using TorbeRo.Client.Chunks;
 using TorbeRo.Client.Options;
 using Xunit;
+using ServiceRequest = TorbeRo.Base.ServiceRequest;
 
 namespace Tests.WalrusClient
 {
@@ -137,7 +138,7 @@ namespace Tests.WalrusClient
         {
             byte[] data = Encoding.UTF8.GetBytes(string.Join(",", Enumerable.Range(0, 5000)));
             byte[] key = new EncryptionSettings(true, "password", algorithm, keySize).Key;
-            var manifest = new ChunkManifest { Key = "a.txt", Size = data.Length, CompressionInfo = new ChunkCompressionInfo(ChunkCompressionInfo.CompressionAlgorithm.Gzip) };
+            var manifest = new ChunkManifest { Key = "a.txt", Size = data.Length, CompressionInfo = new ChunkCompressionInfo(ChunkCompressionInfo.CompressionAlgorithm.GZip) };
             var stored = new Dictionary<string, byte[]>();
             using (var buffer = new MemoryStream())
             using (var chunker = new ChunkReader(buffer, 1024, data.Length))

@@ -91,7 +91,7 @@ namespace TorbeRo.Client.Chunks
 	{
 		public enum CompressionAlgorithm
 		{
-			Gzip,
+			GZip,
 			Snappy
 		}
 

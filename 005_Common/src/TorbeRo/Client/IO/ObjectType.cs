@@ -1,7 +1,7 @@
 namespace TorbeRo.Client.IO
 {
 	/// <summary>
-	/// What a storage item is: the account root, a bucket, a folder in a bucket or a file. The
+	/// What a storage item is: the account root, a bucket or container, a folder or a file. The
 	/// S3-compatible clients' nodes name the root and a bucket S3Root and S3Bucket, and add buckets
 	/// shared by other accounts, folders stored as marker objects and folders only implied by keys.
 	/// </summary>
@@ -11,6 +11,12 @@ namespace TorbeRo.Client.IO
 		Bucket,
 		Folder,
 		File,
+		Container,
+		Pseudofolder,
+		BlobBlock,
+		BlobPage,
+		BlobAppend,
+		RemoteObject,
 		S3ExternalBucket,
 		S3Directory,
 		S3VirtualDirectory,
