@@ -17,7 +17,6 @@ using TorbeRo.Base.HttpUtil;
 using TorbeRo.Client.Chunks;
 using TorbeRo.Client.Options;
 using Xunit;
-using ServiceRequest = TorbeRo.Base.ServiceRequest;
 
 namespace Tests.WalrusClient
 {
@@ -94,7 +93,7 @@ namespace Tests.WalrusClient
 
             // A signed request gets its Date header on Mono; moto cannot read its Authorization,
             // whose format is a hidden string, and fails with a 500 whose text becomes the message.
-            ServiceRequest signed = ServiceRequest.Create(HttpMethods.Get, "walrus-errors", null, null, null, null);
+            TorbeRo.Base.ServiceRequest signed = TorbeRo.Base.ServiceRequest.Create(HttpMethods.Get, "walrus-errors", null, null, null, null);
             signed.SetDetails(new PresignedRequest(RequestStyle.Path, "", "walrus-errors", null, null));
             WalrusResponse failed = client.Execute(signed, client.Endpoint(), null);
             Assert.Equal(500, failed.StatusCode.Code);
