@@ -33,6 +33,14 @@ public static class BrowserLauncher
     }
 
     /// <summary>
+    /// A day as the log charts name it, in the short date form of the current culture.
+    /// </summary>
+    public static string FormatDay(DateTime day)
+    {
+        return day.ToShortDateString();
+    }
+
+    /// <summary>
     /// How a command is listed in the progress window.
     /// </summary>
     public static string A(ICloudCommand command)

@@ -180,7 +180,7 @@ public class ChartDataBase
 		{
 			// Column names come from BrowserLauncher.A, so lookups must use the same formatting as
 			// RebuildColumns.
-			if (string.Compare(BrowserLauncher.A(e), item.ColumnName) == 0)
+			if (string.Compare(BrowserLauncher.FormatDay(e), item.ColumnName) == 0)
 			{
 				return item;
 			}
@@ -240,7 +240,7 @@ public class ChartDataBase
 			case LogViewerChartMode.Request:
 				foreach (DateTime item in DaysInRange())
 				{
-					table.Columns.Add(BrowserLauncher.A(item), typeof(double));
+					table.Columns.Add(BrowserLauncher.FormatDay(item), typeof(double));
 				}
 				break;
 			}

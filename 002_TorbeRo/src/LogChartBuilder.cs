@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using TorbeRo.Client.Log;
 using TorbeRo.S3Client.Log;
+using TorbeRo.WalrusClient.Walrus;
 using TorbeRo.Explorer.Console.Controls.LogViewer;
 using TextData;
 
@@ -75,7 +76,7 @@ internal class LogChartBuilder : ChartDataBase {
 			}
 
 			// process charts
-			DataTable charts = Table;
+			DataTable charts = Table();
 
             // Assumes the table already has at least one row, which all counts are added into.
             charts.Rows[0].BeginEdit();
@@ -121,13 +122,13 @@ internal class LogChartBuilder : ChartDataBase {
 						// Time buckets are pre-filled from DateRange, so records whose formatted
 						// time matches no bucket are dropped. Bucket columns must already exist,
 						// since nothing adds them here.
-						foreach (DateTime key in DateRange) {
-							map.Add(BrowserLauncher.FormatWordTime(key), 0);
+						foreach (DateTime key in DateRange()) {
+							map.Add(BrowserLauncher.FormatDay(key), 0);
 						}
 
 						foreach (BaseLogRecord message in filteredMessages) {
-							if (map.ContainsKey(BrowserLauncher.FormatWordTime(message.Time)))
-								map[BrowserLauncher.FormatWordTime(message.Time)] = map[BrowserLauncher.FormatWordTime(message.Time)] + 1;
+							if (map.ContainsKey(BrowserLauncher.FormatDay(message.Time)))
+								map[BrowserLauncher.FormatDay(message.Time)] = map[BrowserLauncher.FormatDay(message.Time)] + 1;
 						}
 
 						foreach (KeyValuePair<string, double> item in map) {
@@ -142,13 +143,13 @@ internal class LogChartBuilder : ChartDataBase {
 					{
 						var map = new Dictionary<string, double>();
 
-						foreach (DateTime key in DateRange) {
-							map.Add(BrowserLauncher.FormatWordTime(key), 0);
+						foreach (DateTime key in DateRange()) {
+							map.Add(BrowserLauncher.FormatDay(key), 0);
 						}
 
 						foreach (BaseLogRecord message in filteredMessages) {
-							if (map.ContainsKey(BrowserLauncher.FormatWordTime(message.Time)))
-								map[BrowserLauncher.FormatWordTime(message.Time)] = map[BrowserLauncher.FormatWordTime(message.Time)] + GetChartValue(message);
+							if (map.ContainsKey(BrowserLauncher.FormatDay(message.Time)))
+								map[BrowserLauncher.FormatDay(message.Time)] = map[BrowserLauncher.FormatDay(message.Time)] + GetChartValue(message);
 						}
 
 						foreach (KeyValuePair<string, double> item in map) {

@@ -37,7 +37,7 @@ internal class LogChartSource : ChartDataBase
 	/// </summary>
 	public override void Refresh()
 	{
-		lock(this.syncRoot())
+		lock(this.syncRoot)
 		{
             this.RebuildColumns();
             
@@ -121,7 +121,7 @@ internal class LogChartSource : ChartDataBase
     /// </summary>
     public void AddRecords(IEnumerable<TorbeRo.Client.Log.BaseLogRecord> data)
     {
-		lock(this.syncRoot())
+		lock(this.syncRoot)
 		{
 			List<LogRecord> localItems = new List<LogRecord>();
 			// Every element is cast to LogRecord, so any other BaseLogRecord subtype throws

@@ -31,7 +31,7 @@ namespace TorbeRo.Shared.Chart
             this.tracker = tracker;
             // The handler is attached before loading starts, so records raised during LoadAsync
             // reach the chart.
-            this.tracker.AddRecordsLoaded(new EventHandler<LogRecordsEventArgs>(this.OnRecordsLoaded));
+            this.tracker.RegisterHandler(new EventHandler<LogRecordsEventArgs>(this.OnRecordsLoaded));
 
             this.modeCombo.Items.Add(LogViewerChartMode.Location);
             this.modeCombo.Items.Add(LogViewerChartMode.Request);
@@ -39,7 +39,7 @@ namespace TorbeRo.Shared.Chart
 
             // The chart spans six days back up to now, the same window that OnLoadWork loads. On
             // day 10 that covers days 4 through 10.
-            this.chartControl.SetDateRange(DateTime.Now.AddDays(-6), DateTime.Now);
+            this.chartControl.DisplayRange(DateTime.Now.AddDays(-6), DateTime.Now);
             this.LoadAsync();
         }
 
@@ -57,12 +57,12 @@ namespace TorbeRo.Shared.Chart
         
         private void OnLoadWork(object sender, DoWorkEventArgs e)
         {
-            this.tracker.LoadRecords(DateTime.Now.AddDays(-6), DateTime.Now);
+            this.tracker.Init(DateTime.Now.AddDays(-6), DateTime.Now);
         }
         
         private void OnRecordsLoaded(object sender, LogRecordsEventArgs e)
         {
-            this.chartControl.AddRecords(e.Records());
+            this.chartControl.AddRecords(e.GetLogRecords());
         }
         
         /// <summary>
@@ -136,9 +136,9 @@ namespace TorbeRo.Shared.Chart
             // 	dateChooser
             // 
             resources.ApplyResources(this.dateChooser, TextData.StringTable.DateChooserName());
-            this.dateChooser.SetStartDate(new System.DateTime(2009, 4, 14, 16, 36, 22, 290));
+            this.dateChooser.StartTime = new System.DateTime(2009, 4, 14, 16, 36, 22, 290);
             this.dateChooser.Name = TextData.StringTable.DateChooserName();
-            this.dateChooser.SetEndDate(new System.DateTime(2009, 5, 14, 16, 36, 22, 290));
+            this.dateChooser.EndTime = new System.DateTime(2009, 5, 14, 16, 36, 22, 290);
             // 
             // 	ChartForm
             // 

@@ -55,5 +55,18 @@ namespace TorbeRo.Shared.Dialogs
                 form.ShowDialog();
             }
         }
+
+        /// <summary>
+        /// Shows an error of an operation: the message, and the exception's details under it.
+        /// </summary>
+        public static void ShowError(IWin32Window owner, string message, Exception exception)
+        {
+            using (var form = new ErrorForm())
+            {
+                form.m_message.Text = message;
+                form.m_details.Text = exception.ToString();
+                form.ShowDialog(owner);
+            }
+        }
     }
 }

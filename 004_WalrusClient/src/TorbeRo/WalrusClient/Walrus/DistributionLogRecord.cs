@@ -9,7 +9,7 @@ namespace TorbeRo.WalrusClient.Walrus {
   /// Represents a single log record from the distribution log file.
   /// </summary>
   [Obfuscation()]
-  public class DistributionLogRecord {
+  public class DistributionLogRecord : TorbeRo.Client.Log.BaseLogRecord {
     private DateTime _time = DateTime.MinValue;
     private string _xEdgeLocation = null;
     private long _scBytes = 0;
@@ -24,7 +24,7 @@ namespace TorbeRo.WalrusClient.Walrus {
     /// <summary>
     /// Gets time of the request
     /// </summary>
-    public DateTime Time {
+    public override DateTime Time {
       get { return _time; }
     }
 

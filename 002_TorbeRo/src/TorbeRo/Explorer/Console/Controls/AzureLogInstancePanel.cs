@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using TorbeRo.Explorer.Console.Options.OptionsFactory;
+using static TorbeRo.Explorer.Console.Options.OptionsFactory;
 
 namespace TorbeRo.Explorer.Console.Controls
 {
@@ -68,7 +68,7 @@ namespace TorbeRo.Explorer.Console.Controls
                 {
                     // The image index is looked up by the cloud type name and is -1 if the list
                     // has no such key.
-                    cmbInstance.AddImageItem(instance, CloudImageCatalog.GetSmallImageList().Images.IndexOfKey(instance.A().CloudType.ToString()));
+                    cmbInstance.AddItem(instance, CloudImageCatalog.GetSmallImageList().Images.IndexOfKey(instance.A().CloudType.ToString()));
                 }
             }
         }

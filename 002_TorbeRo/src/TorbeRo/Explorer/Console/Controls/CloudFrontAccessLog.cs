@@ -9,6 +9,7 @@ using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;
 using TorbeRo.Shared.Dialogs;
 using TorbeRo.S3Client.Log;
+using TorbeRo.WalrusClient.Walrus;
 using TextData;
 
 namespace TorbeRo.Explorer.Console.Controls {

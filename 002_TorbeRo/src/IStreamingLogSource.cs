@@ -1,0 +1,7 @@
+/// <summary>
+/// Marks a log source whose log is a streaming distribution's.
+/// </summary>
+// ReSharper disable once CheckNamespace
+public interface IStreamingLogSource
+{
+}
