@@ -33,6 +33,14 @@ public static class BrowserLauncher
     }
 
     /// <summary>
+    /// What a request will do, as a dialog asks the user to confirm it.
+    /// </summary>
+    public static string GetDescription(CommandRequest request)
+    {
+        return request.GetCommandType() + ": " + request.GetSourceFolder();
+    }
+
+    /// <summary>
     /// A day as the log charts name it, in the short date form of the current culture.
     /// </summary>
     public static string FormatDay(DateTime day)

@@ -11,4 +11,12 @@ public static class ClientFactory
     {
         return new ObjectAclClient(connection.GetClient());
     }
+
+    /// <summary>
+    /// The factory of the account's CloudFront distributions.
+    /// </summary>
+    public static DistributionFactory CreateDistributionFactory(CloudSession connection)
+    {
+        return new DistributionFactory(connection);
+    }
 }

@@ -9,7 +9,7 @@ using TorbeRo.Client.Options;
 /// An account on Amazon S3 or on a service that speaks the S3 protocol.
 /// </summary>
 // ReSharper disable once CheckNamespace
-public class CloudSession : CloudAccount
+public partial class CloudSession : CloudAccount
 {
     private AmazonS3Client m_client;
     private S3Folder m_root;

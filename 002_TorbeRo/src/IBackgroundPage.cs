@@ -9,11 +9,11 @@ public interface IBackgroundPage
     void PreInit();
     bool IsChanged { get; }
     bool IsInit { get; }
-    bool IsBusy { get; }
+    bool IsBusy();
     /// <summary>
     /// Exposes the request of the worker in progress; IsBusy reports whether one is running.
     /// </summary>
-    CommandRequest CurrentWorker { get; }
+    CommandRequest CurrentWorker();
     /// <summary>
     /// These two handlers match the BackgroundWorker DoWork and RunWorkerCompleted signatures.
     /// </summary>

@@ -7,7 +7,7 @@ using TorbeRo.Client.IO;
 /// folder, which is a key prefix ending in '/'.
 /// </summary>
 // ReSharper disable once CheckNamespace
-public class S3Folder : Bucket
+public class S3Folder : AccountContext
 {
     protected readonly CloudSession m_session;
 
@@ -36,6 +36,11 @@ public class S3Folder : Bucket
             Name = FolderKey.Substring(FolderKey.LastIndexOf('/') + 1);
             Path = bucketName + "/" + FolderKey;
         }
+    }
+
+    public override CloudSession GetConnection()
+    {
+        return m_session;
     }
 
     public string BucketName { get; private set; }

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using TorbeRo.Client.IO;
+using TorbeRo.S3Client.CloudFront;
 
 namespace TorbeRo.Client.Command
 {
@@ -19,9 +21,21 @@ namespace TorbeRo.Client.Command
 				commands.Add(CreateCommandStub(null, request.GetDestination(), null, CommandType.CreateFolder, request.GetUserData()));
 				return commands;
 			}
+			if (DistributionCommand.IsDistributionCommand(request.GetCommandType()))
+			{
+				commands.Add(CreateCommandStub(request.GetSourceFolder(), null, null, request.GetCommandType(), request.GetUserData()));
+				return commands;
+			}
 			foreach (StorageItem item in request.GetItems())
 				commands.Add(CreateCommandStub(item, request.GetDestination(), null, request.GetCommandType(), request.GetUserData()));
 			return commands;
+		}
+
+		public override ExecutableCommand CreateCommandStub(StorageItem source, IStorageFolder destination, CommandParametersBase commandParameters, CommandType commandType, object parameters)
+		{
+			if (!DistributionCommand.IsDistributionCommand(commandType))
+				return base.CreateCommandStub(source, destination, commandParameters, commandType, parameters);
+			return new DistributionCommand(commandType, source) { Parameters = parameters };
 		}
 	}
 

@@ -57,6 +57,12 @@ namespace TorbeRo.Client.Command
 		Open,
 		CreateFile,
 		CreateDirectory,
-		CopyFromLocal
+		CopyFromLocal,
+		CreateDistribution,
+		UpdateDistribution,
+		DisableDistribution,
+		CreateStreamingDistribution,
+		UpdateStreamingDistribution,
+		DeleteStreamingDistribution
 	}
 }

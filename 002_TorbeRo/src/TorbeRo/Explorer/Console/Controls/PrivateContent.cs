@@ -392,7 +392,7 @@ namespace TorbeRo.Explorer.Console.Controls
             {
                 if (DialogResult.OK == dialog.ShowDialog(this))
                 {
-                    TrustedSignersListBox.Items.Add(dialog.GetTrustedSigner());
+                    TrustedSignersListBox.Items.Add(dialog.TrustedSigner);
                     UpdateButtonStates();
                     RaiseContentChangedEvent();
                 }
@@ -463,7 +463,7 @@ namespace TorbeRo.Explorer.Console.Controls
                         SignerComboBox.Items.Add(s);
                         // The key pair whose name matches the signer of the distribution is
                         // selected and its id and value shown.
-                        if (d_curDistribution != null && d_curDistribution.GetCacheBehaviour().GetSigner() != null && d_curDistribution.GetCacheBehaviour().GetSigner().GetKeyName() == s)
+                        if (d_curDistribution != null && d_curDistribution.GetCacheBehaviour().GetSigner() != null && d_curDistribution.GetCacheBehaviour().GetSigner().GetName() == s)
                         {
                             SignerComboBox.SelectedItem = s;
                             KeyIdTextBox.Text = keyPairs[s].GetKeyId();

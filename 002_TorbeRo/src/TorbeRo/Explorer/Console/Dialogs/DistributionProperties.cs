@@ -73,7 +73,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 var deleteAll = false;
 
                 var settings = new DistributionUpdateRequest();
-                settings.Context = _context.Context;
+                settings.Context = _context.GetConnection();
                 settings.TargetEndPoint = Path();
 
                 // Any tab still loading in the background is cancelled first, then tabs without
@@ -125,10 +125,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
                     if (ctrl == distributionOptions)
                     {
                         disableRequested = distributionOptions.IsDisableRequested();
-                        deleteAll = distributionOptions.OnChanged();
+                        deleteAll = distributionOptions.IsEnableRequested();
                         settings.LoggingSetting = (Distribution2)distributionOptions.GetSettings();
-                        settings.DistributionCname = distributionOptions.Refresh();
-                        settings.EmailNotification = distributionOptions.OnApplied();
+                        settings.DistributionCname = distributionOptions.GetCnames();
+                        settings.Origin = distributionOptions.GetOrigin();
                         settings.DistributionEnabled = distributionOptions.GetEnabledChecked();
                         settings.DistributionPrivate = distributionOptions.GetTrustedSignersChecked();
                         settings.DefaultRootObject = distributionOptions.GetDefaultRoot();
@@ -149,27 +149,27 @@ namespace TorbeRo.Explorer.Console.Dialogs
                     }
                     else if (ctrl == privateContentOptions && privateContentOptions.IsEnabled())
                     {
-                        settings.PublicKeyName = privateContentOptions.GetSignerName();
-                        settings.PublicKeyContent = privateContentOptions.OnChanged();
-                        settings.PublicKeyComment = privateContentOptions.Refresh();
+                        settings.SignerName = privateContentOptions.GetSignerName();
+                        settings.TrustedSigners = privateContentOptions.OnChanged();
+                        settings.RequireSigning = privateContentOptions.Refresh();
                     }
                 }
 
                 // Unchanged logging and private-content values are copied from the existing
                 // distribution so the update request does not clear them.
-                if (settings.LoggingSetting != null && settings.LoggingSetting.OriginalValue != null)
+                if (settings.LoggingSetting != null)
                 {
                     if (!cloudFrontLoggingOptions.IsChanged)
                     {
-                        settings.LogsBucket = settings.LoggingSetting.OriginalValue.Logging.Bucket;
-                        settings.LogsPrefix = settings.LoggingSetting.OriginalValue.Logging.Prefix;
+                        settings.LogsBucket = settings.LoggingSetting.GetConfig().GetLoggingSettings().IsEnabled() ? settings.LoggingSetting.GetConfig().GetLoggingSettings().GetBucket() : null;
+                        settings.LogsPrefix = settings.LoggingSetting.GetConfig().GetLoggingSettings().GetPrefix();
                     }
 
                     if (!privateContentOptions.IsChanged)
                     {
-                        settings.PublicKeyName = settings.LoggingSetting.OriginalValue.PublicKeyName;
-                        settings.PublicKeyContent = settings.LoggingSetting.OriginalValue.PublicKeyContent;
-                        settings.PublicKeyComment = settings.LoggingSetting.OriginalValue.PublicKeyComment;
+                        settings.SignerName = settings.LoggingSetting.GetCacheBehaviour().GetSigner()?.GetName();
+                        settings.TrustedSigners = new List<string>(settings.LoggingSetting.GetCacheBehaviour().GetTrustedSigners() ?? new TorbeRo.S3Client.CloudFront.XmlSyntax.TrustedSignersConfig());
+                        settings.RequireSigning = settings.LoggingSetting.GetCacheBehaviour().GetRequireSigner();
                     }
                 }
 
@@ -183,7 +183,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 if (disableRequested)
                 {
                     settingCommand = new CommandRequest(jobs, CommandType.DisableDistribution, _context, null,
-                        new DistributionRequestBase(_context.Context, settings.LoggingSetting.Id));
+                        new DistributionRequestBase(_context.GetConnection(), settings.LoggingSetting.GetId()));
                 }
                 else if(deleteAll || hasChanges)
                 {
@@ -210,11 +210,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                     if (result == DialogResult.Yes)
-                        CommandDispatcher.Instance.Execute(
-                            OptionsFactory.Factory.GetCommandFactory(settingCommand.CommandType,
-                                settingCommand.Items != null && settingCommand.Items.Count > 0 ? settingCommand.Items[0] : null,
-                                settingCommand.Target),
-                            settingCommand);
+                        CommandDispatcher.GetInstance().Enqueue(
+                            OptionsFactory.Factory.GetCommandFactory(settingCommand.GetCommandType(),
+                                settingCommand.GetItems() != null && settingCommand.GetItems().Count > 0 ? settingCommand.GetItems()[0] : null,
+                                settingCommand.GetDestination()),
+                            settingCommand, false);
                     applyResult &= result == DialogResult.Yes;
                 }
             }
@@ -289,7 +289,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         {
             if (_settings == null && !string.IsNullOrEmpty(Name()))
             {
-                var cloud = ClientFactory.GetProvider(_context.Context);
+                var cloud = ClientFactory.CreateDistributionFactory(_context.GetConnection());
                 _settings = cloud.GetDistribution(Name());
                 NotifyChange();
             }

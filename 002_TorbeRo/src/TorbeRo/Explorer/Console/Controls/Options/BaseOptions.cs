@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -8,7 +10,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 	/// PreInit shows the stored values; Apply stores the edited ones, or throws with the message
 	/// that tells why they are refused.
 	/// </summary>
-	public abstract class BaseOptions : UserControl
+	public abstract class BaseOptions : UserControl, IBackgroundPage
 	{
 		protected PictureBox optionIcon;
 		protected Label titleLabel;
@@ -73,13 +75,79 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 		}
 
 		/// <summary>
-		/// Shows the stored values; the dialog calls it before the page is first shown.
+		/// Shows the stored values; the dialog calls it before the page is first shown. Pages that
+		/// read theirs in the background (WorkerDoWork) have none to show before.
 		/// </summary>
-		public abstract void PreInit();
+		public virtual void PreInit()
+		{
+		}
 
 		/// <summary>
 		/// Stores the page's values; false keeps the dialog open.
 		/// </summary>
 		public abstract bool Apply();
+
+		/// <summary>
+		/// Stores the page's values (a properties dialog asks every page).
+		/// </summary>
+		public virtual void Save()
+		{
+			Apply();
+		}
+
+		/// <summary>
+		/// Takes the page's values as stored again: nothing is left to apply.
+		/// </summary>
+		public virtual void Reload()
+		{
+			MarkChanged(false);
+		}
+
+		/// <summary>
+		/// True when the page's changes go into the dialog's request instead of being applied by the
+		/// page itself.
+		/// </summary>
+		public virtual bool IsBusy()
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// The request that applies the page's changes; null when it has none of its own.
+		/// </summary>
+		public virtual CommandRequest CurrentWorker()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Reads the page's values in the background; the base page has none to read.
+		/// </summary>
+		public virtual void WorkerDoWork(object sender, DoWorkEventArgs e)
+		{
+			e.Cancel = ((BackgroundWorker)sender).CancellationPending;
+		}
+
+		/// <summary>
+		/// Shows what WorkerDoWork read.
+		/// </summary>
+		public virtual void WorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		{
+			if (!e.Cancelled)
+				SetInit(true);
+		}
+
+		public event EventHandler StatusChanged;
+
+		public event EventHandler DataChanged;
+
+		/// <summary>
+		/// False, with the message to show, when the page's values are refused.
+		/// </summary>
+		public virtual bool TryGetMessage(out string message)
+		{
+			message = null;
+			return true;
+		}
 	}
 }

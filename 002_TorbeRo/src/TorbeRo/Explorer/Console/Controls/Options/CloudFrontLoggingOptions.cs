@@ -103,7 +103,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             {
                 return;
             }
-            ((BaseProperties)ParentForm).SetActiveTab(TransferOption.Merge);
+            ((BaseProperties)ParentForm).SelectOptionsTab(TransferOption.Merge);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             MarkChanged(true);
             if (m_node != null)
             {
-                m_node.AddPendingRequest(this);
+                m_node.RefreshDistributionOptions(this);
             }
         }
         
@@ -154,7 +154,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             LoggingSettings settings = null;
             if (distribution != null)
             {                
-                settings = distribution.GetClient().GetLoggingSettings();
+                settings = distribution.GetConfig().GetLoggingSettings();
             }
 
             e.Result = settings;
@@ -196,7 +196,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
         public override CommandRequest CurrentWorker()
         {
             var items = new List<StorageItem>();
-            return new CommandRequest(items, CommandType.SetCloudFrontLoggingSettings, m_bucket, null, null);
+            return new CommandRequest(items, CommandType.UpdateDistribution, m_bucket, null, null);
         }
 
         public override void Reload()

@@ -133,7 +133,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                 var aa = new List<StorageItem>();
 
                 return new CommandRequest(aa,
-                    CommandType.cbddeletedistribution, resourceTarget, null,
+                    CommandType.DisableDistribution, resourceTarget, null,
                     new object());
             }
 
@@ -157,7 +157,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                 // If no distribution exists yet this sends cbdupdatedistribution, otherwise
                 // cbdchangedistribution.
                 return new CommandRequest(aa,
-                    GetDistribution() == null ? CommandType.cbdupdatedistribution : CommandType.cbdchangedistribution, resourceTarget, null, list);
+                    GetDistribution() == null ? CommandType.CreateDistribution : CommandType.UpdateDistribution, resourceTarget, null, list);
             }
 
             return null;
@@ -192,7 +192,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
         public override void WorkerDoWork(object sender, DoWorkEventArgs e)
         {
-            DistributionFactory factory = ClientFactory.CreateDistributionFactory(resourceTarget.GetSettings());
+            DistributionFactory factory = ClientFactory.CreateDistributionFactory(resourceTarget.GetConnection());
 
             // With no distribution id, e.Result stays null, and WorkerCompleted then shows the
             // enable panel.
@@ -228,7 +228,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
             if (optionsSource != null)
             {
-                optionsSource.DistributionLoaded(this, result != null);
+                optionsSource.SetDistributionEnabled(this, result != null);
             }
         }
 
@@ -271,7 +271,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             MarkChanged(true);
             if (optionsSource != null)
             {
-                optionsSource.OptionsChanged(this);
+                optionsSource.RefreshDistributionOptions(this);
             }
         }
 
@@ -287,7 +287,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
             if(optionsSource != null)
             {
-                optionsSource.DistributionLoaded(this, true);
+                optionsSource.SetDistributionEnabled(this, true);
             }
 
             isDisableRequested = false;
@@ -310,7 +310,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
             if(optionsSource != null)
             {
-                optionsSource.DistributionLoaded(this, false);
+                optionsSource.SetDistributionEnabled(this, false);
             }
         }
 
@@ -369,7 +369,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             MarkChanged();
         }
 
-        public void BindSource(IDistributionAware2 source)
+        public void SetDistribution(IDistributionAware2 source)
         {
             optionsSource = (IRemoteNode) source;
             optionsSource.AddNodeChanged(new EventHandler<DistributionChangedEventArgs>(SourceChanged));

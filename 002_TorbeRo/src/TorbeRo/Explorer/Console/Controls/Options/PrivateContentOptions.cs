@@ -139,7 +139,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
             try
             {
-                CloudSession session = new CloudSession(((StorageItem)sessionContext).GetProvider());
+                CloudSession session = new CloudSession(((StorageItem)sessionContext).GetStorage());
                 availableKeyPairs = session.GetKeyPairs();
                 // With no key pairs, one is created so the signer list is never empty after a
                 // successful load.
@@ -148,7 +148,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                     KeyPairCreateResult created = session.CreateKeyPair(String.Format(Properties.Resources.strAutomaticallyGeneratedByTordafenExplorerForBucket, distribution.Path()));
                     ErrorLogger.Info(StringTable.CachedString1816(), created.GetName(), created.GetKeyId());
                     KeyPair keyPair = new KeyPair();
-                    keyPair.SetKeyValue(created.GetKey().GetValue());
+                    keyPair.SetKeyValue(created.GetKeyValue());
                     keyPair.SetName(created.GetName());
                     keyPair.SetKeyId(created.GetKeyId());
                     // GetKeyPairs may return null, so a dictionary is made to hold the new pair.
@@ -230,7 +230,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             MarkChanged(true);
             if (distribution != null)
             {
-                distribution.RefreshTree(this);
+                distribution.RefreshDistributionOptions(this);
             }
         }
 
@@ -257,7 +257,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
             // The bucket item is built from the session of the current bucket and the path of the
             // distribution.
-            return new CommandRequest(new List<StorageItem>() { new BucketItem2((CloudSession)((StorageItem)sessionContext).GetSession(), distribution.Path()) }, CommandType.CloudFrontDisitribution , sessionContext, null, parameters);
+            return new CommandRequest(new List<StorageItem>() { new BucketItem2(((AccountContext)sessionContext).GetConnection(), null, distribution.Path()) }, CommandType.UpdateDistribution , sessionContext, null, parameters);
         }
 
         public override void Reload()
