@@ -22,6 +22,14 @@ public static class AccountFilterSettings
 
     public static DiagnosticInfoHandler DiagnosticInfoDelegate { get; set; }
 
+    /// <summary>
+    /// The program's log, which the shared controls write their warnings to.
+    /// </summary>
+    public static AppInfo GetLogger()
+    {
+        return ErrorLogger.GetLogger();
+    }
+
     public static Icon GetDefaultIcon()
     {
         return s_productIcon;

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Configuration;
+using System.Linq;
 using Amazon.Runtime;
 using Amazon.S3;
 using TorbeRo.Base;
@@ -47,6 +49,19 @@ public class CloudSession : CloudAccount
     public AmazonS3Client Client
     {
         get { return m_client ?? (m_client = GetClient()); }
+    }
+
+    /// <summary>
+    /// The S3 regions the AWS SDK knows, by system name.
+    /// </summary>
+    public Dictionary<ProviderKey, ProviderInfo> GetProviders()
+    {
+        return Amazon.RegionEndpoint.EnumerableAllRegions.ToDictionary(r => new ProviderKey(r.SystemName), r => new ProviderInfo(r));
+    }
+
+    public ProviderInfo GetDefaultProvider()
+    {
+        return new ProviderInfo(Amazon.RegionEndpoint.USEast1);
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ public class CloudTypeOption {
 
     public CloudTypeOption(CloudType cloudType) {
         mCloudType = cloudType;
-        mName = CloudImageCatalog.GetProviderEntries()[cloudType].Description;
+        mName = CloudImageCatalog.GetProviderEntries()[cloudType].AccountName;
     }
 
     /// <summary>

@@ -80,6 +80,11 @@ public class ConnectionFactory
                 instance = FtpCommandFactoryProvider.GetInstance().GetProvider((FtpSettings) p_item);
             }
 
+            if (p_item is OpenStackSettings)
+            {
+                instance = new ContainerRegionProvider((OpenStackSettings) p_item);
+            }
+
             if (p_item is SFTPSettings)
             {
                 instance = new SftpProvider((SFTPSettings) p_item);

@@ -1,4 +1,5 @@
 using System;
+using TorbeRo.Base;
 
 namespace TorbeRo.Client.Options
 {
@@ -8,5 +9,9 @@ namespace TorbeRo.Client.Options
 	[Serializable]
 	public class AmazonGlacierSettings : GlacierSettings
 	{
+		public AmazonGlacierSettings()
+		{
+			CloudType = CloudType.Glacier;
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using TorbeRo.Base;
 
 namespace TorbeRo.Client.Options
 {
@@ -8,5 +9,9 @@ namespace TorbeRo.Client.Options
 	[Serializable]
 	public class ScalitySettings : S3SettingsBase
 	{
+		public ScalitySettings()
+		{
+			CloudType = CloudType.Scality;
+		}
 	}
 }

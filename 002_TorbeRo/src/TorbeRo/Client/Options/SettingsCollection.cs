@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace TorbeRo.Client.Options
 {
@@ -18,9 +19,9 @@ namespace TorbeRo.Client.Options
 			{
 				if (s_types == null)
 				{
-					s_types = new List<Type>();
-					s_types.Add(typeof(Settings));
-					s_types.Add(typeof(S3Settings));
+					// Every kind of account the explorer and the shared library define.
+					s_types = typeof(Settings).Assembly.GetTypes().Concat(typeof(SettingsCollection).Assembly.GetTypes())
+						.Where(t => typeof(Settings).IsAssignableFrom(t) && !t.IsAbstract).ToList();
 				}
 				return s_types;
 			}

@@ -43,16 +43,24 @@ namespace TorbeRo.Shared.Dialogs
         /// </summary>
         public static void ShowApplicationError(Exception exception)
         {
+            ShowError(null, exception.Message, exception);
+        }
+
+        /// <summary>
+        /// Shows what failed, and the exception that made it fail.
+        /// </summary>
+        public static void ShowError(IWin32Window owner, string message, Exception exception)
+        {
             using (var form = new ErrorForm())
             {
-                form.m_message.Text = exception.Message;
+                form.m_message.Text = message;
                 string details = exception.ToString();
                 if (AccountFilterSettings.DiagnosticInfoDelegate != null)
                 {
                     details += Environment.NewLine + Environment.NewLine + AccountFilterSettings.DiagnosticInfoDelegate();
                 }
                 form.m_details.Text = details;
-                form.ShowDialog();
+                form.ShowDialog(owner);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using TorbeRo.Base;
 
 namespace TorbeRo.Client.Options
@@ -6,7 +7,7 @@ namespace TorbeRo.Client.Options
 	/// <summary>
 	/// What the explorer keeps of each account in its settings file.
 	/// </summary>
-	public partial class Settings
+	public partial class Settings : ISettings
 	{
 		/// <summary>
 		/// The password the user unlocked the stored accounts with; null when none is in use.
@@ -24,6 +25,19 @@ namespace TorbeRo.Client.Options
 		{
 			return other != null && other.GetType() == GetType() && other.CloudType == CloudType
 				&& string.Equals(other.Name, Name, StringComparison.InvariantCultureIgnoreCase);
+		}
+
+		/// <summary>
+		/// Copies each public read/write property of the other settings, so an edited account
+		/// keeps its object while it takes the form's values.
+		/// </summary>
+		public void PopulateFrom(ISettings other)
+		{
+			foreach (PropertyInfo p in GetType().GetProperties())
+			{
+				if (p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
+					p.SetValue(this, p.GetValue(other, null), null);
+			}
 		}
 
 		/// <summary>

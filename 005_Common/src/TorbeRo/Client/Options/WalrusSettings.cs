@@ -6,7 +6,7 @@ namespace TorbeRo.Client.Options
 	/// Settings of a Walrus (Eucalyptus) storage account.
 	/// </summary>
 	[Serializable]
-	public class WalrusSettings : S3SettingsBase
+	public partial class WalrusSettings : S3SettingsBase
 	{
 	}
 }

@@ -46,7 +46,7 @@ namespace TorbeRo.Explorer.Console.Controls
         {
             var types = new HashSet<Base.CloudType>(cloudTypes);
 
-            foreach (var settings in Options.OptionsFactory.Factory.Serializer.SettingsCollection)
+            foreach (var settings in Console.Options.OptionsFactory.Factory.Serializer.SettingsCollection)
             {
                 if (types.Contains(settings.CloudType))
                 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using TorbeRo.Base;
 using TorbeRo.Client.Options;
+using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Explorer.Console.Dialogs.EditForm;
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;
@@ -180,7 +181,7 @@ namespace TorbeRo.Explorer.Console.Controls
 
                 if (!String.IsNullOrEmpty(NewDescription))
                 {
-                    EditForm.SetMailTitle(NewDescription);    
+                    EditForm.SetDescription(NewDescription);    
                 }
             }
             else
@@ -192,7 +193,7 @@ namespace TorbeRo.Explorer.Console.Controls
 
                 if (!String.IsNullOrEmpty(EditDescription))
                 {
-                    EditForm.SetMailTitle(EditDescription);    
+                    EditForm.SetDescription(EditDescription);    
                 }
             }
 

@@ -16,7 +16,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             InitializeComponent();
         }
 
-        protected override S3Settings GetSettings()
+        protected override S3Settings CreateSettings()
         {
             // The base form edits whatever settings object this returns, so this form works on the
             // regional settings type.

@@ -144,12 +144,19 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string JobMemberCollection{get{return ResourceManager.GetString("JobMemberCollection", resourceCulture);}}
         internal static string msgInvalidBoxTTL{get{return ResourceManager.GetString("msgInvalidBoxTTL", resourceCulture);}}
         internal static string PreffixTTL{get{return ResourceManager.GetString("PreffixTTL", resourceCulture);}}
+        internal static string strAccessKey{get{return ResourceManager.GetString("strAccessKey", resourceCulture);}}
+        internal static string strAccountAlreadyExists{get{return ResourceManager.GetString("strAccountAlreadyExists", resourceCulture);}}
+        internal static string strAccountId{get{return ResourceManager.GetString("strAccountId", resourceCulture);}}
+        internal static string strAccountName{get{return ResourceManager.GetString("strAccountName", resourceCulture);}}
+        internal static string strAccountTypeEurope{get{return ResourceManager.GetString("strAccountTypeEurope", resourceCulture);}}
+        internal static string strAccountTypeUS{get{return ResourceManager.GetString("strAccountTypeUS", resourceCulture);}}
         internal static string strACLEditor_Permission{get{return ResourceManager.GetString("strACLEditor_Permission", resourceCulture);}}
         internal static string strAddedAndRotatedPermissionsKeyToUser{get{return ResourceManager.GetString("strAddedAndRotatedPermissionsKeyToUser", resourceCulture);}}
         internal static string strAddedPermissionsKeyToUser{get{return ResourceManager.GetString("strAddedPermissionsKeyToUser", resourceCulture);}}
         internal static string strAdmin{get{return ResourceManager.GetString("strAdmin", resourceCulture);}}
         internal static string strAmazonSignUpUrl{get{return ResourceManager.GetString("strAmazonSignUpUrl", resourceCulture);}}
         internal static string strAmpersand{get{return ResourceManager.GetString("strAmpersand", resourceCulture);}}
+        internal static string strApplicationKey{get{return ResourceManager.GetString("strApplicationKey", resourceCulture);}}
         internal static string strApplyPolicyForUserPolicyCreated{get{return ResourceManager.GetString("strApplyPolicyForUserPolicyCreated", resourceCulture);}}
         internal static string strAwsShippingAdress{get{return ResourceManager.GetString("strAwsShippingAdress", resourceCulture);}}
         internal static string strCanBeChangedIndividually{get{return ResourceManager.GetString("strCanBeChangedIndividually", resourceCulture);}}
@@ -164,6 +171,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strCurrentUser{get{return ResourceManager.GetString("strCurrentUser", resourceCulture);}}
         internal static string strErrorChkList{get{return ResourceManager.GetString("strErrorChkList", resourceCulture);}}
         internal static string strExportPolicyDescription{get{return ResourceManager.GetString("strExportPolicyDescription", resourceCulture);}}
+        internal static string strHost{get{return ResourceManager.GetString("strHost", resourceCulture);}}
         internal static string strJobCreationDate{get{return ResourceManager.GetString("strJobCreationDate", resourceCulture);}}
         internal static string strJobID{get{return ResourceManager.GetString("strJobID", resourceCulture);}}
         internal static string strJobType{get{return ResourceManager.GetString("strJobType", resourceCulture);}}
@@ -175,15 +183,21 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strObjectPermissions{get{return ResourceManager.GetString("strObjectPermissions", resourceCulture);}}
         internal static string strObjectsOnResourcePath{get{return ResourceManager.GetString("strObjectsOnResourcePath", resourceCulture);}}
         internal static string strOpenBrowserToAmazonForExportPolicy{get{return ResourceManager.GetString("strOpenBrowserToAmazonForExportPolicy", resourceCulture);}}
+        internal static string strOptions{get{return ResourceManager.GetString("strOptions", resourceCulture);}}
         internal static string strOr{get{return ResourceManager.GetString("strOr", resourceCulture);}}
         internal static string strPermission{get{return ResourceManager.GetString("strPermission", resourceCulture);}}
         internal static string strPermissions{get{return ResourceManager.GetString("strPermissions", resourceCulture);}}
         internal static string strPermissionType{get{return ResourceManager.GetString("strPermissionType", resourceCulture);}}
         internal static string strPleaseCreateAfollowingExportPlanInAWSConsole{get{return ResourceManager.GetString("strPleaseCreateAfollowingExportPlanInAWSConsole", resourceCulture);}}
+        internal static string strPort{get{return ResourceManager.GetString("strPort", resourceCulture);}}
+        internal static string strPrivateKeyFile{get{return ResourceManager.GetString("strPrivateKeyFile", resourceCulture);}}
+        internal static string strRegion{get{return ResourceManager.GetString("strRegion", resourceCulture);}}
         internal static string strResourceFormat{get{return ResourceManager.GetString("strResourceFormat", resourceCulture);}}
         internal static string strRotateAccessKeyForUser{get{return ResourceManager.GetString("strRotateAccessKeyForUser", resourceCulture);}}
+        internal static string strSaveAsNewAccount{get{return ResourceManager.GetString("strSaveAsNewAccount", resourceCulture);}}
         internal static string strSaveManifestFileTitle{get{return ResourceManager.GetString("strSaveManifestFileTitle", resourceCulture);}}
         internal static string strSaveSignatureFileTitle{get{return ResourceManager.GetString("strSaveSignatureFileTitle", resourceCulture);}}
+        internal static string strSecretKey{get{return ResourceManager.GetString("strSecretKey", resourceCulture);}}
         internal static string strSecurityAccessment{get{return ResourceManager.GetString("strSecurityAccessment", resourceCulture);}}
         internal static string strSelectAction{get{return ResourceManager.GetString("strSelectAction", resourceCulture);}}
         internal static string strSelectBucketsDescription{get{return ResourceManager.GetString("strSelectBucketsDescription", resourceCulture);}}
@@ -223,6 +237,8 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strTabCompressionEncryption{get{return ResourceManager.GetString("strTabCompressionEncryption", resourceCulture);}}
         internal static string strTabGlacierMultipartUpload{get{return ResourceManager.GetString("strTabGlacierMultipartUpload", resourceCulture);}}
         internal static string strTabS3MultipartUpload{get{return ResourceManager.GetString("strTabS3MultipartUpload", resourceCulture);}}
+        internal static string strTempUrlKey{get{return ResourceManager.GetString("strTempUrlKey", resourceCulture);}}
+        internal static string strTestConnection{get{return ResourceManager.GetString("strTestConnection", resourceCulture);}}
         internal static string strThankYouForRegistration{get{return ResourceManager.GetString("strThankYouForRegistration", resourceCulture);}}
         internal static string strTimesNewRomanConst{get{return ResourceManager.GetString("strTimesNewRomanConst", resourceCulture);}}
         internal static string strTo{get{return ResourceManager.GetString("strTo", resourceCulture);}}
@@ -245,7 +261,10 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strUploadToTheseContainers{get{return ResourceManager.GetString("strUploadToTheseContainers", resourceCulture);}}
         internal static string strUploadToTheseVaults{get{return ResourceManager.GetString("strUploadToTheseVaults", resourceCulture);}}
         internal static string strUploadToVaultsEXCEPTThese{get{return ResourceManager.GetString("strUploadToVaultsEXCEPTThese", resourceCulture);}}
+        internal static string strUsePathStyle{get{return ResourceManager.GetString("strUsePathStyle", resourceCulture);}}
         internal static string strUserDefined{get{return ResourceManager.GetString("strUserDefined", resourceCulture);}}
+        internal static string strUserName{get{return ResourceManager.GetString("strUserName", resourceCulture);}}
+        internal static string strUseSsl{get{return ResourceManager.GetString("strUseSsl", resourceCulture);}}
         internal static string strVault{get{return ResourceManager.GetString("strVault", resourceCulture);}}
         internal static string strVaultProperties{get{return ResourceManager.GetString("strVaultProperties", resourceCulture);}}
         internal static string strVersionCurrent{get{return ResourceManager.GetString("strVersionCurrent", resourceCulture);}}

@@ -29,7 +29,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
         private void Init()
         {
             base.InitDialog();
-            SetImage(Resources.azure_32);
+            SetLogo(Resources.azure_32);
             Text = Resources.strAddNewAzureAccount;
             SetDescription(Resources.strAddNewAzureAccountDescription);
             SetCommonCtrsPositions();
@@ -101,7 +101,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                 }
                 // OnChanged is passed true when an existing account is loaded and false when a
                 // blank one is prepared.
-                OnChanged(true);
+                EditMode = true;
 
             }
             else
@@ -113,7 +113,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                 chkUseSSL.Checked = true;
                 SetTextDefaultAccount();
 
-                OnChanged(false);
+                EditMode = false;
             }
         }
 
@@ -144,8 +144,8 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
         private void SetCommonCtrsPositions()
         {
             bool valid = !string.IsNullOrEmpty(txtToken.Text) && !string.IsNullOrEmpty(txtLogin.Text);
-            OkEnabled(valid);
-            NameEnebled(!string.IsNullOrEmpty(txtName.Text) && valid);
+            btnTest.Enabled = valid;
+            OkButtonEnabled = (!string.IsNullOrEmpty(txtName.Text) && valid);
         }
 
 
@@ -237,7 +237,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             // 
             // HeaderPanel
             // 
-            resources.ApplyResources(this.HeaderPanel, StringTable.CachedString167());
+            resources.ApplyResources(this.pictureLogo, StringTable.CachedString167());
             // 
             // btnCancel
             // 
@@ -318,9 +318,9 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             this.Controls.Add(this.lblName);
             this.Name = StringTable.AzureFormKey();
             this.Controls.SetChildIndex(this.ButtonsPanel, 0);
-            this.Controls.SetChildIndex(this.HeaderPanel, 0);
-            this.Controls.SetChildIndex(this.HeaderPicture, 0);
-            this.Controls.SetChildIndex(this.HeaderLabel, 0);
+            this.Controls.SetChildIndex(this.pictureLogo, 0);
+            this.Controls.SetChildIndex(this.pictureLogo, 0);
+            this.Controls.SetChildIndex(this.titleLabel, 0);
             this.Controls.SetChildIndex(this.lblName, 0);
             this.Controls.SetChildIndex(this.txtName, 0);
             this.Controls.SetChildIndex(this.lblLogin, 0);

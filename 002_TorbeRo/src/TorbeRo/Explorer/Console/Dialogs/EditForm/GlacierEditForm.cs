@@ -26,7 +26,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
 		/// </summary>
 		private void Localize()
 		{
-			base.Localize();
+			InitDialog();
 
 			CheckEnableOk();
 		}
@@ -99,9 +99,9 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                 if(useGovCloudCheckBox.Checked)
                     useSslCheckBox.Checked = true;
 
-				Text = string.Format(Resources.strEditAccount, CloudImageCatalog.GetProviderEntries()[GetCloudType()].Name);
-				SetMailTitle(GetEditDescription());
-			    ForbidLabel(true);
+				Text = string.Format(Resources.strEditAccount, CloudImageCatalog.GetProviderEntries()[GetCloudType()].AccountName);
+				SetDescription(GetEditDescription());
+			    EditMode = true;
 			}
 			else
 			{
@@ -115,9 +115,9 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                 useGovCloudCheckBox.Enabled = true;
                 useGovCloudCheckBox.Checked = false;
 
-				Text = string.Format(Resources.strAddNewAccount, CloudImageCatalog.GetProviderEntries()[GetCloudType()].Name);
-				SetMailTitle(GetAddDescription());
-			    ForbidLabel(false);
+				Text = string.Format(Resources.strAddNewAccount, CloudImageCatalog.GetProviderEntries()[GetCloudType()].AccountName);
+				SetDescription(GetAddDescription());
+			    EditMode = false;
 			}
 		}
 
@@ -129,9 +129,9 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
 		/// </summary>
 		private void CheckEnableOk()
 		{
-			EnableButton(credentials.HasValidCredentials());
-			var enableLabel = !String.IsNullOrEmpty(this.nameTextBox.Text) && HasAccessId();
-			CheckEnableLabel(enableLabel);
+			btnTest.Enabled = credentials.HasValidCredentials();
+			var enableLabel = !String.IsNullOrEmpty(this.nameTextBox.Text) && credentials.HasValidCredentials();
+			OkButtonEnabled = enableLabel;
 		}
 
 		private void NameTextBox_TextChanged(object sender, EventArgs e)
@@ -190,7 +190,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
 			// 
 			// logoPictureBox
 			// 
-			resources.ApplyResources(this.logoPictureBox, StringTable.CachedString167());
+			resources.ApplyResources(this.pictureLogo, StringTable.CachedString167());
 			// 
 			// btnCancel
 			// 
@@ -287,9 +287,9 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
 			this.Controls.Add(this.nameTextBox);
 			this.Controls.Add(this.nameLabel);
 			this.Name = StringTable.CachedString373();
-			this.Controls.SetChildIndex(this.logoPictureBox, 0);
+			this.Controls.SetChildIndex(this.pictureLogo, 0);
 			this.Controls.SetChildIndex(this.titleLabel, 0);
-			this.Controls.SetChildIndex(this.descriptionLabel, 0);
+			this.Controls.SetChildIndex(this.lblDescription, 0);
 			this.Controls.SetChildIndex(this.nameLabel, 0);
 			this.Controls.SetChildIndex(this.nameTextBox, 0);
 			this.Controls.SetChildIndex(this.detailsPanel, 0);

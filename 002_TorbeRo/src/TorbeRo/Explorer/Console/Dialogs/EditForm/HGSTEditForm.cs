@@ -101,10 +101,10 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
             SecretKeyLabel.Location = new System.Drawing.Point(12, 171);
             UseSslCheckBox.Location = new System.Drawing.Point(92, 195);
             MultipartCheckBox.Location = new System.Drawing.Point(92, 218);
-            panelFooter.Location = new System.Drawing.Point(241, 253);
+            pictureLogo.Location = new System.Drawing.Point(241, 253);
             // Hides the footer and clears AcceptButton, so pressing Enter inserts a newline in the
             // endpoint box instead of closing the dialog.
-            panelFooter.Visible = false;
+            pictureLogo.Visible = false;
 
             AcceptButton = null;
 

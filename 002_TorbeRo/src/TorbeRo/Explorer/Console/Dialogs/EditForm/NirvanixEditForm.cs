@@ -21,7 +21,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
         private void Init()
         {
             base.InitDialog();
-            SetImage(Resources.nirvanix32);
+            SetLogo(Resources.nirvanix32);
             Text = Resources.strAddNewNirvanix;
             SetDescription(Resources.strAddNewNirvanixDescription);
             SetCommonCtrsPositions();
@@ -57,7 +57,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                 chkUseSSL.Checked = settings.UseSSL;
                 Text = Resources.strEditNirvanix;
                 SetDescription(Resources.strEditNirvanixDescription);
-                OnChanged(true);
+                EditMode = true;
             }
             else
             {
@@ -70,7 +70,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                 chkUseSSL.Checked = true;
                 Text = Resources.strAddNewNirvanix;
                 SetDescription(Resources.strAddNewNirvanixDescription);                
-                OnChanged(false);
+                EditMode = false;
             }
         }
 
@@ -87,8 +87,8 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
         {
             bool valid = !string.IsNullOrEmpty(txtPassword.Text) &&
                          !string.IsNullOrEmpty(txtLogin.Text) && !string.IsNullOrEmpty(txtAppKey.Text);
-            OkEnabled(valid);
-            NameEnebled(!string.IsNullOrEmpty(txtName.Text) && valid);
+            btnTest.Enabled = valid;
+            OkButtonEnabled = (!string.IsNullOrEmpty(txtName.Text) && valid);
         }
 
         protected override void Dispose(bool disposing)
@@ -118,7 +118,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             // 
             // HeaderPanel
             // 
-            resources.ApplyResources(this.HeaderPanel, StringTable.CachedString167());
+            resources.ApplyResources(this.pictureLogo, StringTable.CachedString167());
             // 
             // btnCancel
             // 
@@ -196,9 +196,9 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             this.Controls.Add(this.txtName);
             this.Controls.Add(this.lblName);
             this.Name = StringTable.NirvanixFormKey();
-            this.Controls.SetChildIndex(this.HeaderPanel, 0);
-            this.Controls.SetChildIndex(this.HeaderPicture, 0);
-            this.Controls.SetChildIndex(this.HeaderLabel, 0);
+            this.Controls.SetChildIndex(this.pictureLogo, 0);
+            this.Controls.SetChildIndex(this.pictureLogo, 0);
+            this.Controls.SetChildIndex(this.titleLabel, 0);
             this.Controls.SetChildIndex(this.lblName, 0);
             this.Controls.SetChildIndex(this.txtName, 0);
             this.Controls.SetChildIndex(this.lblLogin, 0);

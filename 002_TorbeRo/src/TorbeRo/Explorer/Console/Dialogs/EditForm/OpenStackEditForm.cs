@@ -14,9 +14,9 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
         protected enum ToggleState { Off, On };
 
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Label lblUserName;
+        protected System.Windows.Forms.Label lblUserName;
         private System.Windows.Forms.Label lblAuthenticationService;
-        private System.Windows.Forms.Label lblDisplayName;
+        protected System.Windows.Forms.Label lblDisplayName;
         protected System.Windows.Forms.Label lblApiKey;
         protected System.Windows.Forms.Label lblKeystoneVersion;
         bool m_authServiceRawMode = false;
@@ -156,7 +156,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
 
                 // The add-new button is enabled only when an existing account is shown. For a new
                 // account it stays off.
-                ButtonAddNewEnabled = true;
+                EditMode = true;
             }
             else
             {
@@ -258,7 +258,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                         break;
                 }
 
-                ButtonAddNewEnabled = false;
+                EditMode = false;
             }
 
             // Raw mode stops AppendEndpointWithKeystonePath from rewriting the endpoint while the

@@ -93,7 +93,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
 
                 SetSettingsKeystoneV3(s);
 
-                B(true);
+                EditMode = true;
             }
             else
             {
@@ -110,7 +110,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
 
                 InitDefaultComboBoxKeystoneV3();
                 SetKeyStoneToComboVersion(OpenStackSettings.AuthTypes.KeystoneV1);
-                B(false);
+                EditMode = false;
             }
 
             // This is called with null arguments so the version-dependent controls match the

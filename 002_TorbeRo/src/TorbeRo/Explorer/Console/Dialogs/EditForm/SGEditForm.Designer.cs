@@ -53,19 +53,19 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             // 
             // testBtn
             // 
-            resources.ApplyResources(this.testBtn, "testBtn");
+            resources.ApplyResources(this.btnTest, "testBtn");
             // 
             // cancelBtn
             // 
-            resources.ApplyResources(this.cancelBtn, "cancelBtn");
+            resources.ApplyResources(this.btnCancel, "cancelBtn");
             // 
             // okBtn
             // 
-            resources.ApplyResources(this.okBtn, "okBtn");
+            resources.ApplyResources(this.btnOK, "okBtn");
             // 
             // labelLeft
             // 
-            resources.ApplyResources(this.labelLeft, "labelLeft");
+            resources.ApplyResources(this.titleLabel, "labelLeft");
             // 
             // nameLbl
             // 
@@ -183,12 +183,12 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             this.Controls.Add(this.nameLbl);
             this.SetDescription("Account settings");
             this.Name = "SGEditForm";
-            this.Controls.SetChildIndex(this.testBtn, 0);
+            this.Controls.SetChildIndex(this.btnTest, 0);
             this.Controls.SetChildIndex(this.testPic, 0);
             this.Controls.SetChildIndex(this.testLbl, 0);
-            this.Controls.SetChildIndex(this.cancelBtn, 0);
-            this.Controls.SetChildIndex(this.okBtn, 0);
-            this.Controls.SetChildIndex(this.labelLeft, 0);
+            this.Controls.SetChildIndex(this.btnCancel, 0);
+            this.Controls.SetChildIndex(this.btnOK, 0);
+            this.Controls.SetChildIndex(this.titleLabel, 0);
             this.Controls.SetChildIndex(this.nameLbl, 0);
             this.Controls.SetChildIndex(this.nameTb, 0);
             this.Controls.SetChildIndex(this.lblUserName, 0);

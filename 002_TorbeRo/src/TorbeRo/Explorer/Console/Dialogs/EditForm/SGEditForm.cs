@@ -24,7 +24,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
 
         void Init()
         {
-            base.Init();
+            InitDialog();
             Icon = Resources.tordafen_icon32;
             Text = Resources.strAddNewSGAccount;
             SetDescription(Resources.strAddNewSGAccountDescription);
@@ -86,7 +86,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                 this.Text = Resources.strEditSGAccount;
                 SetDescription(Resources.strEditSGAccountDescription);
 
-                EnableAccountNameEdit(true);
+                EditMode = true;
             }
             else
             {
@@ -95,7 +95,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                 nameTb.Text = string.Empty;
                 this.Text = Resources.strAddNewSGAccount;
                 SetDescription(Resources.strAddNewSGAccountDescription);
-                EnableAccountNameEdit(false);
+                EditMode = false;
             }
             UpdateForm();
 
@@ -115,7 +115,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                 userNameValid &&
                 !string.IsNullOrEmpty(txtServiceURL.Text); 
 
-            IsValid = testBtn.Enabled = isValid;
+            OkButtonEnabled = btnTest.Enabled = isValid;
         }
 
         private void cbCurrentUser_CheckedChanged(object sender, EventArgs e)

@@ -15,7 +15,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
         /// Not shown in the form. It is read in SetSettings and written back unchanged by
         /// GetSettings, so a request style that was saved survives an edit.
         /// </summary>
-        private HttpUtil.RequestStyle _requestStyle;
+        private Base.HttpUtil.RequestStyle _requestStyle;
 
         private IContainer components = null;
         protected Label ServicePointLabel;
@@ -162,11 +162,11 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
                     ServicePointTextBox.Text = StringTable.CachedString205();
                     break;
 
-                case CloudType.LeoNovus:
+                case CloudType.Leonovus:
                     ServicePointTextBox.Text = StringTable.CachedString206();
                     break;
 
-                case CloudType.SwiftStack:
+                case CloudType.SwiftStackKeyStone:
                     ServicePointTextBox.Text = StringTable.CachedString207();
                     break;
 
@@ -301,10 +301,10 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
                 case CloudType.Cisco:
                     settings = new CiscoSettings();
                     break;
-                case CloudType.LeoNovus:
+                case CloudType.Leonovus:
                     settings = new LeoNovusS3Settings();
                     break;
-                case CloudType.SwiftStack:
+                case CloudType.SwiftStackKeyStone:
                     settings = new SwiftStackS3Settings();
                     break;
                 case CloudType.Zettagrid:
@@ -318,6 +318,9 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
                     break;
                 case CloudType.S3Compatible:
                     settings = new S3CompatibleSettings();
+                    break;
+                case CloudType.CloudIt:
+                    settings = new CloudItSettings();
                     break;
                 default:
                     throw new Exception(StringTable.CachedString209());
@@ -356,7 +359,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
                 _requestStyle = accountSetting.RequestStyle;
                 // The boolean tells the base form whether an existing account is being edited or a
                 // new one is being created.
-                UpdateOnEdit(true);
+                EditMode = true;
             } else {
                 NameTextBox.Text = string.Empty;
                 AccessKeyTextBox.Text = string.Empty;
@@ -365,7 +368,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
                 // Relies on _cloudType being set before this call. Otherwise the endpoint default
                 // is not applied.
                 SetCloudType(_cloudType);
-                UpdateOnEdit(false);
+                EditMode = false;
             }
 
         }
@@ -376,10 +379,10 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
         /// re-run this check.
         /// </summary>
         private void TextChanged() {
-            NextButtonEnable(!string.IsNullOrEmpty(AccessKeyTextBox.Text) &&
+            btnTest.Enabled = (!string.IsNullOrEmpty(AccessKeyTextBox.Text) &&
                 !string.IsNullOrEmpty(SecretKeyTextBox.Text));
-            bool validURL = !string.IsNullOrEmpty(NameTextBox.Text) && IsValidCustomURL();
-            SaveButtonEnabled(validURL);
+            bool validURL = !string.IsNullOrEmpty(NameTextBox.Text) && IsValidCustomURL(ServicePointTextBox.Text);
+            OkButtonEnabled = validURL;
         }
 
         private void TextChanged(object sender, EventArgs e) {
@@ -409,7 +412,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
             // 
             // panelFooter
             // 
-            resources.ApplyResources(this.panelFooter, StringTable.CachedString167());
+            resources.ApplyResources(this.pictureLogo, StringTable.CachedString167());
             // 
             // btnCancel
             // 
@@ -493,8 +496,8 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
             this.Controls.Add(this.NameTextBox);
             this.Controls.Add(this.NameLabel);
             this.Name = StringTable.CachedString219();
-            this.Controls.SetChildIndex(this.subtitlePanel, 0);
-            this.Controls.SetChildIndex(this.headerPanel, 0);
+            this.Controls.SetChildIndex(this.lblDescription, 0);
+            this.Controls.SetChildIndex(this.titleLabel, 0);
             this.Controls.SetChildIndex(this.NameLabel, 0);
             this.Controls.SetChildIndex(this.NameTextBox, 0);
             this.Controls.SetChildIndex(this.AccessKeyLabel, 0);
@@ -502,7 +505,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
             this.Controls.SetChildIndex(this.SecretKeyLabel, 0);
             this.Controls.SetChildIndex(this.SecretKeyTextBox, 0);
             this.Controls.SetChildIndex(this.UseSslCheckBox, 0);
-            this.Controls.SetChildIndex(this.panelFooter, 0);
+            this.Controls.SetChildIndex(this.pictureLogo, 0);
             this.Controls.SetChildIndex(this.ServicePointLabel, 0);
             this.Controls.SetChildIndex(this.ServicePointTextBox, 0);
             this.Controls.SetChildIndex(this.MultipartCheckBox, 0);

@@ -26,10 +26,10 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
         /// </summary>
         private void InitializeForm()
         {
-            InitializeAdvancedMode();
+            InitDialog();
             Text = Resources.strAddNewWalrus;
-            ShowDescription(Resources.strAddNewWalrusDescription);
-            InitializeLogo(Resources.euq_new);
+            SetDescription(Resources.strAddNewWalrusDescription);
+            SetLogo(Resources.euq_new);
             ContinueSettings();
         }
 
@@ -87,9 +87,9 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                 m_endpoint.Text = walrusSettings.ServicePoint;
 
                 Text = Resources.strEditWalrus;
-                ShowDescription(Resources.strEditWalrusDescription);                
+                SetDescription(Resources.strEditWalrusDescription);                
 
-                ContinueSettings(true);
+                EditMode = true;
             }
             else
             {
@@ -101,9 +101,9 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
                 m_endpoint.Text = string.Empty;
 
                 Text = Resources.strAddNewWalrus;
-                ShowDescription(Resources.strAddNewWalrusDescription);
+                SetDescription(Resources.strAddNewWalrusDescription);
                 
-                ContinueSettings(false);
+                EditMode = false;
 
             }
         }
@@ -127,9 +127,9 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
         {         
             // Advanced-mode buttons need both a key and a secret, while the back button needs a
             // name and an endpoint accepted by ValidateServicePoint.
-            EnableAdvancedModeButtons(!string.IsNullOrEmpty(m_awsKey.Text) && !string.IsNullOrEmpty(m_awsSecret.Text));
-            var backEnabled = !string.IsNullOrEmpty(m_name.Text) && ValidateServicePoint();         
-            EnableBackButton(backEnabled);
+            btnTest.Enabled = (!string.IsNullOrEmpty(m_awsKey.Text) && !string.IsNullOrEmpty(m_awsSecret.Text));
+            var backEnabled = !string.IsNullOrEmpty(m_name.Text) && IsValidCustomURL(m_endpoint.Text);         
+            OkButtonEnabled = backEnabled;
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             // 
             // pnlAdvanced
             // 
-            resources.ApplyResources(this.pnlAdvanced, StringTable.CachedString167());
+            resources.ApplyResources(this.pictureLogo, StringTable.CachedString167());
             // 
             // btnCancel
             // 
@@ -280,7 +280,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             this.Controls.SetChildIndex(this.m_awsSecretLabel, 0);
             this.Controls.SetChildIndex(this.m_awsSecret, 0);
             this.Controls.SetChildIndex(this.m_useSSL, 0);
-            this.Controls.SetChildIndex(this.pnlAdvanced, 0);
+            this.Controls.SetChildIndex(this.pictureLogo, 0);
             this.Controls.SetChildIndex(this.m_endpointLabel, 0);
             this.Controls.SetChildIndex(this.m_endpoint, 0);
             this.ResumeLayout(false);

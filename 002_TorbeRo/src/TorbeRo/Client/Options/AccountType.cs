@@ -1,0 +1,11 @@
+namespace TorbeRo.Client.Options
+{
+	/// <summary>
+	/// The Rackspace cloud an account is in.
+	/// </summary>
+	public enum AccountType
+	{
+		US,
+		Europe
+	}
+}
