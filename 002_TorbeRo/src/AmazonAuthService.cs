@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// STAND-IN for the Amazon Cloud Drive sign-in service, which is not rebuilt here: it only keeps
-/// the handlers that are asked for an interactive token.
+/// STAND-IN for the Amazon Cloud Drive sign-in service, which is not rebuilt here: it keeps the
+/// handlers that are asked for an interactive token, and asks them when an account needs one.
 /// </summary>
 public static class AmazonAuthService
 {
@@ -11,6 +11,15 @@ public static class AmazonAuthService
     public static void AddTokenRequired(EventHandler<AmazonAuthArgs> handler)
     {
         TokenRequired += handler;
+    }
+
+    /// <summary>
+    /// Asks the handlers for a token; the token is in the arguments' Result, null when none gave one.
+    /// </summary>
+    public static void RequestToken(AmazonAuthArgs args)
+    {
+        if (TokenRequired != null)
+            TokenRequired(null, args);
     }
 }
 

@@ -22,24 +22,36 @@ public class CloudSession : CloudAccount
     }
 
     /// <summary>
-    /// An SDK client signed with the account's key and secret. The appSettings key S3ServiceUrl,
-    /// when set, names the endpoint with its scheme; otherwise Amazon S3, over SSL as the account
-    /// says.
+    /// An SDK client signed with the account's key and secret, at the account's own service point
+    /// (host, port and path; HGST accounts: their first controller) over SSL as the account says.
+    /// Without one, the appSettings key S3ServiceUrl, when set, names the endpoint with its scheme;
+    /// otherwise Amazon S3 in the account's region. A bucket goes in the path when the account says
+    /// so or when the host is an IP address.
     /// </summary>
     public AmazonS3Client GetClient()
     {
-        var settings = (S3Settings)A();
-        var config = new AmazonS3Config { ForcePathStyle = settings.RequestStyle == RequestStyle.Path };
+        var settings = (S3SettingsBase)A();
+        var config = new AmazonS3Config();
+        var hgst = settings as HGSTSettings;
+        string servicePoint = hgst != null && hgst.Controllers != null && hgst.Controllers.Length > 0 ? hgst.Controllers[0].Endpoint : settings.ServicePoint;
         string serviceUrl = ConfigurationManager.AppSettings["S3ServiceUrl"];
-        if (!string.IsNullOrEmpty(serviceUrl))
+        if (!string.IsNullOrEmpty(servicePoint))
+        {
+            config.ServiceURL = servicePoint.Contains("://") ? servicePoint : (settings.UseSSL ? "https://" : "http://") + servicePoint;
+        }
+        else if (!string.IsNullOrEmpty(serviceUrl))
         {
             config.ServiceURL = serviceUrl;
         }
         else
         {
-            config.RegionEndpoint = Amazon.RegionEndpoint.USEast1;
+            var s3 = settings as S3Settings;
+            config.RegionEndpoint = Amazon.RegionEndpoint.GetBySystemName(s3 == null || s3.Region == null ? "us-east-1" : s3.Region);
             config.UseHttp = !settings.UseSSL;
         }
+        System.Net.IPAddress address;
+        config.ForcePathStyle = settings.RequestStyle == RequestStyle.Path
+            || (config.ServiceURL != null && System.Net.IPAddress.TryParse(new System.Uri(config.ServiceURL).Host, out address));
         return new AmazonS3Client(new BasicAWSCredentials(settings.AWSKey, settings.AWSSecret), config);
     }
 

@@ -11,4 +11,9 @@ public class GlacierChineseProvider : GlacierProvider
         : base(settings, option)
     {
     }
+
+    protected override string Region
+    {
+        get { return "cn-north-1"; }
+    }
 }

@@ -11,4 +11,9 @@ public class GlacierGovCloudProvider : GlacierProvider
         : base(settings, option)
     {
     }
+
+    protected override string Region
+    {
+        get { return "us-gov-west-1"; }
+    }
 }

@@ -27,7 +27,7 @@ namespace TorbeRo.Client.Command
 
 		public CloudAccount GetProvider(FtpSettings settings)
 		{
-			return new CloudAccount(settings);
+			return new FtpProvider(settings);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using TorbeRo.Base;
@@ -205,6 +206,13 @@ namespace TorbeRo.Explorer.Console.Controls
                 if (EditForm.DidLastSaveActionOverridePreviousAccount())
                 {
                     var setting = (Settings)EditForm.GetSettings();
+                    // A new account replaces the listed one of its name.
+                    if (targetItem == null)
+                    {
+                        targetItem = SettingsList.Items.Cast<ListViewItem>().First(i => i.Tag != null
+                            && string.Equals(((ISettings)i.Tag).Name, setting.Name, StringComparison.InvariantCultureIgnoreCase));
+                        settings = (ISettings)targetItem.Tag;
+                    }
 
                     targetItem.Text = setting.Name;
                     targetItem.ImageIndex = GetImageIndex(setting);

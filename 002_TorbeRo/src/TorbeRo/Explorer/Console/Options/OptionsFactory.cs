@@ -68,7 +68,10 @@ namespace TorbeRo.Explorer.Console.Options {
 							// get a connection here.
 							if(settings.CloudType != CloudType.Rackspace && settings.CloudType != CloudType.Azure && settings.CloudType != CloudType.Ninefold
 								&& settings.CloudType != CloudType.EMC && settings.CloudType != CloudType.GoogleCloudStorage) {
-								m_instances.Add(ConnectionFactory.Create(settings));
+								// Kinds no provider opens stay in the file without an account.
+								CloudAccount account = ConnectionFactory.Create(settings);
+								if (account != null)
+									m_instances.Add(account);
 							}
 						}
 					}
@@ -446,7 +449,9 @@ namespace TorbeRo.Explorer.Console.Options {
 			Serializer.Save(this.Serializer, PathToConfig);
 			// The new account is added even when its cloud type is one that Instances leaves out,
 			// until the list is rebuilt.
-			m_instances.Add(ConnectionFactory.Create(newSettings));
+			CloudAccount account = ConnectionFactory.Create(newSettings);
+			if (account != null)
+				m_instances.Add(account);
 			OnSettingsChanged(browse);
 		}
 		public void AddSettings(Settings newSettings) {

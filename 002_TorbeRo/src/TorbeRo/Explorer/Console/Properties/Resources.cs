@@ -158,11 +158,13 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strAmpersand{get{return ResourceManager.GetString("strAmpersand", resourceCulture);}}
         internal static string strApplicationKey{get{return ResourceManager.GetString("strApplicationKey", resourceCulture);}}
         internal static string strApplyPolicyForUserPolicyCreated{get{return ResourceManager.GetString("strApplyPolicyForUserPolicyCreated", resourceCulture);}}
+        internal static string strArchiveRetrievalStarted{get{return ResourceManager.GetString("strArchiveRetrievalStarted", resourceCulture);}}
         internal static string strAwsShippingAdress{get{return ResourceManager.GetString("strAwsShippingAdress", resourceCulture);}}
         internal static string strCanBeChangedIndividually{get{return ResourceManager.GetString("strCanBeChangedIndividually", resourceCulture);}}
         internal static string strCannotFoundEntityToWorkWith{get{return ResourceManager.GetString("strCannotFoundEntityToWorkWith", resourceCulture);}}
         internal static string strCarrier{get{return ResourceManager.GetString("strCarrier", resourceCulture);}}
         internal static string strCBE{get{return ResourceManager.GetString("strCBE", resourceCulture);}}
+        internal static string strCloudDriveNotSignedIn{get{return ResourceManager.GetString("strCloudDriveNotSignedIn", resourceCulture);}}
         internal static string strComma{get{return ResourceManager.GetString("strComma", resourceCulture);}}
         internal static string strConditions{get{return ResourceManager.GetString("strConditions", resourceCulture);}}
         internal static string strCreateAccessKeyForUser{get{return ResourceManager.GetString("strCreateAccessKeyForUser", resourceCulture);}}

@@ -186,8 +186,6 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             this.Controls.SetChildIndex(this.btnTest, 0);
             this.Controls.SetChildIndex(this.testPic, 0);
             this.Controls.SetChildIndex(this.testLbl, 0);
-            this.Controls.SetChildIndex(this.btnCancel, 0);
-            this.Controls.SetChildIndex(this.btnOK, 0);
             this.Controls.SetChildIndex(this.titleLabel, 0);
             this.Controls.SetChildIndex(this.nameLbl, 0);
             this.Controls.SetChildIndex(this.nameTb, 0);
