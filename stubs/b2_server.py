@@ -103,7 +103,7 @@ def list_file_names(handler, args):
                 folders.add(folder)
                 entries.append({"fileName": folder, "action": "folder", "contentLength": 0, "uploadTimestamp": 0, "fileId": None})
             continue
-        entries.append(dict(files[name], action="upload"))
+        entries.append(dict({k: v for k, v in files[name].items() if k != "data"}, action="upload"))
     return {"files": entries[:count], "nextFileName": entries[count]["fileName"] if len(entries) > count else None}
 
 
