@@ -42,7 +42,7 @@ namespace Tests.Explorer.Accounts
             Type type = owner.GetType();
             while (type.GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance) == null)
                 type = type.BaseType;
-            type.GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
+            type.GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(owner, new object[] { null, null });
         }
 
         private static void FillS3Form(Form form, string name, string key, string secret)

@@ -1,4 +1,10 @@
 using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Explorer.Options;
+using TorbeRo.Client.Options;
+using TorbeRo.Explorer.Console.Dialogs.EditForm;
+using TorbeRo.Explorer.Console.Options;
 using Xunit;
 
 namespace Tests.Explorer.Accounts
@@ -43,6 +49,41 @@ namespace Tests.Explorer.Accounts
             {
                 AppDomain.Unload(domain);
             }
+        }
+    
+
+        /// <summary>
+        /// The OpenStack form's temporary URL key link: its dialog lists the account's regions
+        /// through ConnectionFactory, and OK stores the key in the region chosen.
+        /// </summary>
+        [Fact]
+        public void OpenStackFormListsTheRegionsAndSetsTheTemporaryUrlKey()
+        {
+            AccountFilterSettings.ProductIcon = OptionsFactory.ProductIcon;
+            var settings = new OpenStackSettings
+            {
+                Name = "stack", AuthEndpoint = "http://127.0.0.1:" + m_servers.Swift + "/v3", AuthType = OpenStackSettings.AuthTypes.Keystone_v_3_0,
+                UserName = "key-user", ApiKey = "key-pass", Domain = "Default", DomainType = OpenStackSettings.KeyTypes.NAME
+            };
+            string[] regions = null;
+            using (var form = new OpenStackEditForm())
+            {
+                form.SetSettings(settings);
+                form.Show();
+                AccountManagerTests.WhenShown("EditTemporaryURLKey", dialog =>
+                {
+                    var region = OptionsDialogTests.Field<ComboBox>(dialog, "regionComboBox");
+                    regions = region.Items.Cast<string>().ToArray();
+                    region.SelectedIndex = 1;
+                    OptionsDialogTests.Field<TextBox>(dialog, "keyTextBox").Text = "temp-key";
+                    OptionsDialogTests.Field<Button>(dialog, "btnOK").PerformClick();
+                });
+                AccountManagerTests.Click(form, "llTempURLKey_LinkClicked");
+            }
+            Assert.Equal(new[] { "RegionOne", "RegionTwo" }, regions);
+            var account = (ContainerRegionProvider)ConnectionFactory.Create(settings);
+            Assert.Equal("temp-key", account.GetTempUrlKey("RegionTwo"));
+            Assert.Equal(string.Empty, account.GetTempUrlKey("RegionOne"));
         }
     }
 }
