@@ -67,6 +67,7 @@ namespace Tests.Explorer.Accounts
             RefusesWithout(new SFTPEditForm(), CloudType.Sftp, "nameTextBox", "name", "hostTextBox", "127.0.0.1");
             RefusesWithout(new B2EditForm(), CloudType.B2, "nameTextBox", "name", "accountIdTextBox", "id", "keyTextBox", "key");
             RefusesWithout(new OneDriveEditForm(), CloudType.OneDrive, "nameTextBox", "name");
+            RefusesWithout(new GDocsEditForm(), CloudType.GDocs, "nameTextBox", "name", "userTextBox", "user", "passwordTextBox", "pass");
         }
 
         [Fact]

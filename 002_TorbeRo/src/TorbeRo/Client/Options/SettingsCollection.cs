@@ -19,8 +19,8 @@ namespace TorbeRo.Client.Options
 			{
 				if (s_types == null)
 				{
-					// Every kind of account the explorer and the shared library define.
-					s_types = typeof(Settings).Assembly.GetTypes().Concat(typeof(SettingsCollection).Assembly.GetTypes())
+					// Every kind of account the explorer and its libraries define.
+					s_types = new[] { typeof(Settings), typeof(GDocsSettings), typeof(SettingsCollection) }.SelectMany(t => t.Assembly.GetTypes())
 						.Where(t => typeof(Settings).IsAssignableFrom(t) && !t.IsAbstract).ToList();
 				}
 				return s_types;
