@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
@@ -68,6 +69,24 @@ namespace Tests.Explorer.Accounts
             RefusesWithout(new B2EditForm(), CloudType.B2, "nameTextBox", "name", "accountIdTextBox", "id", "keyTextBox", "key");
             RefusesWithout(new OneDriveEditForm(), CloudType.OneDrive, "nameTextBox", "name");
             RefusesWithout(new GDocsEditForm(), CloudType.GDocs, "nameTextBox", "name", "userTextBox", "user", "passwordTextBox", "pass");
+        }
+
+        /// <summary>
+        /// The manager's pairing of the catalogue's types with their forms: each form makes a new
+        /// account of its own type (the forms name some types otherwise than the catalogue).
+        /// </summary>
+        [Fact]
+        public void EachCatalogueTypesFormMakesAccountsOfThatType()
+        {
+            foreach (var entry in CloudImageCatalog.GetProviderEntries().Where(e => e.Value.LastTabType != null))
+            {
+                using (var form = (BaseEditForm)Activator.CreateInstance(entry.Value.LastTabType))
+                {
+                    form.CloudType = entry.Key;
+                    form.SetSettings(null);
+                    Assert.True(entry.Key == ((Settings)form.GetSettings()).CloudType, entry.Key.ToString());
+                }
+            }
         }
 
         [Fact]
