@@ -42,6 +42,7 @@ public class FtpProvider : CloudAccount
         var settings = (FtpSettings)A();
         var request = (FtpWebRequest)WebRequest.Create(new UriBuilder("ftp", settings.Host, settings.Port, "/" + path).Uri);
         request.Method = method;
+        // An HTTP proxy carries no FTP commands but downloads.
         request.Proxy = null;
         request.Credentials = string.IsNullOrEmpty(settings.UserName)
             ? new NetworkCredential("anonymous", "anonymous@")

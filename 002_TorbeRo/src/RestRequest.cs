@@ -5,8 +5,9 @@ using System.Text;
 using System.Web.Script.Serialization;
 
 /// <summary>
-/// One HTTP request of the storage services that answer in JSON (Swift, B2, Cloud Drive): a
-/// refused request is thrown as a WebException that carries the service's own message.
+/// One HTTP request of the storage services that answer in JSON (Swift, B2, Cloud Drive, Glacier),
+/// through the proxy the options set: a refused request is thrown as a WebException that carries
+/// the service's own message.
 /// </summary>
 // ReSharper disable once CheckNamespace
 public static class RestRequest
@@ -15,7 +16,6 @@ public static class RestRequest
     {
         var request = (HttpWebRequest)WebRequest.Create(url);
         request.Method = method;
-        request.Proxy = null;
         if (headers != null)
         {
             foreach (KeyValuePair<string, string> header in headers)

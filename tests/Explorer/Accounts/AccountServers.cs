@@ -21,6 +21,7 @@ namespace Tests.Explorer.Accounts
 
         private readonly List<Process> m_processes = new List<Process>();
         private readonly string m_root;
+        private readonly IWebProxy m_proxy;
 
         public string Folder { get; private set; }
         public int Moto { get; private set; }
@@ -44,6 +45,9 @@ namespace Tests.Explorer.Accounts
             Swift = Start("python3", "stubs/swift_server.py {0}");
             Ftp = Start("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p {0} -w -d " + Path.Combine(Folder, "ftp") + " -u " + FtpUser + " -P " + FtpPassword);
             Sftp = StartSshd();
+            // This domain's requests go direct while the fixture lives, whatever proxy other tests applied.
+            m_proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = null;
         }
 
         public string SftpKey
@@ -111,6 +115,7 @@ namespace Tests.Explorer.Accounts
 
         public void Dispose()
         {
+            WebRequest.DefaultWebProxy = m_proxy;
             foreach (Process process in m_processes)
             {
                 process.Kill();
