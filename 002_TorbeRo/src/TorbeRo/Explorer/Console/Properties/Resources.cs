@@ -147,7 +147,6 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strAccessKey{get{return ResourceManager.GetString("strAccessKey", resourceCulture);}}
         internal static string strAccountAlreadyExists{get{return ResourceManager.GetString("strAccountAlreadyExists", resourceCulture);}}
         internal static string strAccountId{get{return ResourceManager.GetString("strAccountId", resourceCulture);}}
-        internal static string strAccountName{get{return ResourceManager.GetString("strAccountName", resourceCulture);}}
         internal static string strAccountTypeEurope{get{return ResourceManager.GetString("strAccountTypeEurope", resourceCulture);}}
         internal static string strAccountTypeUS{get{return ResourceManager.GetString("strAccountTypeUS", resourceCulture);}}
         internal static string strACLEditor_Permission{get{return ResourceManager.GetString("strACLEditor_Permission", resourceCulture);}}
