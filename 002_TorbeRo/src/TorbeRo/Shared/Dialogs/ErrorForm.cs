@@ -43,28 +43,23 @@ namespace TorbeRo.Shared.Dialogs
         /// </summary>
         public static void ShowApplicationError(Exception exception)
         {
-            using (var form = new ErrorForm())
-            {
-                form.m_message.Text = exception.Message;
-                string details = exception.ToString();
-                if (AccountFilterSettings.DiagnosticInfoDelegate != null)
-                {
-                    details += Environment.NewLine + Environment.NewLine + AccountFilterSettings.DiagnosticInfoDelegate();
-                }
-                form.m_details.Text = details;
-                form.ShowDialog();
-            }
+            ShowError(null, exception.Message, exception);
         }
 
         /// <summary>
-        /// Shows an error of an operation: the message, and the exception's details under it.
+        /// Shows what failed, and the exception that made it fail.
         /// </summary>
         public static void ShowError(IWin32Window owner, string message, Exception exception)
         {
             using (var form = new ErrorForm())
             {
                 form.m_message.Text = message;
-                form.m_details.Text = exception.ToString();
+                string details = exception.ToString();
+                if (AccountFilterSettings.DiagnosticInfoDelegate != null)
+                {
+                    details += Environment.NewLine + Environment.NewLine + AccountFilterSettings.DiagnosticInfoDelegate();
+                }
+                form.m_details.Text = details;
                 form.ShowDialog(owner);
             }
         }

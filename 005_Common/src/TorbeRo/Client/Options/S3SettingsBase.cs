@@ -22,6 +22,8 @@ namespace TorbeRo.Client.Options
 
 		public string ServicePoint { get; set; }
 
+		public bool IsMultipartSupported { get; set; }
+
 		[XmlIgnore]
 		public string AWSSecret
 		{

@@ -1,10 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using TorbeRo.Base;
 using TorbeRo.Client.Options;
+using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Explorer.Console.Dialogs.EditForm;
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;
@@ -180,7 +182,7 @@ namespace TorbeRo.Explorer.Console.Controls
 
                 if (!String.IsNullOrEmpty(NewDescription))
                 {
-                    EditForm.SetMailTitle(NewDescription);    
+                    EditForm.SetDescription(NewDescription);    
                 }
             }
             else
@@ -192,7 +194,7 @@ namespace TorbeRo.Explorer.Console.Controls
 
                 if (!String.IsNullOrEmpty(EditDescription))
                 {
-                    EditForm.SetMailTitle(EditDescription);    
+                    EditForm.SetDescription(EditDescription);    
                 }
             }
 
@@ -204,6 +206,13 @@ namespace TorbeRo.Explorer.Console.Controls
                 if (EditForm.DidLastSaveActionOverridePreviousAccount())
                 {
                     var setting = (Settings)EditForm.GetSettings();
+                    // A new account replaces the listed one of its name.
+                    if (targetItem == null)
+                    {
+                        targetItem = SettingsList.Items.Cast<ListViewItem>().First(i => i.Tag != null
+                            && string.Equals(((ISettings)i.Tag).Name, setting.Name, StringComparison.InvariantCultureIgnoreCase));
+                        settings = (ISettings)targetItem.Tag;
+                    }
 
                     targetItem.Text = setting.Name;
                     targetItem.ImageIndex = GetImageIndex(setting);
