@@ -79,4 +79,47 @@ public static class BrowserLauncher
             string.Format(Resources.strPercents, progress.Percent), ArrayUtils.FormatBytesToString(Math.Max(0, bytes), 3, 1),
             Resources.strElapsedTime, elapsed.ToString(@"hh\:mm\:ss"));
     }
+
+    /// <summary>
+    /// True while a designer hosts the control, which then skips its runtime setup.
+    /// </summary>
+    public static bool A()
+    {
+        return System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Designtime;
+    }
+
+    /// <summary>
+    /// A file's extension without the dot; nothing for folders and buckets.
+    /// </summary>
+    public static string GetExtension(StorageItem item)
+    {
+        if (item.ItemType != TorbeRo.Client.IO.ObjectType.File)
+            return string.Empty;
+        return System.IO.Path.GetExtension(item.Name).TrimStart('.');
+    }
+
+    /// <summary>
+    /// What kind of item a row shows.
+    /// </summary>
+    public static string GetIcon(StorageItem item)
+    {
+        switch (item.ItemType)
+        {
+            case TorbeRo.Client.IO.ObjectType.File:
+                return Resources.strFile;
+            case TorbeRo.Client.IO.ObjectType.Bucket:
+            case TorbeRo.Client.IO.ObjectType.Container:
+                return Resources.strBucket;
+            default:
+                return Resources.strFolder;
+        }
+    }
+
+    /// <summary>
+    /// An archive's description, or its id when it was stored without one.
+    /// </summary>
+    public static string GetArchiveDescription(string description, string archiveId)
+    {
+        return string.IsNullOrEmpty(description) ? archiveId : description;
+    }
 }

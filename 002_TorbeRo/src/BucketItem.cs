@@ -38,6 +38,14 @@ public class BucketItem : Bucket
     /// <summary>
     /// The bytes the vault holds.
     /// </summary>
+    /// <summary>
+    /// The storage the vault takes, as its size is sorted.
+    /// </summary>
+    public long UsageSize
+    {
+        get { return Size; }
+    }
+
     public long TotalSize()
     {
         return Size;

@@ -50,6 +50,14 @@ public class LicenseChecker<T> where T : LicenseManager, new()
     }
 
     /// <summary>
+    /// True when the product is activated, so pages of the vendor may be given the licensee.
+    /// </summary>
+    public static bool g()
+    {
+        return IsActivated();
+    }
+
+    /// <summary>
     /// The product assembly carries a strong-name signature.
     /// </summary>
     public static bool IsProductSigned()

@@ -104,11 +104,11 @@ public class OwnerDrawCounterButton : OwnerDrawBase
         base.Dispose(disposing);
     }
 
-    public override void cO(Graphics g, Rectangle rectangle, int columns, int column, bool enable, bool hasFocus)
+    public override void PaintTab(Graphics g, Rectangle rectangle, int columns, int column, bool enable, bool hasFocus)
     {
         // Turns on fit-to-content sizing, so the Width line below always takes the measured width
         // and never the column split.
-        xG = true;
+        IsTabWide = true;
         int rightMargin = 2;
         int colonMargin = 3;
         int imageMargin = rightMargin + colonMargin;
@@ -124,11 +124,11 @@ public class OwnerDrawCounterButton : OwnerDrawBase
 
         // Adds room for a third image and a second margin only when the error section is drawn;
         // the xJ factor is 3 in both cases.
-        int pathPixelWidth = OwnerDrawBase.xI * ((ErrorCount > 0) ? 3 : 2) + OwnerDrawBase.xJ * ((ErrorCount > 0) ? 3 : 3) + imageMargin * ((ErrorCount > 0) ? 2 : 1);
+        int pathPixelWidth = OwnerDrawBase.m_iconWidth * ((ErrorCount > 0) ? 3 : 2) + OwnerDrawBase.LeftImageOffset * ((ErrorCount > 0) ? 3 : 3) + imageMargin * ((ErrorCount > 0) ? 2 : 1);
 
         // Width is set during painting, so the item resizes itself to fit the text each time it is
         // drawn.
-        Width = xG ? pathPixelWidth + (int)plainTextSize.Width + (int)errorsSize.Width : (columns - 10) / column - 6;
+        Width = IsTabWide ? pathPixelWidth + (int)plainTextSize.Width + (int)errorsSize.Width : (columns - 10) / column - 6;
 
         // The outline starts and ends 7 pixels below the bounds and leaves the bottom open, so the
         // tab seems to run into the strip below.
@@ -143,14 +143,14 @@ public class OwnerDrawCounterButton : OwnerDrawBase
 
         LinearGradientBrush linearGradientBrush;
 
-        // A lighter gradient is used when enable is true, a mid-grey one when xH, Enabled and
+        // A lighter gradient is used when enable is true, a mid-grey one when IsMouseOverVisible, Enabled and
         // focus are all set, and a darker one otherwise.
         if (enable)
         {
             linearGradientBrush = new LinearGradientBrush(new Rectangle(Bounds.Left, Bounds.Top, Bounds.Right, Bounds.Bottom + 5), System.Drawing.Color.FromArgb(229, 230, 229), System.Drawing.Color.FromArgb(255, 255, 255), LinearGradientMode.Vertical);
             g.FillPath(linearGradientBrush, graphicsPath);
         }
-        else if (xH && Enabled && hasFocus == true)
+        else if (IsMouseOverVisible && Enabled && hasFocus == true)
         {
             linearGradientBrush = new LinearGradientBrush(new Rectangle(rectangle.Left, rectangle.Top, rectangle.Right, rectangle.Bottom - 1), System.Drawing.Color.FromArgb(181, 181, 181), System.Drawing.Color.FromArgb(218, 218, 218), LinearGradientMode.Vertical);
             g.FillPath(linearGradientBrush, graphicsPath);
@@ -174,21 +174,21 @@ public class OwnerDrawCounterButton : OwnerDrawBase
 
         // Centres the images over the height plus the 6 extra pixels that the outline reaches
         // below.
-        int imageTopOffset = Bounds.Top + (Bounds.Height + 6 - OwnerDrawBase.xi) / 2;
+        int imageTopOffset = Bounds.Top + (Bounds.Height + 6 - OwnerDrawBase.m_iconHeight) / 2;
         SizeF textSize = g.MeasureString(StringTable.Ev(), Font, new SizeF(Bounds.Width, Bounds.Height + 6));
         float textTopOffset = Bounds.Top + (Bounds.Height + 6 - textSize.Height) / 2;
 
-        int leftOffset = 2 + OwnerDrawBase.xJ;
+        int leftOffset = 2 + OwnerDrawBase.LeftImageOffset;
 
         // Each part is drawn only if the part and room for the close image still fit in Width, so
         // a narrow tab drops parts from the right first.
-        if (Width >= leftOffset + OwnerDrawBase.xI * 2 + 2 + OwnerDrawBase.xJ)
+        if (Width >= leftOffset + OwnerDrawBase.m_iconWidth * 2 + 2 + OwnerDrawBase.LeftImageOffset)
         {
-            g.DrawImage(Resources.ok, Bounds.Left + leftOffset, imageTopOffset, OwnerDrawBase.xI, OwnerDrawBase.xi);
+            g.DrawImage(Resources.ok, Bounds.Left + leftOffset, imageTopOffset, OwnerDrawBase.m_iconWidth, OwnerDrawBase.m_iconHeight);
         }
 
-        int leftTextOffset = leftOffset + OwnerDrawBase.xI + rightMargin;
-        if (Width >= leftTextOffset + plainTextSize.Width + OwnerDrawBase.xI + 2 + OwnerDrawBase.xJ)
+        int leftTextOffset = leftOffset + OwnerDrawBase.m_iconWidth + rightMargin;
+        if (Width >= leftTextOffset + plainTextSize.Width + OwnerDrawBase.m_iconWidth + 2 + OwnerDrawBase.LeftImageOffset)
         {
             g.DrawString(plainText, Font, new SolidBrush(System.Drawing.SystemColors.ControlText), Bounds.Left + leftTextOffset, textTopOffset);
         }
@@ -197,33 +197,33 @@ public class OwnerDrawCounterButton : OwnerDrawBase
         {
             // The error section starts right after the measured count text plus the colon margin.
             int leftErrorOffset = (int)(leftTextOffset + plainTextSize.Width + colonMargin);
-            if (Width >= leftErrorOffset + OwnerDrawBase.xI * 2 + 2 + OwnerDrawBase.xJ)
+            if (Width >= leftErrorOffset + OwnerDrawBase.m_iconWidth * 2 + 2 + OwnerDrawBase.LeftImageOffset)
             {
-                g.DrawImage(Resources.error1, Bounds.Left + leftErrorOffset, imageTopOffset, OwnerDrawBase.xI, OwnerDrawBase.xi);
+                g.DrawImage(Resources.error1, Bounds.Left + leftErrorOffset, imageTopOffset, OwnerDrawBase.m_iconWidth, OwnerDrawBase.m_iconHeight);
             }
 
-            int leftErrorTextOffset = leftErrorOffset + OwnerDrawBase.xI + rightMargin;
-            if (Width >= leftErrorTextOffset + errorsSize.Width + OwnerDrawBase.xI + 2 + OwnerDrawBase.xJ)
+            int leftErrorTextOffset = leftErrorOffset + OwnerDrawBase.m_iconWidth + rightMargin;
+            if (Width >= leftErrorTextOffset + errorsSize.Width + OwnerDrawBase.m_iconWidth + 2 + OwnerDrawBase.LeftImageOffset)
             {
                 g.DrawString(ErrorCount.ToString(), Font, new SolidBrush(System.Drawing.SystemColors.ControlText), Bounds.Left + leftErrorTextOffset, textTopOffset);
             }
         }
 
-        int pixelRightOffset = Bounds.Right - 2 - OwnerDrawBase.xJ - OwnerDrawBase.xI;
+        int pixelRightOffset = Bounds.Right - 2 - OwnerDrawBase.LeftImageOffset - OwnerDrawBase.m_iconWidth;
         // When the tab is narrower than the close image and its padding, the image is pinned flush
         // to the right edge.
-        if (Width < 2 + OwnerDrawBase.xJ + OwnerDrawBase.xI)
+        if (Width < 2 + OwnerDrawBase.LeftImageOffset + OwnerDrawBase.m_iconWidth)
         {
-            pixelRightOffset = Bounds.Right - OwnerDrawBase.xI;
+            pixelRightOffset = Bounds.Right - OwnerDrawBase.m_iconWidth;
         }
-        // xh chooses the hover image for the close button.
-        if (xh)
+        // m_closeMouseOver chooses the hover image for the close button.
+        if (m_closeMouseOver)
         {
-            g.DrawImage(Resources.close_over, pixelRightOffset, imageTopOffset, OwnerDrawBase.xI, OwnerDrawBase.xi);
+            g.DrawImage(Resources.close_over, pixelRightOffset, imageTopOffset, OwnerDrawBase.m_iconWidth, OwnerDrawBase.m_iconHeight);
         }
         else
         {
-            g.DrawImage(Resources.close, pixelRightOffset, imageTopOffset, OwnerDrawBase.xI, OwnerDrawBase.xi);
+            g.DrawImage(Resources.close, pixelRightOffset, imageTopOffset, OwnerDrawBase.m_iconWidth, OwnerDrawBase.m_iconHeight);
         }
     }
 

@@ -27,6 +27,10 @@ public class PhysicalFileProvider : CloudAccount
     {
         if (string.IsNullOrEmpty(path))
             return ConnectedBucket;
+        // The settings file keeps tab paths without a leading '/', as the older object-storage
+        // paths were kept; where a local path starts with one, it is put back.
+        if (!Path.IsPathRooted(path))
+            path = Path.DirectorySeparatorChar + path;
         if (Directory.Exists(path))
             return new LocalFolder(A(), null, path);
         if (File.Exists(path))

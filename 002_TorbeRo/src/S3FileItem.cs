@@ -70,6 +70,11 @@ public class S3FileItem : FileItem2
         m_session.Client.DeleteObject(BucketName, m_key);
     }
 
+    public override TorbeRo.Client.Security.CloudClientACL GetACL()
+    {
+        return new TorbeRo.Client.Security.S3AccessList(m_session, BucketName, m_key);
+    }
+
     public override void Rename(string newName, DeleteResourceOptions eventSync)
     {
         string newKey = m_key.Substring(0, m_key.Length - Name.Length) + newName;

@@ -57,7 +57,7 @@ public class SortableListView : ListView
                 LinkListItem item = (LinkListItem)info.Item;
 				// The hand cursor shows only over the link rectangle that OnDrawItem last
 				// recorded, not over the whole row.
-				SetCursor((item.GetLinkBounds().Contains(e.Location))? Cursors.Hand : Cursors.Default);
+				SetCursor((item.ClickArea.Contains(e.Location))? Cursors.Hand : Cursors.Default);
 			}
 			else {
 				SetCursor(Cursors.Default);
@@ -83,9 +83,9 @@ public class SortableListView : ListView
             LinkListItem item = (LinkListItem)info.Item;
             // Link bounds come from the last paint, so a click before the item is first drawn hits
             // the stale or default rectangle.
-            if (item.GetLinkBounds().Contains(e.Location) && item.GetLinkClickHandler() != null)
+            if (item.ClickArea.Contains(e.Location) && item.Action != null)
             {
-                item.GetLinkClickHandler()(this, EventArgs.Empty);
+                item.Action(this, EventArgs.Empty);
             }
         }
 	}
@@ -128,12 +128,12 @@ public class SortableListView : ListView
             // Link starts 2 pixels after the measured item text; for example, icon 16 wide and
             // text 50 wide put it at x = 4 + 16 + 50 + 2 = 72.
             iTextLocationX += (int)sizeText.Width + 2;  
-            graphics.DrawString(subItem.GetLinkText(), fntUnderline, Brushes.Blue, iTextLocationX, iTextLocationY);
-            sizeText=graphics.MeasureString(subItem.GetLinkText(), fntUnderline);
+            graphics.DrawString(subItem.ActionName, fntUnderline, Brushes.Blue, iTextLocationX, iTextLocationY);
+            sizeText=graphics.MeasureString(subItem.ActionName, fntUnderline);
             e.Graphics.DrawImage(buffer, e.Bounds.Left, e.Bounds.Top);
             // Store the link rectangle in control coordinates so the mouse move and click handlers
             // can hit-test it.
-            subItem.SetLinkBounds(new Rectangle(e.Bounds.Left + iTextLocationX, e.Bounds.Top + iTextLocationY, (int)sizeText.Width, (int)sizeText.Height));
+            subItem.ClickArea = (new Rectangle(e.Bounds.Left + iTextLocationX, e.Bounds.Top + iTextLocationY, (int)sizeText.Width, (int)sizeText.Height));
         }
         else
         {

@@ -32,18 +32,18 @@ public class TabItem2 : ReportTabButton {
         Pen borderPen = new Pen(Color.FromArgb(96, 96, 96));
         Pen highlightPen = new Pen(Color.FromArgb(255, 255, 255));
         GraphicsPath outerPath = new GraphicsPath();
-        SizeF captionSize = graphics.MeasureString(this.b(), this.Font);
-        SizeF extraSize = graphics.MeasureString(this.B(), this.Font);
+        SizeF captionSize = graphics.MeasureString(this.Path, this.Font);
+        SizeF extraSize = graphics.MeasureString(this.Caption, this.Font);
         int fixedPart;
         // Width is recomputed only for a non-empty caption that differs from
         // TextData.StringTable.rJ(); otherwise the current Width is kept.
-        if (!string.IsNullOrEmpty(this.b()) && !this.b().Equals(TextData.StringTable.rJ()))
+        if (!string.IsNullOrEmpty(this.Path) && !this.Path.Equals(TextData.StringTable.rJ()))
         {
             fixedPart = 56;
-            // When xG is set the tab grows to fit its caption: e.g. captions 80 and 20 wide give
+            // When IsTabWide is set the tab grows to fit its caption: e.g. captions 80 and 20 wide give
             // 56 + 80 + 20 = 156. Otherwise the strip width less 10 is shared, e.g. 610 wide with
             // 3 tabs gives 200 - 6 = 194.
-            this.Width = xG ? fixedPart + (int)captionSize.Width + (int)extraSize.Width : (totalWidth - 10)/tabCount - 6;
+            this.Width = IsTabWide ? fixedPart + (int)captionSize.Width + (int)extraSize.Width : (totalWidth - 10)/tabCount - 6;
         }
         // The sides run 7 pixels past Bounds.Bottom, so the outline stays open at the bottom and
         // the tab merges with the area below.
@@ -58,7 +58,7 @@ public class TabItem2 : ReportTabButton {
         // the area passed in.
         if (selected)
             graphics.FillPath(new LinearGradientBrush(new Rectangle(Bounds.Left, Bounds.Top, Bounds.Right, Bounds.Bottom + 5), Color.FromArgb(229, 230, 229), Color.FromArgb(255, 255, 255), LinearGradientMode.Vertical), outerPath);
-        else if (xH && Enabled && hovered != false)
+        else if (IsMouseOverVisible && Enabled && hovered != false)
             graphics.FillPath(new LinearGradientBrush(new Rectangle(area.Left, area.Top, area.Right, area.Bottom - 1), Color.FromArgb(181, 181, 181), Color.FromArgb(218, 218, 218), LinearGradientMode.Vertical), outerPath);
         else
             graphics.FillPath(new LinearGradientBrush(new Rectangle(area.Left, area.Top, area.Right, area.Bottom - 1), Color.FromArgb(158, 158, 158), Color.FromArgb(197, 198, 197), LinearGradientMode.Vertical), outerPath);
@@ -74,22 +74,22 @@ public class TabItem2 : ReportTabButton {
         
         graphics.DrawPath(highlightPen, innerPath);
         {
-            var imageTop = Bounds.Top + (Bounds.Height + 6 - OwnerDrawBase.xi)/2;
-            var textSize = graphics.MeasureString(this.b(), Font, new SizeF(Bounds.Width, Bounds.Height + 6));
+            var imageTop = Bounds.Top + (Bounds.Height + 6 - OwnerDrawBase.m_iconHeight)/2;
+            var textSize = graphics.MeasureString(this.Path, Font, new SizeF(Bounds.Width, Bounds.Height + 6));
             var textTop = Bounds.Top + (Bounds.Height + 6 - textSize.Height)/2;
-            const int imageLeft = 2 + OwnerDrawBase.xJ;
+            const int imageLeft = 2 + OwnerDrawBase.LeftImageOffset;
             // The icon is drawn only when Width leaves room for it plus margins, so narrow
             // shared-width tabs skip it.
-            if (Width >= imageLeft + 2*OwnerDrawBase.xI + 2 + OwnerDrawBase.xJ)
+            if (Width >= imageLeft + 2*OwnerDrawBase.m_iconWidth + 2 + OwnerDrawBase.LeftImageOffset)
             {
-                graphics.DrawImage(Image, Bounds.Left + imageLeft, imageTop, OwnerDrawBase.xI, OwnerDrawBase.xi);
+                graphics.DrawImage(Image, Bounds.Left + imageLeft, imageTop, OwnerDrawBase.m_iconWidth, OwnerDrawBase.m_iconHeight);
             }
 
-            const int textLeft = 2 + OwnerDrawBase.xI + 2*OwnerDrawBase.xJ;
+            const int textLeft = 2 + OwnerDrawBase.m_iconWidth + 2*OwnerDrawBase.LeftImageOffset;
             // The caption is skipped rather than clipped when the tab is too narrow for it.
-            if (Width >= textLeft + captionSize.Width + OwnerDrawBase.xI + 2 + OwnerDrawBase.xJ)
+            if (Width >= textLeft + captionSize.Width + OwnerDrawBase.m_iconWidth + 2 + OwnerDrawBase.LeftImageOffset)
             {
-                graphics.DrawString(b(), Font,
+                graphics.DrawString(Path, Font,
                     new SolidBrush(SystemColors.ControlText),
                     Bounds.Left + textLeft, textTop);
             }

@@ -123,18 +123,18 @@ public class TabStrip : ToolStrip
         {
             if (current is OwnerDrawBase)
             {
-                num += ((OwnerDrawBase)current).cM(graphics);
+                num += ((OwnerDrawBase)current).MeasureWidth(graphics);
             }
         }
         // When the widths reported by cM overflow the strip, every tab is asked to resize through
-        // cn; otherwise each one is reset through cm.
+        // FitLabels; otherwise each one is reset through ReloadLabels.
         if (num > Width - 10)
         {
             foreach (ToolStripItem current2 in Items)
             {
                 if (current2 is OwnerDrawBase)
                 {
-                    ((OwnerDrawBase)current2).cn(graphics);
+                    ((OwnerDrawBase)current2).FitLabels(graphics);
                 }
             }
         }
@@ -144,7 +144,7 @@ public class TabStrip : ToolStrip
             {
                 if (current3 is OwnerDrawBase)
                 {
-                    ((OwnerDrawBase)current3).cm();
+                    ((OwnerDrawBase)current3).ReloadLabels();
                 }
             }
         }
@@ -240,7 +240,7 @@ public class TabStrip : ToolStrip
                         Rectangle bounds2 = advancedTabItem2.Bounds;
                         // The close glyph sits in the top-right corner of the tab; the box is
                         // sized from the OwnerDrawBase constants.
-                        var rectangle2 = new Rectangle(bounds2.Right - OwnerDrawBase.xI - OwnerDrawBase.xJ, advancedTabItem2.Bounds.Top, OwnerDrawBase.xI + OwnerDrawBase.xJ, OwnerDrawBase.xi + OwnerDrawBase.xJ);
+                        var rectangle2 = new Rectangle(bounds2.Right - OwnerDrawBase.m_iconWidth - OwnerDrawBase.LeftImageOffset, advancedTabItem2.Bounds.Top, OwnerDrawBase.m_iconWidth + OwnerDrawBase.LeftImageOffset, OwnerDrawBase.m_iconHeight + OwnerDrawBase.LeftImageOffset);
                         if (advancedTabItem2.IsFixedWidth() && rectangle2.Contains(e.Location))
                         {
                             if (CloseRequested != null)
@@ -295,10 +295,10 @@ public class TabStrip : ToolStrip
                 var advancedTabItem = (OwnerDrawBase)Items[i];
                 Rectangle bounds = advancedTabItem.Bounds;
                 var rectangle = new Rectangle(bounds.Left, advancedTabItem.Bounds.Top, advancedTabItem.Bounds.Width, advancedTabItem.Bounds.Height + 6);
-                advancedTabItem.xH = rectangle.Contains(e.Location);
+                advancedTabItem.IsMouseOverVisible = rectangle.Contains(e.Location);
                 Rectangle bounds2 = advancedTabItem.Bounds;
-                var rectangle2 = new Rectangle(bounds2.Right - OwnerDrawBase.xI - OwnerDrawBase.xJ, advancedTabItem.Bounds.Top, OwnerDrawBase.xI + OwnerDrawBase.xJ, OwnerDrawBase.xi + OwnerDrawBase.xJ);
-                advancedTabItem.xh = !advancedTabItem.CoV && rectangle2.Contains(e.Location);
+                var rectangle2 = new Rectangle(bounds2.Right - OwnerDrawBase.m_iconWidth - OwnerDrawBase.LeftImageOffset, advancedTabItem.Bounds.Top, OwnerDrawBase.m_iconWidth + OwnerDrawBase.LeftImageOffset, OwnerDrawBase.m_iconHeight + OwnerDrawBase.LeftImageOffset);
+                advancedTabItem.m_closeMouseOver = !advancedTabItem.CoV && rectangle2.Contains(e.Location);
             }
         }
         Invalidate();

@@ -8,6 +8,7 @@ using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;
 using TorbeRo.Shared.Dialogs;
+using TextData;
 
 /// <summary>
 /// Provides a control for an update checking functionality.
@@ -93,7 +94,7 @@ public class UpdateChecker
 			url += "&e=" + Uri.EscapeDataString(email);
 		}
 
-		BrowserLauncher.a(url);
+		BrowserLauncher.Open(url);
 	}
 
 	private void OnCheckingVersionProcess(object sender, DoWorkEventArgs e)

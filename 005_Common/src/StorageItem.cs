@@ -79,6 +79,14 @@ public class StorageItem
         throw new NotSupportedException(NotSupported("delete"));
     }
 
+    /// <summary>
+    /// Who may do what with the item, as the storage keeps it.
+    /// </summary>
+    public virtual TorbeRo.Client.Security.CloudClientACL GetACL()
+    {
+        throw new NotSupportedException(NotSupported("read the access list of"));
+    }
+
     public virtual void Rename(string newName, DeleteResourceOptions eventSync)
     {
         throw new NotSupportedException(NotSupported("rename"));

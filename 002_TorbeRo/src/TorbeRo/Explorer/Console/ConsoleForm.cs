@@ -1,20 +1,191 @@
+using System;
+using System.Configuration;
 using System.Drawing;
 using System.Windows.Forms;
+using TorbeRo.Client.Command;
+using TorbeRo.Explorer.Console.Capacity;
+using TorbeRo.Explorer.Console.Controls;
+using TorbeRo.Explorer.Console.Dialogs;
+using TorbeRo.Explorer.Console.Options;
+using TorbeRo.Explorer.Console.Properties;
 
 namespace TorbeRo.Explorer.Console
 {
     /// <summary>
-    /// The explorer's main window. Only its frame is built here: the panes, menus and queues that
-    /// would fill it are not part of this build.
+    /// The explorer's main window: a menu over the tabs and their two panes. At start it restores
+    /// the tabs and the saved command queue and checks for a newer version when the options say
+    /// so; at close it saves the tabs and the queue.
     /// </summary>
     public class ConsoleForm : Form
     {
+        private readonly CommanderControl commander = new CommanderControl();
+        private readonly MenuStrip menu = new MenuStrip();
+
+        /// <summary>
+        /// The Help menu's "new version" item, shown once a check finds one.
+        /// </summary>
+        public readonly NewVersionMenuItem qU = new NewVersionMenuItem();
+
+        /// <summary>
+        /// Set while a local copy is watched for changes to upload again.
+        /// </summary>
+        public static bool BackupMode { get; set; }
+
+        /// <summary>
+        /// Where the free edition is downloaded (the LiteDownloadUrl setting).
+        /// </summary>
+        public static string TordafenLiteDownloadUrl
+        {
+            get { return ConfigurationManager.AppSettings["LiteDownloadUrl"]; }
+        }
+
+        /// <summary>
+        /// The upgrade page (the UpgradeUrl setting), to which the product and licensee are added.
+        /// </summary>
+        public static string a()
+        {
+            return ConfigurationManager.AppSettings["UpgradeUrl"];
+        }
+
         public ConsoleForm()
         {
             Text = AccountFilterSettings.ProductName;
             Icon = AccountFilterSettings.GetDefaultIcon();
             ClientSize = new Size(1000, 700);
             StartPosition = FormStartPosition.CenterScreen;
+
+            var commands = new ToolStripMenuItem(Resources.strCommands);
+            commands.DropDownItems.Add(Item(Resources.strCopy, Keys.F5, (s, e) => commander.RequestCommand(CommandType.Copy, null)));
+            commands.DropDownItems.Add(Item(Resources.strMove, Keys.F6, (s, e) => commander.RequestCommand(CommandType.Move, null)));
+            commands.DropDownItems.Add(Item(Resources.strNewFolder, Keys.F7, (s, e) => NewFolderClick()));
+            commands.DropDownItems.Add(Item(Resources.strDelete, Keys.F8, (s, e) => commander.RequestCommand(CommandType.Delete, null)));
+            commands.DropDownItems.Add(Item(Resources.strRename, Keys.F2, (s, e) => RenameClick()));
+            commands.DropDownItems.Add(Item(Resources.strRefresh, Keys.Control | Keys.R, (s, e) => commander.ActiveArea.RefreshFolder()));
+            commands.DropDownItems.Add(new ToolStripSeparator());
+            commands.DropDownItems.Add(Item(Resources.strCompareFolders, Keys.None, (s, e) => commander.Tabs.AddCompareTab(new CompareArea(commander.LeftArea.CurrentFolder, commander.RightArea.CurrentFolder))));
+            commands.DropDownItems.Add(Item(Resources.strCapacityReport, Keys.None, (s, e) => commander.Tabs.AddCapacityReportTab(new CapacityReport(commander.ActiveArea.CurrentFolder))));
+            commands.DropDownItems.Add(Item(Resources.strSecurityAccessment, Keys.None, (s, e) => commander.Tabs.AddSecurityAssessmentTab(new SecurityAccessment(commander.ActiveArea.CurrentFolder))));
+
+            var tools = new ToolStripMenuItem(Resources.strTools);
+            tools.DropDownItems.Add(Item(string.Format(Resources.strAccounts, string.Empty).Trim(), Keys.None, (s, e) => AccountsClick()));
+            tools.DropDownItems.Add(Item(Resources.strOptions, Keys.None, (s, e) => OptionsClick()));
+
+            var help = new ToolStripMenuItem(Resources.strHelp);
+            help.DropDownItems.Add(Item(Resources.strCheckForUpdates, Keys.None, (s, e) => new UpdateChecker(this).CheckForUpdates(false)));
+            help.DropDownItems.Add(qU);
+
+            menu.Items.AddRange(new ToolStripItem[] { commands, tools, help });
+            commander.Dock = DockStyle.Fill;
+            Controls.Add(commander);
+            Controls.Add(menu);
+            MainMenuStrip = menu;
+        }
+
+        public CommanderControl Commander
+        {
+            get { return commander; }
+        }
+
+        public ToolStripItemCollection MenuItems
+        {
+            get { return menu.Items; }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            commander.Tabs.LoadTabsFromSettings();
+            if (OptionsFactory.Factory.Serializer.GeneralOptions.CheckForNewVersion)
+                new UpdateChecker(this).CheckForUpdates(true);
+        }
+
+        /// <summary>
+        /// Once the window shows, the queues saved at the last close are offered to run.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            OptionsFactory.Factory.LoadQueue();
+            foreach (AclOptions2 queue in CommandDispatcher.GetInstance().GetCommandQueues())
+                commander.RunQueue(queue);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            commander.Tabs.SaveTabsToSettings();
+            OptionsFactory.Factory.SaveQueue();
+            base.OnFormClosed(e);
+        }
+
+        private static ToolStripMenuItem Item(string text, Keys keys, EventHandler click)
+        {
+            return new ToolStripMenuItem(text, null, click) { ShortcutKeys = keys };
+        }
+
+        private void NewFolderClick()
+        {
+            string name = NewFolder.Create(this);
+            if (name != null)
+                commander.RequestCommand(CommandType.CreateFolder, name);
+        }
+
+        private void RenameClick()
+        {
+            var selected = commander.ActiveArea.GetSelectedItems();
+            if (selected.Count != 1)
+                return;
+            string name = NewFolder.Create(this, selected[0].Name);
+            if (name != null && name != selected[0].Name)
+                commander.ActiveArea.RequestCommand(CommandType.Rename, null, name);
+        }
+
+        /// <summary>
+        /// The panes list the accounts as the account manager leaves them.
+        /// </summary>
+        private void AccountsClick()
+        {
+            using (var manager = new AccountManagerForm())
+            {
+                manager.ShowDialog(this);
+            }
+            commander.LeftArea.LoadAccounts();
+            commander.RightArea.LoadAccounts();
+        }
+
+        private void OptionsClick()
+        {
+            using (var options = new Dialogs.Options())
+            {
+                options.ShowDialog(this);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The menu item that tells of a newer version: hidden until a check finds one, with the
+    /// version's notes as its tooltip.
+    /// </summary>
+    public class NewVersionMenuItem : ToolStripMenuItem
+    {
+        public NewVersionMenuItem()
+            : base(Resources.strNewVersionIsAvailable)
+        {
+            Visible = false;
+        }
+
+        public void B(EventHandler handler)
+        {
+            Click += handler;
+        }
+
+        public void A(string descriptions)
+        {
+            ToolTipText = descriptions;
+        }
+
+        public void a(bool visible)
+        {
+            Visible = visible;
         }
     }
 }

@@ -13,6 +13,14 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		private readonly CheckBox forAllCheckBox = new CheckBox();
 
 		public AdvancedMessageBox()
+			: this("Apply to all")
+		{
+		}
+
+		/// <summary>
+		/// With its own text for the box.
+		/// </summary>
+		public AdvancedMessageBox(string checkBoxText)
 		{
 			Text = Console.Options.OptionsFactory.ProductName;
 			FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -22,7 +30,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			ClientSize = new Size(400, 130);
 			messageLabel.SetBounds(12, 12, 376, 48);
 			forAllCheckBox.SetBounds(12, 64, 376, 24);
-			forAllCheckBox.Text = "Apply to all";
+			forAllCheckBox.Text = checkBoxText;
 			var yesButton = new Button { Text = Resources.strYes, DialogResult = DialogResult.Yes, Name = "yesButton" };
 			var noButton = new Button { Text = Resources.strNo, DialogResult = DialogResult.No, Name = "noButton" };
 			yesButton.SetBounds(232, 96, 75, 23);
@@ -35,6 +43,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		public void A(string message)
 		{
 			messageLabel.Text = message;
+		}
+
+		public void ShowForAllBox(bool visible)
+		{
+			forAllCheckBox.Visible = visible;
 		}
 
 		/// <summary>

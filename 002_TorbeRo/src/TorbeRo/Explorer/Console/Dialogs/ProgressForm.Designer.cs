@@ -470,6 +470,13 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
 		private void ProcessChanged(object reporter, ProgressChangedEventArgs e)
 		{
+			// The runner's threads report too; Mono draws safely only from the form's own thread.
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new ProgressChangedEventHandler(this.ProcessChanged), reporter, e);
+				return;
+			}
+
 			this.UpdateProgressBar(e.ProgressPercentage);
 
 			var state = (JobProgress)e.UserState;
@@ -515,6 +522,12 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
 		private void OperationsProcessCompleted(object reporter, RunWorkerCompletedEventArgs e)
 		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new RunWorkerCompletedEventHandler(this.OperationsProcessCompleted), reporter, e);
+				return;
+			}
+
 			if (this.Error)
 			{
 				this.SetMode(ProgressState.Finished);

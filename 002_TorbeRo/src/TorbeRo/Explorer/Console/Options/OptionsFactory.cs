@@ -684,7 +684,7 @@ namespace TorbeRo.Explorer.Console.Options {
 
 		public static string HomePage {
 			get {
-                return string.Format("http://product-site.example/welcome/explorer.aspx?pid={0}", Uri.EscapeDataString(ProductID));
+                return string.Format((System.Configuration.ConfigurationManager.AppSettings["HomePageUrl"] ?? "http://product-site.example/welcome/explorer.aspx") + "?pid={0}", Uri.EscapeDataString(ProductID));
 			}
 		}
 	}

@@ -315,5 +315,9 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static System.Drawing.Bitmap zettagrid32{get{return ((System.Drawing.Bitmap)(ResourceManager.GetObject("zettagrid32", resourceCulture)));}}
         internal static System.Drawing.Bitmap zettagrid_add{get{return ((System.Drawing.Bitmap)(ResourceManager.GetObject("zettagrid_add", resourceCulture)));}}
         internal static System.Drawing.Bitmap zettagrid_round{get{return ((System.Drawing.Bitmap)(ResourceManager.GetObject("zettagrid_round", resourceCulture)));}}
+        internal static string strCommands{get{return ResourceManager.GetString("strCommands", resourceCulture);}}
+        internal static string strTools{get{return ResourceManager.GetString("strTools", resourceCulture);}}
+        internal static string strHelp{get{return ResourceManager.GetString("strHelp", resourceCulture);}}
+        internal static string strCheckForUpdates{get{return ResourceManager.GetString("strCheckForUpdates", resourceCulture);}}
     }
 }

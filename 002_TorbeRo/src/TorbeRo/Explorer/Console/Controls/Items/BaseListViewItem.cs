@@ -35,12 +35,12 @@ namespace TorbeRo.Explorer.Console.Controls.Items
       int imageIndex = GetImageIndex(itemSource);
 
       string size;
-      if ( itemSource.ObjectType() == ObjectType.File)
+      if ( itemSource.ItemType == ObjectType.File)
       {
         try
         {
           // A failing size lookup is logged and shown as blank instead of stopping the whole list.
-          size = ArrayUtils.FormatBytesToString(((FileItem2)itemSource).Size(), 3, 1);
+          size = ArrayUtils.FormatBytesToString(((FileItem2)itemSource).Size, 3, 1);
         }
         catch ( System.Exception x)
         {
@@ -53,11 +53,11 @@ namespace TorbeRo.Explorer.Console.Controls.Items
         size = string.Empty;
       }
 
-	    var itemDate = itemSource.LastTimeModified();
+	    var itemDate = itemSource.TimeStamp;
 			// DateTime.MinValue means no modified time and shows blank.
-			string lastModified = itemDate.Equals(DateTime.MinValue) ? string.Empty : itemSource.LastTimeModified().ToLocalTime().ToString();
+			string lastModified = itemDate.Equals(DateTime.MinValue) ? string.Empty : itemSource.TimeStamp.ToLocalTime().ToString();
 
-      var subitems = FillSubitems(new[] { itemSource.Name(), size, lastModified, 
+      var subitems = FillSubitems(new[] { itemSource.Name, size, lastModified, 
 					BrowserLauncher.GetExtension(itemSource), 
 					BrowserLauncher.GetIcon(itemSource)}, numberOfColumns);
       
@@ -91,10 +91,10 @@ namespace TorbeRo.Explorer.Console.Controls.Items
     protected static int GetImageIndex ( StorageItem item )
     {
       int imageIndex;
-      switch (item.ObjectType())
+      switch (item.ItemType)
       {
         case ObjectType.File:
-          imageIndex = IconHelper.FileImageIndex(item.Name());
+          imageIndex = IconHelper.FileImageIndex(item.Name);
           break;
         case ObjectType.Container:
         case ObjectType.Bucket:
@@ -104,7 +104,7 @@ namespace TorbeRo.Explorer.Console.Controls.Items
           {
             // Requester-pays alone gives 21; the public and static-site checks below override it
             // with combined indexes.
-            var requesterPays = useS.GeneralUserOptions().IsS3RequesterPaysEnabled(useS.Path());
+            var requesterPays = useS.GeneralUserOptions().IsS3RequesterPaysEnabled(useS.Path);
             if (requesterPays)
             {
 							imageIndex = 21;
@@ -243,11 +243,11 @@ namespace TorbeRo.Explorer.Console.Controls.Items
       {
         // Blank unless the parent is a vault whose inventory is no older than the archive's
         // modified time.
-        if (Archive.ParentItem() == null) return string.Empty;
-        var vault = Archive.ParentItem() as BucketItem;
+        if (Archive.ParentItem == null) return string.Empty;
+        var vault = Archive.ParentItem as BucketItem;
         if (vault == null) return string.Empty;
         if (vault.LastTimeInventory() == null) return string.Empty;
-        if (vault.LastTimeInventory() < Archive.LastTimeModified()) return string.Empty;
+        if (vault.LastTimeInventory() < Archive.TimeStamp) return string.Empty;
 
         return vault.LastTimeInventory().Value.ToLocalTime().ToString();
       }
@@ -262,7 +262,7 @@ namespace TorbeRo.Explorer.Console.Controls.Items
       base.Init(ioBase, numberOfColumns);
       // Overwrites the base modified text, so an archive with DateTime.MinValue still gets a date
       // shown.
-      SubItems[2].Text = Archive.LastTimeModified().ToLocalTime().ToString();
+      SubItems[2].Text = Archive.TimeStamp.ToLocalTime().ToString();
       if (this.SubItems.Count > 4)
         this.SubItems[4].Text = BrowserLauncher.GetArchiveDescription(Archive.Description(null), Archive.ArchiveId());
     }

@@ -70,20 +70,20 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
             // items; otherwise the tab is labelled as a bucket log.
             if (this.tabStrip.Items.Count > 2 && distribution is IStreamingLogSource)
             {
-                tabItem.A(Resources.strStreamingAccessLog);
-                tabItem.B(Resources.strStreamingAccessLog);
+                tabItem.LeftText = Resources.strStreamingAccessLog;
+                tabItem.Path = Resources.strStreamingAccessLog;
                 tabItem.Image = Resources.DistributionLogging;
             }
             else if (this.tabStrip.Items.Count > 2 && distribution is CloudFrontDistribution)
             {
-                tabItem.A(Resources.strCloudFrontAccessLog);
-                tabItem.B(Resources.strCloudFrontAccessLog);
+                tabItem.LeftText = Resources.strCloudFrontAccessLog;
+                tabItem.Path = Resources.strCloudFrontAccessLog;
                 tabItem.Image = Resources.DistributionLogging;
             }
             else
             {
-                tabItem.A(Resources.strBucketLog);
-                tabItem.B(Resources.strBucketLog);
+                tabItem.LeftText = Resources.strBucketLog;
+                tabItem.Path = Resources.strBucketLog;
                 tabItem.Image = Resources.logging;
             }
 
@@ -99,7 +99,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 			this.tabStrip.SetSelectedTab(tabItem);
 
             var accessLogView = new CloudFrontAccessLog(distribution);
-            tabItem.xO = accessLogView;
+            tabItem.ParentControl = accessLogView;
             // The view is attached to the tab before reloading, so the tab owns a live view that
             // RemoveTabItem can stop later.
             accessLogView.OnReloadRequested(source);
@@ -117,12 +117,12 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
         {
             var tabItem = new ReportTabButton();
 
-            tabItem.A(Resources.strCompareFolders);
-            tabItem.B(Resources.strCompareFolders);
+            tabItem.LeftText = Resources.strCompareFolders;
+            tabItem.Path = Resources.strCompareFolders;
 
             tabItem.Image = Resources.compare;
 
-            tabItem.A(true);
+            tabItem.Compared = true;
 
             var changes = new List<object>(2);
             changes.Add(tabStrip.GetSelectedTab());
@@ -131,7 +131,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
             this.tabStrip.Items.Insert(this.tabStrip.Items.Count - 2, tabItem);
             this.tabStrip.SetSelectedTab(tabItem);
 
-            tabItem.xO = compareArea;
+            tabItem.ParentControl = compareArea;
 
             this.SelectTab(this, new StatusEventArgs(string.Empty, changes));
 
@@ -146,11 +146,11 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
         {
             var tabItem = new ReportTabButton();
 
-            tabItem.A(Resources.strCapacityReport);
-            tabItem.B(Resources.strCapacityReport);
+            tabItem.LeftText = Resources.strCapacityReport;
+            tabItem.Path = Resources.strCapacityReport;
 
             tabItem.Image = Resources.cap_report;
-            tabItem.A(true);
+            tabItem.Compared = true;
             var changes = new List<object>(2);
             changes.Add(tabStrip.GetSelectedTab());
             changes.Add(tabItem);
@@ -158,7 +158,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
             this.tabStrip.Items.Insert(this.tabStrip.Items.Count - 2, tabItem);
             this.tabStrip.SetSelectedTab(tabItem);
 
-            tabItem.xO = report;
+            tabItem.ParentControl = report;
 
             this.SelectTab(this, new StatusEventArgs(string.Empty, changes));
 
@@ -172,11 +172,11 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
         {
             var tabItem = new ReportTabButton();
 
-            tabItem.A(Resources.strSecurityAccessment);
-            tabItem.B(Resources.strSecurityAccessment);
+            tabItem.LeftText = Resources.strSecurityAccessment;
+            tabItem.Path = Resources.strSecurityAccessment;
 
             tabItem.Image = Resources.acess;
-            tabItem.A(true);
+            tabItem.Compared = true;
 
             var changes = new List<object>(2);
             changes.Add(tabStrip.GetSelectedTab());
@@ -185,7 +185,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
             this.tabStrip.Items.Insert(this.tabStrip.Items.Count - 2, tabItem);
             this.tabStrip.SetSelectedTab(tabItem);
 
-            tabItem.xO = report;
+            tabItem.ParentControl = report;
 
             this.SelectTab(this, new StatusEventArgs(string.Empty, changes));
 
@@ -217,27 +217,27 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 				newTab.ForeColor = Color.FromArgb(44, 90, 154);
 				newTab.Margin = new Padding(6, 1, 0, 2);
 				newTab.Size = new Size(99, 23);
-				newTab.xn = new TabPair();
+				newTab.Tracker = new TabPair();
 
 				// FindTabEndpoint falls back to the first account, so an unknown saved name still
 				// gives a tab but points it at a different account.
 				var leftAccount = FindTabEndpoint(tab.LeftTab);
-				newTab.xn.FirstCallback = leftAccount;
+				newTab.Tracker.FirstCallback = leftAccount;
                 newTab.Image = CloudImageCatalog.GetSmallImageList().Images[leftAccount.A().CloudType.ToString()];
 
                 var rightAccount = FindTabEndpoint(tab.RightTab);
-                newTab.xn.SecondCallback = rightAccount;
-                newTab.A(CloudImageCatalog.GetSmallImageList().Images[rightAccount.A().CloudType.ToString()]);
+                newTab.Tracker.SecondCallback = rightAccount;
+                newTab.Icon = CloudImageCatalog.GetSmallImageList().Images[rightAccount.A().CloudType.ToString()];
 
-				newTab.xn.FirstText = new PathWrapper(tab.LeftPath);
-                newTab.xn.SecondText = new PathWrapper(tab.RightPath);
+				newTab.Tracker.FirstText = new PathWrapper(tab.LeftPath);
+                newTab.Tracker.SecondText = new PathWrapper(tab.RightPath);
 
-				string leftText = newTab.xn.FirstCallback.ToString();
-				newTab.A(leftText);
-				newTab.B(leftText);
-				string rightText = newTab.xn.SecondCallback.ToString();
-				newTab.a(rightText);
-				newTab.b(rightText);
+				string leftText = newTab.Tracker.FirstCallback.ToString();
+				newTab.LeftText = leftText;
+				newTab.Path = leftText;
+				string rightText = newTab.Tracker.SecondCallback.ToString();
+				newTab.RightText = rightText;
+				newTab.Caption = rightText;
 
 				// Saved tabs are inserted before the last item only, the add button. At that point
 				// the home tab is not in the strip yet.
@@ -257,7 +257,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 			// the parent instead of the stored pair.
 			activeTab.xg = true;
 
-            (this.Parent as CommanderControl).A(activeTab.xn);
+            (this.Parent as CommanderControl).A(activeTab.Tracker);
             this.tabStrip.RelayoutTabs();
 		}
 
@@ -270,14 +270,14 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 			if (m_homeTab == null)
 			{
 				m_homeTab = new TabItem2();
-				m_homeTab.A(Resources.strHome);
-				m_homeTab.B(Resources.strHome);
+				m_homeTab.LeftText = Resources.strHome;
+				m_homeTab.Path = Resources.strHome;
 				m_homeTab.Image = Resources.home_icon;
 
 				var homeView = new WebBrowserWrapper();
 				homeView.A(OptionsFactory.HomePage);
 
-				m_homeTab.xO = homeView; 
+				m_homeTab.ParentControl = homeView; 
 			}
 
 			return m_homeTab;
@@ -292,9 +292,9 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
             {
                 var tabItem = this.tabStrip.Items[i] as TabButton;
 
-                // Report tabs and tabs for which A() returns true are not saved. This covers the
-                // home tab as long as it answers true there.
-                if (tabItem == null || tabItem is ReportTabButton || tabItem.A())
+                // Report tabs and tabs marked Compared are not saved. This covers the
+                // home tab, which is a report tab.
+                if (tabItem == null || tabItem is ReportTabButton || tabItem.Compared)
                 {
                     continue;
                 }
@@ -303,21 +303,21 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 
                 // For the active tab, or a tab with no stored pair, the pair is read from the
                 // parent's current panes, since the stored one may be stale.
-                if (tabItem.xn == null || tabItem.xg)
+                if (tabItem.Tracker == null || tabItem.xg)
                 {
                     tabPair = (this.Parent as CommanderControl).A();
                 }
                 else
                 {
-                    tabPair = tabItem.xn;
+                    tabPair = tabItem.Tracker;
                 }
 
-                // When a target item is set, its path from P() is saved; otherwise the pair's
+                // When a target item is set, its path is saved; otherwise the pair's
                 // displayed text is saved.
                 OptionsFactory.Factory.Serializer.TabItems.Add(new TabItem(tabPair.FirstCallback.A().Name,
-                                                                       tabPair.FirstTarget == null ? tabPair.GetFirstText() : ((StorageItem)tabPair.FirstTarget).P(),
+                                                                       tabPair.FirstTarget == null ? tabPair.GetFirstText() : ((StorageItem)tabPair.FirstTarget).Path,
                                                                        tabPair.SecondCallback.A().Name,
-                                                                       tabPair.SecondTarget == null ? tabPair.GetSecondText() : ((StorageItem)tabPair.SecondTarget).P()));
+                                                                       tabPair.SecondTarget == null ? tabPair.GetSecondText() : ((StorageItem)tabPair.SecondTarget).Path));
             }
 			
 			OptionsFactory.Factory.SaveSettings(false);
@@ -363,8 +363,8 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
             var activeItem = (TabButton)tabStrip.GetSelectedTab();
 
 			string text = i_Args.GetMessage();
-			activeItem.A(text);
-			activeItem.B(text);
+			activeItem.LeftText = text;
+			activeItem.Path = text;
 			// GetData must be a CloudType here. Its name is used as the key into the small image
 			// list.
 			tabStrip.GetSelectedTab().Image = CloudImageCatalog.GetSmallImageList().Images[((CloudType)i_Args.GetData()).ToString()];
@@ -381,9 +381,9 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
             var activeItem = (TabButton)tabStrip.GetSelectedTab();
 
 			string text = i_Args.GetMessage();
-			activeItem.a(text);
-			activeItem.b(text);
-			activeItem.A(CloudImageCatalog.GetSmallImageList().Images[((CloudType)i_Args.GetData()).ToString()]);
+			activeItem.RightText = text;
+			activeItem.Caption = text;
+			activeItem.Icon = CloudImageCatalog.GetSmallImageList().Images[((CloudType)i_Args.GetData()).ToString()];
 			tabStrip.Invalidate(true);
 		}
 
@@ -479,14 +479,14 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
             // outliving the tab.
             if (removeTabItem is ReportTabButton)
 	        {
-                var accessLogView = removeTabItem.xO as CloudFrontAccessLog;
+                var accessLogView = removeTabItem.ParentControl as CloudFrontAccessLog;
 
                 if (accessLogView != null)
                 {
                     accessLogView.StopLoading();
                 }
 
-                var capacityReport = removeTabItem.xO as CapacityReport;
+                var capacityReport = removeTabItem.ParentControl as CapacityReport;
 
                 if (capacityReport != null)
                 {
@@ -508,7 +508,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 			{
 				// The outgoing tab takes a snapshot of the parent's current panes, so switching
 				// back restores its locations.
-				previousTab.xn = (this.Parent as CommanderControl).A();
+				previousTab.Tracker = (this.Parent as CommanderControl).A();
 				previousTab.xg = false;
 				m_activeTab = previousTab;
 
@@ -516,14 +516,14 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 				{
 					// A tab with a view of its own, such as a report or the home page, shows that
 					// view. Before that, the panes are reset to the previous tab's pair.
-					if (selectedTab.xO != null)
+					if (selectedTab.ParentControl != null)
 					{
-                        (this.Parent as CommanderControl).A(previousTab.xn);
-                        (this.Parent as CommanderControl).A(selectedTab.xO);
+                        (this.Parent as CommanderControl).A(previousTab.Tracker);
+                        (this.Parent as CommanderControl).A(selectedTab.ParentControl);
 					}
 					else
 					{
-                        (this.Parent as CommanderControl).A(selectedTab.xn ?? previousTab.xn);
+                        (this.Parent as CommanderControl).A(selectedTab.Tracker ?? previousTab.Tracker);
 					}
 
 					selectedTab.xg = true;
@@ -552,13 +552,13 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
                 pair = pair ?? (this.Parent as CommanderControl).A();
 
                 string leftText = pair.FirstCallback.ToString();
-                tabItem.A(leftText);
-                tabItem.B(leftText);
+                tabItem.LeftText = leftText;
+                tabItem.Path = leftText;
                 string rightText = pair.SecondCallback.ToString();
-                tabItem.a(rightText);
-                tabItem.b(rightText);
+                tabItem.RightText = rightText;
+                tabItem.Caption = rightText;
                 tabItem.Image = CloudImageCatalog.GetSmallImageList().Images[pair.FirstCallback.A().CloudType.ToString()];
-                tabItem.A(CloudImageCatalog.GetSmallImageList().Images[pair.SecondCallback.A().CloudType.ToString()]);
+                tabItem.Icon = CloudImageCatalog.GetSmallImageList().Images[pair.SecondCallback.A().CloudType.ToString()];
             }
 
             var changes = new List<object>(2);
@@ -630,18 +630,18 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
             this.tab_add.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.tab_add.Font = new System.Drawing.Font(Properties.Resources.FontName, 9F);
             this.tab_add.ForeColor = System.Drawing.Color.FromArgb(44, 90, 154);
-            this.tab_add.A(TextData.AppStrings.StringTable.CachedString45());
-            this.tab_add.a(TextData.AppStrings.StringTable.CachedString45());
+            this.tab_add.LeftText = TextData.AppStrings.StringTable.CachedString45();
+            this.tab_add.RightText = TextData.AppStrings.StringTable.CachedString45();
             this.tab_add.Image = ((System.Drawing.Image)(resources.GetObject("tab_add.Image")));
-            this.tab_add.A((System.Drawing.Image)null);
+            this.tab_add.Icon = null;
             this.tab_add.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tab_add.Margin = new System.Windows.Forms.Padding(6, 1, 0, 2);
             this.tab_add.Name = "tab_add";
             this.tab_add.Size = new System.Drawing.Size(37, 20);
-            this.tab_add.B("+");
-            this.tab_add.b(TextData.AppStrings.StringTable.CachedString45());
+            this.tab_add.Path = "+";
+            this.tab_add.Caption = TextData.AppStrings.StringTable.CachedString45();
             this.tab_add.ToolTipText = "Add Cloud Connector";
-            ((OwnerDrawBase)this.tab_add).CoV = true;
+            this.tab_add.CoV = true;
             this.tab_add.CheckedChanged += new System.EventHandler(this.tab_add_CheckedChanged);
             this.tab_add.Click += new System.EventHandler(this.AddTabItem_Clicked);
             // 

@@ -1,0 +1,178 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using TorbeRo.Base;
+using TorbeRo.Client.Command;
+using TorbeRo.Client.IO;
+using TorbeRo.Explorer.Console.Controls.TabControl;
+using TorbeRo.Explorer.Console.Dialogs;
+using TorbeRo.Explorer.Console.Options;
+
+namespace TorbeRo.Explorer.Console.Controls
+{
+	/// <summary>
+	/// The tabs over the two panes. Each tab keeps the account and folder of both sides; the
+	/// selected one shows them live in the panes, or its own view (home page, report). The panes'
+	/// requests run through the command factory, the dispatcher and the progress window.
+	/// </summary>
+	public class CommanderControl : UserControl
+	{
+		private readonly AdvancedTabControl tabControl;
+		private readonly SplitContainer panes = new SplitContainer();
+		private readonly Panel viewHost = new Panel();
+		private readonly PluginArea leftArea = new PluginArea();
+		private readonly PluginArea rightArea = new PluginArea();
+		private PluginArea m_activeArea;
+
+		public CommanderControl()
+		{
+			panes.Dock = DockStyle.Fill;
+			panes.Panel1.Controls.Add(leftArea);
+			panes.Panel2.Controls.Add(rightArea);
+			leftArea.Dock = DockStyle.Fill;
+			rightArea.Dock = DockStyle.Fill;
+			viewHost.Dock = DockStyle.Fill;
+			viewHost.Visible = false;
+			m_activeArea = leftArea;
+			foreach (PluginArea area in new[] { leftArea, rightArea })
+			{
+				PluginArea pane = area;
+				pane.CommandRequested += OnCommandRequested;
+				pane.Enter += (sender, e) => m_activeArea = pane;
+				pane.LoadAccounts();
+			}
+			tabControl = new AdvancedTabControl { Dock = DockStyle.Top, Height = 38 };
+			Controls.Add(panes);
+			Controls.Add(viewHost);
+			Controls.Add(tabControl);
+		}
+
+		public AdvancedTabControl Tabs
+		{
+			get { return tabControl; }
+		}
+
+		public PluginArea LeftArea
+		{
+			get { return leftArea; }
+		}
+
+		public PluginArea RightArea
+		{
+			get { return rightArea; }
+		}
+
+		/// <summary>
+		/// The pane the user worked in last; commands go from it to the other one.
+		/// </summary>
+		public PluginArea ActiveArea
+		{
+			get { return m_activeArea; }
+			set { m_activeArea = value; }
+		}
+
+		public PluginArea OtherArea
+		{
+			get { return m_activeArea == leftArea ? rightArea : leftArea; }
+		}
+
+		/// <summary>
+		/// What the panes show now.
+		/// </summary>
+		public TabPair A()
+		{
+			return new TabPair
+			{
+				FirstCallback = leftArea.Account,
+				FirstTarget = leftArea.CurrentFolder,
+				FirstText = new PathWrapper(leftArea.PathText),
+				SecondCallback = rightArea.Account,
+				SecondTarget = rightArea.CurrentFolder,
+				SecondText = new PathWrapper(rightArea.PathText)
+			};
+		}
+
+		/// <summary>
+		/// Shows the panes at the pair's accounts and folders.
+		/// </summary>
+		public void A(TabPair pair)
+		{
+			viewHost.Visible = false;
+			panes.Visible = true;
+			if (pair.FirstCallback != null)
+				leftArea.Open(pair.FirstCallback, pair.FirstTarget, pair.GetFirstText());
+			if (pair.SecondCallback != null)
+				rightArea.Open(pair.SecondCallback, pair.SecondTarget, pair.GetSecondText());
+		}
+
+		/// <summary>
+		/// Shows a tab's own view in place of the panes.
+		/// </summary>
+		public void A(Control view)
+		{
+			viewHost.Controls.Clear();
+			view.Dock = DockStyle.Fill;
+			viewHost.Controls.Add(view);
+			panes.Visible = false;
+			viewHost.Visible = true;
+		}
+
+		/// <summary>
+		/// Called when the right pane shows another account or folder.
+		/// </summary>
+		public void A(TabEventHandler handler)
+		{
+			rightArea.LocationChanged += handler;
+		}
+
+		/// <summary>
+		/// Called when the left pane shows another account or folder.
+		/// </summary>
+		public void B(TabEventHandler handler)
+		{
+			leftArea.LocationChanged += handler;
+		}
+
+		/// <summary>
+		/// Sends the active pane's selection to the other pane's folder, or acts on it in place.
+		/// </summary>
+		public void RequestCommand(CommandType type, object argument)
+		{
+			Bucket destination = type == CommandType.CreateFolder ? m_activeArea.CurrentFolder : OtherArea.CurrentFolder;
+			m_activeArea.RequestCommand(type, destination, argument);
+		}
+
+		private void OnCommandRequested(object sender, CommandRequest request)
+		{
+			CommandHandler handler = OptionsFactory.Factory.GetCommandFactory(request.GetCommandType(), request.GetSourceFolder(), request.GetDestination());
+			RunQueue(CommandDispatcher.GetInstance().Enqueue(handler, request, true));
+		}
+
+		/// <summary>
+		/// Runs a queue in the progress window, which asks first; the queue is done with whatever
+		/// the answer, and the panes show the result.
+		/// </summary>
+		public DialogResult RunQueue(AclOptions2 queue)
+		{
+			List<ICloudCommand> commands = queue.GetCommands();
+			long total = 0;
+			foreach (ICloudCommand command in commands)
+			{
+				if (command.Source != null && command.Source.ItemType == ObjectType.File)
+					total += command.Source.Size;
+			}
+			DialogResult result;
+			using (var progress = new ProgressForm())
+			{
+				progress.SetTotalBytes(total);
+				progress.SetShowSizes(total > 0);
+				progress.SetTransferItems(commands);
+				progress.SetIsPrepared(true);
+				result = progress.ShowDialog(FindForm());
+			}
+			CommandDispatcher.GetInstance().Remove(queue);
+			leftArea.RefreshFolder();
+			rightArea.RefreshFolder();
+			return result;
+		}
+	}
+}
