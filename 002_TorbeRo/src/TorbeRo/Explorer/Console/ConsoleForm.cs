@@ -3,7 +3,6 @@ using System.Configuration;
 using System.Drawing;
 using System.Windows.Forms;
 using TorbeRo.Client.Command;
-using TorbeRo.Explorer.Console.Capacity;
 using TorbeRo.Explorer.Console.Controls;
 using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Explorer.Console.Options;
@@ -61,10 +60,6 @@ namespace TorbeRo.Explorer.Console
             commands.DropDownItems.Add(Item(Resources.strDelete, Keys.F8, (s, e) => commander.RequestCommand(CommandType.Delete, null)));
             commands.DropDownItems.Add(Item(Resources.strRename, Keys.F2, (s, e) => RenameClick()));
             commands.DropDownItems.Add(Item(Resources.strRefresh, Keys.Control | Keys.R, (s, e) => commander.ActiveArea.RefreshFolder()));
-            commands.DropDownItems.Add(new ToolStripSeparator());
-            commands.DropDownItems.Add(Item(Resources.strCompareFolders, Keys.None, (s, e) => commander.Tabs.AddCompareTab(new CompareArea(commander.LeftArea.CurrentFolder, commander.RightArea.CurrentFolder))));
-            commands.DropDownItems.Add(Item(Resources.strCapacityReport, Keys.None, (s, e) => commander.Tabs.AddCapacityReportTab(new CapacityReport(commander.ActiveArea.CurrentFolder))));
-            commands.DropDownItems.Add(Item(Resources.strSecurityAccessment, Keys.None, (s, e) => commander.Tabs.AddSecurityAssessmentTab(new SecurityAccessment(commander.ActiveArea.CurrentFolder))));
 
             var tools = new ToolStripMenuItem(Resources.strTools);
             tools.DropDownItems.Add(Item(string.Format(Resources.strAccounts, string.Empty).Trim(), Keys.None, (s, e) => AccountsClick()));

@@ -39,6 +39,7 @@ namespace TorbeRo.Explorer.Console.Controls
 				pane.CommandRequested += OnCommandRequested;
 				pane.Enter += (sender, e) => m_activeArea = pane;
 				pane.LoadAccounts();
+				pane.ListMenu.Items.AddRange(PaneMenu(pane));
 			}
 			tabControl = new AdvancedTabControl { Dock = DockStyle.Top, Height = 38 };
 			Controls.Add(panes);
@@ -130,6 +131,19 @@ namespace TorbeRo.Explorer.Console.Controls
 		public void B(TabEventHandler handler)
 		{
 			leftArea.LocationChanged += handler;
+		}
+
+		/// <summary>
+		/// What a pane's list offers on its folder and selection: the report tabs.
+		/// </summary>
+		private ToolStripItem[] PaneMenu(PluginArea pane)
+		{
+			return new ToolStripItem[]
+			{
+				new ToolStripMenuItem(Properties.Resources.strCompareFolders, null, (s, e) => tabControl.AddCompareTab(new CompareArea(leftArea.CurrentFolder, rightArea.CurrentFolder))),
+				new ToolStripMenuItem(Properties.Resources.strCapacityReport, null, (s, e) => tabControl.AddCapacityReportTab(new Capacity.CapacityReport(pane.CurrentFolder))),
+				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder)))
+			};
 		}
 
 		/// <summary>

@@ -27,6 +27,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		private readonly SortableListView listView = new SortableListView();
 		private readonly Label statusLabel = new Label();
 		private readonly ImageList imageList = new ImageList();
+		private readonly ContextMenuStrip listMenu = new ContextMenuStrip();
 
 		private CloudAccount m_account;
 		private Bucket m_folder;
@@ -68,6 +69,7 @@ namespace TorbeRo.Explorer.Console.Controls
 			listView.Columns.Add(Resources.strDescription, 100);
 			listView.ItemActivate += (sender, e) => OpenSelected();
 			listView.KeyDown += ListKeyDown;
+			listView.ContextMenuStrip = listMenu;
 
 			statusLabel.Dock = DockStyle.Bottom;
 			statusLabel.Height = 20;
@@ -77,6 +79,14 @@ namespace TorbeRo.Explorer.Console.Controls
 			Controls.Add(pathPanel);
 			Controls.Add(accountComboBox);
 			Size = new Size(400, 400);
+		}
+
+		/// <summary>
+		/// The list's context menu.
+		/// </summary>
+		public ContextMenuStrip ListMenu
+		{
+			get { return listMenu; }
 		}
 
 		public CloudAccount Account
