@@ -1,31 +1,18 @@
-using System;
 using System.Windows.Forms;
 
 namespace TorbeRo.Explorer.Console.Controls
 {
 	/// <summary>
-	/// The home-page tab: the page in a web browser control. Where the runtime has no browser
-	/// engine (Mono without one), the tab shows the page's address as a link to open outside.
+	/// The home-page tab: the page in a web browser control. Mono's control has no browser engine
+	/// on this system; the tab then opens blank.
 	/// </summary>
 	public class WebBrowserWrapper : UserControl
 	{
-		private WebBrowser m_browser;
-		private readonly LinkLabel m_link = new LinkLabel { Dock = DockStyle.Top };
+		private readonly WebBrowser m_browser = new WebBrowser { Dock = DockStyle.Fill };
 
 		public WebBrowserWrapper()
 		{
-			try
-			{
-				m_browser = new WebBrowser { Dock = DockStyle.Fill };
-				Controls.Add(m_browser);
-			}
-			catch (Exception ex)
-			{
-				ErrorLogger.Error("No web browser engine for the home page", ex);
-				m_browser = null;
-				m_link.LinkClicked += (sender, e) => BrowserLauncher.Open(m_link.Text);
-				Controls.Add(m_link);
-			}
+			Controls.Add(m_browser);
 		}
 
 		/// <summary>
@@ -33,9 +20,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// </summary>
 		public void A(string url)
 		{
-			m_link.Text = url;
-			if (m_browser != null)
-				m_browser.Navigate(url);
+			m_browser.Navigate(url);
 		}
 	}
 }
