@@ -23,6 +23,14 @@ public class CommandRequest
         m_userData = userData;
     }
 
+    /// <summary>
+    /// A command on the items where they are, with what it needs besides.
+    /// </summary>
+    public CommandRequest(List<StorageItem> items, CommandType commandType, object userData)
+        : this(items, commandType, null, null, userData)
+    {
+    }
+
     public List<StorageItem> GetItems()
     {
         return m_items;

@@ -1,10 +1,13 @@
 /// <summary>
-/// A storage item whose contents are counted as they are listed.
+/// A storage item whose contents are counted as they are listed. The versions pane lists the
+/// versions of such items: each source hands them over at once (HF) or page by page to the
+/// handlers added with Hf, and each version tells its number and whether it is the current one.
 /// </summary>
 // ReSharper disable once CheckNamespace
-public class CountedItem : StorageItem
+public class CountedItem : FileItem2
 {
     private bool m_skipped;
+    private PageReceivedHandler m_pageReceived;
 
     /// <summary>
     /// How many items it holds, as counted so far.
@@ -22,5 +25,65 @@ public class CountedItem : StorageItem
     public void SetSkipped(bool value)
     {
         m_skipped = value;
+    }
+
+    /// <summary>
+    /// Adds a handler for the pages of versions as they arrive.
+    /// </summary>
+    public void Hf(PageReceivedHandler handler)
+    {
+        m_pageReceived += handler;
+    }
+
+    public void HG(PageReceivedHandler handler)
+    {
+        m_pageReceived -= handler;
+    }
+
+    /// <summary>
+    /// True while a handler listens for pages.
+    /// </summary>
+    public bool Hi()
+    {
+        return m_pageReceived != null;
+    }
+
+    /// <summary>
+    /// True when Hg returns the whole list; otherwise Hg hands it on in pages.
+    /// </summary>
+    public virtual bool HF()
+    {
+        return true;
+    }
+
+    /// <summary>
+    /// The item's versions, newest first.
+    /// </summary>
+    public virtual StorageItem[] Hg(ILoadContext context)
+    {
+        throw new System.NotSupportedException(NotSupported("list the versions of"));
+    }
+
+    /// <summary>
+    /// Forgets the versions listed so far, so the next Hg lists them from the start.
+    /// </summary>
+    public virtual void He()
+    {
+    }
+
+    /// <summary>
+    /// The version's number, the oldest being 1; 0 for an item that is not one version.
+    /// </summary>
+    public virtual int Hh()
+    {
+        return 0;
+    }
+
+    /// <summary>
+    /// True for the current version.
+    /// </summary>
+    public virtual bool HI()
+    {
+        return true;
     }
 }

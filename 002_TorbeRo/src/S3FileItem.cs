@@ -8,7 +8,7 @@ using TorbeRo.Client.IO;
 /// An object of an S3 bucket.
 /// </summary>
 // ReSharper disable once CheckNamespace
-public class S3FileItem : FileItem2
+public partial class S3FileItem : CountedItem, HeaderSource
 {
     private readonly CloudSession m_session;
     private readonly string m_key;
@@ -54,7 +54,7 @@ public class S3FileItem : FileItem2
 
     public override Stream GetFileStream(SyncContext sync)
     {
-        return m_session.Client.GetObject(BucketName, m_key).ResponseStream;
+        return m_session.Client.GetObject(new GetObjectRequest { BucketName = BucketName, Key = m_key, VersionId = VersionId }).ResponseStream;
     }
 
     public override void PutFileStream(Stream stream, long length, DateTime modifyDate, DeleteResourceOptions eventSync)
@@ -65,9 +65,13 @@ public class S3FileItem : FileItem2
         Size = length;
     }
 
+    /// <summary>
+    /// A version is deleted for good; the object itself gets a delete marker where the bucket
+    /// keeps versions.
+    /// </summary>
     public override void Delete(DeleteResourceOptions eventSync)
     {
-        m_session.Client.DeleteObject(BucketName, m_key);
+        m_session.Client.DeleteObject(new Amazon.S3.Model.DeleteObjectRequest { BucketName = BucketName, Key = m_key, VersionId = VersionId });
     }
 
     public override TorbeRo.Client.Security.CloudClientACL GetACL()

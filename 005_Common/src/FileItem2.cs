@@ -16,4 +16,22 @@ public class FileItem2 : StorageItem
     /// Bytes a delete frees after the command ends, for storage that deletes in the background.
     /// </summary>
     public long AsyncDelCount { get; set; }
+
+    /// <summary>
+    /// True for a version that marks the file deleted.
+    /// </summary>
+    public virtual bool eQ()
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// The HTTP headers the file is served with, read from the storage; setting writes a set as its
+    /// Keep says.
+    /// </summary>
+    public virtual TorbeRo.Base.HttpUtil.HeaderDictionary Headers
+    {
+        get { throw new System.NotSupportedException(NotSupported("read the headers of")); }
+        set { throw new System.NotSupportedException(NotSupported("write the headers of")); }
+    }
 }

@@ -87,6 +87,14 @@ public class StorageItem
         throw new NotSupportedException(NotSupported("read the access list of"));
     }
 
+    /// <summary>
+    /// True when the item can be deleted: anything but an account's root.
+    /// </summary>
+    public virtual bool eK()
+    {
+        return ItemType != ObjectType.Root;
+    }
+
     public virtual void Rename(string newName, DeleteResourceOptions eventSync)
     {
         throw new NotSupportedException(NotSupported("rename"));

@@ -33,9 +33,36 @@ namespace TorbeRo.Client.Command
 
 		public override ExecutableCommand CreateCommandStub(StorageItem source, IStorageFolder destination, CommandParametersBase commandParameters, CommandType commandType, object parameters)
 		{
+			ExecutableCommand objectCommand = CreateObjectCommand(source, commandType);
+			if (objectCommand != null)
+			{
+				objectCommand.Parameters = parameters;
+				return objectCommand;
+			}
 			if (!DistributionCommand.IsDistributionCommand(commandType))
 				return base.CreateCommandStub(source, destination, commandParameters, commandType, parameters);
 			return new DistributionCommand(commandType, source) { Parameters = parameters };
+		}
+
+		/// <summary>
+		/// The commands of the object dialogs and the versions pane; null for the others.
+		/// </summary>
+		private static ExecutableCommand CreateObjectCommand(StorageItem source, CommandType commandType)
+		{
+			switch (commandType)
+			{
+				case CommandType.ModifyACL:
+				case CommandType.ModifyACLRecursive:
+					return new AclCommand(commandType, source);
+				case CommandType.SetHttpHeaders:
+					return new SetHttpHeadersCommand(source);
+				case CommandType.RestoreVersion:
+					return new RestoreVersionCommand(source);
+				case CommandType.Open:
+					return new OpenCommand(source);
+				default:
+					return null;
+			}
 		}
 	}
 

@@ -50,6 +50,8 @@ namespace TorbeRo.Client.Security
 				var grantee = new S3Grantee();
 				if (ace.Principal.IsGroup)
 					grantee.URI = ace.Principal.ID;
+				else if (ace.Principal is AmazonCustomerByEmail)
+					grantee.EmailAddress = ((AmazonCustomerByEmail)ace.Principal).EmailAddress;
 				else
 					grantee.CanonicalUser = ace.Principal.ID;
 				foreach (string permission in ace.Permissions)

@@ -211,8 +211,8 @@ namespace TorbeRo.Explorer.Console.Controls
       // 
       // mnuFile
       // 
-      this.mnuFile.B(System.Drawing.Color.FromArgb(192, 192, 192));
-      this.mnuFile.a(System.Drawing.Color.FromArgb(228, 229, 229));
+      this.mnuFile.BorderColor = System.Drawing.Color.FromArgb(192, 192, 192);
+      this.mnuFile.GradientEndColor = System.Drawing.Color.FromArgb(228, 229, 229);
       this.mnuFile.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
       this.mnuFile.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuItemRefresh,
@@ -229,7 +229,7 @@ namespace TorbeRo.Explorer.Console.Controls
       resources.ApplyResources(this.mnuFile, "mnuFile");
       this.mnuFile.Name = "mnuFile";
       this.mnuFile.RenderMode = System.Windows.Forms.ToolStripRenderMode.Professional;
-      this.mnuFile.A(System.Drawing.Color.FromArgb(208, 208, 207));
+      this.mnuFile.GradientStartColor = System.Drawing.Color.FromArgb(208, 208, 207);
       // 
       // menuItemRefresh
       // 

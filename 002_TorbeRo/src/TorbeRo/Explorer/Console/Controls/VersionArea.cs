@@ -286,7 +286,7 @@ namespace TorbeRo.Explorer.Console.Controls
     public void LoadItems(List<StorageItem> newSources, Bucket newBucket)
     {
       bucket = newBucket;
-      menuItemRestore.Visible = !(((StorageItem)newBucket).eJ() is WalrusSettings);
+      menuItemRestore.Visible = !(((StorageItem)newBucket).GetStorage() is WalrusSettings);
       if (newSources != null)
       {
         if (!AreSame(newSources, sources) || !AreSame(newSources, currentSource))
@@ -472,7 +472,7 @@ namespace TorbeRo.Explorer.Console.Controls
       {
         ((ICancellable)loadContext).Cancel();
       }
-      loadContext = new CancellableOperation();
+      loadContext = new AclOptions();
       arguments.Add(loadContext);
       SetLoadingState(true);
       // The worker is created and started from a new thread rather than the UI thread, so its
@@ -510,12 +510,12 @@ namespace TorbeRo.Explorer.Console.Controls
     private ListViewItem CreateListItem(StorageItem item)
     {
       int imageIndex = GetImageIndex(item);
-      DateTime modified = item.eh();
+      DateTime modified = item.TimeStamp;
       // DateTime.MinValue marks a missing date and is shown as an empty cell.
-      string date = !modified.Equals(DateTime.MinValue) ? item.eh().ToString() : string.Empty;
-      string itemName = item.e();
-      string itemSize = item.b() == ObjectType.File
-        ? ArrayUtils.A(((FileItem2)item).eq(), 3, 1)
+      string date = !modified.Equals(DateTime.MinValue) ? item.TimeStamp.ToString() : string.Empty;
+      string itemName = item.Name;
+      string itemSize = item.ItemType == ObjectType.File
+        ? ArrayUtils.FormatBytesToString(((FileItem2)item).Size, 3, 1)
         : string.Empty;
       string version = string.Empty;
       CountedItem counted = item as CountedItem;
@@ -590,10 +590,10 @@ namespace TorbeRo.Explorer.Console.Controls
     private static int GetImageIndex(StorageItem item)
     {
       int index = 0;
-      switch (item.b())
+      switch (item.ItemType)
       {
         case ObjectType.File:
-          index = IconHelper.A(item.e());
+          index = IconHelper.FileImageIndex(item.Name);
           break;
         case ObjectType.Bucket:
           index = 1;
@@ -936,7 +936,7 @@ namespace TorbeRo.Explorer.Console.Controls
           CountedItem counted = item as CountedItem;
           if (counted != null)
           {
-            string key = string.Concat(item.e(), StringTable.ep(), counted.Hh());
+            string key = string.Concat(item.Name, StringTable.ep(), counted.Hh());
             keys.Add(key);
           }
         }
@@ -948,7 +948,7 @@ namespace TorbeRo.Explorer.Console.Controls
           CountedItem counted = item as CountedItem;
           if (counted != null)
           {
-            string key = string.Concat(item.e(), StringTable.ep(), counted.Hh());
+            string key = string.Concat(item.Name, StringTable.ep(), counted.Hh());
             if (!keys.Contains(key))
             {
               merged.Add(item);
@@ -1003,6 +1003,8 @@ namespace TorbeRo.Explorer.Console.Controls
     /// </summary>
     private void ShowProperties(TransferOption option)
     {
+      // BaseProperties.A and BaseS3Properties come with the properties dialog (S3Properties).
+#if S3_PROPERTIES
       if (GetSelectedItems().Count > 0)
       {
         BaseS3Properties dialog = BaseProperties.A(option) as BaseS3Properties;
@@ -1019,6 +1021,7 @@ namespace TorbeRo.Explorer.Console.Controls
           ErrorForm.ShowError(this, ex.Message, ex);
         }
       }
+#endif
     }
 
     private void OperationOnCopy(object sender, EventArgs e)
@@ -1156,14 +1159,14 @@ namespace TorbeRo.Explorer.Console.Controls
         {
           for (int i = start; i < items.Length; i++)
           {
-            if (items[i].e().StartsWith(prefix, StringComparison.CurrentCultureIgnoreCase))
+            if (items[i].Name.StartsWith(prefix, StringComparison.CurrentCultureIgnoreCase))
             {
               return i;
             }
           }
           for (int i = 0; i < start; i++)
           {
-            if (items[i].e().StartsWith(prefix, StringComparison.CurrentCultureIgnoreCase))
+            if (items[i].Name.StartsWith(prefix, StringComparison.CurrentCultureIgnoreCase))
             {
               return i;
             }

@@ -14,6 +14,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
     using TorbeRo.Client.Command;
     using TorbeRo.Client.IO;
     using TextData;
+    using CommandType = TorbeRo.Client.Command.CommandType;
 
     /// <summary>
     /// Dialog that loads the ACL of the selected items in the background, shows each principal with
@@ -30,10 +31,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
         public void SetObjects(List<StorageItem> aObject) 
         {          
             _objects = aObject;
-            if (aObject.Count > 0 && aObject[0].GetObjectType() == ObjectType.Bucket)
+            if (aObject.Count > 0 && aObject[0].ItemType == ObjectType.Bucket)
             {
                 _isBucket = true;
-                _bucketName = aObject[0].GetAccountId();
+                _bucketName = aObject[0].Name;
             }                
             else
             {
@@ -114,7 +115,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 foreach (StorageItem xa in _objects)  // Test all selected files 
                 {
                     if ((xa is AccountContext) || (xa is FileItem2))
-                      if (xa.GetObjectType() != ObjectType.Folder)         
+                      if (xa.ItemType != ObjectType.Folder)         
                      {
                         objStatus = false;
                         break;
@@ -161,11 +162,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
             {
                 CommandRequest order = CreateCommand();
                 StorageItem selectedObject = null;
-                if (order.GetAccessList() != null && order.GetAccessList().Count > 0)
+                if (order.GetItems() != null && order.GetItems().Count > 0)
                 {
-                    selectedObject = order.GetAccessList()[0] as StorageItem;
+                    selectedObject = order.GetItems()[0] as StorageItem;
                 }               
-                CommandOptions = CommandDispatcher.Instance.ExecuteAccessOrder(OptionsFactory.Factory.GetCommandFactory(order.Account, selectedObject, order.GetDestinationFolder()), order, false);
+                CommandOptions = CommandDispatcher.GetInstance().Enqueue(OptionsFactory.Factory.GetCommandFactory(order.GetCommandType(), selectedObject, order.GetDestination()), order, false);
 
             }
             finally

@@ -28,7 +28,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             InitializeComponent();
             headersComparer = new ColumnSorter2();
             this.headersLV.ListViewItemSorter = this.headersComparer;
-            keepHeadersOptions.AddSelectionChanged(new EventHandler(keepHeadersOptions_ChangeEvent));
+            keepHeadersOptions.SelectionChanged += new EventHandler(keepHeadersOptions_ChangeEvent);
             if (!showUploadOptions)
             {
                 this.addBtn.Visible = false;
@@ -274,21 +274,21 @@ namespace TorbeRo.Explorer.Console.Dialogs
         {
             // Clicking the current sort column flips the order. Clicking a new column starts it
             // ascending.
-            if (e.Column == headersComparer.ColumnIndex)
+            if (e.Column == headersComparer.Column)
             {
-                if (headersComparer.SortOrder == SortOrder.Ascending)
+                if (headersComparer.Order == SortOrder.Ascending)
                 {
-                    headersComparer.SortOrder = SortOrder.Descending;
+                    headersComparer.Order = SortOrder.Descending;
                 }
                 else
                 {
-                    headersComparer.SortOrder = SortOrder.Ascending;
+                    headersComparer.Order = SortOrder.Ascending;
                 }
             }
             else
             {
-                headersComparer.ColumnIndex = e.Column;
-                headersComparer.SortOrder = SortOrder.Ascending;
+                headersComparer.Column = e.Column;
+                headersComparer.Order = SortOrder.Ascending;
             }
             headersLV.Sort();
         }

@@ -64,7 +64,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
         protected virtual void Save()
         {
-            _mimeTypesDispatcher.LoadMimeTypesFromFile();
+            _mimeTypesDispatcher.SaveMimeTypes();
         }
 
         protected virtual void ResetToDefaults()
@@ -386,13 +386,13 @@ namespace TorbeRo.Explorer.Console.Dialogs
         private void OnBtnSelect(object sender, EventArgs e)
         {
             var select = new SelectContentTypes();
-            select.AvailableContentTypes = new DictionaryMimeTypeStore(new Dictionary<string, string>());
-            select.LoadContentTypes();
+            select.SetStore(new DictionaryMimeTypeStore(new Dictionary<string, string>()));
+            select.Load();
             // Chosen types overwrite existing entries with the same key and are added otherwise,
             // then the whole list is rebuilt.
             if (select.ShowDialog() == DialogResult.OK)
             {
-                foreach (var kvp in select.SelectedTypes)
+                foreach (var kvp in select.GetMimeTypes())
                 {
                     if (GetStore().MimeTypes.ContainsKey(kvp.Key))
                         GetStore().MimeTypes[kvp.Key] = kvp.Value;

@@ -20,8 +20,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			set
 			{
 				m_bucket = value;
-				lblDescription.Text = string.Format(lblDescription.Text, ((StorageItem)m_bucket).eH());
-				Text = string.Format(Text, ((StorageItem)m_bucket).eH());
+				lblDescription.Text = string.Format(lblDescription.Text, m_bucket.Name);
+				Text = string.Format(Text, m_bucket.Name);
 			}
 		}
 
@@ -83,11 +83,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
 				// one shown.
 				foreach (var transision in rule.Transition)
 				{
-					if (transision.StorageClass == StorageClass.StandardIA)
+					if (transision.StorageClass == StorageClass.STANDARD_IA)
 					{
 						changeToIA = GetDaysDateString(transision);
 					}
-					if (transision.StorageClass == StorageClass.Glacier)
+					if (transision.StorageClass == StorageClass.GLACIER)
 					{
 						archiveToGlacier = GetDaysDateString(transision);
 					}
@@ -99,7 +99,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			{
 				foreach (var transision in rule.NoncurrentVersionTransition)
 				{
-					if (transision.StorageClass == StorageClass.StandardIA)
+					if (transision.StorageClass == StorageClass.STANDARD_IA)
 					{
 						changeToIAAfter = GetDaysString(transision);
 					}
@@ -192,11 +192,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			{
 				foreach (var transision in rule.Transition)
 				{
-					if (transision.StorageClass == StorageClass.StandardIA)
+					if (transision.StorageClass == StorageClass.STANDARD_IA)
 					{
 						changeToArchive = GetDaysDateString(transision);
 					}
-					if (transision.StorageClass == StorageClass.Glacier)
+					if (transision.StorageClass == StorageClass.GLACIER)
 					{
 						changeToIA = GetDaysDateString(transision);
 					}
@@ -213,7 +213,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			{
 				foreach (var transision in rule.NoncurrentVersionTransition)
 				{
-					if (transision.StorageClass == StorageClass.StandardIA)
+					if (transision.StorageClass == StorageClass.STANDARD_IA)
 					{
 						changeToIAAfter = GetDaysString(transision);
 					}
@@ -286,7 +286,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		/// </summary>
 		private void backgroundGetConfiguration_DoWork(object sender, DoWorkEventArgs e)
 		{
-			m_versioningInfo = m_bucket.k();
+			m_versioningInfo = m_bucket.GetVersioningInfo();
 
 			m_lifecycleConfiguration = m_bucket.A((ILoadContext)null, false);
 

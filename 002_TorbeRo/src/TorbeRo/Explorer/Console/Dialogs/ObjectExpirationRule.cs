@@ -8,6 +8,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
     using Shared.Dialogs;
     using S3Client;
     using S3Client.Data;
+    using S3 = TorbeRo.S3Client.S3;
 
     /// <summary>
     /// The dialog edits a single lifecycle rule. The Rule getter rebuilds that rule from the
@@ -363,7 +364,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         private void btnBrowse_Click(object sender, EventArgs e)
         {
             BrowseFolder browse = new BrowseFolder();
-            browse.Init(m_bucket.S3Account, m_bucket, txtPath.Text);
+            browse.Init(m_bucket.GetConnection(), m_bucket, txtPath.Text);
 
             if (browse.ShowDialog(this) != DialogResult.OK)
             {
@@ -372,7 +373,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
             // The prefix becomes the folder path chosen in the browser. Cancelling the browser
             // leaves the typed prefix untouched.
-            txtPath.Text = browse.Folder.Path;
+            txtPath.Text = browse.Folder.Key;
         }
 
         private void chkArchiveToGlacier_CheckedChanged(object sender, EventArgs e)

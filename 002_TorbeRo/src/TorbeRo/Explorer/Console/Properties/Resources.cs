@@ -149,6 +149,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strAccountId{get{return ResourceManager.GetString("strAccountId", resourceCulture);}}
         internal static string strAccountTypeEurope{get{return ResourceManager.GetString("strAccountTypeEurope", resourceCulture);}}
         internal static string strAccountTypeUS{get{return ResourceManager.GetString("strAccountTypeUS", resourceCulture);}}
+        internal static string strAclEditor{get{return ResourceManager.GetString("strAclEditor", resourceCulture);}}
         internal static string strACLEditor_Permission{get{return ResourceManager.GetString("strACLEditor_Permission", resourceCulture);}}
         internal static string strAddedAndRotatedPermissionsKeyToUser{get{return ResourceManager.GetString("strAddedAndRotatedPermissionsKeyToUser", resourceCulture);}}
         internal static string strAddedPermissionsKeyToUser{get{return ResourceManager.GetString("strAddedPermissionsKeyToUser", resourceCulture);}}
@@ -173,13 +174,16 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strErrorChkList{get{return ResourceManager.GetString("strErrorChkList", resourceCulture);}}
         internal static string strExportPolicyDescription{get{return ResourceManager.GetString("strExportPolicyDescription", resourceCulture);}}
         internal static string strHost{get{return ResourceManager.GetString("strHost", resourceCulture);}}
+        internal static string strHttpHeaders{get{return ResourceManager.GetString("strHttpHeaders", resourceCulture);}}
         internal static string strJobCreationDate{get{return ResourceManager.GetString("strJobCreationDate", resourceCulture);}}
         internal static string strJobID{get{return ResourceManager.GetString("strJobID", resourceCulture);}}
         internal static string strJobType{get{return ResourceManager.GetString("strJobType", resourceCulture);}}
+        internal static string strLifecycleRules{get{return ResourceManager.GetString("strLifecycleRules", resourceCulture);}}
         internal static string strLocationCode{get{return ResourceManager.GetString("strLocationCode", resourceCulture);}}
         internal static string strLocationMessage{get{return ResourceManager.GetString("strLocationMessage", resourceCulture);}}
         internal static string strLogBucket{get{return ResourceManager.GetString("strLogBucket", resourceCulture);}}
         internal static string strLogKey{get{return ResourceManager.GetString("strLogKey", resourceCulture);}}
+        internal static string strMimeTypes{get{return ResourceManager.GetString("strMimeTypes", resourceCulture);}}
         internal static string strNewBucketPolicy{get{return ResourceManager.GetString("strNewBucketPolicy", resourceCulture);}}
         internal static string strObjectPermissions{get{return ResourceManager.GetString("strObjectPermissions", resourceCulture);}}
         internal static string strObjectsOnResourcePath{get{return ResourceManager.GetString("strObjectsOnResourcePath", resourceCulture);}}
@@ -216,6 +220,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strSignatureFileFilter{get{return ResourceManager.GetString("strSignatureFileFilter", resourceCulture);}}
         internal static string strSignatureFileName{get{return ResourceManager.GetString("strSignatureFileName", resourceCulture);}}
         internal static string strSignatureFilenameWarning{get{return ResourceManager.GetString("strSignatureFilenameWarning", resourceCulture);}}
+        internal static string strSignedUrlValidUntil{get{return ResourceManager.GetString("strSignedUrlValidUntil", resourceCulture);}}
         internal static string strSnsNote{get{return ResourceManager.GetString("strSnsNote", resourceCulture);}}
         internal static string strSomeOperationsCompletedWithErrors{get{return ResourceManager.GetString("strSomeOperationsCompletedWithErrors", resourceCulture);}}
         internal static string strSpecialListObjectsActionJson{get{return ResourceManager.GetString("strSpecialListObjectsActionJson", resourceCulture);}}
@@ -271,8 +276,10 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strVersionCurrent{get{return ResourceManager.GetString("strVersionCurrent", resourceCulture);}}
         internal static string strVersionDeleted{get{return ResourceManager.GetString("strVersionDeleted", resourceCulture);}}
         internal static string strVersioning{get{return ResourceManager.GetString("strVersioning", resourceCulture);}}
+        internal static string strVersions{get{return ResourceManager.GetString("strVersions", resourceCulture);}}
         internal static string strWarningAclForVirtualFolder{get{return ResourceManager.GetString("strWarningAclForVirtualFolder", resourceCulture);}}
         internal static string strWarningMessage{get{return ResourceManager.GetString("strWarningMessage", resourceCulture);}}
+        internal static string strWebUrl{get{return ResourceManager.GetString("strWebUrl", resourceCulture);}}
         internal static string strWouldYouLikeToOverwrite{get{return ResourceManager.GetString("strWouldYouLikeToOverwrite", resourceCulture);}}
         internal static string strWrite{get{return ResourceManager.GetString("strWrite", resourceCulture);}}
         internal static string strWriteACP{get{return ResourceManager.GetString("strWriteACP", resourceCulture);}}
