@@ -14,7 +14,7 @@ namespace TorbeRo.Explorer.Console.Controls
 	/// selected one shows them live in the panes, or its own view (home page, report). The panes'
 	/// requests run through the command factory, the dispatcher and the progress window.
 	/// </summary>
-	public class CommanderControl : UserControl
+	public partial class CommanderControl : UserControl
 	{
 		private readonly AdvancedTabControl tabControl;
 		private readonly SplitContainer panes = new SplitContainer();
@@ -40,6 +40,7 @@ namespace TorbeRo.Explorer.Console.Controls
 				pane.Enter += (sender, e) => m_activeArea = pane;
 				pane.LoadAccounts();
 				pane.ListMenu.Items.AddRange(PaneMenu(pane));
+				pane.ListMenu.Items.AddRange(ObjectMenu(pane));
 			}
 			tabControl = new AdvancedTabControl { Dock = DockStyle.Top, Height = 38 };
 			Controls.Add(panes);

@@ -15,7 +15,6 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
 		public BrowseFolder()
 		{
-			ButtonsPanel.Dock = DockStyle.Bottom;
 			folderTree.BeforeExpand += (sender, e) => ListFolders(e.Node);
 			Controls.Add(folderTree);
 		}

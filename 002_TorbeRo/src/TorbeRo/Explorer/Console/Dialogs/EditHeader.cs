@@ -24,7 +24,6 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		{
 			Text = headers == null ? Resources.strEditHeader : Resources.strAddHeader;
 			ClientSize = new Size(408, 120);
-			ButtonsPanel.Dock = DockStyle.Bottom;
 			foreach (string name in HttpFileHeader.Writable)
 			{
 				if (headers == null || !headers.ContainsKey(name))

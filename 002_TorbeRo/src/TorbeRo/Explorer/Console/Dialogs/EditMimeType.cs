@@ -17,7 +17,6 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		{
 			Text = Resources.strAddContentType;
 			ClientSize = new Size(408, 120);
-			ButtonsPanel.Dock = DockStyle.Bottom;
 			nameTextBox.TextChanged += (sender, e) => btnOK.Enabled = ContentTypeName.Length > 0;
 			btnOK.Enabled = false;
 			Controls.Add(nameTextBox);

@@ -22,7 +22,6 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		public GenerateWebUrl()
 		{
 			Text = Resources.strWebUrl;
-			ButtonsPanel.Dock = DockStyle.Bottom;
 			expiresPicker.Value = DateTime.Now.AddDays(1);
 			expiresPicker.Enabled = false;
 			signedCheckBox.CheckedChanged += (sender, e) => expiresPicker.Enabled = signedCheckBox.Checked;
