@@ -32,6 +32,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		public ObjectExpiration()
 		{
 			InitializeComponent();
+			// Mono closes a modal form as soon as its DialogResult is set, before the click handler
+			// runs; OK closes it itself once the rules are saved.
+			btnOK.DialogResult = DialogResult.None;
 		}
 
 		/// <summary>

@@ -333,6 +333,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
 	    public ObjectExpirationRule()
 		{
 			InitializeComponent();
+            // Mono closes a modal form as soon as its DialogResult is set, before the click handler
+            // runs; OK leaves it to btnOK_Click, which sets it once every check has passed.
+            btnOK.DialogResult = DialogResult.None;
 
             // The date defaults use today in UTC plus 30. For example, if today is the 10th in
             // UTC, the default date is the 40th day counted from the start of that month. The
