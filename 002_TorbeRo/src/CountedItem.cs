@@ -69,6 +69,7 @@ public class CountedItem : FileItem2
     /// </summary>
     public virtual void He()
     {
+        // An item that lists no versions keeps none.
     }
 
     /// <summary>

@@ -102,9 +102,9 @@ namespace Tests.Explorer.ObjectDialogs
         }
 
         /// <summary>
-        /// Restores the version of the number shown, through the pane's Restore button.
+        /// The pane's button (2 Restore, 5 Delete) on the version of the number shown.
         /// </summary>
-        public void RestoreVersion(bool left, string number)
+        public void VersionCommand(bool left, string number, int button)
         {
             VersionArea versions = VersionPane(left);
             ListView list = Find<ListView>(versions, "lv");
@@ -112,7 +112,7 @@ namespace Tests.Explorer.ObjectDialogs
             list.Items[index].Selected = true;
             Pump(() => false, 1);
             using (AnswerDialogs())
-                Find<ToolStrip>(versions, "mnuFile").Items[2].PerformClick();
+                Find<ToolStrip>(versions, "mnuFile").Items[button].PerformClick();
         }
 
         /// <summary>
@@ -159,6 +159,32 @@ namespace Tests.Explorer.ObjectDialogs
             }
             Menu(left, "Lifecycle rules...", name);
             return rows;
+        }
+
+        /// <summary>
+        /// The MIME types dialog with a content type added and saved: the file it is saved in.
+        /// </summary>
+        public string MimeTypes(bool left, string name, string extensions)
+        {
+            Step("MimeTypesWithSelect", form =>
+            {
+                Click((Button)form.AcceptButton);
+                return true;
+            });
+            Step("EditMimeType", form =>
+            {
+                Find<TextBox>(form, "nameTextBox").Text = name;
+                Find<TextBox>(form, "extensionTextBox").Text = extensions;
+                Click(Find<Button>(form, "btnOK"));
+                return true;
+            });
+            Step("MimeTypesWithSelect", form =>
+            {
+                Click(Find<Button>(form, "btnOK"));
+                return true;
+            });
+            Menu(left, "MIME types...");
+            return System.IO.File.ReadAllText(TorbeRo.Explorer.Console.MimeTypeStore.FilePath);
         }
 
         /// <summary>

@@ -118,7 +118,7 @@ namespace Tests.Explorer.ObjectDialogs
         }
 
         [Fact]
-        public void TheVersionsPaneListsAKeysVersionsAndRestoresTheOlder()
+        public void TheVersionsPaneListsAKeysVersionsRestoresTheOlderAndDeletesIt()
         {
             ObjectDialogsProgram window = WindowOnBucket("versions");
             m_servers.S3.PutBucketVersioning(new PutBucketVersioningRequest { BucketName = "versions", VersioningConfig = new S3BucketVersioningConfig { Status = VersionStatus.Enabled } });
@@ -127,10 +127,25 @@ namespace Tests.Explorer.ObjectDialogs
             window.Open(Left, "s3", "versions");
 
             Assert.Equal(new[] { "v.txt|1", "v.txt|2 (current)" }, window.Versions(Left, "v.txt").OrderBy(r => r).ToArray());
-            window.RestoreVersion(Left, "1");
-
+            window.VersionCommand(Left, "1", 2);
             Assert.Equal("old", Read("versions", "v.txt"));
             Assert.Equal(3, m_servers.S3.ListVersions("versions").Versions.Count);
+
+            window.VersionCommand(Left, "1", 5);
+            Assert.Equal(2, m_servers.S3.ListVersions("versions").Versions.Count);
+            Assert.Equal("old", Read("versions", "v.txt"));
+            window.Close();
+        }
+
+        [Fact]
+        public void AContentTypeAddedInTheMimeTypesDialogIsSaved()
+        {
+            ObjectDialogsProgram window = WindowOnBucket("mime");
+
+            string saved = window.MimeTypes(Left, "text/x-notes", ".notes");
+
+            Assert.Contains("text/x-notes\t.notes", saved);
+            Assert.Contains("text/plain\t.txt", saved);
             window.Close();
         }
 
