@@ -75,13 +75,21 @@ namespace TorbeRo.Explorer.Console.Controls
 		}
 
 		/// <summary>
-		/// The versions of the selected files in place of the pane's list, until it is closed.
+		/// The versions of the selected files in place of the pane's list, until it is closed; a
+		/// version is copied to the other pane's folder.
 		/// </summary>
 		private void ShowVersions(PluginArea pane, List<StorageItem> items)
 		{
+			PluginArea other = pane == leftArea ? rightArea : leftArea;
 			var versions = new VersionArea { Dock = DockStyle.Fill };
 			versions.SetOwnerForm(FindForm() as ConsoleForm);
-			versions.AddCommandRequested(OnCommandRequested);
+			versions.SetCopyAllowed(other.CurrentFolder != null);
+			versions.AddCommandRequested((sender, request) =>
+			{
+				if (request.GetDestination() == null)
+					request.a(other.CurrentFolder);
+				OnCommandRequested(sender, request);
+			});
 			versions.AddClosed((sender, e) =>
 			{
 				pane.Controls.Remove(versions);
