@@ -20,8 +20,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			set
 			{
 				m_bucket = value;
-				lblDescription.Text = string.Format(lblDescription.Text, ((StorageItem)m_bucket).eH());
-				Text = string.Format(Text, ((StorageItem)m_bucket).eH());
+				lblDescription.Text = string.Format(lblDescription.Text, m_bucket.Name);
+				Text = string.Format(Text, m_bucket.Name);
 			}
 		}
 
@@ -32,6 +32,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		public ObjectExpiration()
 		{
 			InitializeComponent();
+			// Mono closes a modal form as soon as its DialogResult is set, before the click handler
+			// runs; OK closes it itself once the rules are saved.
+			btnOK.DialogResult = DialogResult.None;
 		}
 
 		/// <summary>
@@ -83,11 +86,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
 				// one shown.
 				foreach (var transision in rule.Transition)
 				{
-					if (transision.StorageClass == StorageClass.StandardIA)
+					if (transision.StorageClass == StorageClass.STANDARD_IA)
 					{
 						changeToIA = GetDaysDateString(transision);
 					}
-					if (transision.StorageClass == StorageClass.Glacier)
+					if (transision.StorageClass == StorageClass.GLACIER)
 					{
 						archiveToGlacier = GetDaysDateString(transision);
 					}
@@ -99,7 +102,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			{
 				foreach (var transision in rule.NoncurrentVersionTransition)
 				{
-					if (transision.StorageClass == StorageClass.StandardIA)
+					if (transision.StorageClass == StorageClass.STANDARD_IA)
 					{
 						changeToIAAfter = GetDaysString(transision);
 					}
@@ -192,11 +195,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			{
 				foreach (var transision in rule.Transition)
 				{
-					if (transision.StorageClass == StorageClass.StandardIA)
+					if (transision.StorageClass == StorageClass.STANDARD_IA)
 					{
 						changeToArchive = GetDaysDateString(transision);
 					}
-					if (transision.StorageClass == StorageClass.Glacier)
+					if (transision.StorageClass == StorageClass.GLACIER)
 					{
 						changeToIA = GetDaysDateString(transision);
 					}
@@ -213,7 +216,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			{
 				foreach (var transision in rule.NoncurrentVersionTransition)
 				{
-					if (transision.StorageClass == StorageClass.StandardIA)
+					if (transision.StorageClass == StorageClass.STANDARD_IA)
 					{
 						changeToIAAfter = GetDaysString(transision);
 					}
@@ -286,7 +289,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		/// </summary>
 		private void backgroundGetConfiguration_DoWork(object sender, DoWorkEventArgs e)
 		{
-			m_versioningInfo = m_bucket.k();
+			m_versioningInfo = m_bucket.GetVersioningInfo();
 
 			m_lifecycleConfiguration = m_bucket.A((ILoadContext)null, false);
 
