@@ -35,4 +35,12 @@ public static partial class ArrayUtils
         }
         return unit == 0 ? bytes + " " + units[0] : Math.Round(value, decimals) + " " + units[unit];
     }
+
+    /// <summary>
+    /// A date as policy conditions write it: UTC, ISO 8601, e.g. "2024-05-01T12:00:00Z".
+    /// </summary>
+    public static string FormatDate(DateTime date)
+    {
+        return date.ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", System.Globalization.CultureInfo.InvariantCulture);
+    }
 }

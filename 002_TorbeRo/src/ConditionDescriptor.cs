@@ -30,17 +30,17 @@ public class ConditionDescriptor
 
 public class ConditionDescriptor2
 {
-    public string Name;
+    public string Key;
     public string DisplayName;
-    public int Index;
-    public Priority Priority;
+    public int theImageIndex;
+    public Priority ValueType;
 
     public ConditionDescriptor2(string name, string roleName, int roleIndex, Priority state)
     {
-        Name = name;
+        Key = name;
         DisplayName = roleName;
-        Index = roleIndex;
-        Priority = state;
+        theImageIndex = roleIndex;
+        ValueType = state;
     }
 
     public override String ToString()
@@ -53,6 +53,6 @@ public class ConditionDescriptor2
     /// </summary>
     public bool Matches(ConditionDescriptor2 role)
     {
-        return Name.Equals(role.Name, StringComparison.InvariantCultureIgnoreCase);
+        return Key.Equals(role.Key, StringComparison.InvariantCultureIgnoreCase);
     }
 }

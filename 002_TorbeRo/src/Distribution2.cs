@@ -107,7 +107,7 @@ public abstract class Distribution2 : CloudFrontDistribution
 /// A web distribution.
 /// </summary>
 // ReSharper disable once CheckNamespace
-public class CloudFrontDistribution2 : Distribution2
+public partial class CloudFrontDistribution2 : Distribution2
 {
 	public CloudFrontDistribution2(CloudSession session, XElement distribution, string etag)
 		: base(session, distribution, etag)

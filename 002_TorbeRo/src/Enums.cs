@@ -79,4 +79,5 @@ public enum Severity
     Warning = 2,
     Error = 3,
     Fatal = 4,
+    Custom = 5,
 }

@@ -32,4 +32,16 @@ public class KeyPair
 // ReSharper disable once CheckNamespace
 public class KeyPairCreateResult : KeyPair
 {
+	/// <summary>
+	/// What the identity was created with, to tell requests apart.
+	/// </summary>
+	public string CallerReference { get; set; }
+
+	/// <summary>
+	/// The canonical user id of an origin access identity's S3 user.
+	/// </summary>
+	public string S3CanonicalUserId
+	{
+		get { return GetCanonicalUserId(); }
+	}
 }

@@ -119,7 +119,7 @@ public class ActionsNode : PolicyNode
 
 		this.Text = string.Empty;
 		foreach (string s_Temp in m_TempActions) {
-			this.Text = this.Text + TorbeRo.Explorer.Console.PolicyEditor.SelectActions.GetByValue(s_Temp).Title + ", ";
+			this.Text = this.Text + TorbeRo.Explorer.Console.PolicyEditor.SelectActions.A(s_Temp).SecondaryName + ", ";
 		}
 
 		this.Text = this.Text.Trim().TrimEnd(',');
@@ -352,7 +352,7 @@ public class RuleNode : PolicyNode
 			group = value;
 			RefreshText();
 			// The icon follows the descriptor's value type; unknown types keep index 7.
-			m_GroupSetting = TorbeRo.Explorer.Console.PolicyEditor.EditCondition.GetCondTypeByValue(group.Type);
+			m_GroupSetting = TorbeRo.Explorer.Console.PolicyEditor.EditCondition.Translate(group.Type);
 
 			int imageIndex = 7;
 			switch (m_GroupSetting.ValueType) {
@@ -464,15 +464,15 @@ public class ValueNode : PolicyNode, IDataSource
 			Value = s.ToString();
 		}
 
-		((List<object>)((StatementNode)this.Parent).Statement.Value)[Index - 1] = Value;
+		((List<object>)((StatementNode)this.Parent).Statement.Values)[Index - 1] = Value;
 	}
 
 	public void DeleteValue()
 	{
-		((List<object>)((StatementNode)this.Parent).Statement.Value).RemoveAt(Index - 1);
+		((List<object>)((StatementNode)this.Parent).Statement.Values).RemoveAt(Index - 1);
 
 		//Если все детко удалены - грохаем предка
-		if (((List<object>)((StatementNode)this.Parent).Statement.Value).Count == 0) {
+		if (((List<object>)((StatementNode)this.Parent).Statement.Values).Count == 0) {
 			((StatementNode)this.Parent).RemoveFromPolicy();
 			// Removing the last value removes the whole statement, so an empty statement never
 			// stays in the policy.

@@ -8,6 +8,7 @@ using TorbeRo.Explorer.Console.Wizard.Base;
 using TorbeRo.Explorer.Console.Wizard.Policy;
 using TorbeRo.Explorer.Console.Properties;
 using System.Text;
+using Amazon.Runtime;
 using TextData;
 
 /// <summary>
@@ -270,21 +271,21 @@ public class PolicyWizard : JobDialogBase
             NodeTag objectsStatement = document.Statements[0];
             NodeTag bucketsStatement = document.Statements[1];
 
-            if (objectsStatement.Resources == null)
+            if (objectsStatement.ResourceItems == null)
             {
-                objectsStatement.Resources = new List<string>();
+                objectsStatement.ResourceItems = new List<string>();
             }
 
-            if (bucketsStatement.Resources == null)
+            if (bucketsStatement.ResourceItems == null)
             {
-                bucketsStatement.Resources = new List<string>();
+                bucketsStatement.ResourceItems = new List<string>();
             }
 
             // add selected buckets
             foreach (Bucket bucket in _selectBucketsStep.CheckedBuckets)
             {
-                objectsStatement.Resources.Add(string.Format(Resources.strObjectsOnResourcePath, bucket.GetKey()));
-                bucketsStatement.Resources.Add(string.Format(Resources.strResourceFormat, bucket.GetKey()));
+                objectsStatement.ResourceItems.Add(string.Format(Resources.strObjectsOnResourcePath, bucket.Name));
+                bucketsStatement.ResourceItems.Add(string.Format(Resources.strResourceFormat, bucket.Name));
             }
 
             if (_selectPermissionsStep.CreateAccessKey)

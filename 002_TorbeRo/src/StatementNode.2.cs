@@ -52,7 +52,7 @@ public class StatementNode : PolicyNode, IDataSource
 			{
 				ValueNode valueNode = new ValueNode();
 				Nodes.Add(valueNode);
-				valueNode.Descriptor = TorbeRo.Explorer.Console.PolicyEditor.EditCondition.Translate(_block.name);
+				valueNode.Descriptor = TorbeRo.Explorer.Console.PolicyEditor.EditCondition.Translate(_block.Type);
 				valueNode.Value = item;
 			}
 			Nodes.Add(_ruleEndNode);
@@ -74,7 +74,7 @@ public class StatementNode : PolicyNode, IDataSource
 		ValueNode newCondition = new ValueNode();
 		// Inserted just before the end node so the end node stays last.
 		Nodes.Insert(_ruleEndNode.Index, newCondition);
-		newCondition.Descriptor = TorbeRo.Explorer.Console.PolicyEditor.EditCondition.Translate(_block.name);
+		newCondition.Descriptor = TorbeRo.Explorer.Console.PolicyEditor.EditCondition.Translate(_block.Type);
 		newCondition.UpdateValue(condition);
 		// The value stored is the one UpdateValue produced on the node, which keeps the tree and
 		// statement in step.
@@ -84,11 +84,11 @@ public class StatementNode : PolicyNode, IDataSource
 
 	public void RemoveFromPolicy()
 	{
-		_block.Rules.Remove(_statement);
+		_block.SettingCollection.Remove(_statement);
 		// A block left with no rules is removed from the document, so no empty block is kept.
-		if (_block.Rules.Count == 0)
+		if (_block.SettingCollection.Count == 0)
 		{
-			_document.Blocks.Remove(_block);
+			_document.ConditionCollection.Remove(_block);
 		}
 		Remove();
 	}
@@ -125,7 +125,7 @@ public class StatementNode : PolicyNode, IDataSource
 
 	public ConditionDescriptor2 GetSummary()
 	{
-		return TorbeRo.Explorer.Console.PolicyEditor.EditCondition.Translate(_block.name);
+		return TorbeRo.Explorer.Console.PolicyEditor.EditCondition.Translate(_block.Type);
 	}
 
 	public object GetState()

@@ -40,11 +40,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
             var ctrlPolicies = new PolicySettingsTab();
             policiesTab.Controls.Add(ctrlPolicies);
             ctrlPolicies.Dock = DockStyle.Fill;
-            ctrlPolicies.DescriptionText = Resources.strPoliciesDescription;
-            ctrlPolicies.HeaderImage = Resources.policy_32;
+            ctrlPolicies.Description = Resources.strPoliciesDescription;
+            ctrlPolicies.Logo = Resources.policy_32;
             // The edit form must be set before LoadSettings so the tab has it when the settings
             // are loaded.
-            ctrlPolicies.SetBaseForm(new PolicyEditForm());
+            ctrlPolicies.EditForm = new PolicyEditForm();
             ctrlPolicies.LoadSettings((IList)OptionsFactory.Factory.Policies.SettingsCollection);
 
             tabControl.TabPages.Add(policiesTab);

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TorbeRo.Base;
-using TorbeRo.Base.CloudEntities;
 using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Shared.Controls;
 
@@ -35,7 +34,7 @@ namespace TorbeRo.Explorer.Console.IAM
             }
         }
 
-        public List<Iam_Group> IamGroups
+        public List<IamGroup> IamGroups
         {
             set
             {
@@ -48,13 +47,13 @@ namespace TorbeRo.Explorer.Console.IAM
                 foreach (var group in value)
                 {
                     // Image index 1 is the group icon in the image list; users use index 0.
-                    _comboBoxGroups.AddItem(group.Name, 1);
+                    _comboBoxGroups.AddItem(group.GetName(), 1);
                 }
                 if (_comboBoxGroups.Items.Count > 0) _comboBoxGroups.SelectedIndex = 0;
             }
         }
 
-        public Iam_Group IamGroup
+        public IamGroup IamGroup
         {
             get
             {
@@ -64,7 +63,7 @@ namespace TorbeRo.Explorer.Console.IAM
                 // exactly.
                 var groupName = _comboBoxGroups.SelectedItem.ToString();
                 foreach (var group in _groupsList)
-                    if (groupName.Equals(group.Name, StringComparison.InvariantCultureIgnoreCase))
+                    if (groupName.Equals(group.GetName(), StringComparison.InvariantCultureIgnoreCase))
                         return group;
                 return null;
             }
@@ -75,14 +74,14 @@ namespace TorbeRo.Explorer.Console.IAM
                 _radioButtonGroup.Checked = true;
                 for (var i = 0; i < _comboBoxGroups.Items.Count; i++)
                 {
-                    if (_comboBoxGroups.Items[i].ToString() != value.Name) continue;
+                    if (_comboBoxGroups.Items[i].ToString() != value.GetName()) continue;
                     _comboBoxGroups.SelectedIndex = i;
                     break;
                 }
             }
         }
 
-        public List<Iam_User> IamUsers
+        public List<IamUser> IamUsers
         {
             set
             {
@@ -95,13 +94,13 @@ namespace TorbeRo.Explorer.Console.IAM
 
                 foreach (var user in value)
                 {
-                    _comboBoxUsers.AddItem(user.Name, 0);
+                    _comboBoxUsers.AddItem(user.GetName(), 0);
                 }
                 if (_comboBoxUsers.Items.Count > 0) _comboBoxUsers.SelectedIndex = 0;
             }
         }
 
-        public Iam_User IamUser
+        public IamUser IamUser
         {
             get
             {
@@ -109,7 +108,7 @@ namespace TorbeRo.Explorer.Console.IAM
 
                 var userName = _comboBoxUsers.SelectedItem.ToString();
                 foreach (var user in _usersList)
-                    if (userName.Equals(user.Name, StringComparison.InvariantCultureIgnoreCase))
+                    if (userName.Equals(user.GetName(), StringComparison.InvariantCultureIgnoreCase))
                         return user;
                 return null;
             }
@@ -120,7 +119,7 @@ namespace TorbeRo.Explorer.Console.IAM
                 _radioButtonUser.Checked = true;
                 for (var i = 0; i < _comboBoxUsers.Items.Count; i++)
                 {
-                    if (_comboBoxUsers.Items[i].ToString() != value.Name) continue;
+                    if (_comboBoxUsers.Items[i].ToString() != value.GetName()) continue;
                     _comboBoxUsers.SelectedIndex = i;
                     break;
                 }
@@ -200,7 +199,7 @@ namespace TorbeRo.Explorer.Console.IAM
         #region Events
 
         /// <summary>
-        /// Handles the Click event of the btnOk control.
+        /// Handles the Click event of the btnOK control.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="EventArgs" /> instance containing the event data.</param>
@@ -231,8 +230,8 @@ namespace TorbeRo.Explorer.Console.IAM
                         // added for the new policy.
                         foreach (UserNode userNode in UserNodes)
                         {
-                            if (userNode.IamUser.Name != user.Name) continue;
-                            userNode.User.SetPolicy(currentPolicyName, json);
+                            if (userNode.IamUser.GetName() != user.GetName()) continue;
+                            userNode.IamUser.AddPolicy(currentPolicyName, json);
                             break;
                         }
                     }
@@ -241,7 +240,7 @@ namespace TorbeRo.Explorer.Console.IAM
                         var group = IamGroup;
                         // The group node's policy list is updated by hand so the tree shows the
                         // new policy without a reload.
-                        var groupPolicy = group.SetPolicy(currentPolicyName, json);
+                        var groupPolicy = group.AddPolicy(currentPolicyName, json);
 
                         foreach (BaseNode node in GroupNodes)
                         {
@@ -258,7 +257,7 @@ namespace TorbeRo.Explorer.Console.IAM
                 }
                 catch (Exception ex)
                 {
-                    Log.Write("EditGroupPolicy.btnCreate_Click()", ex);
+                    ErrorLogger.Error6("EditGroupPolicy.btnCreate_Click()", ex);
                     Cursor = Cursors.Default;
                     MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
@@ -277,7 +276,7 @@ namespace TorbeRo.Explorer.Console.IAM
                     }
                     catch (Exception ex)
                     {
-                        Log.Write("EditGroupPolicy.btnCreate_Click()", ex);
+                        ErrorLogger.Error6("EditGroupPolicy.btnCreate_Click()", ex);
                         Cursor = Cursors.Default;
                         MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         DialogResult = DialogResult.None;
@@ -291,7 +290,7 @@ namespace TorbeRo.Explorer.Console.IAM
                     }
                     catch (Exception ex)
                     {
-                        Log.Write("EditGroupPolicy.btnCreate_Click()", ex);
+                        ErrorLogger.Error6("EditGroupPolicy.btnCreate_Click()", ex);
                         Cursor = Cursors.Default;
                         MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         DialogResult = DialogResult.None;
@@ -353,11 +352,11 @@ namespace TorbeRo.Explorer.Console.IAM
             this._components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EditPolicy));
             this._loadPolicyLabel = new System.Windows.Forms.Label();
-            this._comboBoxGroups = new TorbeRo.Shared.Controls.BaseComboBox();
+            this._comboBoxGroups = new ImageComboBox();
             this._imageList = new System.Windows.Forms.ImageList(this._components);
             this._radioButtonUser = new System.Windows.Forms.RadioButton();
             this._radioButtonGroup = new System.Windows.Forms.RadioButton();
-            this._comboBoxUsers = new TorbeRo.Shared.Controls.BaseComboBox();
+            this._comboBoxUsers = new ImageComboBox();
             this._separatorLabel = new System.Windows.Forms.Label();
             this._headerLabel = new System.Windows.Forms.Label();
             this._iconPictureBox = new System.Windows.Forms.PictureBox();
@@ -384,11 +383,11 @@ namespace TorbeRo.Explorer.Console.IAM
             // 
             // label1
             // 
-            resources.ApplyResources(this.label1, "label1");
+            resources.ApplyResources(this.bottomLine, "label1");
             // 
-            // btnOk
+            // btnOK
             // 
-            resources.ApplyResources(this.btnOk, "_btnOk");
+            resources.ApplyResources(this.btnOK, "_btnOk");
             // 
             // btnCancel
             // 
@@ -405,7 +404,7 @@ namespace TorbeRo.Explorer.Console.IAM
             this._comboBoxGroups.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             resources.ApplyResources(this._comboBoxGroups, "_comboBoxGroups");
             this._comboBoxGroups.FormattingEnabled = true;
-            this._comboBoxGroups.ImageList = this._imageList;
+            this._comboBoxGroups.Images = this._imageList;
             this._comboBoxGroups.Name = "_comboBoxGroups";
             // 
             // _imageList
@@ -436,7 +435,7 @@ namespace TorbeRo.Explorer.Console.IAM
             this._comboBoxUsers.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             resources.ApplyResources(this._comboBoxUsers, "_comboBoxUsers");
             this._comboBoxUsers.FormattingEnabled = true;
-            this._comboBoxUsers.ImageList = this._imageList;
+            this._comboBoxUsers.Images = this._imageList;
             this._comboBoxUsers.Name = "_comboBoxUsers";
             // 
             // _separatorLabel
@@ -484,9 +483,7 @@ namespace TorbeRo.Explorer.Console.IAM
             this.Name = "EditPolicy";
             this.Controls.SetChildIndex(this._policyEditor, 0);
             this.Controls.SetChildIndex(this._blockControl, 0);
-            this.Controls.SetChildIndex(this.btnOk, 0);
-            this.Controls.SetChildIndex(this.label1, 0);
-            this.Controls.SetChildIndex(this.btnCancel, 0);
+            this.Controls.SetChildIndex(this.ButtonsPanel, 0);
             this.Controls.SetChildIndex(this._diffIndicatorPictureBox, 0);
             this.Controls.SetChildIndex(this.deleteButton, 0);
             this.Controls.SetChildIndex(this._radioButtonGroup, 0);
@@ -509,20 +506,20 @@ namespace TorbeRo.Explorer.Console.IAM
 
         #region Fields
 
-        private List<Iam_User> _usersList;
-        private List<Iam_Group> _groupsList;
+        private List<IamUser> _usersList;
+        private List<IamGroup> _groupsList;
 
         internal TreeNodeCollection UserNodes;
         internal TreeNodeCollection GroupNodes;
-        internal IamPolicyOwner PolicyOwner;
+        internal IamPrincipal PolicyOwner;
         internal IamPolicy Policy;
 
         private IContainer _components;
         private Label _loadPolicyLabel;
-        private BaseComboBox _comboBoxUsers;
+        private ImageComboBox _comboBoxUsers;
         private RadioButton _radioButtonUser;
         private RadioButton _radioButtonGroup;
-        private BaseComboBox _comboBoxGroups;
+        private ImageComboBox _comboBoxGroups;
         private Label _separatorLabel;
         private Label _headerLabel;
         private PictureBox _iconPictureBox;

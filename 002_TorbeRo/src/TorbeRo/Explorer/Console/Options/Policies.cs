@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Xml.Serialization;
+using TorbeRo.Client.Options;
 
 namespace TorbeRo.Explorer.Console.Options
 {
@@ -13,6 +14,7 @@ namespace TorbeRo.Explorer.Console.Options
 	{
 		private PolicySettingsCollection m_settingsCollection = new PolicySettingsCollection();
 		private static XmlSerializer s_serializer;
+		private string m_fileName;
 
 		public PolicySettingsCollection SettingsCollection
 		{
@@ -47,7 +49,19 @@ namespace TorbeRo.Explorer.Console.Options
 			{
 				ErrorLogger.Error("Failed to load policies", ex);
 			}
+			policies.m_fileName = fileName;
 			return policies;
+		}
+
+		/// <summary>
+		/// Writes the policies back to the file they were loaded from.
+		/// </summary>
+		public void Save()
+		{
+			using (FileStream stream = new FileStream(m_fileName, FileMode.Create, FileAccess.Write))
+			{
+				XmlSerializer.Serialize(stream, this);
+			}
 		}
 	}
 }
@@ -59,8 +73,20 @@ namespace TorbeRo.Explorer.Console.Options
 	{
 	}
 
+	/// <summary>
+	/// A policy the user keeps: its name and JSON text.
+	/// </summary>
 	[Serializable]
-	public class PolicySettings
+	public class PolicySettings : ISettings
 	{
+		public string Name { get; set; }
+
+		public string Text { get; set; }
+
+		public void PopulateFrom(ISettings other)
+		{
+			Name = other.Name;
+			Text = ((PolicySettings)other).Text;
+		}
 	}
 }

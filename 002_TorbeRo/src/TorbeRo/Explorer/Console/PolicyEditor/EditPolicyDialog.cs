@@ -12,7 +12,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
     /// loads and saved on another worker when the user confirms, while a blocking overlay keeps the
     /// editor disabled.
     /// </summary>
-    public class EditPolicyDialog : BaseDialog, ICompareWindow
+    public class EditPolicyDialog : TorbeRo.Shared.Dialogs.BaseDialog, ICompareWindow
     {
         #region Auto properties
         private readonly List<string> _helpKeyWords = new List<string>
@@ -111,7 +111,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
             {
                 // The overlay must be shown and painted before the worker starts, otherwise the
                 // form keeps accepting input during the save.
-                _policyEditor.Enabled = btnOk.Enabled = deleteButton.Enabled = false;
+                _policyEditor.Enabled = btnOK.Enabled = deleteButton.Enabled = false;
                 _blockControl.Visible = true;
                 _blockControl.BringToFront();
                 _blockControl.Update();
@@ -162,7 +162,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
             // overwritten by a save.
             PolicyText = newJson;
 
-            _policyEditor.Enabled = btnOk.Enabled = deleteButton.Enabled = true;
+            _policyEditor.Enabled = btnOK.Enabled = deleteButton.Enabled = true;
 
             _diffIndicatorPictureBox.Visible = false;
             _policyEditor.HideOtherControls();
@@ -197,14 +197,14 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
                 //there was an error when saving the policy
                 MessageBox.Show(this, e.Error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
-                _policyEditor.Enabled = btnOk.Enabled = deleteButton.Enabled = true;
+                _policyEditor.Enabled = btnOK.Enabled = deleteButton.Enabled = true;
                 _blockControl.Visible = false;    // Hide blocking control
                 _blockControl.SendToBack();
                 _refreshOnOk = false;
             }
             else
             {
-                _policyEditor.Enabled = btnOk.Enabled = deleteButton.Enabled = true;
+                _policyEditor.Enabled = btnOK.Enabled = deleteButton.Enabled = true;
                 _blockControl.Visible = false;    // Hide blocking control
                 _blockControl.SendToBack();
                 // Only a save started from OK closes the dialog; a save started from Delete leaves
@@ -224,7 +224,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
             {
                 // The controls stay disabled until the load completes; the completion handler
                 // re-enables them.
-                _policyEditor.Enabled = btnOk.Enabled = deleteButton.Enabled = false;
+                _policyEditor.Enabled = btnOK.Enabled = deleteButton.Enabled = false;
                 _loadPolicyWorker.RunWorkerAsync();
             }
         }
@@ -364,12 +364,12 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
             // 
             // label1
             // 
-            resources.ApplyResources(this.label1, "label1");
+            resources.ApplyResources(this.bottomLine, "label1");
             // 
-            // btnOk
+            // btnOK
             // 
-            resources.ApplyResources(this.btnOk, "_btnOk");
-            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
+            resources.ApplyResources(this.btnOK, "_btnOk");
+            this.btnOK.Click += new System.EventHandler(this.btnOk_Click);
             // 
             // btnCancel
             // 
@@ -455,9 +455,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.CloseWindow);
             this.Load += new System.EventHandler(this.EditPolicyDialog_Load);
             this.Controls.SetChildIndex(this._blockControl, 0);
-            this.Controls.SetChildIndex(this.btnOk, 0);
-            this.Controls.SetChildIndex(this.label1, 0);
-            this.Controls.SetChildIndex(this.btnCancel, 0);
+            this.Controls.SetChildIndex(this.ButtonsPanel, 0);
             this.Controls.SetChildIndex(this._diffIndicatorPictureBox, 0);
             this.Controls.SetChildIndex(this.deleteButton, 0);
             this.Controls.SetChildIndex(this._policyEditor, 0);

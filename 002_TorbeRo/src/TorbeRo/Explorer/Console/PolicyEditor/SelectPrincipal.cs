@@ -2,11 +2,6 @@ using System;
 using System.Windows.Forms;
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;
-using Cloud.AzureClient;
-using Cloud.Base;
-using Cloud.GoogleClient;
-using Cloud.OpenStackClient;
-using Cloud.S3Client;
 
 
 namespace TorbeRo.Explorer.Console.PolicyEditor

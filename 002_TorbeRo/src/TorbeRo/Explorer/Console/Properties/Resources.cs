@@ -159,6 +159,8 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strApplyPolicyForUserPolicyCreated{get{return ResourceManager.GetString("strApplyPolicyForUserPolicyCreated", resourceCulture);}}
         internal static string strArchiveRetrievalStarted{get{return ResourceManager.GetString("strArchiveRetrievalStarted", resourceCulture);}}
         internal static string strAwsShippingAdress{get{return ResourceManager.GetString("strAwsShippingAdress", resourceCulture);}}
+        internal static string strBack{get{return ResourceManager.GetString("strBack", resourceCulture);}}
+        internal static string strBucketPolicy{get{return ResourceManager.GetString("strBucketPolicy", resourceCulture);}}
         internal static string strCanBeChangedIndividually{get{return ResourceManager.GetString("strCanBeChangedIndividually", resourceCulture);}}
         internal static string strCannotFoundEntityToWorkWith{get{return ResourceManager.GetString("strCannotFoundEntityToWorkWith", resourceCulture);}}
         internal static string strCarrier{get{return ResourceManager.GetString("strCarrier", resourceCulture);}}
@@ -171,8 +173,13 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strCurrentManifest{get{return ResourceManager.GetString("strCurrentManifest", resourceCulture);}}
         internal static string strCurrentUser{get{return ResourceManager.GetString("strCurrentUser", resourceCulture);}}
         internal static string strErrorChkList{get{return ResourceManager.GetString("strErrorChkList", resourceCulture);}}
+        internal static string strExistingUsersOrGroups{get{return ResourceManager.GetString("strExistingUsersOrGroups", resourceCulture);}}
         internal static string strExportPolicyDescription{get{return ResourceManager.GetString("strExportPolicyDescription", resourceCulture);}}
+        internal static string strFullControlOnBucket{get{return ResourceManager.GetString("strFullControlOnBucket", resourceCulture);}}
+        internal static string strFullControlOnS3{get{return ResourceManager.GetString("strFullControlOnS3", resourceCulture);}}
+        internal static string strGroups{get{return ResourceManager.GetString("strGroups", resourceCulture);}}
         internal static string strHost{get{return ResourceManager.GetString("strHost", resourceCulture);}}
+        internal static string strIamUsersAndGroups{get{return ResourceManager.GetString("strIamUsersAndGroups", resourceCulture);}}
         internal static string strJobCreationDate{get{return ResourceManager.GetString("strJobCreationDate", resourceCulture);}}
         internal static string strJobID{get{return ResourceManager.GetString("strJobID", resourceCulture);}}
         internal static string strJobType{get{return ResourceManager.GetString("strJobType", resourceCulture);}}
@@ -190,8 +197,12 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strPermissions{get{return ResourceManager.GetString("strPermissions", resourceCulture);}}
         internal static string strPermissionType{get{return ResourceManager.GetString("strPermissionType", resourceCulture);}}
         internal static string strPleaseCreateAfollowingExportPlanInAWSConsole{get{return ResourceManager.GetString("strPleaseCreateAfollowingExportPlanInAWSConsole", resourceCulture);}}
+        internal static string strPolicy{get{return ResourceManager.GetString("strPolicy", resourceCulture);}}
+        internal static string strPolicyNotJson{get{return ResourceManager.GetString("strPolicyNotJson", resourceCulture);}}
         internal static string strPort{get{return ResourceManager.GetString("strPort", resourceCulture);}}
         internal static string strPrivateKeyFile{get{return ResourceManager.GetString("strPrivateKeyFile", resourceCulture);}}
+        internal static string strReadOnlyAccess{get{return ResourceManager.GetString("strReadOnlyAccess", resourceCulture);}}
+        internal static string strReadWriteAccess{get{return ResourceManager.GetString("strReadWriteAccess", resourceCulture);}}
         internal static string strRegion{get{return ResourceManager.GetString("strRegion", resourceCulture);}}
         internal static string strResourceFormat{get{return ResourceManager.GetString("strResourceFormat", resourceCulture);}}
         internal static string strRotateAccessKeyForUser{get{return ResourceManager.GetString("strRotateAccessKeyForUser", resourceCulture);}}
@@ -205,6 +216,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strSelectBucketsText{get{return ResourceManager.GetString("strSelectBucketsText", resourceCulture);}}
         internal static string strSelectContainers{get{return ResourceManager.GetString("strSelectContainers", resourceCulture);}}
         internal static string strSelectContainersDescription{get{return ResourceManager.GetString("strSelectContainersDescription", resourceCulture);}}
+        internal static string strSelectPermissionsDescription{get{return ResourceManager.GetString("strSelectPermissionsDescription", resourceCulture);}}
         internal static string strSelectPrincipal{get{return ResourceManager.GetString("strSelectPrincipal", resourceCulture);}}
         internal static string strSelectResource{get{return ResourceManager.GetString("strSelectResource", resourceCulture);}}
         internal static string strSelectShares{get{return ResourceManager.GetString("strSelectShares", resourceCulture);}}
@@ -225,6 +237,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strSpecifyUserOrGroupForPolicy{get{return ResourceManager.GetString("strSpecifyUserOrGroupForPolicy", resourceCulture);}}
         internal static string strStartingAmpersand{get{return ResourceManager.GetString("strStartingAmpersand", resourceCulture);}}
         internal static string strStartTrial{get{return ResourceManager.GetString("strStartTrial", resourceCulture);}}
+        internal static string strStatementWithoutAction{get{return ResourceManager.GetString("strStatementWithoutAction", resourceCulture);}}
         internal static string strStatusCode{get{return ResourceManager.GetString("strStatusCode", resourceCulture);}}
         internal static string strStatusMessage{get{return ResourceManager.GetString("strStatusMessage", resourceCulture);}}
         internal static string strStop{get{return ResourceManager.GetString("strStop", resourceCulture);}}
@@ -240,6 +253,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strTabS3MultipartUpload{get{return ResourceManager.GetString("strTabS3MultipartUpload", resourceCulture);}}
         internal static string strTempUrlKey{get{return ResourceManager.GetString("strTempUrlKey", resourceCulture);}}
         internal static string strTestConnection{get{return ResourceManager.GetString("strTestConnection", resourceCulture);}}
+        internal static string strText{get{return ResourceManager.GetString("strText", resourceCulture);}}
         internal static string strThankYouForRegistration{get{return ResourceManager.GetString("strThankYouForRegistration", resourceCulture);}}
         internal static string strTimesNewRomanConst{get{return ResourceManager.GetString("strTimesNewRomanConst", resourceCulture);}}
         internal static string strTo{get{return ResourceManager.GetString("strTo", resourceCulture);}}
@@ -264,7 +278,9 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strUploadToVaultsEXCEPTThese{get{return ResourceManager.GetString("strUploadToVaultsEXCEPTThese", resourceCulture);}}
         internal static string strUsePathStyle{get{return ResourceManager.GetString("strUsePathStyle", resourceCulture);}}
         internal static string strUserDefined{get{return ResourceManager.GetString("strUserDefined", resourceCulture);}}
+        internal static string strUserMBS{get{return ResourceManager.GetString("strUserMBS", resourceCulture);}}
         internal static string strUserName{get{return ResourceManager.GetString("strUserName", resourceCulture);}}
+        internal static string strUsers{get{return ResourceManager.GetString("strUsers", resourceCulture);}}
         internal static string strUseSsl{get{return ResourceManager.GetString("strUseSsl", resourceCulture);}}
         internal static string strVault{get{return ResourceManager.GetString("strVault", resourceCulture);}}
         internal static string strVaultProperties{get{return ResourceManager.GetString("strVaultProperties", resourceCulture);}}

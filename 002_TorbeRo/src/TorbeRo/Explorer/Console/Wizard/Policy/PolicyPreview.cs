@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using TorbeRo.Base;
 using TorbeRo.Explorer.Console.Wizard.Base;
 using TorbeRo.Explorer.Console.Properties;
 using TextData;
@@ -46,7 +47,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Policy
         {
             set
             {
-                _editor.Policy = value;
+                _editor.SetPolicyDocument(value);
                 // Keeps the text as first shown, so ConfirmDiscardChanges can tell whether the
                 // user edited it.
                 _sourcePolicy = _editor.PolicyText;
@@ -105,7 +106,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Policy
             this.SuspendLayout();
             resources.ApplyResources(_editor, StringTable.PolicyEditorName());
             _editor.Name = StringTable.PolicyEditorName();
-            _editor.Dialog = null;
+            _editor.ParentDialog = null;
             _editor.Caption = StringTable.PolicyEditorCaption();
             resources.ApplyResources(this, StringTable.CachedString34());
             this.AutoScaleMode = AutoScaleMode.Font;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using TorbeRo.Explorer.Console.Wizard.Base;
 using System.ComponentModel;
@@ -206,7 +207,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Policy
             this._list.CheckBoxes = true;
             foreach (Bucket bucket in buckets)
             {
-                ListViewItem item = new ListViewItem(new string[] { bucket.GetDisplayName() }, 0);
+                ListViewItem item = new ListViewItem(new string[] { bucket.Name }, 0);
                 item.Tag = bucket;
                 this._list.Items.Add(item);
             }
@@ -231,7 +232,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Policy
             // retrieve data
             try
             {
-                e.Result = owner.GetClient().ListBuckets();
+                e.Result = owner.ConnectedBucket.GetItems().Cast<Bucket>().ToArray();
             }
             catch (Exception ex)
             {

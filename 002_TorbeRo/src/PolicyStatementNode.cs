@@ -9,7 +9,7 @@ using Properties = TorbeRo.Explorer.Console.Properties;
 /// Tree node for one policy statement: shows the effect, and has actions, optional principal,
 /// resource and condition children.
 /// </summary>
-public class StatementNode : PolicyNode
+public class PolicyStatementNode : PolicyNode
 {
     private PolicyDocument policy;
     private bool useActions = true;
@@ -121,7 +121,7 @@ public class StatementNode : PolicyNode
     {
         // Removes the statement from the policy first, then the add node if it is showing, then
         // this node.
-        policy.bui.Remove(profile);
+        policy.Statements.Remove(profile);
         if (IsExpanded)
         {
             addNode.Remove();
