@@ -64,6 +64,9 @@ namespace TorbeRo.Explorer.Console
             var tools = new ToolStripMenuItem(Resources.strTools);
             tools.DropDownItems.Add(Item(string.Format(Resources.strAccounts, string.Empty).Trim(), Keys.None, (s, e) => AccountsClick()));
             tools.DropDownItems.Add(Item(Resources.strOptions, Keys.None, (s, e) => OptionsClick()));
+            tools.DropDownItems.Add(Item(Resources.strIamUsersAndGroups, Keys.None, (s, e) => IamUsersClick()));
+            tools.DropDownItems.Add(Item(Resources.strPolicies, Keys.None, (s, e) => PoliciesClick()));
+            tools.DropDownItems.Add(Item(Resources.strPolicyWizard, Keys.None, (s, e) => new PolicyWizard().ShowDialog(this)));
 
             var help = new ToolStripMenuItem(Resources.strHelp);
             help.DropDownItems.Add(Item(Resources.strCheckForUpdates, Keys.None, (s, e) => new UpdateChecker(this).CheckForUpdates(false)));
@@ -145,6 +148,28 @@ namespace TorbeRo.Explorer.Console
             }
             commander.LeftArea.LoadAccounts();
             commander.RightArea.LoadAccounts();
+        }
+
+        /// <summary>
+        /// The IAM users and groups of the active pane's S3 account.
+        /// </summary>
+        private void IamUsersClick()
+        {
+            var session = commander.ActiveArea.Account as CloudSession;
+            if (session == null)
+                return;
+            using (var manager = new IAM.AccessManager(session))
+            {
+                manager.ShowDialog(this);
+            }
+        }
+
+        private void PoliciesClick()
+        {
+            using (var policies = new PoliciesDialog())
+            {
+                policies.ShowDialog(this);
+            }
         }
 
         private void OptionsClick()

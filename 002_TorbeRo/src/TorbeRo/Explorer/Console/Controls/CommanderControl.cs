@@ -142,8 +142,39 @@ namespace TorbeRo.Explorer.Console.Controls
 			{
 				new ToolStripMenuItem(Properties.Resources.strCompareFolders, null, (s, e) => tabControl.AddCompareTab(new CompareArea(leftArea.CurrentFolder, rightArea.CurrentFolder))),
 				new ToolStripMenuItem(Properties.Resources.strCapacityReport, null, (s, e) => tabControl.AddCapacityReportTab(new Capacity.CapacityReport(pane.CurrentFolder))),
-				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder)))
+				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder))),
+				new ToolStripMenuItem(Properties.Resources.strBucketPolicy, null, (s, e) => BucketPolicyClick(pane))
 			};
+		}
+
+		/// <summary>
+		/// Edits the policy of the selected bucket, or of the bucket the pane shows; deletes it when
+		/// the editor says so.
+		/// </summary>
+		private void BucketPolicyClick(PluginArea pane)
+		{
+			var session = pane.Account as CloudSession;
+			List<StorageItem> selected = pane.GetSelectedItems();
+			var folder = (selected.Count == 1 ? selected[0] : pane.CurrentFolder) as S3Folder;
+			if (session == null || folder == null || string.IsNullOrEmpty(folder.BucketName))
+				return;
+			var source = new PolicyEditor.BucketPolicySource(session, folder.BucketName);
+			using (var dialog = new PolicyEditor.EditPolicyDialog())
+			{
+				dialog.PolicySource = source;
+				dialog.ShowDialog(this);
+				if (dialog.Deleted)
+				{
+					try
+					{
+						source.Delete();
+					}
+					catch (System.Exception ex)
+					{
+						TorbeRo.Shared.Dialogs.ErrorForm.ShowError(this, ex.Message, ex);
+					}
+				}
+			}
 		}
 
 		/// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using System.Windows.Forms;
 using Amazon.S3;
 using Amazon.S3.Model;
@@ -63,18 +62,13 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
 			get { return m_bucket; }
 		}
 
+		/// <summary>
+		/// The SDK gives an empty policy for a bucket without one.
+		/// </summary>
 		public override void Load()
 		{
-			try
-			{
-				m_text = m_client.GetBucketPolicy(new GetBucketPolicyRequest { BucketName = m_bucket.BucketName }).Policy;
-			}
-			catch (AmazonS3Exception ex)
-			{
-				if (ex.StatusCode != HttpStatusCode.NotFound || ex.ErrorCode != "NoSuchBucketPolicy")
-					throw;
-				m_text = null;
-			}
+			string policy = m_client.GetBucketPolicy(new GetBucketPolicyRequest { BucketName = m_bucket.BucketName }).Policy;
+			m_text = string.IsNullOrEmpty(policy) ? null : policy;
 		}
 
 		public override void SetDocument(string text)
