@@ -28,7 +28,6 @@ namespace Tests.Explorer.Policies
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
             AccountFilterSettings.ProductIcon = OptionsFactory.ProductIcon;
             OptionsFactory.Factory.Serializer.GeneralOptions.CheckForNewVersion = false;
-            System.IO.File.AppendAllText("/tmp/pol.log", "start\n");
             m_form = new ConsoleForm();
             m_form.Show();
             OptionsFactory.Factory.AddSettings(new S3Settings { Name = "s3", AWSKey = "AKIAEXAMPLE", AWSSecret = "secret", RequestStyle = TorbeRo.Base.HttpUtil.RequestStyle.Path });
@@ -77,7 +76,7 @@ namespace Tests.Explorer.Policies
                         dialog.PolicyText = text;
                     Find<Button>(dialog, "btnOK").PerformClick();
                 }),
-                Step(() => text != null || Question() != null, () => { if (text == null) { System.IO.File.AppendAllText("/tmp/pol.log", "Q: " + string.Join("|", Question().Controls.Cast<Control>().Select(c => c.Text)) + "\n"); Question().DialogResult = DialogResult.Yes; } }));
+                Step(() => text != null || Question() != null, () => { if (text == null) Question().DialogResult = DialogResult.Yes; }));
         }
 
         /// <summary>
@@ -206,7 +205,6 @@ namespace Tests.Explorer.Policies
                         foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !(f is ConsoleForm)).ToArray())
                             form.Close();
                     }
-                    System.IO.File.AppendAllText("/tmp/pol.log", DateTime.Now.ToString("HH:mm:ss.fff") + " tick " + next + " " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Visible)) + "\n");
                     if (next >= steps.Length || !steps[next].Item1())
                         return;
                     Action act = steps[next++].Item2;
