@@ -43,7 +43,12 @@ namespace Tests.Explorer.Policies
             File.WriteAllText(m_dataHome + ".config", "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
                 "<add key=\"S3ServiceUrl\" value=\"" + url + "\" /><add key=\"IamServiceUrl\" value=\"" + url + "\" /></appSettings></configuration>");
             S3 = new AmazonS3Client(new BasicAWSCredentials("key", "secret"), new AmazonS3Config { ServiceURL = url, ForcePathStyle = true });
-            S3.PutBucket("policies");
+            // moto may take connections a moment before it answers them.
+            for (int i = 0; ; i++)
+            {
+                try { S3.PutBucket("policies"); break; }
+                catch (AmazonServiceException) when (i < 50) { Thread.Sleep(200); }
+            }
             var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = m_dataHome + ".config" };
             m_domain = AppDomain.CreateDomain("policies-" + port, null, setup);
             Program = (PoliciesProgram)m_domain.CreateInstanceAndUnwrap(typeof(PoliciesProgram).Assembly.FullName, typeof(PoliciesProgram).FullName);
