@@ -6,7 +6,7 @@ using Amazon.S3.Model;
 /// A bucket of an S3 account, with what its row shows: public, website, requester pays.
 /// </summary>
 // ReSharper disable once CheckNamespace
-public class BucketItem2 : S3Folder
+public partial class BucketItem2 : S3Folder
 {
     private const string AllUsers = "http://acs.amazonaws.com/groups/global/AllUsers";
 
@@ -74,6 +74,26 @@ public class BucketItem2 : S3Folder
         public bool IsS3RequesterPaysEnabled(string bucketName)
         {
             return m_session.Client.GetBucketRequestPayment(bucketName).Payer == "Requester";
+        }
+
+        /// <summary>
+        /// Has whoever downloads from the bucket pay for it, or its owner.
+        /// </summary>
+        public void SetS3RequesterPays(string bucketName, bool enabled)
+        {
+            m_session.Client.PutBucketRequestPayment(new PutBucketRequestPaymentRequest
+            {
+                BucketName = bucketName,
+                RequestPaymentConfiguration = new RequestPaymentConfiguration { Payer = enabled ? "Requester" : "BucketOwner" }
+            });
+        }
+
+        /// <summary>
+        /// The settings of the account.
+        /// </summary>
+        public TorbeRo.Client.Options.Settings Settings()
+        {
+            return m_session.A();
         }
     }
 }

@@ -23,6 +23,14 @@ public class CommandRequest
         m_userData = userData;
     }
 
+    /// <summary>
+    /// A request on the items alone, with no folders.
+    /// </summary>
+    public CommandRequest(List<StorageItem> items, CommandType commandType, object userData)
+        : this(items, commandType, null, null, userData)
+    {
+    }
+
     public List<StorageItem> GetItems()
     {
         return m_items;

@@ -12,6 +12,11 @@ public class CountedItem : StorageItem
     public int HostedElementsCount { get; set; }
 
     /// <summary>
+    /// The address anyone can read it at, when it has one.
+    /// </summary>
+    public string PublicUrl { get; set; }
+
+    /// <summary>
     /// True when the listing passed over it; such rows are drawn grey.
     /// </summary>
     public bool Skipped()

@@ -27,6 +27,11 @@ public class S3FileItem : FileItem2
 
     public string BucketName { get; private set; }
 
+    public CloudSession GetConnection()
+    {
+        return m_session;
+    }
+
     public override string Key
     {
         get { return m_key; }

@@ -16,6 +16,14 @@ public class Bucket : StorageItem, IStorageFolder
         return Name != null && Name.StartsWith(".");
     }
 
+    /// <summary>
+    /// Forgets what the folder keeps of its items, so that they are read again; a kind of storage
+    /// that keeps nothing has nothing to forget.
+    /// </summary>
+    public virtual void FlushCache()
+    {
+    }
+
     public virtual List<StorageItem> GetItems()
     {
         throw new System.NotSupportedException(NotSupported("list"));

@@ -82,6 +82,7 @@ namespace TorbeRo.Base
 		Aruba,
 		HavenCo,
 		S3 = Amazon,
+		Cloud = Amazon,
 		S3China = AmazonChina,
 		GlacierChinese = GlacierChina,
 		Azurefs = AzureFile,

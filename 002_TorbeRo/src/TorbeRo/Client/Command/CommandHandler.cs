@@ -33,9 +33,30 @@ namespace TorbeRo.Client.Command
 
 		public override ExecutableCommand CreateCommandStub(StorageItem source, IStorageFolder destination, CommandParametersBase commandParameters, CommandType commandType, object parameters)
 		{
+			ExecutableCommand objectCommand = CreateObjectCommand(source, commandType);
+			if (objectCommand != null)
+			{
+				objectCommand.Parameters = parameters;
+				return objectCommand;
+			}
 			if (!DistributionCommand.IsDistributionCommand(commandType))
 				return base.CreateCommandStub(source, destination, commandParameters, commandType, parameters);
 			return new DistributionCommand(commandType, source) { Parameters = parameters };
+		}
+
+		/// <summary>
+		/// The commands of the object dialogs and the versions pane; null for the others.
+		/// </summary>
+		private static ExecutableCommand CreateObjectCommand(StorageItem source, CommandType commandType)
+		{
+			switch (commandType)
+			{
+				case CommandType.ModifyACL:
+				case CommandType.ModifyACLRecursive:
+					return new AclCommand(commandType, source);
+				default:
+					return null;
+			}
 		}
 	}
 

@@ -63,6 +63,10 @@ namespace TorbeRo.Client.Command
 		DisableDistribution,
 		CreateStreamingDistribution,
 		UpdateStreamingDistribution,
-		DeleteStreamingDistribution
+		DeleteStreamingDistribution,
+		ModifyACL,
+		ModifyACLRecursive,
+		SetHttpHeaders,
+		RestoreVersion
 	}
 }

@@ -14,5 +14,15 @@ namespace TorbeRo.Client.Options
 		}
 
 		public string Region { get; set; }
+
+		/// <summary>
+		/// The serial number of the account's MFA device; without one, MFA delete can't be changed.
+		/// </summary>
+		public string MFASerialNumber { get; set; }
+
+		public bool UseMFA
+		{
+			get { return !string.IsNullOrEmpty(MFASerialNumber); }
+		}
 	}
 }

@@ -24,6 +24,11 @@ namespace TorbeRo.Client.Options
 
 		public bool IsMultipartSupported { get; set; }
 
+		/// <summary>
+		/// True when the service keeps access lists of buckets and objects.
+		/// </summary>
+		public bool IsAclSupported { get; set; } = true;
+
 		[XmlIgnore]
 		public string AWSSecret
 		{

@@ -28,6 +28,23 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		}
 
 		/// <summary>
+		/// A new properties dialog with the tab the option names: a web distribution's (Merge,
+		/// Rename, Ignore), else an item's.
+		/// </summary>
+		public static BaseProperties A(TransferOption option)
+		{
+			switch (option)
+			{
+				case TransferOption.Merge:
+				case TransferOption.Rename:
+				case TransferOption.Ignore:
+					return new DistributionProperties();
+				default:
+					return new S3Properties();
+			}
+		}
+
+		/// <summary>
 		/// The item whose properties are shown.
 		/// </summary>
 		public virtual void LoadItem(Bucket item)

@@ -41,7 +41,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
     protected override void LoadItems(List<StorageItem> s3Objects)
     {
       // get Glacier configuration property
-      if (s3Objects[0].ConnectionSettings is GlacierSettings)
+      if (s3Objects[0].GetStorage() is GlacierSettings)
       {
         // Under Glacier a BucketItem is titled as a vault and a Bucket as a folder.
         if (s3Objects[0] is BucketItem)
@@ -95,7 +95,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
       {
         // A single item that is not a bucket keeps the general, ACL and CDN tabs, though CDN is
         // limited further below.
-        if (this.SingleObjectProperties[0].ObjectType != ObjectType.Bucket)
+        if (this.SingleObjectProperties[0].ItemType != ObjectType.Bucket)
         {
           RemoveTab(loggingTab);
           RemoveTab(requesterPaysTab);
@@ -107,7 +107,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         }
       }
 
-      if (this.SingleObjectProperties[0].ConnectionSettings.CloudType != CloudType.Cloud)
+      if (this.SingleObjectProperties[0].GetStorage().CloudType != CloudType.Cloud)
       {
         RemoveTab(taggingTab);
       }
@@ -117,14 +117,14 @@ namespace TorbeRo.Explorer.Console.Dialogs
       if (SingleObjectProperties.Count == 1)
       {
         // Folders keep the CDN tab as well as buckets.
-        if (!SingleObjectProperties[0].ObjectType.In(ObjectType.Bucket, ObjectType.Folder))
+        if (!SingleObjectProperties[0].ItemType.In(ObjectType.Bucket, ObjectType.Folder))
         {
           RemoveTab(cloudFrontTab);
         }
       }
 
 
-      var settings = SingleObjectProperties[0].ConnectionSettings;
+      var settings = SingleObjectProperties[0].GetStorage();
       //Remove for Glacier/FTP/SFTP
 
       if (settings is GlacierSettings || settings is FtpSettings || settings is SFTPSettings || settings is B2Settings)
@@ -168,7 +168,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
       // non-empty PublicUrl, or the settings are not S3SettingsBase, or ACLs are unsupported. The
       // cast to S3SettingsBase only runs once the type check has passed.
       if (SingleObjectProperties[0] is CountedItem && !string.IsNullOrEmpty(((CountedItem)SingleObjectProperties[0]).PublicUrl) ||
-          !(SingleObjectProperties[0].ConnectionSettings is S3SettingsBase) || !((S3SettingsBase)SingleObjectProperties[0].ConnectionSettings).IsAclSupported)
+          !(SingleObjectProperties[0].GetStorage() is S3SettingsBase) || !((S3SettingsBase)SingleObjectProperties[0].GetStorage()).IsAclSupported)
       {
         RemoveTab(aclTab);
       }
@@ -237,7 +237,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
     /// tabs (Cancel opens tagging). TabControl.SelectTab throws for a page that UpdateTabVisibility
     /// has removed.
     /// </summary>
-    public override void SelectTab(TransferOption t)
+    public override void SelectOptionsTab(TransferOption t)
     {
       switch(t)
       {
@@ -516,7 +516,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
     private ACLOptions aclOptions;
     private S3GeneralOptions generalTab;
     private TabPage loggingTab;
-    private LoggingOptions loggingOptions;
+    private TorbeRo.Explorer.Console.Controls.Options.LoggingOptions loggingOptions;
     private TabPage requesterPaysTab;
     private RequesterPayOptions requesterPaysOptions;
     private TabPage accelerateTab;

@@ -166,6 +166,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strCloudDriveNotSignedIn{get{return ResourceManager.GetString("strCloudDriveNotSignedIn", resourceCulture);}}
         internal static string strComma{get{return ResourceManager.GetString("strComma", resourceCulture);}}
         internal static string strConditions{get{return ResourceManager.GetString("strConditions", resourceCulture);}}
+        internal static string strConfirmS3Accelerate{get{return ResourceManager.GetString("strConfirmS3Accelerate", resourceCulture);}}
         internal static string strCreateAccessKeyForUser{get{return ResourceManager.GetString("strCreateAccessKeyForUser", resourceCulture);}}
         internal static string strCredentialsExistForUser{get{return ResourceManager.GetString("strCredentialsExistForUser", resourceCulture);}}
         internal static string strCurrentManifest{get{return ResourceManager.GetString("strCurrentManifest", resourceCulture);}}
@@ -173,6 +174,10 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strErrorChkList{get{return ResourceManager.GetString("strErrorChkList", resourceCulture);}}
         internal static string strExportPolicyDescription{get{return ResourceManager.GetString("strExportPolicyDescription", resourceCulture);}}
         internal static string strHost{get{return ResourceManager.GetString("strHost", resourceCulture);}}
+        internal static string strInvalidIndexDocument{get{return ResourceManager.GetString("strInvalidIndexDocument", resourceCulture);}}
+        internal static string strInvalidMetadata{get{return ResourceManager.GetString("strInvalidMetadata", resourceCulture);}}
+        internal static string strInvalidTagKey{get{return ResourceManager.GetString("strInvalidTagKey", resourceCulture);}}
+        internal static string strInvalidTagValue{get{return ResourceManager.GetString("strInvalidTagValue", resourceCulture);}}
         internal static string strJobCreationDate{get{return ResourceManager.GetString("strJobCreationDate", resourceCulture);}}
         internal static string strJobID{get{return ResourceManager.GetString("strJobID", resourceCulture);}}
         internal static string strJobType{get{return ResourceManager.GetString("strJobType", resourceCulture);}}
@@ -193,6 +198,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strPort{get{return ResourceManager.GetString("strPort", resourceCulture);}}
         internal static string strPrivateKeyFile{get{return ResourceManager.GetString("strPrivateKeyFile", resourceCulture);}}
         internal static string strRegion{get{return ResourceManager.GetString("strRegion", resourceCulture);}}
+        internal static string strRequesterPays{get{return ResourceManager.GetString("strRequesterPays", resourceCulture);}}
         internal static string strResourceFormat{get{return ResourceManager.GetString("strResourceFormat", resourceCulture);}}
         internal static string strRotateAccessKeyForUser{get{return ResourceManager.GetString("strRotateAccessKeyForUser", resourceCulture);}}
         internal static string strSaveAsNewAccount{get{return ResourceManager.GetString("strSaveAsNewAccount", resourceCulture);}}
@@ -266,6 +272,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strUserDefined{get{return ResourceManager.GetString("strUserDefined", resourceCulture);}}
         internal static string strUserName{get{return ResourceManager.GetString("strUserName", resourceCulture);}}
         internal static string strUseSsl{get{return ResourceManager.GetString("strUseSsl", resourceCulture);}}
+        internal static string strValue{get{return ResourceManager.GetString("strValue", resourceCulture);}}
         internal static string strVault{get{return ResourceManager.GetString("strVault", resourceCulture);}}
         internal static string strVaultProperties{get{return ResourceManager.GetString("strVaultProperties", resourceCulture);}}
         internal static string strVersionCurrent{get{return ResourceManager.GetString("strVersionCurrent", resourceCulture);}}

@@ -7,9 +7,10 @@ using TorbeRo.Explorer.Console.Properties;
 using TorbeRo.Client.IO;
 using System.ComponentModel;
 using TorbeRo.Client;
-using TorbeRo.Client.Signature;
 using System.Data;
 using System.Drawing;
+using TextData;
+using CommandType = TorbeRo.Client.Command.CommandType;
 
 namespace TorbeRo.Explorer.Console.Controls.Options
 {
@@ -35,24 +36,16 @@ namespace TorbeRo.Explorer.Console.Controls.Options
         private CheckBox _chkRecursively;
         private AclUsers _aclUsers;
 
-        public void AddStatusChanged(EventHandler handler)
+        public event EventHandler StatusChanged
         {
-            _statusChanged += handler;
+            add { _statusChanged += value; }
+            remove { _statusChanged -= value; }
         }
 
-        public void RemoveStatusChanged(EventHandler handler)
+        public event EventHandler DataChanged
         {
-            _statusChanged -= handler;
-        }
-
-        public void AddDataChanged(EventHandler handler)
-        {
-            _dataChanged += handler;
-        }
-
-        public void RemoveDataChanged(EventHandler handler)
-        {
-            _dataChanged -= handler;
+            add { _dataChanged += value; }
+            remove { _dataChanged -= value; }
         }
 
         bool _isInit;
@@ -116,7 +109,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             // Only the first entry's container cache is flushed. The cast throws if that container
             // is not a Bucket, and an empty list throws too.
             if (IsChanged)
-                ((Bucket)_entries[0].Container).FlushCache();
+                ((Bucket)_entries[0].ParentItem).FlushCache();
         }
 
         public void PreInit()
@@ -131,7 +124,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
         {
             // The checkbox decides whether the ACL applies to the items only or recursively below
             // them.
-            return new CommandRequest(_entries, _chkRecursively.Checked ? CommandType.SetAccessControlRecursively : CommandType.SetAccessControl, _aclUsers.GetAcl());
+            return new CommandRequest(_entries, _chkRecursively.Checked ? CommandType.ModifyACLRecursive : CommandType.ModifyACL, _aclUsers.GetAcl());
         }
 
         public void WorkerDoWork(object sender, DoWorkEventArgs e)
@@ -145,7 +138,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                 foreach (StorageItem entry in _entries)
                 {
                     AccountContext folder = entry as AccountContext;
-                    if (folder == null || folder.ObjectType != ObjectType.Directory)
+                    if (folder == null || folder.ItemType != ObjectType.Folder)
                     { isBucket = false; break; }
                 }
 
@@ -226,11 +219,11 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
             // Row order 0 to 4 must match the switch in dgvACL_CellClick; reorder both together.
             ACLTable.Rows.Clear();
-            ACLTable.Rows.Add(new object[] { Resources.strPermission, Resources.strFullControl, currentAcl.FullControl });
-            ACLTable.Rows.Add(new object[] { Resources.strObjectPermissions, Resources.strRead, currentAcl.Read });
+            ACLTable.Rows.Add(new object[] { Resources.strPermission, Resources.strFullControl, currentAcl.JustRead });
+            ACLTable.Rows.Add(new object[] { Resources.strObjectPermissions, Resources.strRead, currentAcl.ListObjects });
             ACLTable.Rows.Add(new object[] { Resources.strObjectPermissions, Resources.strWrite, currentAcl.Write });
-            ACLTable.Rows.Add(new object[] { Resources.strPermissions, Resources.strReadACP, currentAcl.ReadAcp });
-            ACLTable.Rows.Add(new object[] { Resources.strPermissions, Resources.strWriteACP, currentAcl.WriteAcp });
+            ACLTable.Rows.Add(new object[] { Resources.strPermissions, Resources.strReadACP, currentAcl.ReadAcl });
+            ACLTable.Rows.Add(new object[] { Resources.strPermissions, Resources.strWriteACP, currentAcl.WriteAcl });
 
             _dgvACL.DataSource = ACLTable;
             _dgvACL.Tag = currentAcl;
@@ -266,19 +259,19 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                 switch (e.RowIndex)
                 {
                     case 0:
-                        currentAcl.FullControl = newValue;
+                        currentAcl.JustRead = newValue;
                         break;
                     case 1:
-                        currentAcl.Read = newValue;
+                        currentAcl.ListObjects = newValue;
                         break;
                     case 2:
                         currentAcl.Write = newValue;
                         break;
                     case 3:
-                        currentAcl.ReadAcp = newValue;
+                        currentAcl.ReadAcl = newValue;
                         break;
                     case 4:
-                        currentAcl.WriteAcp = newValue;
+                        currentAcl.WriteAcl = newValue;
                         break;
                 }
 

@@ -46,6 +46,12 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 			set { titleLabel.Text = value; }
 		}
 
+		public Image OptionImage
+		{
+			get { return optionIcon.Image; }
+			set { optionIcon.Image = value; }
+		}
+
 		public virtual bool IsInit
 		{
 			get { return m_isInit; }

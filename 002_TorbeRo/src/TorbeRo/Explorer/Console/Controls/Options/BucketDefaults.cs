@@ -69,7 +69,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
         {
             if(m_client != null)
             {
-                m_containerSettings = m_client.GetSettings().GetContainerSettings(m_client.GetName()) as S3ContainerSettings;
+                m_containerSettings = m_client.GetStorage().GetContainerSettings(m_client.Name) as S3ContainerSettings;
 
                 if(m_containerSettings != null)
                 {
@@ -175,8 +175,8 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                     if (m_containerSettings == null)
                     {
                         m_containerSettings = new S3ContainerSettings();
-                        m_containerSettings.Name = m_client.GetName();
-                        m_client.GetSettings().AddContainerSettings(m_containerSettings);
+                        m_containerSettings.Name = m_client.Name;
+                        m_client.GetStorage().AddContainerSettings(m_containerSettings);
                     }
 
                     // If no radio button is checked, the stored class is left as it was.

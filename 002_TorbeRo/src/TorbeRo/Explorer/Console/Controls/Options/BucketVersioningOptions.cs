@@ -116,7 +116,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             // The MFA checkbox can only be used when the account settings are S3Settings with
             // UseMFA set. For other settings types its enabled state is left as it is.
             var s =
-                mItem.GetSettings() as S3Settings;
+                mItem.GetStorage() as S3Settings;
 
             if (s != null)
             {
@@ -204,15 +204,15 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
         void SetMFALinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            if (mItem.GetSettings() != null)
+            if (mItem.GetStorage() != null)
             {
                 var form = new SpecifyMFA();
 
-                form.MFASerial = ((S3Settings) mItem.GetSettings()).MFASerialNumber;
+                form.Code = ((S3Settings) mItem.GetStorage()).MFASerialNumber;
 
                 if(form.ShowDialog(this)==DialogResult.OK)
                 {
-                    ((S3Settings)mItem.GetSettings()).MFASerialNumber = form.MFASerial.Trim();
+                    ((S3Settings)mItem.GetStorage()).MFASerialNumber = form.Code.Trim();
                     // The serial number is saved right away, apart from Apply, and then the MFA
                     // checkbox availability is checked again.
                     OptionsFactory.Factory.SaveSettings(false);

@@ -36,16 +36,16 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
 		public override void PreInit()
 		{
-			LoggingOptions options = OptionsFactory.Factory.Serializer.LoggingOptions;
+			var options = OptionsFactory.Factory.Serializer.LoggingOptions;
 			_cmbLevel.SelectedItem = options.LoggingLevel;
-			_txtLogPath.Text = string.IsNullOrEmpty(options.LogPath) ? LoggingOptions.DefaultLogPath : options.LogPath;
+			_txtLogPath.Text = string.IsNullOrEmpty(options.LogPath) ? Console.Options.LoggingOptions.DefaultLogPath : options.LogPath;
 			_numEventListSize.Value = Math.Max(_numEventListSize.Minimum, Math.Min(_numEventListSize.Maximum, options.EvenListSize));
 			_numRollBackups.Value = Math.Max(_numRollBackups.Minimum, Math.Min(_numRollBackups.Maximum, options.MaxSizeRollBackups));
 		}
 
 		public override bool Apply()
 		{
-			LoggingOptions options = OptionsFactory.Factory.Serializer.LoggingOptions;
+			var options = OptionsFactory.Factory.Serializer.LoggingOptions;
 			options.LoggingLevel = (LoggingLevel)_cmbLevel.SelectedItem;
 			options.LogPath = _txtLogPath.Text.Trim();
 			options.EvenListSize = (int)_numEventListSize.Value;

@@ -69,7 +69,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
     }
 
-    public void SetItem(TagStoreSource item)
+    public void SetItem(StorageItem item)
     {
       // A source that is not a TagStore leaves m_button null, and then loading shows unchecked and
       // Apply saves nothing.

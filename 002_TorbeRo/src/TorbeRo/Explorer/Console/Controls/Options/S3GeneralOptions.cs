@@ -4,6 +4,8 @@ using TorbeRo.Explorer.Console.Wrappers;
 using System.ComponentModel;
 using TorbeRo.Explorer.Console.Properties;
 using TorbeRo.Shared.Controls;
+using TorbeRo.Shared.Dialogs;
+using TextData;
 
 
 namespace TorbeRo.Explorer.Console.Controls.Options
@@ -98,6 +100,29 @@ namespace TorbeRo.Explorer.Console.Controls.Options
         private void ReRefreshOptions()
         {
             _pgProps.Refresh();
+        }
+
+        public override bool IsChanged
+        {
+            get { return _wrapper != null && _wrapper.IsChanged; }
+        }
+
+        /// <summary>
+        /// Stores what was changed in the grid.
+        /// </summary>
+        public override bool Apply()
+        {
+            try
+            {
+                if (_wrapper != null)
+                    _wrapper.Apply();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                ErrorForm.ShowError(this, Resources.strOperationCompleteWithErrors, ex);
+                return false;
+            }
         }
 
         public override void Save()

@@ -30,7 +30,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
         /// Any source that is not a TagStore leaves viewModel null, and the background load and
         /// Apply then fail on it.
         /// </summary>
-        public void SetTagStore(TagStoreSource source)
+        public void SetTagStore(StorageItem source)
         {
             this.viewModel = source as TagStore;
         }
