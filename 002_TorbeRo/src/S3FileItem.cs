@@ -66,8 +66,18 @@ public class S3FileItem : FileItem2
     {
         var request = new PutObjectRequest { BucketName = BucketName, Key = m_key, InputStream = stream, AutoCloseStream = false };
         request.Headers.ContentLength = length;
+        // A new object takes the storage class the account keeps for its bucket.
+        TorbeRo.Client.Options.S3ContainerSettings bucket = GetStorage().GetContainerSettings(BucketName);
+        if (bucket != null)
+            request.StorageClass = StorageClassOf(bucket.StorageClass);
         m_session.Client.PutObject(request);
         Size = length;
+    }
+
+    public static S3StorageClass StorageClassOf(TorbeRo.S3Client.Data.StorageClassType type)
+    {
+        return type == TorbeRo.S3Client.Data.StorageClassType.ReducedRedundancy ? S3StorageClass.ReducedRedundancy
+            : type == TorbeRo.S3Client.Data.StorageClassType.StandardIA ? S3StorageClass.StandardInfrequentAccess : S3StorageClass.Standard;
     }
 
     public override void Delete(DeleteResourceOptions eventSync)

@@ -20,7 +20,7 @@ namespace Tests.Explorer.MainWindow
     /// the services at the test's servers. Dialogs it opens are answered: the progress window with
     /// Yes, a question with the next planned answer; each is noted ("type|text").
     /// </summary>
-    public class MainWindowProgram : MarshalByRefObject
+    public partial class MainWindowProgram : MarshalByRefObject
     {
         private readonly List<string> m_seen = new List<string>();
         private readonly Queue<DialogResult> m_answers = new Queue<DialogResult>();

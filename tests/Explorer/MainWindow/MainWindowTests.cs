@@ -71,6 +71,7 @@ namespace Tests.Explorer.MainWindow
             Directory.CreateDirectory(dataHome);
             File.WriteAllText(config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
                 "<add key=\"S3ServiceUrl\" value=\"http://127.0.0.1:" + (s3Port == 0 ? Moto : s3Port) + "\" />" +
+                "<add key=\"SnsServiceUrl\" value=\"http://127.0.0.1:" + Moto + "\" /><add key=\"CloudFrontServiceUrl\" value=\"http://127.0.0.1:" + Moto + "\" />" +
                 "<add key=\"ProductInformationServiceUrl\" value=\"http://127.0.0.1:" + productInfo + "/products/productinformation.asmx\" />" +
                 "<add key=\"HomePageUrl\" value=\"http://127.0.0.1:" + productInfo + "/welcome/explorer.aspx\" />" +
                 "<add key=\"UpgradeUrl\" value=\"http://127.0.0.1:" + productInfo + "/upgrade.aspx?\" />" +

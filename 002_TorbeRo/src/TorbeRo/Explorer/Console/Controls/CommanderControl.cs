@@ -142,8 +142,33 @@ namespace TorbeRo.Explorer.Console.Controls
 			{
 				new ToolStripMenuItem(Properties.Resources.strCompareFolders, null, (s, e) => tabControl.AddCompareTab(new CompareArea(leftArea.CurrentFolder, rightArea.CurrentFolder))),
 				new ToolStripMenuItem(Properties.Resources.strCapacityReport, null, (s, e) => tabControl.AddCapacityReportTab(new Capacity.CapacityReport(pane.CurrentFolder))),
-				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder)))
+				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder))),
+				new ToolStripMenuItem(Properties.Resources.strProperties, Properties.Resources.properties, (s, e) => ShowProperties(pane))
 			};
+		}
+
+		/// <summary>
+		/// The properties of the pane's selection, or of its folder when nothing is selected.
+		/// </summary>
+		private void ShowProperties(PluginArea pane)
+		{
+			List<StorageItem> items = pane.GetSelectedItems();
+			if (items.Count == 0)
+				items.Add(pane.CurrentFolder);
+			using (var dialog = (BaseS3Properties)BaseProperties.A(TransferOption.Default))
+			{
+				try
+				{
+					dialog.A(items);
+					dialog.ApplyLoggingOptions(pane.CurrentFolder);
+					dialog.SelectOptionsTab(TransferOption.Default);
+					dialog.ShowDialog(this);
+				}
+				catch (System.Exception ex)
+				{
+					TorbeRo.Shared.Dialogs.ErrorForm.ShowError(this, ex.Message, ex);
+				}
+			}
 		}
 
 		/// <summary>

@@ -197,6 +197,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strPleaseCreateAfollowingExportPlanInAWSConsole{get{return ResourceManager.GetString("strPleaseCreateAfollowingExportPlanInAWSConsole", resourceCulture);}}
         internal static string strPort{get{return ResourceManager.GetString("strPort", resourceCulture);}}
         internal static string strPrivateKeyFile{get{return ResourceManager.GetString("strPrivateKeyFile", resourceCulture);}}
+        internal static string strProperties{get{return ResourceManager.GetString("strProperties", resourceCulture);}}
         internal static string strRegion{get{return ResourceManager.GetString("strRegion", resourceCulture);}}
         internal static string strRequesterPays{get{return ResourceManager.GetString("strRequesterPays", resourceCulture);}}
         internal static string strResourceFormat{get{return ResourceManager.GetString("strResourceFormat", resourceCulture);}}

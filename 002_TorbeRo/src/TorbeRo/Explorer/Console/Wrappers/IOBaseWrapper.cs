@@ -218,8 +218,7 @@ namespace TorbeRo.Explorer.Console.Wrappers
 					DestinationKey = m_file.Key,
 					MetadataDirective = S3MetadataDirective.REPLACE,
 					ContentType = m_head.Headers.ContentType,
-					StorageClass = m_storageClass == StorageClassType.ReducedRedundancy ? S3StorageClass.ReducedRedundancy
-						: m_storageClass == StorageClassType.StandardIA ? S3StorageClass.StandardInfrequentAccess : S3StorageClass.Standard,
+					StorageClass = S3FileItem.StorageClassOf(m_storageClass),
 					ServerSideEncryptionMethod = m_encrypted ? ServerSideEncryptionMethod.AES256 : ServerSideEncryptionMethod.None
 				};
 				foreach (string pair in m_metadata.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
