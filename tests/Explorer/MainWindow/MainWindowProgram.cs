@@ -20,11 +20,11 @@ namespace Tests.Explorer.MainWindow
     /// the services at the test's servers. Dialogs it opens are answered: the progress window with
     /// Yes, a question with the next planned answer; each is noted ("type|text").
     /// </summary>
-    public partial class MainWindowProgram : MarshalByRefObject
+    public class MainWindowProgram : MarshalByRefObject
     {
-        private readonly List<string> m_seen = new List<string>();
+        protected readonly List<string> m_seen = new List<string>();
         private readonly Queue<DialogResult> m_answers = new Queue<DialogResult>();
-        private ConsoleForm m_form;
+        protected ConsoleForm m_form;
 
         public void Start(string dataHome, bool checkForNewVersion)
         {
@@ -186,12 +186,12 @@ namespace Tests.Explorer.MainWindow
             Pump(() => false, 1);
         }
 
-        private PluginArea Area(bool left)
+        protected PluginArea Area(bool left)
         {
             return left ? m_form.Commander.LeftArea : m_form.Commander.RightArea;
         }
 
-        private static void Pump(Func<bool> done, int seconds)
+        protected static void Pump(Func<bool> done, int seconds)
         {
             DateTime until = DateTime.Now.AddSeconds(seconds);
             while (DateTime.Now < until && !done())
@@ -202,17 +202,25 @@ namespace Tests.Explorer.MainWindow
         }
 
         /// <summary>
+        /// A test's own handling of a dialog that opens; true when it handled the form.
+        /// </summary>
+        protected virtual bool Drive(Form form)
+        {
+            return false;
+        }
+
+        /// <summary>
         /// Answers each dialog that opens: Yes on the progress window's question, the next planned
         /// answer on any other.
         /// </summary>
-        private Timer AnswerDialogs()
+        protected Timer AnswerDialogs()
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    if (form == m_form || !form.Visible || form.Tag != null)
+                    if (form == m_form || !form.Visible || form.Tag != null || Drive(form))
                         continue;
                     var progress = form as ProgressForm;
                     if (progress != null)

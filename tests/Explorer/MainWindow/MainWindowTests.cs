@@ -67,6 +67,11 @@ namespace Tests.Explorer.MainWindow
         /// </summary>
         public MainWindowProgram Start(string dataHome, int productInfo, bool checkForNewVersion, int s3Port = 0)
         {
+            return Start<MainWindowProgram>(dataHome, productInfo, checkForNewVersion, s3Port);
+        }
+
+        public T Start<T>(string dataHome, int productInfo, bool checkForNewVersion, int s3Port = 0) where T : MainWindowProgram
+        {
             string config = Path.Combine(dataHome, "window-" + m_domains.Count + ".config");
             Directory.CreateDirectory(dataHome);
             File.WriteAllText(config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
@@ -79,7 +84,7 @@ namespace Tests.Explorer.MainWindow
             var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config };
             AppDomain domain = AppDomain.CreateDomain("window-" + Guid.NewGuid().ToString("N"), null, setup);
             m_domains.Add(domain);
-            var program = (MainWindowProgram)domain.CreateInstanceAndUnwrap(typeof(MainWindowProgram).Assembly.FullName, typeof(MainWindowProgram).FullName);
+            var program = (T)domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
             program.Start(dataHome, checkForNewVersion);
             return program;
         }

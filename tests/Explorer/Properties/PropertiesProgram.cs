@@ -9,16 +9,17 @@ using Amazon.S3.Model;
 using TorbeRo.Client.Options;
 using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Explorer.Console.Options;
+using Tests.Explorer.MainWindow;
 using Timer = System.Windows.Forms.Timer;
 
-namespace Tests.Explorer.MainWindow
+namespace Tests.Explorer.Properties
 {
     /// <summary>
-    /// The properties dialog as a pane's menu opens it: its pages are changed once they have read
-    /// their values, then OK is pressed. Prompts get the typed texts and OK, questions the planned
-    /// answers (else OK); a dialog still open after its OK is cancelled ("type|stayed open").
+    /// The main window whose pane menu opens the properties dialog: its pages are changed once they
+    /// have read their values, then OK is pressed. Prompts get the typed texts, every dialog OK; a
+    /// dialog still open after its OK is cancelled ("type|stayed open").
     /// </summary>
-    public partial class MainWindowProgram
+    public class PropertiesProgram : MainWindowProgram
     {
         private readonly Queue<string> m_typed = new Queue<string>();
         private readonly List<string> m_sent = new List<string>();
@@ -89,8 +90,7 @@ namespace Tests.Explorer.MainWindow
                         m_seen.Add(form.GetType().Name + "|" + (form.GetType().Name == "MessageBoxForm" ? At<string>(form, "msgbox_text") : string.Join(" ", form.Controls.OfType<Control>().Select(c => c.Text))));
                         foreach (Control input in form.Controls.OfType<Control>().Where(c => (c is TextBox || c is ComboBox) && m_typed.Count > 0))
                             input.Text = m_typed.Dequeue();
-                        DialogResult answer = m_answers.Count > 0 ? m_answers.Dequeue() : DialogResult.OK;
-                        form.BeginInvoke(new Action(() => form.DialogResult = answer));
+                        form.BeginInvoke(new Action(() => form.DialogResult = DialogResult.OK));
                     }
                     else if (form.Tag is int && ticks - (int)form.Tag > 10 && Application.OpenForms.Cast<Form>().Last() == form)
                     {

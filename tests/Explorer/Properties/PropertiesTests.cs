@@ -9,7 +9,7 @@ using TorbeRo.Client.Command;
 using TorbeRo.S3Client.Data;
 using Tests.Explorer.MainWindow;
 using Xunit;
-using static Tests.Explorer.MainWindow.MainWindowProgram;
+using static Tests.Explorer.Properties.PropertiesProgram;
 
 namespace Tests.Explorer.Properties
 {
@@ -33,10 +33,10 @@ namespace Tests.Explorer.Properties
             Directory.Delete(m_home, true);
         }
 
-        private MainWindowProgram Window(string bucket, string path)
+        private PropertiesProgram Window(string bucket, string path)
         {
             m_servers.S3.PutBucket(bucket);
-            MainWindowProgram window = m_servers.Start(m_home, m_servers.Older, false);
+            PropertiesProgram window = m_servers.Start<PropertiesProgram>(m_home, m_servers.Older, false);
             window.AddS3Account("s3");
             window.Open(Right, "s3", path);
             return window;
@@ -46,7 +46,7 @@ namespace Tests.Explorer.Properties
         public void BucketPagesAreSavedToS3()
         {
             m_servers.S3.PutBucket("logs");
-            MainWindowProgram window = Window("site", string.Empty);
+            PropertiesProgram window = Window("site", string.Empty);
             window.SetMfaSerial("s3", "arn:aws:iam::123456789012:mfa/admin");
             window.Record(Right);
             window.Type("env", "test", "123456");
@@ -90,7 +90,7 @@ namespace Tests.Explorer.Properties
         [Fact]
         public void ObjectMetadataStorageClassAndGrantAreSavedToS3()
         {
-            MainWindowProgram window = Window("objects", string.Empty);
+            PropertiesProgram window = Window("objects", string.Empty);
             m_servers.S3.PutObject(new PutObjectRequest { BucketName = "objects", Key = "a.txt", ContentBody = "first file" });
             window.Open(Right, "s3", "objects");
             window.Record(Right);
@@ -116,7 +116,7 @@ namespace Tests.Explorer.Properties
         [Fact]
         public void RefusedTagKeyAndLogTargetKeepTheirDialogsOpen()
         {
-            MainWindowProgram window = Window("refusals", string.Empty);
+            PropertiesProgram window = Window("refusals", string.Empty);
             window.Type("aws:owner", "me");
 
             string[] seen = window.Properties(Right, dialog =>
