@@ -24,7 +24,7 @@ public class CommandRequest
     }
 
     /// <summary>
-    /// A request on the items alone, with no folders.
+    /// A command on the items where they are, with what it needs besides.
     /// </summary>
     public CommandRequest(List<StorageItem> items, CommandType commandType, object userData)
         : this(items, commandType, null, null, userData)

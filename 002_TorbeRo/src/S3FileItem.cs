@@ -32,6 +32,12 @@ public class S3FileItem : FileItem2
         return m_session;
     }
 
+    public static S3StorageClass StorageClassOf(TorbeRo.S3Client.Data.StorageClassType type)
+    {
+        return type == TorbeRo.S3Client.Data.StorageClassType.ReducedRedundancy ? S3StorageClass.ReducedRedundancy
+            : type == TorbeRo.S3Client.Data.StorageClassType.StandardIA ? S3StorageClass.StandardInfrequentAccess : S3StorageClass.Standard;
+    }
+
     public override string Key
     {
         get { return m_key; }
@@ -72,12 +78,6 @@ public class S3FileItem : FileItem2
             request.StorageClass = StorageClassOf(bucket.StorageClass);
         m_session.Client.PutObject(request);
         Size = length;
-    }
-
-    public static S3StorageClass StorageClassOf(TorbeRo.S3Client.Data.StorageClassType type)
-    {
-        return type == TorbeRo.S3Client.Data.StorageClassType.ReducedRedundancy ? S3StorageClass.ReducedRedundancy
-            : type == TorbeRo.S3Client.Data.StorageClassType.StandardIA ? S3StorageClass.StandardInfrequentAccess : S3StorageClass.Standard;
     }
 
     public override void Delete(DeleteResourceOptions eventSync)
