@@ -54,9 +54,11 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 				return;
 			string etag;
 			XDocument list = new CloudFrontClient(m_bucket.GetStorage()).Send("GET", "distribution", null, null, out etag);
+			var distributions = new DistributionFactory(m_bucket.GetConnection());
 			e.Result = list.Descendants(Ns + "DistributionSummary")
-				.Where(d => d.Descendants(Ns + "Origin").Any(o => DistributionDetails.BucketOf((string)o.Element(Ns + "DomainName")) == m_bucket.BucketName))
-				.Select(d => new ListViewItem(new[] { (string)d.Element(Ns + "Id"), (string)d.Element(Ns + "DomainName"), (string)d.Element(Ns + "Status") }))
+				.Select(d => distributions.GetDistribution((string)d.Element(Ns + "Id")))
+				.Where(d => d.GetBucketName() == m_bucket.BucketName)
+				.Select(d => new ListViewItem(new[] { d.GetId(), d.GetDomainName(), d.GetStatus() }))
 				.ToArray();
 			e.Cancel = ((BackgroundWorker)sender).CancellationPending;
 		}
