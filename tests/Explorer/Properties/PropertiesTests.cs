@@ -114,7 +114,7 @@ namespace Tests.Explorer.Properties
         }
 
         [Fact]
-        public void RefusedTagKeyAndLogTargetKeepTheirDialogsOpen()
+        public void RefusedTagKeyLogTargetAndMfaCodeKeepTheirDialogsOpen()
         {
             PropertiesProgram window = Window("refusals", string.Empty);
             window.Type("aws:owner", "me");
@@ -128,6 +128,14 @@ namespace Tests.Explorer.Properties
             Assert.Equal(new[] { "EditTag| Key Value  ", "MessageBoxForm|A tag key has 1 to 128 letters, digits, spaces or _ . : / = + - @ and does not start with \"aws:\".",
                 "EditTag|stayed open", "MessageBoxForm|Empty log to", "S3Properties|stayed open" }, seen);
             Assert.Null(m_servers.S3.GetBucketLogging(new GetBucketLoggingRequest { BucketName = "refusals" }).BucketLoggingConfig.TargetBucketName);
+
+            // MFA delete changes only with a code.
+            window.SetMfaSerial("s3", "arn:aws:iam::123456789012:mfa/admin");
+            window.Type(string.Empty);
+            seen = window.Properties(Right, dialog => At<CheckBox>(dialog, "versioningOptions", "MfaCheckBox").Checked = true, "refusals");
+
+            Assert.Equal(new[] { "Form| OK Cancel", "S3Properties|stayed open" }, seen);
+            Assert.Equal(VersionStatus.Off, m_servers.S3.GetBucketVersioning(new GetBucketVersioningRequest { BucketName = "refusals" }).VersioningConfig.Status);
             window.Close();
         }
     }
