@@ -75,5 +75,25 @@ public partial class BucketItem2 : S3Folder
         {
             return m_session.Client.GetBucketRequestPayment(bucketName).Payer == "Requester";
         }
+
+        /// <summary>
+        /// Has whoever downloads from the bucket pay for it, or its owner.
+        /// </summary>
+        public void SetS3RequesterPays(string bucketName, bool enabled)
+        {
+            m_session.Client.PutBucketRequestPayment(new PutBucketRequestPaymentRequest
+            {
+                BucketName = bucketName,
+                RequestPaymentConfiguration = new RequestPaymentConfiguration { Payer = enabled ? "Requester" : "BucketOwner" }
+            });
+        }
+
+        /// <summary>
+        /// The settings of the account.
+        /// </summary>
+        public TorbeRo.Client.Options.Settings Settings()
+        {
+            return m_session.A();
+        }
     }
 }

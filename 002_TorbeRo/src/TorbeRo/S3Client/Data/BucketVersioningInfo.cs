@@ -12,6 +12,14 @@ namespace TorbeRo.S3Client.Data
 			Suspended
 		}
 
+		/// <summary>
+		/// Versioning on or suspended.
+		/// </summary>
+		public BucketVersioningInfo(bool enabled, bool mfaEnabled)
+			: this(enabled ? BucketVersioningInfoStatus.Enabled : BucketVersioningInfoStatus.Suspended, mfaEnabled)
+		{
+		}
+
 		public BucketVersioningInfo(BucketVersioningInfoStatus status, bool mfaEnabled)
 		{
 			Status = status;

@@ -1004,15 +1004,14 @@ namespace TorbeRo.Explorer.Console.Controls
     private void ShowProperties(TransferOption option)
     {
       // BaseProperties.A and BaseS3Properties come with the properties dialog (S3Properties).
-#if S3_PROPERTIES
       if (GetSelectedItems().Count > 0)
       {
         BaseS3Properties dialog = BaseProperties.A(option) as BaseS3Properties;
         try
         {
           dialog.A(GetSelectedItems());
-          dialog.Cx(bucket);
-          dialog.Cy(option);
+          dialog.ApplyLoggingOptions(bucket);
+          dialog.SelectOptionsTab(option);
           dialog.ShowDialog(this);
         }
         catch (Exception ex)
@@ -1021,7 +1020,6 @@ namespace TorbeRo.Explorer.Console.Controls
           ErrorForm.ShowError(this, ex.Message, ex);
         }
       }
-#endif
     }
 
     private void OperationOnCopy(object sender, EventArgs e)
