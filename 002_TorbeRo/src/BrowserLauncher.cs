@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using TorbeRo.Base;
 using TorbeRo.Client.Command;
+using TorbeRo.Client.Options.UploadRules;
+using TorbeRo.Explorer.Console.UploadRules;
 using TorbeRo.Explorer.Console.Properties;
 
 /// <summary>
@@ -121,5 +124,56 @@ public static class BrowserLauncher
     public static string GetArchiveDescription(string description, string archiveId)
     {
         return string.IsNullOrEmpty(description) ? archiveId : description;
+    }
+
+    /// <summary>
+    /// Which files an upload rule takes, as the rules list shows it.
+    /// </summary>
+    public static string A(FileFilter filter)
+    {
+        string types = string.Join(", ", filter.Extensions);
+        switch (filter.FilterType)
+        {
+            case FileSelection.IncludeTypes:
+                return string.Format(Resources.strRuleFilesOfTypes, types);
+            case FileSelection.ExcludeTypes:
+                return string.Format(Resources.strRuleFilesExceptTypes, types);
+            default:
+                return Resources.strRuleAllFiles;
+        }
+    }
+
+    /// <summary>
+    /// Which buckets (containers, vaults) of an account of that type an upload rule takes.
+    /// </summary>
+    public static string A(BucketFilter filter, CloudType cloudType)
+    {
+        UiResources2 provider = CloudImageCatalog.GetProviderEntries()[cloudType];
+        string buckets = string.Join(", ", filter.Buckets);
+        switch (filter.FilterType)
+        {
+            case BucketSelection.IncludeSelectedBuckets:
+                return string.Format(provider.RuleIncludeBucketText, buckets);
+            case BucketSelection.ExcludeSelectedBuckets:
+                return string.Format(provider.RuleExcludeBucketText, buckets);
+            default:
+                return provider.RuleAnyBucketText;
+        }
+    }
+
+    /// <summary>
+    /// An upload rule as the rules list shows it: what it does, to which files.
+    /// </summary>
+    public static string A(BaseRules rule)
+    {
+        return rule + " " + A(rule.FileFilter);
+    }
+
+    /// <summary>
+    /// An upload rule of an account of that type: what it does, to which files, in which buckets.
+    /// </summary>
+    public static string A(BaseRules rule, CloudType cloudType)
+    {
+        return A(rule) + " " + A(rule.BucketFilter, cloudType);
     }
 }

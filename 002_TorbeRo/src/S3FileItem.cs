@@ -3,6 +3,8 @@ using System.IO;
 using Amazon.S3;
 using Amazon.S3.Model;
 using TorbeRo.Client.IO;
+using TorbeRo.Explorer.Console.Options;
+using TorbeRo.Explorer.Console.UploadRules;
 
 /// <summary>
 /// An object of an S3 bucket.
@@ -61,8 +63,22 @@ public class S3FileItem : FileItem2
     {
         var request = new PutObjectRequest { BucketName = BucketName, Key = m_key, InputStream = stream, AutoCloseStream = false };
         request.Headers.ContentLength = length;
-        m_session.Client.PutObject(request);
-        Size = length;
+        // The account's upload rules that take this file and bucket change the request first.
+        foreach (BaseRules rule in OptionsFactory.Factory.UploadRules.GetRules(m_session.A()))
+        {
+            if (rule.Matches(BucketName, Name))
+                rule.Apply(request);
+        }
+        try
+        {
+            m_session.Client.PutObject(request);
+        }
+        finally
+        {
+            if (request.InputStream != stream)
+                request.InputStream.Dispose();
+        }
+        Size = request.Headers.ContentLength;
     }
 
     public override void Delete(DeleteResourceOptions eventSync)

@@ -20,7 +20,7 @@ namespace Tests.Explorer.MainWindow
     /// moto_server and two product-information stand-ins (one knowing a newer version, one an
     /// older), each on a free port; the main window runs in a domain whose .config points at them.
     /// </summary>
-    public sealed class MainWindowServers : IDisposable
+    public class MainWindowServers : IDisposable
     {
         private readonly List<Process> m_processes = new List<Process>();
         private readonly List<AppDomain> m_domains = new List<AppDomain>();
@@ -44,7 +44,7 @@ namespace Tests.Explorer.MainWindow
             S3 = new AmazonS3Client(new BasicAWSCredentials("key", "secret"), new AmazonS3Config { ServiceURL = "http://127.0.0.1:" + Moto, ForcePathStyle = true });
         }
 
-        private int Start(string root, string program, string arguments)
+        protected int Start(string root, string program, string arguments)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -67,18 +67,26 @@ namespace Tests.Explorer.MainWindow
         /// </summary>
         public MainWindowProgram Start(string dataHome, int productInfo, bool checkForNewVersion, int s3Port = 0)
         {
+            return Start<MainWindowProgram>(dataHome, productInfo, checkForNewVersion, s3Port, string.Empty);
+        }
+
+        /// <summary>
+        /// The same in a program of type T, with further settings (appSettings entries).
+        /// </summary>
+        public T Start<T>(string dataHome, int productInfo, bool checkForNewVersion, int s3Port, string settings) where T : MainWindowProgram
+        {
             string config = Path.Combine(dataHome, "window-" + m_domains.Count + ".config");
             Directory.CreateDirectory(dataHome);
             File.WriteAllText(config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
                 "<add key=\"S3ServiceUrl\" value=\"http://127.0.0.1:" + (s3Port == 0 ? Moto : s3Port) + "\" />" +
                 "<add key=\"ProductInformationServiceUrl\" value=\"http://127.0.0.1:" + productInfo + "/products/productinformation.asmx\" />" +
                 "<add key=\"HomePageUrl\" value=\"http://127.0.0.1:" + productInfo + "/welcome/explorer.aspx\" />" +
-                "<add key=\"UpgradeUrl\" value=\"http://127.0.0.1:" + productInfo + "/upgrade.aspx?\" />" +
+                "<add key=\"UpgradeUrl\" value=\"http://127.0.0.1:" + productInfo + "/upgrade.aspx?\" />" + settings +
                 "</appSettings></configuration>");
             var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config };
             AppDomain domain = AppDomain.CreateDomain("window-" + Guid.NewGuid().ToString("N"), null, setup);
             m_domains.Add(domain);
-            var program = (MainWindowProgram)domain.CreateInstanceAndUnwrap(typeof(MainWindowProgram).Assembly.FullName, typeof(MainWindowProgram).FullName);
+            var program = (T)domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
             program.Start(dataHome, checkForNewVersion);
             return program;
         }

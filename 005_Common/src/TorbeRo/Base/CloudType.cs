@@ -82,6 +82,7 @@ namespace TorbeRo.Base
 		Aruba,
 		HavenCo,
 		S3 = Amazon,
+		GoogleStorage = GoogleCloudStorage,
 		S3China = AmazonChina,
 		GlacierChinese = GlacierChina,
 		Azurefs = AzureFile,

@@ -64,6 +64,7 @@ namespace TorbeRo.Explorer.Console
             var tools = new ToolStripMenuItem(Resources.strTools);
             tools.DropDownItems.Add(Item(string.Format(Resources.strAccounts, string.Empty).Trim(), Keys.None, (s, e) => AccountsClick()));
             tools.DropDownItems.Add(Item(Resources.strOptions, Keys.None, (s, e) => OptionsClick()));
+            tools.DropDownItems.Add(Item(Resources.strUploadRules, Keys.None, (s, e) => UploadRulesClick()));
 
             var help = new ToolStripMenuItem(Resources.strHelp);
             help.DropDownItems.Add(Item(Resources.strCheckForUpdates, Keys.None, (s, e) => new UpdateChecker(this).CheckForUpdates(false)));
@@ -152,6 +153,18 @@ namespace TorbeRo.Explorer.Console
             using (var options = new Dialogs.Options())
             {
                 options.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// The upload rules, showing those of the active pane's account.
+        /// </summary>
+        private void UploadRulesClick()
+        {
+            using (var rules = new UploadRules.UploadRulesDialog())
+            {
+                rules.SetAccount(commander.ActiveArea.Account);
+                rules.ShowDialog(this);
             }
         }
     }

@@ -19,6 +19,15 @@ namespace TorbeRo.Client.Options
 		public CloudType CloudType { get; set; }
 
 		/// <summary>
+		/// What names the account to the lists kept beside the settings (upload rules): its name,
+		/// which no other account of the settings has.
+		/// </summary>
+		public string ID
+		{
+			get { return Name; }
+		}
+
+		/// <summary>
 		/// True when the other settings stand for the same account: same kind and same name.
 		/// </summary>
 		public bool Compare(Settings other)

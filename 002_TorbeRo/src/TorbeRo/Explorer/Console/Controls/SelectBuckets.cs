@@ -1,4 +1,5 @@
 using System;
+using TorbeRo.Base;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -50,6 +51,10 @@ namespace TorbeRo.Explorer.Console.Controls {
             InitializeComponent();
         }
 
+        public void AddBucketsChanged(EventHandler handler) {
+            BucketsChanged += handler;
+        }
+
         private void OnBucketsChanged() {
             if (BucketsChanged == null) {
                 return;
@@ -92,10 +97,10 @@ namespace TorbeRo.Explorer.Console.Controls {
 
 
             foreach (Bucket temp in cf.SelectedBuckets) {
-                // Google Storage buckets are listed by FileName, and all other cloud types by
-                // Name.
-                if (Account.GetConnection().CloudType == TorbeRo.Base.CloudType.GoogleStorage) {
-                    _files.Add(((StorageItem) temp).FileName);
+                // Google Storage buckets are listed by their file name, which is their Name as
+                // for all other cloud types.
+                if (Account.A().CloudType == TorbeRo.Base.CloudType.GoogleStorage) {
+                    _files.Add(((StorageItem) temp).Name);
                 } else {
                     _files.Add(((StorageItem) temp).Name);
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
+using TorbeRo.Client.Options;
 using TorbeRo.Explorer.Console.UploadRules;
 
 namespace TorbeRo.Explorer.Console.Options
@@ -19,6 +20,14 @@ namespace TorbeRo.Explorer.Console.Options
 		{
 			get { return m_rules; }
 			set { m_rules = value; }
+		}
+
+		/// <summary>
+		/// The rules of this account, in their order.
+		/// </summary>
+		public List<BaseRules> GetRules(Settings account)
+		{
+			return m_rules.FindAll(rule => string.Equals(rule.AccountID, account.ID));
 		}
 
 		protected override XmlSerializer FileSerializer

@@ -319,5 +319,6 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strTools{get{return ResourceManager.GetString("strTools", resourceCulture);}}
         internal static string strHelp{get{return ResourceManager.GetString("strHelp", resourceCulture);}}
         internal static string strCheckForUpdates{get{return ResourceManager.GetString("strCheckForUpdates", resourceCulture);}}
+        internal static string strUploadRules{get{return ResourceManager.GetString("strUploadRules", resourceCulture);}}
     }
 }

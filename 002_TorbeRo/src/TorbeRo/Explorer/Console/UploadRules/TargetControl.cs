@@ -1,4 +1,5 @@
 using System;
+using TorbeRo.Base;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -149,7 +149,7 @@ namespace TorbeRo.Explorer.Console.UploadRules
 				return;
 			}
 
-			LoadRulesToListView(OptionsFactory.Factory.UploadRules.GetRules(cbAccounts.SelectedProfile.Settings), cbAccounts.SelectedProfile.Settings);
+			LoadRulesToListView(OptionsFactory.Factory.UploadRules.GetRules(cbAccounts.SelectedProfile.A()), cbAccounts.SelectedProfile.A());
 		}
 
         private void cbAccounts_SelectedIndexChanged(object sender, EventArgs e)
@@ -222,7 +222,7 @@ namespace TorbeRo.Explorer.Console.UploadRules
                 return;
             }
 
-            lvRules.Items.Add(GetListViewItem(dlg.Rule, (null == cbAccounts.SelectedProfile) ? null : cbAccounts.SelectedProfile.Settings));
+            lvRules.Items.Add(GetListViewItem(dlg.Rule, (null == cbAccounts.SelectedProfile) ? null : cbAccounts.SelectedProfile.A()));
 
             // Updates the shared rule collection right away; it is only written to storage on
             // close, when modified is set.

@@ -1,4 +1,5 @@
 using System;
+using TorbeRo.Base;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -132,7 +133,7 @@ namespace TorbeRo.Explorer.Console.UploadRules.RuleItem
         {
             var targetDialog = new TargetDialog();
             targetDialog.Filter = Rules2.BucketFilter;
-            targetDialog.CloudType = Account;
+            targetDialog.Account = Account;
 
             if (targetDialog.ShowDialog(this) == DialogResult.OK)
             {

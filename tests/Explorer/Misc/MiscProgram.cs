@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Explorer.MainWindow;
+using TorbeRo.Explorer.Console;
+using TorbeRo.Explorer.Console.Controls;
+using TorbeRo.Explorer.Console.Options;
+using TorbeRo.Explorer.Console.UploadRules;
+using static Tests.Explorer.Options.OptionsDialogTests;
+using Timer = System.Windows.Forms.Timer;
+
+namespace Tests.Explorer.Misc
+{
+    /// <summary>
+    /// The main window (as MainWindowProgram starts it) and the screens of its menu: each job clicks
+    /// the menu item and plays the user's part in each window that opens.
+    /// </summary>
+    public class MiscProgram : MainWindowProgram
+    {
+        private static ConsoleForm Window
+        {
+            get { return Application.OpenForms.OfType<ConsoleForm>().Single(); }
+        }
+
+        /// <summary>
+        /// Tools, Upload rules: a compression rule added for the account, then OK. Returns the rules
+        /// as they are read back from the rules file.
+        /// </summary>
+        public string[] AddCompressionRule(string account)
+        {
+            Click("strUploadRules", new Dictionary<Type, Action<Form>>
+            {
+                { typeof(UploadRulesDialog), dialog =>
+                    {
+                        var accounts = Field<AccountComboBox>(dialog, "cbAccounts");
+                        accounts.SelectedProfile = OptionsFactory.Factory.Instances.Find(account);
+                        Field<Button>(dialog, "btnAdd").PerformClick();
+                        dialog.DialogResult = DialogResult.OK;
+                    } },
+                { typeof(RuleDialog), dialog => ((RuleDialog)dialog).AcceptButton.PerformClick() },
+            });
+            return UploadRules.Load((string)typeof(OptionsFactory).GetProperty("PathToRulesConfig", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Rules.Select(r => r.AccountID + ": " + BrowserLauncher.A(r, TorbeRo.Base.CloudType.S3)).ToArray();
+        }
+
+        /// <summary>
+        /// Clicks the menu item whose text is that resource; each window that opens meanwhile is
+        /// handed, once, to the action for its type.
+        /// </summary>
+        private static void Click(string resource, Dictionary<Type, Action<Form>> steps)
+        {
+            string text = (string)typeof(ConsoleForm).Assembly.GetType("TorbeRo.Explorer.Console.Properties.Resources")
+                .GetProperty(resource, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            ToolStripMenuItem item = Window.MenuItems.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == text);
+            var done = new List<Form>();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        Action<Form> step;
+                        if (form.Visible && !done.Contains(form) && steps.TryGetValue(form.GetType(), out step))
+                        {
+                            done.Add(form);
+                            // After the tick: a step that opens a dialog must not block the timer.
+                            form.BeginInvoke(step, form);
+                        }
+                    }
+                };
+                timer.Start();
+                item.PerformClick();
+            }
+        }
+    }
+}
