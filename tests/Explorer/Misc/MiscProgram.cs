@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Tests.Explorer.MainWindow;
 using TorbeRo.Explorer.Console;
+using TorbeRo.Client.Options;
 using TorbeRo.Explorer.Console.Controls;
+using TorbeRo.Explorer.Console.Dialogs;
+using TorbeRo.Explorer.Console.Dialogs.EditForm;
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.UploadRules;
 using static Tests.Explorer.Options.OptionsDialogTests;
@@ -40,7 +44,44 @@ namespace Tests.Explorer.Misc
                     } },
                 { typeof(RuleDialog), dialog => ((RuleDialog)dialog).AcceptButton.PerformClick() },
             });
-            return UploadRules.Load((string)typeof(OptionsFactory).GetProperty("PathToRulesConfig", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Rules.Select(r => r.AccountID + ": " + BrowserLauncher.A(r, TorbeRo.Base.CloudType.S3)).ToArray();
+            return UploadRules.Load((string)typeof(OptionsFactory).GetProperty("PathToRulesConfig", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Rules.Select(r => r.AccountID + ": " + BrowserLauncher.A(r, TorbeRo.Base.CloudType.S3)).ToArray();
+        }
+
+        /// <summary>
+        /// Tools, Sync folders: a pair added (its form filled in), then Close. Returns the pairs as
+        /// they are read back from the sync folders file.
+        /// </summary>
+        public string[] AddSyncFolder(string name, string localFolder, string account, string remoteFolder)
+        {
+            Click("strSyncFoldersMenu", new Dictionary<Type, Action<Form>>
+            {
+                { typeof(SyncFolder), dialog =>
+                    {
+                        Field<Button>(dialog.Controls.OfType<TabControl>().Single().TabPages[0].Controls[0], "Button_AddAccount").PerformClick();
+                        dialog.Close();
+                    } },
+                { typeof(SyncEditForm), form =>
+                    {
+                        string[] values = { name, localFolder, account, remoteFolder };
+                        string[] boxes = { "nameTextBox", "localFolderTextBox", "accountTextBox", "remoteFolderTextBox" };
+                        for (int i = 0; i < boxes.Length; i++)
+                            Field<TextBox>(form, boxes[i]).Text = values[i];
+                        Field<Button>(form, "btnOK").PerformClick();
+                    } },
+            });
+            string path = (string)typeof(OptionsFactory).GetProperty("PathToSyncConfig", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            return SyncFolders.Load(path).SettingsCollection.OfType<SyncFolderSettings>().Select(p => string.Join("|", p.Name, p.LocalFolder, p.AccountName, p.RemoteFolder)).ToArray();
+        }
+
+        /// <summary>
+        /// Commands, Synchronize, answering Yes in the progress window.
+        /// </summary>
+        public void Synchronize()
+        {
+            Click("strSynchronize", new Dictionary<Type, Action<Form>>
+            {
+                { typeof(ProgressForm), form => form.Controls.OfType<Button>().Single(b => b.Name == "closeButton").PerformClick() },
+            });
         }
 
         /// <summary>
@@ -50,7 +91,7 @@ namespace Tests.Explorer.Misc
         private static void Click(string resource, Dictionary<Type, Action<Form>> steps)
         {
             string text = (string)typeof(ConsoleForm).Assembly.GetType("TorbeRo.Explorer.Console.Properties.Resources")
-                .GetProperty(resource, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+                .GetProperty(resource, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             ToolStripMenuItem item = Window.MenuItems.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == text);
             var done = new List<Form>();
             using (var timer = new Timer { Interval = 100 })

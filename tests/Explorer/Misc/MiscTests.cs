@@ -70,5 +70,18 @@ namespace Tests.Explorer.Misc
                 Assert.Equal(File.ReadAllText(Path.Combine(m_disk, "a.txt")), text.ReadToEnd());
             window.Close();
         }
+
+        [Fact]
+        public void ASyncFolderPairIsSavedAndSynchronizedToItsBucket()
+        {
+            m_servers.S3.PutBucket("synced");
+            MiscProgram window = Start();
+
+            Assert.Equal(new[] { "disk|" + m_disk + "|s3|synced/docs" }, window.AddSyncFolder("disk", m_disk, "s3", "synced/docs"));
+            window.Synchronize();
+
+            Assert.Equal(new[] { "docs/a.txt" }, m_servers.S3.ListObjects("synced").S3Objects.Select(o => o.Key).ToArray());
+            window.Close();
+        }
     }
 }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using TorbeRo.Client.Command;
+using TorbeRo.Client.Options;
 using TorbeRo.Explorer.Console.Controls;
 using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Explorer.Console.Options;
@@ -60,11 +63,13 @@ namespace TorbeRo.Explorer.Console
             commands.DropDownItems.Add(Item(Resources.strDelete, Keys.F8, (s, e) => commander.RequestCommand(CommandType.Delete, null)));
             commands.DropDownItems.Add(Item(Resources.strRename, Keys.F2, (s, e) => RenameClick()));
             commands.DropDownItems.Add(Item(Resources.strRefresh, Keys.Control | Keys.R, (s, e) => commander.ActiveArea.RefreshFolder()));
+            commands.DropDownItems.Add(Item(Resources.strSynchronize, Keys.None, (s, e) => SynchronizeClick()));
 
             var tools = new ToolStripMenuItem(Resources.strTools);
             tools.DropDownItems.Add(Item(string.Format(Resources.strAccounts, string.Empty).Trim(), Keys.None, (s, e) => AccountsClick()));
             tools.DropDownItems.Add(Item(Resources.strOptions, Keys.None, (s, e) => OptionsClick()));
             tools.DropDownItems.Add(Item(Resources.strUploadRules, Keys.None, (s, e) => UploadRulesClick()));
+            tools.DropDownItems.Add(Item(Resources.strSyncFoldersMenu, Keys.None, (s, e) => SyncFoldersClick()));
 
             var help = new ToolStripMenuItem(Resources.strHelp);
             help.DropDownItems.Add(Item(Resources.strCheckForUpdates, Keys.None, (s, e) => new UpdateChecker(this).CheckForUpdates(false)));
@@ -153,6 +158,36 @@ namespace TorbeRo.Explorer.Console
             using (var options = new Dialogs.Options())
             {
                 options.ShowDialog(this);
+            }
+        }
+
+        private void SyncFoldersClick()
+        {
+            using (var syncFolders = new SyncFolder())
+            {
+                syncFolders.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Copies the files of each sync folder pair's local folder to its account's folder, one
+        /// queue a pair, in the progress window.
+        /// </summary>
+        private void SynchronizeClick()
+        {
+            List<SyncFolderSettings> pairs = OptionsFactory.Factory.SyncFolders.SettingsCollection.OfType<SyncFolderSettings>().ToList();
+            if (pairs.Count == 0)
+            {
+                MessageBox.Show(this, Resources.strNothingToSync, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            foreach (SyncFolderSettings pair in pairs)
+            {
+                var source = new LocalFolder(PhysicalFileSettings.Default, null, pair.LocalFolder);
+                var destination = (Bucket)OptionsFactory.Factory.Instances.Find(pair.AccountName).FindItem(pair.RemoteFolder);
+                var request = new CommandRequest(source.GetItems(), CommandType.Copy, source, destination, null);
+                CommandHandler handler = OptionsFactory.Factory.GetCommandFactory(request.GetCommandType(), source, destination);
+                commander.RunQueue(CommandDispatcher.GetInstance().Enqueue(handler, request, true));
             }
         }
 

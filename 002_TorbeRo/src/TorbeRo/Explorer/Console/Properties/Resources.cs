@@ -320,5 +320,10 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strHelp{get{return ResourceManager.GetString("strHelp", resourceCulture);}}
         internal static string strCheckForUpdates{get{return ResourceManager.GetString("strCheckForUpdates", resourceCulture);}}
         internal static string strUploadRules{get{return ResourceManager.GetString("strUploadRules", resourceCulture);}}
+        internal static string strSyncFoldersMenu{get{return ResourceManager.GetString("strSyncFoldersMenu", resourceCulture);}}
+        internal static string strSynchronize{get{return ResourceManager.GetString("strSynchronize", resourceCulture);}}
+        internal static string strLocalFolder{get{return ResourceManager.GetString("strLocalFolder", resourceCulture);}}
+        internal static string strAccount{get{return ResourceManager.GetString("strAccount", resourceCulture);}}
+        internal static string strRemoteFolder{get{return ResourceManager.GetString("strRemoteFolder", resourceCulture);}}
     }
 }
