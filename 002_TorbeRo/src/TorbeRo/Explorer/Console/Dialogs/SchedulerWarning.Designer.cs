@@ -29,6 +29,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SchedulerWarning));
+            this.labelLeft = new System.Windows.Forms.Label();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.linkLabel1 = new System.Windows.Forms.LinkLabel();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -36,13 +37,13 @@ namespace TorbeRo.Explorer.Console.Dialogs
             // 
             // cancelBtn
             // 
-            this.cancelBtn.DialogResult = System.Windows.Forms.DialogResult.No;
-            resources.ApplyResources(this.cancelBtn, "cancelBtn");
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.No;
+            resources.ApplyResources(this.btnCancel, "cancelBtn");
             // 
             // okBtn
             // 
-            this.okBtn.DialogResult = System.Windows.Forms.DialogResult.Yes;
-            resources.ApplyResources(this.okBtn, "okBtn");
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.Yes;
+            resources.ApplyResources(this.btnOK, "okBtn");
             // 
             // labelLeft
             // 
@@ -69,10 +70,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.pictureBox1);
             this.Controls.Add(this.linkLabel1);
+            this.Controls.Add(this.labelLeft);
             this.Name = "SchedulerWarning";
-            this.Controls.SetChildIndex(this.okBtn, 0);
             this.Controls.SetChildIndex(this.linkLabel1, 0);
-            this.Controls.SetChildIndex(this.cancelBtn, 0);
             this.Controls.SetChildIndex(this.pictureBox1, 0);
             this.Controls.SetChildIndex(this.labelLeft, 0);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
@@ -84,5 +84,6 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
         protected System.Windows.Forms.PictureBox pictureBox1;
         protected System.Windows.Forms.LinkLabel linkLabel1;
+        protected System.Windows.Forms.Label labelLeft;
     }
 }

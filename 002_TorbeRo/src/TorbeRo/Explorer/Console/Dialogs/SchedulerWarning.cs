@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;
+using TorbeRo.Shared.Dialogs;
 
 using Microsoft.Win32;
 
@@ -21,7 +22,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         /// </summary>
         protected virtual void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Util.BrowseUrl(Resources.strRedistributablePackagex86Link);
+            BrowserLauncher.Open(Resources.strRedistributablePackagex86Link);
         }
     }
 }

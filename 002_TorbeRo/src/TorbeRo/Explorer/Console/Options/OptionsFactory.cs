@@ -489,10 +489,20 @@ namespace TorbeRo.Explorer.Console.Options {
 			QueueSerializer2.Save(QueueSerializer2.GetQueueSerializer(CommandDispatcher.GetInstance()), PathToConfigQueue2);
 		}
 
+		/// <summary>
+		/// The queues are restored behind a wait form, whose cancel stops the restore between items.
+		/// </summary>
 		public void LoadQueue()
 		{
+			var cancelable = new AclOptions();
+			using (var wait = new Dialogs.RestoringCommandQueueWaitForm(delegate
+			{
             QueueSerializer.SetQueueSerializer(CommandDispatcher.GetInstance(), QueueSerializer.Load(PathToConfigQueue));
-			QueueSerializer2.SetQueueSerializer(CommandDispatcher.GetInstance(), QueueSerializer2.Load(PathToConfigQueue2), null);
+			QueueSerializer2.SetQueueSerializer(CommandDispatcher.GetInstance(), QueueSerializer2.Load(PathToConfigQueue2), cancelable);
+			}, cancelable))
+			{
+				wait.ShowDialog();
+			}
 		}
 
         public void RefreshQueueObject(Object obj)
