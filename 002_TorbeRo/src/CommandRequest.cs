@@ -13,6 +13,7 @@ public class CommandRequest
     private readonly Bucket m_sourceFolder;
     private Bucket m_destination;
     private readonly object m_userData;
+    private string m_root;
 
     public CommandRequest(List<StorageItem> items, CommandType commandType, Bucket sourceFolder, Bucket destination, object userData)
     {
@@ -54,5 +55,18 @@ public class CommandRequest
     public object GetUserData()
     {
         return m_userData;
+    }
+
+    /// <summary>
+    /// The name the copy of the (single) item gets at the destination, in place of its own.
+    /// </summary>
+    public void SetRoot(string root)
+    {
+        m_root = root;
+    }
+
+    public string GetRoot()
+    {
+        return m_root;
     }
 }

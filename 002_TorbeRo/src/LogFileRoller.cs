@@ -49,7 +49,7 @@ public class LogFileRoller
 
         // The filter is the exact file name, so the temporary copies made in the same folder never
         // raise events here.
-        FileSystemWatcher watcher = new FileSystemWatcher(data.GetSourceFolder().GetPath(), sourceFile.GetName());
+        FileSystemWatcher watcher = new FileSystemWatcher(data.GetSourceFolder().Path, sourceFile.Name);
 
         watcher.Changed += new FileSystemEventHandler(OnFileChanged);
         watcher.Renamed += new RenamedEventHandler(OnFileRenamed);
@@ -57,7 +57,7 @@ public class LogFileRoller
         watcher.IncludeSubdirectories = false;
         watcher.EnableRaisingEvents = true;
 
-        ErrorLogger.Info7(string.Format(TextData.StringTable.WatchStartedMessage(), sourceFile.GetName()));
+        ErrorLogger.Info7(string.Format(TextData.StringTable.WatchStartedMessage(), sourceFile.Name));
 
         this.copyWorker = new BackgroundWorker();
 
@@ -80,7 +80,7 @@ public class LogFileRoller
     /// </summary>
     private void StartTimer()
     {
-        ErrorLogger.Info7(string.Format(TextData.StringTable.FileChangedMessage(), sourceFile.GetName()));
+        ErrorLogger.Info7(string.Format(TextData.StringTable.FileChangedMessage(), sourceFile.Name));
 
         lock (this.timerLock)
         {
@@ -95,13 +95,13 @@ public class LogFileRoller
 
     private void StartUpload()
     {
-        ErrorLogger.Info7(string.Format(TextData.StringTable.UploadStartedMessage(), sourceFile.GetName()));
+        ErrorLogger.Info7(string.Format(TextData.StringTable.UploadStartedMessage(), sourceFile.Name));
 
         // The upload takes the temporary copy, not the watched file, so the file can keep changing
         // while the upload runs.
-        CommandRequest commandData = new CommandRequest(new List<StorageItem>() { new IShellItem(PhysicalFileSettings.Default, null, Path.Combine(this.data.GetSourceFolder().GetPath(), this.tempFileName)) },
+        CommandRequest commandData = new CommandRequest(new List<StorageItem>() { new IShellItem(PhysicalFileSettings.Default, null, Path.Combine(this.data.GetSourceFolder().Path, this.tempFileName)) },
             CommandType.Copy, this.data.GetSourceFolder(), this.data.GetDestination(), this.data.GetUserData());
-        commandData.SetRoot(this.sourceFile.GetName());
+        commandData.SetRoot(this.sourceFile.Name);
 
         CommandHandler handler = OptionsFactory.Factory.GetCommandFactory(commandData.GetCommandType(), commandData.GetSourceFolder(), commandData.GetDestination());
 
@@ -114,7 +114,7 @@ public class LogFileRoller
 
     private void DeleteTempCopy(object sender, DoWorkEventArgs e)
     {
-        string commandFilePath = Path.Combine(this.data.GetSourceFolder().GetPath(), this.tempFileName);
+        string commandFilePath = Path.Combine(this.data.GetSourceFolder().Path, this.tempFileName);
         ErrorLogger.Info7(string.Format(TextData.StringTable.DeletingCopyMessage(), commandFilePath));
         
         File.Delete(commandFilePath);
@@ -141,20 +141,20 @@ public class LogFileRoller
     /// </summary>
     private void CopyToTemp(object sender, DoWorkEventArgs e)
     {
-        this.tempFileName = this.sourceFile.GetName() + TextData.StringTable.CopySuffix();
+        this.tempFileName = this.sourceFile.Name + TextData.StringTable.CopySuffix();
 
         int i = 1;
-        while (File.Exists(Path.Combine(this.data.GetSourceFolder().GetPath(), this.tempFileName)))
+        while (File.Exists(Path.Combine(this.data.GetSourceFolder().Path, this.tempFileName)))
         {
-            this.tempFileName = this.sourceFile.GetName() + TextData.StringTable.CopySuffix() + i;
+            this.tempFileName = this.sourceFile.Name + TextData.StringTable.CopySuffix() + i;
             i++;
         }
 
-        ErrorLogger.Info7(string.Format(TextData.StringTable.CopyingMessage(), this.sourceFile.GetName(), this.tempFileName));
+        ErrorLogger.Info7(string.Format(TextData.StringTable.CopyingMessage(), this.sourceFile.Name, this.tempFileName));
 
         // Copy does not overwrite. If the name gets taken after the check, the exception arrives
         // in OnCopyCompleted as e.Error.
-        File.Copy(this.sourceFile.GetPath(), Path.Combine(this.data.GetSourceFolder().GetPath(), this.tempFileName));
+        File.Copy(this.sourceFile.Path, Path.Combine(this.data.GetSourceFolder().Path, this.tempFileName));
     }
 
     private void OnCopyCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -218,7 +218,7 @@ public class LogFileRoller
     private void OnFileRenamed(object sender, RenamedEventArgs e)
     {
         // Only a rename to the watched name, such as a new file replacing it, starts a cycle.
-        if (!e.Name.Equals(sourceFile.GetName()))
+        if (!e.Name.Equals(sourceFile.Name))
         {
             return;
         }
@@ -240,12 +240,12 @@ public class LogFileRoller
             status = e.GetItem().GetStatus();
         }
 
-        ErrorLogger.Info7(string.Format(TextData.StringTable.StatusChangedMessage(), sourceFile.GetPath(), status));
+        ErrorLogger.Info7(string.Format(TextData.StringTable.StatusChangedMessage(), sourceFile.Path, status));
     }
 
     private void OnCommandCompleted(object sender, CommandCompletedEventArgs e)
     {
-        ErrorLogger.Info7(string.Format(TextData.StringTable.CommandCompletedMessage(), sourceFile.GetPath(), e.GetResult()));
+        ErrorLogger.Info7(string.Format(TextData.StringTable.CommandCompletedMessage(), sourceFile.Path, e.GetResult()));
 
         // The null check lets each upload trigger exactly one delete, even if completion is
         // reported more than once.

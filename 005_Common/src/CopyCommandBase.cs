@@ -67,7 +67,7 @@ public class CopyCommandBase : ExecutableCommand, IPausableCommand, ICommandSync
             return;
         }
 
-        StorageItem targetItem = target.CreateItem(item.Name);
+        StorageItem targetItem = target.CreateItem(item == Source && CommandParameters.TargetName != null ? CommandParameters.TargetName : item.Name);
         if (targetItem.Exists && !MayOverwrite(targetItem))
             return;
 
@@ -79,6 +79,9 @@ public class CopyCommandBase : ExecutableCommand, IPausableCommand, ICommandSync
 
     private bool MayOverwrite(StorageItem target)
     {
+        // What the command's parameters decided comes before the option.
+        if (CommandParameters.ExistingPolicy == ExistState.Overwrite || CommandParameters.ExistingPolicy == ExistState.Skip)
+            return CommandParameters.ExistingPolicy == ExistState.Overwrite;
         switch (AppConfig.Current.CurrentOptions.CopyMoveOptions.OverwriteAction)
         {
             case OverwriteAction.Overwrite:

@@ -85,13 +85,47 @@ namespace Tests.Explorer.Misc
         }
 
         /// <summary>
+        /// The right pane's context menu, Edit a local copy, on its file (with an xdg-open that
+        /// opens nothing first on the path); then the copy is written twice in a row, and the
+        /// window runs for some seconds.
+        /// </summary>
+        public void EditLocalCopy(string name, string appended)
+        {
+            string bin = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "torbero-bin-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(bin);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(bin, "xdg-open"), "#!/bin/sh\nexit 0\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + bin + "/xdg-open").WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            PluginArea pane = Window.Commander.RightArea;
+            pane.Select(name);
+            pane.ListMenu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == Text("strEditLocalCopy")).PerformClick();
+            Environment.SetEnvironmentVariable("PATH", path);
+            LogFileRoller roller = Field<List<LogFileRoller>>(Window.Commander, "m_editedCopies").Single();
+            string copy = Field<IShellItem>(roller, "sourceFile").Path;
+            System.IO.File.AppendAllText(copy, appended);
+            System.IO.File.AppendAllText(copy, appended);
+            DateTime until = DateTime.Now.AddSeconds(6);
+            while (DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        private static string Text(string resource)
+        {
+            return (string)typeof(ConsoleForm).Assembly.GetType("TorbeRo.Explorer.Console.Properties.Resources")
+                .GetProperty(resource, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        }
+
+        /// <summary>
         /// Clicks the menu item whose text is that resource; each window that opens meanwhile is
         /// handed, once, to the action for its type.
         /// </summary>
         private static void Click(string resource, Dictionary<Type, Action<Form>> steps)
         {
-            string text = (string)typeof(ConsoleForm).Assembly.GetType("TorbeRo.Explorer.Console.Properties.Resources")
-                .GetProperty(resource, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            string text = Text(resource);
             ToolStripMenuItem item = Window.MenuItems.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == text);
             var done = new List<Form>();
             using (var timer = new Timer { Interval = 100 })

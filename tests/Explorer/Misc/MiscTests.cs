@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using Amazon.S3;
 using Amazon.S3.Model;
 using Tests.Explorer.MainWindow;
 using TorbeRo.Client.Command;
@@ -81,6 +82,22 @@ namespace Tests.Explorer.Misc
             window.Synchronize();
 
             Assert.Equal(new[] { "docs/a.txt" }, m_servers.S3.ListObjects("synced").S3Objects.Select(o => o.Key).ToArray());
+            window.Close();
+        }
+
+        [Fact]
+        public void AnEditedLocalCopyIsUploadedOnceAfterItsChanges()
+        {
+            m_servers.S3.PutBucket("edits");
+            m_servers.S3.PutBucketVersioning(new PutBucketVersioningRequest { BucketName = "edits", VersioningConfig = new S3BucketVersioningConfig { Status = VersionStatus.Enabled } });
+            m_servers.S3.PutObject(new PutObjectRequest { BucketName = "edits", Key = "notes.txt", ContentBody = "notes" });
+            MiscProgram window = Start();
+            window.Open(Right, "s3", "edits");
+
+            window.EditLocalCopy("notes.txt", " edited");
+
+            Assert.Equal(2, m_servers.S3.ListVersions("edits").Versions.Count);
+            Assert.Equal("notes edited edited", new StreamReader(m_servers.S3.GetObject("edits", "notes.txt").ResponseStream).ReadToEnd());
             window.Close();
         }
     }

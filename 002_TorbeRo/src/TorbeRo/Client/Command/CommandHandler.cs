@@ -26,8 +26,11 @@ namespace TorbeRo.Client.Command
 				commands.Add(CreateCommandStub(request.GetSourceFolder(), null, null, request.GetCommandType(), request.GetUserData()));
 				return commands;
 			}
+			// A copy named after its root replaces it (an edited local copy going back).
+			CommandParametersBase parameters = request.GetRoot() == null ? null
+				: new CommandParametersBase { TargetName = request.GetRoot(), ExistingPolicy = Parameters.ExistState.Overwrite };
 			foreach (StorageItem item in request.GetItems())
-				commands.Add(CreateCommandStub(item, request.GetDestination(), null, request.GetCommandType(), request.GetUserData()));
+				commands.Add(CreateCommandStub(item, request.GetDestination(), parameters, request.GetCommandType(), request.GetUserData()));
 			return commands;
 		}
 

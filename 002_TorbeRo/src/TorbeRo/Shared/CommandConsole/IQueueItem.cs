@@ -8,5 +8,7 @@ namespace TorbeRo.Shared.CommandConsole
 	public interface IQueueItem
 	{
 		ICloudCommand GetCommand();
+
+		TorbeRo.Client.Command.CommandQueue.QueueItemStatus GetStatus();
 	}
 }

@@ -22,6 +22,11 @@ namespace TorbeRo.Client.Command
 		/// Set when the command is to run its transfer again from the start.
 		/// </summary>
 		public bool IsDownload { get; set; }
+
+		/// <summary>
+		/// The name the copied item gets in the destination; null keeps its own name.
+		/// </summary>
+		public string TargetName { get; set; }
 	}
 
 	/// <summary>

@@ -1,8 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
 using TorbeRo.Base;
 using TorbeRo.Client.Command;
 using TorbeRo.Client.IO;
+using TorbeRo.Client.Options;
 using TorbeRo.Explorer.Console.Controls.TabControl;
 using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Explorer.Console.Options;
@@ -22,6 +25,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		private readonly PluginArea leftArea = new PluginArea();
 		private readonly PluginArea rightArea = new PluginArea();
 		private PluginArea m_activeArea;
+		private readonly List<LogFileRoller> m_editedCopies = new List<LogFileRoller>();
 
 		public CommanderControl()
 		{
@@ -142,8 +146,39 @@ namespace TorbeRo.Explorer.Console.Controls
 			{
 				new ToolStripMenuItem(Properties.Resources.strCompareFolders, null, (s, e) => tabControl.AddCompareTab(new CompareArea(leftArea.CurrentFolder, rightArea.CurrentFolder))),
 				new ToolStripMenuItem(Properties.Resources.strCapacityReport, null, (s, e) => tabControl.AddCapacityReportTab(new Capacity.CapacityReport(pane.CurrentFolder))),
-				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder)))
+				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder))),
+				new ToolStripMenuItem(Properties.Resources.strEditLocalCopy, null, (s, e) => EditLocalCopy(pane))
 			};
+		}
+
+		/// <summary>
+		/// Downloads the selected file into a new temporary folder and opens it; each time the copy
+		/// is saved, it is uploaded back to the pane's folder under its name.
+		/// </summary>
+		private void EditLocalCopy(PluginArea pane)
+		{
+			List<StorageItem> selected = pane.GetSelectedItems();
+			if (selected.Count != 1 || selected[0].ItemType != ObjectType.File)
+				return;
+			string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			string path = Path.Combine(folder, selected[0].Name);
+			using (Stream remote = selected[0].GetFileStream(null))
+			using (FileStream local = File.Create(path))
+			{
+				remote.CopyTo(local);
+			}
+			var copy = new IShellItem(PhysicalFileSettings.Default, null, path);
+			var request = new CommandRequest(new List<StorageItem> { copy }, CommandType.Copy, new LocalFolder(PhysicalFileSettings.Default, null, folder), pane.CurrentFolder, null);
+			m_editedCopies.Add(new LogFileRoller(request));
+			try
+			{
+				BrowserLauncher.Open(path);
+			}
+			catch (Exception ex)
+			{
+				ErrorLogger.Error("No program opens " + path, ex);
+			}
 		}
 
 		/// <summary>
