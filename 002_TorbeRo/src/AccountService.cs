@@ -46,6 +46,22 @@ public class AccountService
         m_session = Send("POST", "signin", "email=" + Uri.EscapeDataString(email) + "&password=" + Uri.EscapeDataString(password));
     }
 
+    /// <summary>
+    /// Registers an account for the e-mail address; the service mails its password there.
+    /// </summary>
+    public void Register(string email)
+    {
+        Send("POST", "register", "email=" + Uri.EscapeDataString(email));
+    }
+
+    /// <summary>
+    /// Has the service mail a new password to the account's address.
+    /// </summary>
+    public void ForgotPassword(string email)
+    {
+        Send("POST", "forgot", "email=" + Uri.EscapeDataString(email));
+    }
+
     public void SignOut()
     {
         string session = m_session;

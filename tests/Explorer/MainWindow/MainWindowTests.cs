@@ -91,7 +91,7 @@ namespace Tests.Explorer.MainWindow
             return program;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             foreach (AppDomain domain in m_domains)
                 AppDomain.Unload(domain);

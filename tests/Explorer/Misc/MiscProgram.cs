@@ -11,6 +11,8 @@ using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Explorer.Console.Dialogs.EditForm;
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.UploadRules;
+using TorbeRo.Shared.Controls;
+using TorbeRo.Shared.Dialogs;
 using static Tests.Explorer.Options.OptionsDialogTests;
 using Timer = System.Windows.Forms.Timer;
 
@@ -111,6 +113,75 @@ namespace Tests.Explorer.Misc
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
+        }
+
+        /// <summary>
+        /// The stored-settings account form as the user goes through its panels: registers the
+        /// address, signs in with a wrong password, has a new password mailed, then signs in with
+        /// it. Returns what each step showed ("panel: ..." or the message of a message box).
+        /// </summary>
+        public string[] UseTheSignInPanels(Mailbox mail, string email)
+        {
+            var seen = new List<string>();
+            using (var form = new MIVEVOAccountForm())
+            {
+                var signIn = Field<SignInToMIVEVOAccount>(form, "m_signIn");
+                var register = Field<RegisterMIVEVOAccount>(form, "m_register");
+                var script = new Queue<Action>(new Action[]
+                {
+                    () => Invoke(signIn, "linkSignUp_LinkClicked", seen),
+                    () =>
+                    {
+                        Field<TextBox>(register, "txtEmail").Text = email;
+                        Field<Button>(register, "btRegister").PerformClick();
+                    },
+                    () =>
+                    {
+                        seen.Add("panel: " + (signIn.Visible ? "sign in " + signIn.GetEmail() : "register"));
+                        signIn.SetPassword("wrong");
+                        Field<Button>(signIn, "btSignIn").PerformClick();
+                    },
+                    () => Invoke(signIn, "linkForgotPasssword_LinkClicked", seen),
+                    () =>
+                    {
+                        string line = mail.Wait("mail to " + email);
+                        signIn.SetPassword(line.Substring(line.LastIndexOf(' ') + 1));
+                        Field<Button>(signIn, "btSignIn").PerformClick();
+                    },
+                });
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form[] open = Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is ConsoleForm) && f.Tag == null).ToArray();
+                        Form dialog = open.FirstOrDefault(f => f != form);
+                        if (dialog is ForgotPasswordDlg)
+                        {
+                            dialog.Tag = "answered";
+                            ((ForgotPasswordDlg)dialog).EMail = email;
+                            dialog.DialogResult = DialogResult.OK;
+                        }
+                        else if (dialog != null && dialog.GetType().Name == "MessageBoxForm")
+                        {
+                            dialog.Tag = "answered";
+                            seen.Add(Field<string>(dialog, "msgbox_text"));
+                            dialog.Close();
+                        }
+                        else if (dialog == null && open.Contains(form) && script.Count > 0)
+                        {
+                            form.BeginInvoke(script.Dequeue());
+                        }
+                    };
+                    timer.Start();
+                    seen.Add("closed: " + form.ShowDialog());
+                }
+            }
+            return seen.ToArray();
+        }
+
+        private static void Invoke(Control control, string handler, List<string> seen)
+        {
+            control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { null, null });
         }
 
         private static string Text(string resource)

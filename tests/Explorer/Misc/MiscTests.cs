@@ -1,7 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Amazon.S3;
 using Amazon.S3.Model;
 using Tests.Explorer.MainWindow;
@@ -15,14 +20,80 @@ namespace Tests.Explorer.Misc
     /// </summary>
     public class MiscServers : MainWindowServers
     {
+        private readonly Process m_storedSettings;
+
+        /// <summary>
+        /// The appSettings entries that point the program at these stand-ins.
+        /// </summary>
         public string Settings { get; private set; }
+
+        /// <summary>
+        /// What the stored-settings stand-in mails (its standard output).
+        /// </summary>
+        public Mailbox Mail { get; private set; }
 
         public MiscServers()
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(root, "stubs")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            Settings = "";
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Mail = new Mailbox();
+            m_storedSettings = Process.Start(new ProcessStartInfo("python3", "stubs/settings_account_server.py " + port) { WorkingDirectory = root, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            m_storedSettings.BeginErrorReadLine();
+            m_storedSettings.OutputDataReceived += (sender, e) => Mail.Add(e.Data);
+            m_storedSettings.BeginOutputReadLine();
+            Mail.Wait("stand-in");
+            Settings = "<add key=\"StoredSettingsServiceUrl\" value=\"http://127.0.0.1:" + port + "/\" />";
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            m_storedSettings.Kill();
+            m_storedSettings.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// Lines a stand-in wrote, readable from the program's domain.
+    /// </summary>
+    public class Mailbox : MarshalByRefObject
+    {
+        private readonly List<string> m_lines = new List<string>();
+
+        public void Add(string line)
+        {
+            lock (m_lines)
+                if (line != null)
+                    m_lines.Add(line);
+        }
+
+        /// <summary>
+        /// The last line that holds the text, waiting for it up to ten seconds.
+        /// </summary>
+        public string Wait(string text)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                lock (m_lines)
+                {
+                    string line = m_lines.FindLast(l => l.Contains(text));
+                    if (line != null)
+                        return line;
+                }
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException(text);
+        }
+
+        public void Clear()
+        {
+            lock (m_lines)
+                m_lines.Clear();
         }
     }
 
@@ -98,6 +169,20 @@ namespace Tests.Explorer.Misc
 
             Assert.Equal(2, m_servers.S3.ListVersions("edits").Versions.Count);
             Assert.Equal("notes edited edited", new StreamReader(m_servers.S3.GetObject("edits", "notes.txt").ResponseStream).ReadToEnd());
+            window.Close();
+        }
+
+        [Fact]
+        public void TheSignInPanelsRegisterRefuseAWrongPasswordMailANewOneAndSignIn()
+        {
+            MiscProgram window = Start();
+
+            string[] seen = window.UseTheSignInPanels(m_servers.Mail, "panels@example.com");
+
+            Assert.Equal(new[]
+            {
+                "________", "panel: sign in panels@example.com", "The password is wrong for panels@example.com.", "________", "closed: OK"
+            }, seen);
             window.Close();
         }
     }

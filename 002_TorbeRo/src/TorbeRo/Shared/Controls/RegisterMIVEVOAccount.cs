@@ -100,7 +100,7 @@ namespace TorbeRo.Shared.Controls
 			{
 				// The address is checked before any request is sent; a rejected address shows an
 				// error naming it and nothing is registered.
-				if (!ArrayUtils.R(GetAccountName()))
+				if (!LicenseHelper.IsEmailValid(GetAccountName()))
 				{
 					MessageBox.Show(
 							String.Format(UiResources.A().L(), GetAccountName()),
@@ -111,7 +111,7 @@ namespace TorbeRo.Shared.Controls
 				}
 				// The request runs inside a cancelable wait form; a false result means it was
 				// cancelled, so no confirmation is shown and the sign-in event is not raised.
-				Action act = () => AccountService.a().B(GetAccountName());
+				Action act = () => AccountService.GetInstance().Register(GetAccountName());
 				if (!CancelableWaitForm.ProcessAction(this, act))
 					return;
 
@@ -128,7 +128,7 @@ namespace TorbeRo.Shared.Controls
 			{
 				// Any failure, including one from the service call, is logged and shown to the
 				// user rather than left to escape the click handler.
-				AccountFilterSettings.A().Error(ex);
+				AccountFilterSettings.GetLogger().Error(ex);
 				ErrorForm.ShowError(this, ex.Message, ex);
 			}			
 		}

@@ -124,7 +124,7 @@ namespace TorbeRo.Shared.Controls
 			{
 				// Sign-in runs inside a cancelable wait form; OnSignIn is raised only when the
 				// action completes without being cancelled and without throwing.
-				Action act = () => AccountService.a().A(GetEmail(), GetPassword());
+				Action act = () => AccountService.GetInstance().SignIn(GetEmail(), GetPassword());
 				if (!CancelableWaitForm.ProcessAction(this, act))
 					return;
 
@@ -135,7 +135,7 @@ namespace TorbeRo.Shared.Controls
 			catch (Exception ex)
 			{
 				// Failures are logged and shown to the user, and OnSignIn is not raised.
-				AccountFilterSettings.A().Error(ex);
+				AccountFilterSettings.GetLogger().Error(ex);
 				ErrorForm.ShowError(this, ex.Message, ex);
 			}
 		}
@@ -205,7 +205,7 @@ namespace TorbeRo.Shared.Controls
 				DialogResult res = dlg.ShowDialog();
 				if (res == DialogResult.OK)
 				{
-					AccountService.a().b(dlg.EMail);
+					AccountService.GetInstance().ForgotPassword(dlg.EMail);
 					MessageBox.Show(
 						UiResources.A().M(), 
 						FindForm().Text, 

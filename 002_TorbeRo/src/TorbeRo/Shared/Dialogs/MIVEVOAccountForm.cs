@@ -1,62 +1,61 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using TorbeRo.Client.MIVEVO;
+using TorbeRo.Shared.Controls;
 
 namespace TorbeRo.Shared.Dialogs
 {
     /// <summary>
-    /// Signs in to the stored-settings account with e-mail and password, or asks for the password
-    /// that encrypts the stored settings. Sign-in goes through AccountService.
+    /// The stored-settings account form: its panels sign in (with the forgotten-password link),
+    /// register a new account, or ask for the password that encrypts the stored settings. Sign-in
+    /// and registration go through AccountService.
     /// </summary>
     public class MIVEVOAccountForm : Form
     {
-        private readonly Label m_emailLabel = new Label();
-        private readonly TextBox m_email = new TextBox();
-        private readonly Label m_passwordLabel = new Label();
-        private readonly TextBox m_password = new TextBox();
-        private readonly Button m_ok = new Button();
-        private readonly Button m_cancel = new Button();
-        private bool m_encryptionPasswordOnly;
+        private readonly SignInToMIVEVOAccount m_signIn = new SignInToMIVEVOAccount { Dock = DockStyle.Fill };
+        private readonly RegisterMIVEVOAccount m_register = new RegisterMIVEVOAccount { Dock = DockStyle.Fill, Visible = false };
+        private readonly SpecifySettingsEncryptionPassword m_encryptionPassword = new SpecifySettingsEncryptionPassword { Dock = DockStyle.Fill, Visible = false };
+        private readonly Panel m_buttons = new Panel { Dock = DockStyle.Bottom, Height = 36 };
+        private readonly Button m_ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Visible = false };
+        private readonly Button m_cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
 
         public event EventHandler SignedIn;
 
+        /// <summary>
+        /// The window account dialogs opened meanwhile take as their parent (the stored accounts
+        /// list while it is open).
+        /// </summary>
+        public static IWin32Window DefaultParentWindow { get; set; }
+
         public string EMail
         {
-            get { return m_email.Text.Trim(); }
-            set { m_email.Text = value; }
+            get { return m_signIn.GetEmail(); }
+            set { m_signIn.SetEmail(value); }
         }
 
         public string Password
         {
-            get { return m_password.Text; }
-            set { m_password.Text = value; }
+            get { return m_signIn.GetPassword(); }
+            set { m_signIn.SetPassword(value); }
         }
 
         public MIVEVOAccountForm()
         {
-            m_emailLabel.SetBounds(12, 15, 100, 20);
-            m_emailLabel.Text = "E-mail:";
-            m_email.SetBounds(118, 12, 250, 20);
-            m_passwordLabel.SetBounds(12, 41, 100, 20);
-            m_passwordLabel.Text = "Password:";
-            m_password.SetBounds(118, 38, 250, 20);
-            m_password.UseSystemPasswordChar = true;
-            m_ok.SetBounds(212, 72, 75, 23);
-            m_ok.Text = "OK";
-            m_ok.Click += OnOkClick;
-            m_cancel.SetBounds(293, 72, 75, 23);
-            m_cancel.Text = "Cancel";
-            m_cancel.DialogResult = DialogResult.Cancel;
-            ClientSize = new Size(380, 107);
-            Controls.AddRange(new Control[] { m_emailLabel, m_email, m_passwordLabel, m_password, m_ok, m_cancel });
-            AcceptButton = m_ok;
+            m_ok.SetBounds(262, 6, 75, 23);
+            m_cancel.SetBounds(343, 6, 75, 23);
+            m_buttons.Controls.AddRange(new Control[] { m_ok, m_cancel });
+            Controls.AddRange(new Control[] { m_signIn, m_register, m_encryptionPassword, m_buttons });
+            ClientSize = new Size(430, 250);
             CancelButton = m_cancel;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
             StartPosition = FormStartPosition.CenterParent;
             Text = AccountFilterSettings.ProductName;
+
+            m_signIn.AddSignedInHandler(OnSignedIn);
+            m_signIn.AddCreateAccountHandler((sender, e) => Show(m_register));
+            m_register.AddCreatedHandler(OnRegistered);
         }
 
         /// <summary>
@@ -64,35 +63,38 @@ namespace TorbeRo.Shared.Dialogs
         /// </summary>
         public void RequestMIVEVOEncryptionPassword(IWin32Window owner)
         {
-            m_encryptionPasswordOnly = true;
-            m_emailLabel.Visible = false;
-            m_email.Visible = false;
-            m_passwordLabel.Text = "Settings encryption password:";
+            Show(m_encryptionPassword);
+            m_ok.Visible = true;
+            AcceptButton = m_ok;
             if (ShowDialog(owner) == DialogResult.OK)
             {
-                TorbeRo.Base.Options.GeneralOptions.Instance.MIVEVOSettingsEncryptionPassword = Password;
+                TorbeRo.Base.Options.GeneralOptions.Instance.MIVEVOSettingsEncryptionPassword = m_encryptionPassword.GetPasswordControl().GetPassword();
             }
         }
 
-        private void OnOkClick(object sender, EventArgs e)
+        private void Show(Control panel)
         {
-            if (!m_encryptionPasswordOnly)
+            foreach (Control other in new Control[] { m_signIn, m_register, m_encryptionPassword })
+                other.Visible = other == panel;
+        }
+
+        private void OnSignedIn(object sender, EventArgs e)
+        {
+            if (SignedIn != null)
             {
-                try
-                {
-                    AccountService.GetInstance().SignIn(EMail, Password);
-                }
-                catch (MIVEVOAuthenticationFailedException ex)
-                {
-                    MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    return;
-                }
-                if (SignedIn != null)
-                {
-                    SignedIn(this, EventArgs.Empty);
-                }
+                SignedIn(this, EventArgs.Empty);
             }
             DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// Back to sign-in, with the registered address filled in.
+        /// </summary>
+        private void OnRegistered(object sender, AccountEventArgs e)
+        {
+            if (!string.IsNullOrEmpty(e.Email))
+                m_signIn.SetEmail(e.Email);
+            Show(m_signIn);
         }
     }
 }
