@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
+using TorbeRo.Base;
+using TorbeRo.Base.WebService;
 using TorbeRo.Client.MIVEVO;
 
 /// <summary>
@@ -79,6 +82,23 @@ public class AccountService
     /// </summary>
     public void Sync()
     {
+        SignIn();
+        try
+        {
+            Send("GET", "settings", null, m_session);
+        }
+        catch (MIVEVOAuthenticationFailedException)
+        {
+            m_session = null;
+            throw;
+        }
+    }
+
+    /// <summary>
+    /// Signs in through the AuthenticationNeeded subscribers when signed out.
+    /// </summary>
+    public void SignIn()
+    {
         if (m_session == null)
         {
             var args = new MivevoSignInArgs();
@@ -92,15 +112,32 @@ public class AccountService
                 throw new MIVEVOAuthenticationFailedException("Not signed in to the stored-settings service");
             }
         }
-        try
+    }
+
+    /// <summary>
+    /// The accounts' settings the service keeps for the signed-in account (signing in first).
+    /// </summary>
+    public StoredSettings[] GetAccounts()
+    {
+        SignIn();
+        var accounts = new List<StoredSettings>();
+        foreach (string line in Send("GET", "settings", null, m_session).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
         {
-            Send("GET", "settings", null, m_session);
+            string[] fields = line.Split('\t');
+            CloudType cloudType;
+            Enum.TryParse(fields.Length > 2 ? fields[2] : string.Empty, out cloudType);
+            accounts.Add(new StoredSettings { ID = fields[0], Name = fields.Length > 1 ? fields[1] : fields[0], CloudType = cloudType });
         }
-        catch (MIVEVOAuthenticationFailedException)
-        {
-            m_session = null;
-            throw;
-        }
+        return accounts.ToArray();
+    }
+
+    /// <summary>
+    /// One stored account's settings as the service keeps them (SerializedSettings reads them).
+    /// </summary>
+    public string DownloadSettings(string id)
+    {
+        SignIn();
+        return Send("GET", "settings/" + Uri.EscapeDataString(id), null, m_session);
     }
 
     /// <summary>

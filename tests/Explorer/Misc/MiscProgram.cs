@@ -50,6 +50,38 @@ namespace Tests.Explorer.Misc
         }
 
         /// <summary>
+        /// Another edition's settings folder: an S3 account and a compression rule of it.
+        /// </summary>
+        public void WriteOtherEdition(string settingsFile, string account)
+        {
+            var other = new Serializer();
+            other.SettingsCollection.Add(new S3Settings { Name = account, AWSKey = "AKIAOTHER", AWSSecret = "other" });
+            typeof(Serializer).GetMethod("Save", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { other, settingsFile });
+            UploadRules rules = UploadRules.Load(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(settingsFile), "rules.list"));
+            rules.Rules.Add(new TorbeRo.Client.Options.UploadRules.CompressionRules { AccountID = account });
+            rules.Save();
+        }
+
+        /// <summary>
+        /// Tools, Import settings, from that settings file. Returns the accounts and upload rules
+        /// the settings then hold.
+        /// </summary>
+        public string[] ImportSettingsFile(string settingsFile)
+        {
+            Click("strImportSettingsMenu", new Dictionary<Type, Action<Form>>
+            {
+                { typeof(ImportSettings), form =>
+                    {
+                        Field<RadioButton>(form, "m_rbImportSettingsFrom").Checked = true;
+                        Field<TextBox>(form, "m_tbImportSettingsPath").Text = settingsFile;
+                        ((ImportSettings)form).AcceptButton.PerformClick();
+                    } },
+            });
+            return OptionsFactory.Factory.Instances.Select(a => a.ToString())
+                .Concat(OptionsFactory.Factory.UploadRules.Rules.Select(r => r.AccountID + ": " + BrowserLauncher.A(r))).ToArray();
+        }
+
+        /// <summary>
         /// Tools, Sync folders: a pair added (its form filled in), then Close. Returns the pairs as
         /// they are read back from the sync folders file.
         /// </summary>

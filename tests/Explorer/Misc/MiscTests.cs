@@ -185,5 +185,17 @@ namespace Tests.Explorer.Misc
             }, seen);
             window.Close();
         }
+
+        [Fact]
+        public void AccountsAndRulesAreImportedFromAnotherEditionsSettingsFile()
+        {
+            MiscProgram window = Start();
+            string other = Path.Combine(m_home, "other", "settings.list");
+            Directory.CreateDirectory(Path.GetDirectoryName(other));
+            window.WriteOtherEdition(other, "other-s3");
+
+            Assert.Equal(new[] { "My Computer", "s3", "other-s3", "other-s3: Compress all files" }, window.ImportSettingsFile(other));
+            window.Close();
+        }
     }
 }

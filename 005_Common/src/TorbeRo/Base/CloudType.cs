@@ -3,7 +3,8 @@ namespace TorbeRo.Base
 	/// <summary>
 	/// The kind of storage an account connects to. The account forms name some kinds otherwise than
 	/// the cloud catalogue does (S3 for Amazon, the OpenStack_ names of the OpenStack clouds, ...);
-	/// those names stand for the same kind.
+	/// those names stand for the same kind. The stored-settings service's list of the types it keeps
+	/// names the kinds of the other editions too.
 	/// </summary>
 	public enum CloudType
 	{
@@ -81,7 +82,43 @@ namespace TorbeRo.Base
 		Mezeo,
 		Aruba,
 		HavenCo,
+		WindowsAzure,
+		AmazonDrive,
+		S3PlusSignature,
+		S3HttpSignature,
+		RackspaceUsCloudFiles,
+		RackspaceUkCloudFiles,
+		Eucalyptus,
+		NirvanixUsa,
+		NirvanixEuropean,
+		GoGrid,
+		Promessa,
+		Azure_Blob,
+		Azure_Storage,
+		Drop,
+		MyCloud,
+		Box,
+		SftpNetDrive,
+		FtpEldos,
+		WasabiUSA,
+		WasabiEurope,
+		WasabiCanada,
+		WasabiInactive,
+		YotaStorage,
+		AwsCostSavings,
+		pCloudEurope,
+		pCloudUSA,
 		S3 = Amazon,
+		AmazonS3 = Amazon,
+		FTP = Ftp,
+		SFTP = Sftp,
+		AmazonGlacier = Glacier,
+		OneDriveForBusiness = OneDriveBusiness,
+		Backblaze = B2,
+		VCloud = vCloudAir,
+		EMCAtmos = EMC,
+		Azure_File = AzureFile,
+		GoogleDrive = GDrive,
 		GoogleStorage = GoogleCloudStorage,
 		S3China = AmazonChina,
 		GlacierChinese = GlacierChina,

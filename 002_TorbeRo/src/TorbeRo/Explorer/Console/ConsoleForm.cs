@@ -70,6 +70,7 @@ namespace TorbeRo.Explorer.Console
             tools.DropDownItems.Add(Item(Resources.strOptions, Keys.None, (s, e) => OptionsClick()));
             tools.DropDownItems.Add(Item(Resources.strUploadRules, Keys.None, (s, e) => UploadRulesClick()));
             tools.DropDownItems.Add(Item(Resources.strSyncFoldersMenu, Keys.None, (s, e) => SyncFoldersClick()));
+            tools.DropDownItems.Add(Item(Resources.strImportSettingsMenu, Keys.None, (s, e) => ImportSettingsClick()));
 
             var help = new ToolStripMenuItem(Resources.strHelp);
             help.DropDownItems.Add(Item(Resources.strCheckForUpdates, Keys.None, (s, e) => new UpdateChecker(this).CheckForUpdates(false)));
@@ -159,6 +160,19 @@ namespace TorbeRo.Explorer.Console
             {
                 options.ShowDialog(this);
             }
+        }
+
+        /// <summary>
+        /// The panes list the accounts as the import leaves them.
+        /// </summary>
+        private void ImportSettingsClick()
+        {
+            using (var import = new ImportSettings())
+            {
+                import.ShowDialog(this);
+            }
+            commander.LeftArea.LoadAccounts();
+            commander.RightArea.LoadAccounts();
         }
 
         private void SyncFoldersClick()

@@ -67,7 +67,7 @@ namespace TorbeRo.Shared.Dialogs {
 			if(AccountPredicate != null) {
 				b = AccountPredicate(p_cloudType);
 			}
-			if(AccountFilterSettings.UseSupportedStorageTypes()) {
+			if(UseSupportedStorageTypes) {
 				b = b && s_supportedStorageTypes.ContainsKey(p_cloudType);
 			}
 			return b;

@@ -12,6 +12,7 @@ using TorbeRo.Base.Options;
 using TorbeRo.Base.WebService;
 using TorbeRo.Explorer.Console.Options;
 using Resources = TorbeRo.Explorer.Console.Properties.Resources;
+using GeneralOptions = TorbeRo.Base.Options.GeneralOptions;
 
 namespace TorbeRo.Explorer.Console.Dialogs
 {
@@ -92,7 +93,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		{
 			using (AskMasterPassword askMasterPassword = new AskMasterPassword())
 			{
-				askMasterPassword.ExistedVersion = optionsVersion;
+				askMasterPassword.HashCode = optionsVersion;
 				if (askMasterPassword.ShowDialog(this) == DialogResult.OK)
 				{
 					return askMasterPassword.Password;
@@ -198,9 +199,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
 				{
 					if (m_rbImportSettingsFromFreeVersion.Checked)
 					{
-						p.Serializer = Options.Serializer.Load(OptionsFactory.PathToConfigForImport);
+						p.Serializer = Console.Options.Serializer.Load(OptionsFactory.PathToConfigForImport);
 						p.SyncFolders = SyncFolders.Load(OptionsFactory.PathToSyncForImport);
-						p.UploadRules = UploadRules.Load(OptionsFactory.PathToUploadRulesForImport);
+						p.UploadRules = Console.Options.UploadRules.Load(OptionsFactory.PathToUploadRulesForImport);
 						p.Favorites = Favorites.Load(OptionsFactory.PathToFavoritesForImport);
 					}
 					else
@@ -259,7 +260,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 					                 {
 					                 	foreach (StoredSettings storedSetting in selectSettings.SelectedSettings)
 					                 	{
-					                 		string base64Settings = AccountService.Instance.DownloadSettings(storedSetting.ID);
+					                 		string base64Settings = AccountService.GetInstance().DownloadSettings(storedSetting.ID);
 
 					                 		// The running assembly's version is passed along with
 					                 		// the password when the encrypted XML is read.
@@ -287,7 +288,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		{
             GeneralOptions.Instance.CBLEMail = null;
             GeneralOptions.Instance.MIVEVOPassword = null;
-			AccountService.Instance.SignOut();
+			AccountService.GetInstance().SignOut();
 		}
 		
 		private void OnAskSettingsFile(object sender, EventArgs e)
@@ -342,7 +343,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		{
             GeneralOptions.Instance.CBLEMail = null;
             GeneralOptions.Instance.MIVEVOPassword = null;
-			AccountService.Instance.SignOut();
+			AccountService.GetInstance().SignOut();
 			ShowYouAreNotSignedIn();
 		}
 
@@ -405,7 +406,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
 		static void Initialization()
 		{
-			AccountService.Instance.SignIn();
+			AccountService.GetInstance().SignIn();
 		}
 		#endregion
 

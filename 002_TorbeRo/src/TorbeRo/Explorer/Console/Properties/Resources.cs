@@ -326,5 +326,6 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strAccount{get{return ResourceManager.GetString("strAccount", resourceCulture);}}
         internal static string strRemoteFolder{get{return ResourceManager.GetString("strRemoteFolder", resourceCulture);}}
         internal static string strEditLocalCopy{get{return ResourceManager.GetString("strEditLocalCopy", resourceCulture);}}
+        internal static string strImportSettingsMenu{get{return ResourceManager.GetString("strImportSettingsMenu", resourceCulture);}}
     }
 }
