@@ -187,7 +187,7 @@ internal class Program {
 		SessionManager.ExpiredCallback = new SessionManager.SessionCallback((s, x) => {
 			// Shows the upgrade message and stops sessions only once the expiry date is reached.
 			if (DateTime.UtcNow >= SessionManager.ExpirationDate.Value) {
-				System.Windows.Forms.MessageBox.Show(null, Properties.Resources.forceUpgradeMessage, OptionsFactory.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				TorbeRo.Explorer.Console.Dialogs.VersionExpired.ShowExpiredWithLink(Properties.Resources.forceUpgradeMessage, new LinkArea(0, Properties.Resources.forceUpgradeMessage.Length));
 				SessionManager.GetInstance().Stop();
 			}
 		});

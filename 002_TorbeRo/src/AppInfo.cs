@@ -55,6 +55,33 @@ public class AppInfo : LogImpl
         }
     }
 
+    /// <summary>
+    /// The folder of the log file (where it goes by default until one is set).
+    /// </summary>
+    public static string Root
+    {
+        get { return System.IO.Path.GetDirectoryName(s_file.File ?? TorbeRo.Explorer.Console.Options.LoggingOptions.DefaultLogPath); }
+    }
+
+    /// <summary>
+    /// The system the program runs on, one item a line: operating system, runtime, machine, and the
+    /// free space of the log folder's drive (of every ready drive with allDrives).
+    /// </summary>
+    public static string GetStorageSystemBlock(bool allDrives)
+    {
+        var block = new System.Text.StringBuilder();
+        block.AppendLine("Operating system: " + Environment.OSVersion);
+        block.AppendLine("Runtime: " + Environment.Version + (Type.GetType("Mono.Runtime") != null ? " (Mono)" : string.Empty));
+        block.AppendLine("Machine: " + Environment.MachineName + ", " + Environment.ProcessorCount + " processors");
+        string rootDrive = System.IO.Path.GetPathRoot(System.IO.Path.GetFullPath(Root));
+        foreach (System.IO.DriveInfo drive in System.IO.DriveInfo.GetDrives())
+        {
+            if ((allDrives || drive.Name == rootDrive) && drive.IsReady)
+                block.AppendLine(string.Format("Drive {0}: {1} free of {2}", drive.Name, ArrayUtils.FormatBytesToString(drive.AvailableFreeSpace, 3, 1), ArrayUtils.FormatBytesToString(drive.TotalSize, 3, 1)));
+        }
+        return block.ToString();
+    }
+
     public static void SetLogPath(string path)
     {
         SetFileName(path);

@@ -19,4 +19,19 @@ public static partial class ArrayUtils
             return salt + ":" + Convert.ToBase64String(hash);
         }
     }
+
+    private static readonly string[] s_secretNames = { "password", "secret", "key", "token", "credential" };
+
+    /// <summary>
+    /// The XML text with the values of the elements and attributes whose names hold a secret's
+    /// word (password, secret, key, token, credential; or the words given) replaced by asterisks.
+    /// </summary>
+    public static string Mask(string xml, string[] secretNames)
+    {
+        string words = string.Join("|", secretNames ?? s_secretNames);
+        string masked = System.Text.RegularExpressions.Regex.Replace(xml, @"<(?<name>[\w:.-]*(" + words + @")[\w:.-]*)(?<attributes>[^>]*)>[^<]*</\k<name>>",
+            m => "<" + m.Groups["name"].Value + m.Groups["attributes"].Value + ">*****</" + m.Groups["name"].Value + ">", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        return System.Text.RegularExpressions.Regex.Replace(masked, @"(?<name>[\w:.-]*(" + words + @")[\w:.-]*)=""[^""]*""",
+            m => m.Groups["name"].Value + "=\"*****\"", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+    }
 }

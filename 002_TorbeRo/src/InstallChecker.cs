@@ -31,6 +31,6 @@ public class InstallChecker
     }
 
     public static void OpenProductPage() {
-        BrowserLauncher.Run(StringTable.CachedString2556());
+        BrowserLauncher.Open(StringTable.CachedString2556());
     }
 }

@@ -48,7 +48,7 @@ public class InstallLocator
 				if (fileInfo2.Exists)
 				{
 					flag = true;
-					BrowserLauncher.a(text);
+					BrowserLauncher.Open(text);
 					break;
 				}
 			}
@@ -60,10 +60,10 @@ public class InstallLocator
 		catch (Exception ex)
 		{
 			ErrorLogger.B(StringTable.Yk(), ex);
-			// The page format depends on LicenseState.C(), and both formats are filled with the
+			// The page format depends on LicenseChecker<ActivationProduct>.IsRegistered(), and both formats are filled with the
 			// product ID.
-			string text2 = LicenseState.C() ? string.Format(StringTable.Yl(), OptionsFactory.ProductID) : string.Format(StringTable.YL(), OptionsFactory.ProductID);
-			BrowserLauncher.a(text2);
+			string text2 = LicenseChecker<ActivationProduct>.IsRegistered() ? string.Format(StringTable.Yl(), OptionsFactory.ProductID) : string.Format(StringTable.YL(), OptionsFactory.ProductID);
+			BrowserLauncher.Open(text2);
 		}
 	}
 }

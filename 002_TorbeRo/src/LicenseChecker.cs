@@ -66,6 +66,39 @@ public class LicenseChecker<T> where T : LicenseManager, new()
         return publicKey != null && publicKey.Length > 0;
     }
 
+    public static string ProductName
+    {
+        get { return GetInstance().GetProductName(); }
+    }
+
+    public static string ProductEdition
+    {
+        get { return GetInstance().GetProductAlias(); }
+    }
+
+    public static LicenseHelper License
+    {
+        get { return GetLicense(); }
+    }
+
+    /// <summary>
+    /// An activated licence is one of an e-mail and its key.
+    /// </summary>
+    public static bool IsEmailLicense
+    {
+        get { return IsActivated(); }
+    }
+
+    public static string GetMachineId()
+    {
+        return GetInstance().GetMachineId();
+    }
+
+    public static bool VerifyRegistrationKey(string name, string email, string key)
+    {
+        return GetInstance().VerifyRegistrationKey(name, email, key);
+    }
+
     public static bool IsValidEmail(string email)
     {
         return LicenseHelper.IsEmailValid(email);

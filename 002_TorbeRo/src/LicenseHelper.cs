@@ -86,6 +86,15 @@ public abstract class LicenseHelper
         return true;
     }
 
+    /// <summary>
+    /// The edition the licence gives without an activation: the trial while the trial service
+    /// reports one, else the free edition.
+    /// </summary>
+    public LicenseStatus ValidateLicense()
+    {
+        return IsTrialPeriod() ? LicenseStatus.TrialVersion : LicenseStatus.FreeVersion;
+    }
+
     private LicenseStatus QueryTrial(out int daysLeft)
     {
         daysLeft = 0;

@@ -136,6 +136,31 @@ public abstract class LicenseManager : LicenseHelper
         return true;
     }
 
+    /// <summary>
+    /// True when the activation service knows the key as activated for the e-mail.
+    /// </summary>
+    public bool VerifyRegistrationKey(string name, string email, string key)
+    {
+        try
+        {
+            return CheckCode(GetActivationRequest(email, key)) == ActivationResult.Success;
+        }
+        catch (WebException)
+        {
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// Asks the trial service to mail a key for the name and e-mail; error is its answer when it
+    /// does not.
+    /// </summary>
+    public bool GetRegistrationKey(string name, string email, out string error)
+    {
+        DateTime? expirationDate;
+        return RequestTrial(email, name, false, out error, out expirationDate);
+    }
+
     public ActivationResult ReleaseActivation()
     {
         LicenseBase license = GetLicenseData();

@@ -1,5 +1,5 @@
 /// <summary>
-/// Trial state of the machine as the trial service reports it.
+/// Trial state of the machine as the trial service reports it, and the edition the licence gives.
 /// </summary>
 public enum LicenseStatus
 {
@@ -11,4 +11,10 @@ public enum LicenseStatus
     Unavailable,
     /// <summary>The trial service answered with an error.</summary>
     Error,
+    /// <summary>Editions a licence gives (LicenseHelper.ValidateLicense).</summary>
+    FreeVersion,
+    OnlineVersion,
+    AbsoluteVersion,
+    MultipleCustomersVersion,
+    TrialVersion,
 }

@@ -82,6 +82,43 @@ namespace Tests.Explorer.Misc
         }
 
         /// <summary>
+        /// Help, Register product: name, e-mail and key with OK, then the link that asks for a
+        /// key, then Cancel; Help, Licence status; Help, Release licence. Returns the messages shown.
+        /// </summary>
+        public string[] RegisterAndReleaseTheLicence(string name, string email, string key)
+        {
+            List<string> messages = Click("strRegisterProductMenu", new Dictionary<Type, Action<Form>>
+            {
+                { typeof(RegisterProduct), form =>
+                    {
+                        Field<TextBox>(form, "txtUserName").Text = name;
+                        Field<TextBox>(form, "txtEmail").Text = email;
+                        Field<TextBox>(form, "txtKey").Text = key;
+                        form.AcceptButton.PerformClick();
+                        form.GetType().GetMethod("linkLabelSendNewRegistrationKey_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+                        while (Field<bool>(form, "_wait"))
+                        {
+                            Application.DoEvents();
+                            System.Threading.Thread.Sleep(20);
+                        }
+                        form.DialogResult = DialogResult.Cancel;
+                    } },
+            });
+            messages.AddRange(Click("strLicenseStatusMenu", new Dictionary<Type, Action<Form>>()));
+            messages.AddRange(Click("strReleaseLicenseMenu", new Dictionary<Type, Action<Form>>()));
+            return messages.ToArray();
+        }
+
+        /// <summary>
+        /// Help, Create a support report. Returns the package's path and the settings file's.
+        /// </summary>
+        public string[] CreateSupportReport()
+        {
+            Click("strSupportReportMenu", new Dictionary<Type, Action<Form>>());
+            return new[] { System.IO.Path.Combine(OptionsFactory.ConfigFolder, "SupportReport.zip"), OptionsFactory.PathToConfig };
+        }
+
+        /// <summary>
         /// Tools, Sync folders: a pair added (its form filled in), then Close. Returns the pairs as
         /// they are read back from the sync folders file.
         /// </summary>
@@ -226,8 +263,9 @@ namespace Tests.Explorer.Misc
         /// Clicks the menu item whose text is that resource; each window that opens meanwhile is
         /// handed, once, to the action for its type.
         /// </summary>
-        private static void Click(string resource, Dictionary<Type, Action<Form>> steps)
+        private static List<string> Click(string resource, Dictionary<Type, Action<Form>> steps)
         {
+            var messages = new List<string>();
             string text = Text(resource);
             ToolStripMenuItem item = Window.MenuItems.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == text);
             var done = new List<Form>();
@@ -237,6 +275,12 @@ namespace Tests.Explorer.Misc
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                     {
+                        if (form.Visible && !done.Contains(form) && form.GetType().Name == "MessageBoxForm")
+                        {
+                            done.Add(form);
+                            messages.Add(Field<string>(form, "msgbox_text"));
+                            form.Close();
+                        }
                         Action<Form> step;
                         if (form.Visible && !done.Contains(form) && steps.TryGetValue(form.GetType(), out step))
                         {
@@ -249,6 +293,7 @@ namespace Tests.Explorer.Misc
                 timer.Start();
                 item.PerformClick();
             }
+            return messages;
         }
     }
 }

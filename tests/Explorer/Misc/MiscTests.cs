@@ -6,6 +6,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Amazon.S3;
 using Amazon.S3.Model;
@@ -20,7 +21,7 @@ namespace Tests.Explorer.Misc
     /// </summary>
     public class MiscServers : MainWindowServers
     {
-        private readonly Process m_storedSettings;
+        private readonly List<Process> m_standIns = new List<Process>();
 
         /// <summary>
         /// The appSettings entries that point the program at these stand-ins.
@@ -32,7 +33,26 @@ namespace Tests.Explorer.Misc
         /// </summary>
         public Mailbox Mail { get; private set; }
 
+        /// <summary>
+        /// The requests the licence stand-in answered (its standard error).
+        /// </summary>
+        public Mailbox Licence { get; private set; }
+
         public MiscServers()
+        {
+            Mail = new Mailbox();
+            Licence = new Mailbox();
+            int storedSettings = StartStandIn("settings_account_server.py", Mail, null);
+            int licence = StartStandIn("licence_server.py", null, Licence);
+            Settings = "<add key=\"StoredSettingsServiceUrl\" value=\"http://127.0.0.1:" + storedSettings + "/\" />" +
+                "<add key=\"ActivationServiceUrl\" value=\"http://127.0.0.1:" + licence + "/payment/activation2.asmx\" />" +
+                "<add key=\"TrialServiceUrl\" value=\"http://127.0.0.1:" + licence + "/payment/trial.asmx\" />";
+        }
+
+        /// <summary>
+        /// A stand-in of stubs/ on a free port, its output and errors read into the mailboxes.
+        /// </summary>
+        private int StartStandIn(string script, Mailbox output, Mailbox errors)
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(root, "stubs")))
@@ -41,20 +61,25 @@ namespace Tests.Explorer.Misc
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            Mail = new Mailbox();
-            m_storedSettings = Process.Start(new ProcessStartInfo("python3", "stubs/settings_account_server.py " + port) { WorkingDirectory = root, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-            m_storedSettings.BeginErrorReadLine();
-            m_storedSettings.OutputDataReceived += (sender, e) => Mail.Add(e.Data);
-            m_storedSettings.BeginOutputReadLine();
-            Mail.Wait("stand-in");
-            Settings = "<add key=\"StoredSettingsServiceUrl\" value=\"http://127.0.0.1:" + port + "/\" />";
+            var ready = new Mailbox();
+            Process process = Process.Start(new ProcessStartInfo("python3", "stubs/" + script + " " + port) { WorkingDirectory = root, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            process.OutputDataReceived += (sender, e) => { ready.Add(e.Data); if (output != null) output.Add(e.Data); };
+            process.ErrorDataReceived += (sender, e) => { if (errors != null) errors.Add(e.Data); };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            m_standIns.Add(process);
+            ready.Wait("127.0.0.1");
+            return port;
         }
 
         public override void Dispose()
         {
             base.Dispose();
-            m_storedSettings.Kill();
-            m_storedSettings.WaitForExit();
+            foreach (Process process in m_standIns)
+            {
+                process.Kill();
+                process.WaitForExit();
+            }
         }
     }
 
@@ -88,6 +113,13 @@ namespace Tests.Explorer.Misc
                 Thread.Sleep(100);
             }
             throw new TimeoutException(text);
+        }
+
+        public string[] Lines()
+        {
+            Thread.Sleep(200);
+            lock (m_lines)
+                return m_lines.ToArray();
         }
 
         public void Clear()
@@ -195,6 +227,42 @@ namespace Tests.Explorer.Misc
             window.WriteOtherEdition(other, "other-s3");
 
             Assert.Equal(new[] { "My Computer", "s3", "other-s3", "other-s3: Compress all files" }, window.ImportSettingsFile(other));
+            window.Close();
+        }
+
+        [Fact]
+        public void RegisteringAndReleasingTheLicenceAreRefusedByTheLicenceService()
+        {
+            MiscProgram window = Start();
+            m_servers.Licence.Clear();
+
+            string[] messages = window.RegisterAndReleaseTheLicence("Ann", "ann@example.com", "KEY-1");
+
+            Assert.Equal("The registration key is not valid.", messages[0]);
+            Assert.Contains("trial", messages[1]);
+            Assert.Equal(3, messages.Length);
+            string[] requests = m_servers.Licence.Lines().Where(r => !r.Contains("HTTP/1.1")).ToArray();
+            Assert.Equal(new[] { "CanActivateWithThisVersion", "GetTrialKey2" }, requests.Take(2).Select(r => r.Split(' ')[0]).ToArray());
+            Assert.Contains(requests.Skip(2), r => r.StartsWith("CanActivateWithThisVersion"));
+            window.Close();
+        }
+
+        [Fact]
+        public void TheSupportReportPackagesTheSettingsMasked()
+        {
+            MiscProgram window = Start();
+
+            string[] files = window.CreateSupportReport();
+
+            string settings = File.ReadAllText(files[1]);
+            string secret = Regex.Match(settings, "<AWSSecretEncrypted>([^<]+)</AWSSecretEncrypted>").Groups[1].Value;
+            Assert.NotEmpty(secret);
+            using (var package = ZipFile.OpenRead(files[0]))
+            {
+                string packed = new StreamReader(package.GetEntry("settings.list").Open()).ReadToEnd();
+                Assert.Contains("<AWSSecretEncrypted>*****</AWSSecretEncrypted>", packed);
+                Assert.DoesNotContain(secret, packed);
+            }
             window.Close();
         }
     }

@@ -75,6 +75,10 @@ namespace TorbeRo.Explorer.Console
             var help = new ToolStripMenuItem(Resources.strHelp);
             help.DropDownItems.Add(Item(Resources.strCheckForUpdates, Keys.None, (s, e) => new UpdateChecker(this).CheckForUpdates(false)));
             help.DropDownItems.Add(qU);
+            help.DropDownItems.Add(Item(Resources.strRegisterProductMenu, Keys.None, (s, e) => RegisterProductClick()));
+            help.DropDownItems.Add(Item(Resources.strLicenseStatusMenu, Keys.None, (s, e) => MessageBox.Show(this, StartupDialogs.GetLicenseStatus(), Text)));
+            help.DropDownItems.Add(Item(Resources.strReleaseLicenseMenu, Keys.None, (s, e) => StartupDialogs.ReleaseLicense(this)));
+            help.DropDownItems.Add(Item(Resources.strSupportReportMenu, Keys.None, (s, e) => SupportReportClick()));
 
             menu.Items.AddRange(new ToolStripItem[] { commands, tools, help });
             commander.Dock = DockStyle.Fill;
@@ -173,6 +177,25 @@ namespace TorbeRo.Explorer.Console
             }
             commander.LeftArea.LoadAccounts();
             commander.RightArea.LoadAccounts();
+        }
+
+        private void RegisterProductClick()
+        {
+            using (var register = new RegisterProduct())
+            {
+                register.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// The support report (licence summary, masked settings, queues and logs) as a package in
+        /// the settings folder.
+        /// </summary>
+        private void SupportReportClick()
+        {
+            string package = System.IO.Path.Combine(OptionsFactory.ConfigFolder, "SupportReport.zip");
+            new LicenseReportGenerator().CreatePackage(package);
+            MessageBox.Show(this, string.Format(Resources.strSupportReportSaved, package), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private void SyncFoldersClick()

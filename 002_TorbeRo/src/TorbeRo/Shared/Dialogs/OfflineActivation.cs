@@ -26,6 +26,13 @@ namespace TorbeRo.Shared.Dialogs
         /// </summary>
         public string BaseName { get; set; }
 
+        /// <summary>
+        /// The editions the caller offers, and the one chosen; the request code names neither.
+        /// </summary>
+        public System.Collections.Generic.List<string> AvailableEditions { get; set; }
+
+        public TorbeRo.Shared.Controls.Activation.ProductEditionInfo ProductEdition { get; set; }
+
         public string Email
         {
             get { return txtEmail.Text.Trim(); }

@@ -9,5 +9,15 @@ namespace TorbeRo.Explorer.Console.Properties
 		{
 			get { return "Glacier smart restore"; }
 		}
+
+		internal static string strAt
+		{
+			get { return "@"; }
+		}
+
+		internal static string strAnErrorOccurredWhileTryingToRetrieveProductRegistrationCode
+		{
+			get { return "An error occurred while trying to retrieve the product registration code."; }
+		}
 	}
 }

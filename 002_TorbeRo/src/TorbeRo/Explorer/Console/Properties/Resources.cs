@@ -327,5 +327,10 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strRemoteFolder{get{return ResourceManager.GetString("strRemoteFolder", resourceCulture);}}
         internal static string strEditLocalCopy{get{return ResourceManager.GetString("strEditLocalCopy", resourceCulture);}}
         internal static string strImportSettingsMenu{get{return ResourceManager.GetString("strImportSettingsMenu", resourceCulture);}}
+        internal static string strRegisterProductMenu{get{return ResourceManager.GetString("strRegisterProductMenu", resourceCulture);}}
+        internal static string strLicenseStatusMenu{get{return ResourceManager.GetString("strLicenseStatusMenu", resourceCulture);}}
+        internal static string strReleaseLicenseMenu{get{return ResourceManager.GetString("strReleaseLicenseMenu", resourceCulture);}}
+        internal static string strSupportReportMenu{get{return ResourceManager.GetString("strSupportReportMenu", resourceCulture);}}
+        internal static string strSupportReportSaved{get{return ResourceManager.GetString("strSupportReportSaved", resourceCulture);}}
     }
 }
