@@ -27,7 +27,7 @@ public class ClickInterceptBrowser : WebBrowser
 
             if (!string.IsNullOrEmpty(href))
             {
-                BrowserLauncher.a(href);
+                BrowserLauncher.Open(href);
                 // Cancels the default action, so the page does not follow the link as well.
                 e.ReturnValue = false;
             }

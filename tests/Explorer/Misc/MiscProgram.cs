@@ -119,6 +119,35 @@ namespace Tests.Explorer.Misc
         }
 
         /// <summary>
+        /// The promo banner's line once it has come, then after each of its buttons ("left",
+        /// "right", "close"): the line shown, or "closed" once the banner is hidden.
+        /// </summary>
+        public string[] CyclePromo(params string[] buttons)
+        {
+            PromoControl promo = Window.Controls.OfType<PromoControl>().Single();
+            var text = Field<Label>(promo, "textLabel");
+            var seen = new List<string>();
+            string last = string.Empty;
+            Func<string> shown = () =>
+            {
+                DateTime until = DateTime.Now.AddSeconds(10);
+                while (DateTime.Now < until && text.Text == last)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                return last = text.Text;
+            };
+            seen.Add(shown());
+            foreach (string button in buttons)
+            {
+                Field<Button>(promo, button + "Button").PerformClick();
+                seen.Add(button == "close" ? (promo.Visible ? "shown" : "closed") : shown());
+            }
+            return seen.ToArray();
+        }
+
+        /// <summary>
         /// Tools, Sync folders: a pair added (its form filled in), then Close. Returns the pairs as
         /// they are read back from the sync folders file.
         /// </summary>

@@ -44,9 +44,11 @@ namespace Tests.Explorer.Misc
             Licence = new Mailbox();
             int storedSettings = StartStandIn("settings_account_server.py", Mail, null);
             int licence = StartStandIn("licence_server.py", null, Licence);
+            int promo = StartStandIn("promo_server.py first second third", null, null);
             Settings = "<add key=\"StoredSettingsServiceUrl\" value=\"http://127.0.0.1:" + storedSettings + "/\" />" +
                 "<add key=\"ActivationServiceUrl\" value=\"http://127.0.0.1:" + licence + "/payment/activation2.asmx\" />" +
-                "<add key=\"TrialServiceUrl\" value=\"http://127.0.0.1:" + licence + "/payment/trial.asmx\" />";
+                "<add key=\"TrialServiceUrl\" value=\"http://127.0.0.1:" + licence + "/payment/trial.asmx\" />" +
+                "<add key=\"PromoServiceUrl\" value=\"http://127.0.0.1:" + promo + "/promo/promo.asmx\" />";
         }
 
         /// <summary>
@@ -62,7 +64,7 @@ namespace Tests.Explorer.Misc
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             var ready = new Mailbox();
-            Process process = Process.Start(new ProcessStartInfo("python3", "stubs/" + script + " " + port) { WorkingDirectory = root, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            Process process = Process.Start(new ProcessStartInfo("python3", "stubs/" + script.Replace(".py", ".py " + port)) { WorkingDirectory = root, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             process.OutputDataReceived += (sender, e) => { ready.Add(e.Data); if (output != null) output.Add(e.Data); };
             process.ErrorDataReceived += (sender, e) => { if (errors != null) errors.Add(e.Data); };
             process.BeginOutputReadLine();
@@ -263,6 +265,15 @@ namespace Tests.Explorer.Misc
                 Assert.Contains("<AWSSecretEncrypted>*****</AWSSecretEncrypted>", packed);
                 Assert.DoesNotContain(secret, packed);
             }
+            window.Close();
+        }
+
+        [Fact]
+        public void ThePromoBannerStepsThroughTheServicesLinesAndCloses()
+        {
+            MiscProgram window = Start();
+
+            Assert.Equal(new[] { "first", "second", "third", "first", "third", "closed" }, window.CyclePromo("right", "right", "right", "left", "close"));
             window.Close();
         }
     }

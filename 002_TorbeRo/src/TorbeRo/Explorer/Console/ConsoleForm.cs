@@ -22,6 +22,7 @@ namespace TorbeRo.Explorer.Console
     {
         private readonly CommanderControl commander = new CommanderControl();
         private readonly MenuStrip menu = new MenuStrip();
+        private readonly PromoControl promo = new PromoControl { Dock = DockStyle.Bottom, Visible = false };
 
         /// <summary>
         /// The Help menu's "new version" item, shown once a check finds one.
@@ -84,6 +85,7 @@ namespace TorbeRo.Explorer.Console
             commander.Dock = DockStyle.Fill;
             Controls.Add(commander);
             Controls.Add(menu);
+            Controls.Add(promo);
             MainMenuStrip = menu;
         }
 
@@ -101,6 +103,7 @@ namespace TorbeRo.Explorer.Console
         {
             base.OnLoad(e);
             commander.Tabs.LoadTabsFromSettings();
+            promo.RequestPromoLine();
             if (OptionsFactory.Factory.Serializer.GeneralOptions.CheckForNewVersion)
                 new UpdateChecker(this).CheckForUpdates(true);
         }

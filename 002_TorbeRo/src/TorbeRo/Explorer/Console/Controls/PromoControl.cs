@@ -46,9 +46,31 @@ namespace TorbeRo.Explorer.Console.Controls
             }
         }
 
+        /// <summary>
+        /// The line as text where the browser can show no page.
+        /// </summary>
+        private readonly Label textLabel = new Label { Dock = DockStyle.Fill, Visible = false };
+
         public PromoControl()
         {
             InitializeComponent();
+            Controls.Add(textLabel);
+            textLabel.BringToFront();
+        }
+
+        /// <summary>
+        /// Shows the line in the browser. Where the runtime has no browser engine (Mono without one
+        /// leaves the browser without a document and never completes a load), the line's text is
+        /// shown in a label.
+        /// </summary>
+        private void ShowLine(string html)
+        {
+            browser.DocumentText = html;
+            if (browser.Document != null)
+                return;
+            textLabel.Text = System.Text.RegularExpressions.Regex.Replace(html, "<[^>]+>", string.Empty).Trim();
+            textLabel.Visible = true;
+            Visible = true;
         }
 
         public void RequestPromoLine()
@@ -114,7 +136,7 @@ namespace TorbeRo.Explorer.Console.Controls
 
             // Assigning DocumentText starts navigation. DocumentCompleted then resizes the control
             // and makes it visible.
-            browser.DocumentText = htmlDescription;
+            ShowLine(htmlDescription);
         }
 
         /// <summary>
@@ -143,7 +165,7 @@ namespace TorbeRo.Explorer.Console.Controls
                 return;
             }
 
-            browser.DocumentText = htmlDescription;
+            ShowLine(htmlDescription);
         }
 
         private void browser_DocumentCompleted(object sender,
