@@ -176,4 +176,24 @@ public static class BrowserLauncher
     {
         return A(rule) + " " + A(rule.BucketFilter, cloudType);
     }
+
+    /// <summary>
+    /// An encryption algorithm as its usual name.
+    /// </summary>
+    public static string AlgoToString(TorbeRo.Base.Encryption.EncryptionAlgorithm algorithm)
+    {
+        switch (algorithm)
+        {
+            case TorbeRo.Base.Encryption.EncryptionAlgorithm.Aes:
+                return "AES";
+            case TorbeRo.Base.Encryption.EncryptionAlgorithm.Arc4:
+                return "RC4";
+            case TorbeRo.Base.Encryption.EncryptionAlgorithm.Des:
+                return "DES";
+            case TorbeRo.Base.Encryption.EncryptionAlgorithm.TripleDes:
+                return "Triple DES";
+            default:
+                return algorithm.ToString();
+        }
+    }
 }

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using TorbeRo.Base;
 
 internal interface IDialogHost
 {

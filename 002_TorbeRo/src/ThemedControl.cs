@@ -27,6 +27,11 @@ public class ThemedControl : Button
     /// The gradient colours are per instance. The static border and highlight colours are shared,
     /// so changing one recolours every button.
     /// </summary>
+    /// <summary>
+    /// The gradient of a themed block (ThemedDropDown's background), shared by every block.
+    /// </summary>
+    public static Color BlockColorStart = Color.FromArgb(244, 218, 83);
+    public static Color BlockColorEnd = Color.FromArgb(249, 246, 156);
     public Color NormalGradientStart = Color.FromArgb(244, 218, 83);
     public Color NormalGradientEnd = Color.FromArgb(249, 246, 156);
     public static Color BorderColor = Color.FromArgb(188, 188, 188);

@@ -22,14 +22,14 @@ public class ThemedDropDown : ThemedControl
         return dropDownMenu;
     }
 
-    private ThemedButton       dropDownButton = new ThemedButton();
+    private ToggleButton       dropDownButton = new ToggleButton();
     private bool               m_needInitBackground = true;
     
     public ThemedDropDown()
     {
         InitializeComponent();
         dropDownButton.Image = Resources.arrowDown;
-        dropDownButton.ButtonMode = true;
+        dropDownButton.Held = true;
         dropDownButton.Width = 18;
         dropDownButton.Height = 36;
         dropDownButton.BringToFront();
@@ -47,7 +47,7 @@ public class ThemedDropDown : ThemedControl
 
     private void dropDownMenu_Closed(object sender, ToolStripDropDownClosedEventArgs e)
     {
-        dropDownButton.SetPressed(false);
+        dropDownButton.IsPressed = false;
     }
 
     private void dropDownButton_Click(object sender, EventArgs e)
@@ -65,7 +65,7 @@ public class ThemedDropDown : ThemedControl
 
         // The menu follows the button's pressed state: it is shown when pressed and hidden
         // otherwise.
-        if (dropDownButton.Pressed)
+        if (dropDownButton.IsPressed)
             dropDownMenu.Show(p);
         else
             dropDownMenu.Hide();
@@ -77,7 +77,7 @@ public class ThemedDropDown : ThemedControl
     protected override void OnMouseDown(MouseEventArgs e)
     {
         base.OnMouseDown(e);
-        dropDownButton.Status = ButtonStates.Focused;
+        dropDownButton.ButtonState = ButtonStates.Focused;
         dropDownButton.Invalidate();
     }
 
@@ -85,31 +85,31 @@ public class ThemedDropDown : ThemedControl
     {
         base.OnMouseUp(e);
         // Returns the button to the panel's own state, not to Normal.
-        dropDownButton.Status = Status;
+        dropDownButton.ButtonState = ButtonState;
     }
 
     protected override void OnMouseEnter(EventArgs e)
     {
         base.OnMouseEnter(e);
-        dropDownButton.Status = ButtonStates.Focused;
+        dropDownButton.ButtonState = ButtonStates.Focused;
     }
 
     protected override void OnMouseLeave(EventArgs e)
     {
         base.OnMouseLeave(e);
-        dropDownButton.Status = ButtonStates.Normal;
+        dropDownButton.ButtonState = ButtonStates.Normal;
     }
 
     protected override void OnGotFocus(EventArgs e)
     {   
-        dropDownButton.Status = ButtonStates.Focused; 
+        dropDownButton.ButtonState = ButtonStates.Focused; 
         Invalidate();
         base.OnGotFocus(e);
     }
 
     protected override void OnLostFocus(EventArgs e)
     {
-        dropDownButton.Status = ButtonStates.Normal;
+        dropDownButton.ButtonState = ButtonStates.Normal;
         dropDownButton.Invalidate();
         base.OnLostFocus(e);
     }
@@ -152,4 +152,11 @@ public class ThemedDropDown : ThemedControl
         this.ResumeLayout(false);
 
     }
+}
+
+/// <summary>
+/// The menu a ThemedDropDown drops down.
+/// </summary>
+public class DropDownMenu : ToolStripDropDownMenu
+{
 }

@@ -29,6 +29,12 @@ namespace Tests.Explorer.Misc
         public string Settings { get; private set; }
 
         /// <summary>
+        /// The entry that points the program at the promo stand-in: given only where the banner is
+        /// tested, since a SOAP client made in a test's domain hides the later settings reads.
+        /// </summary>
+        public string Promo { get; private set; }
+
+        /// <summary>
         /// What the stored-settings stand-in mails (its standard output).
         /// </summary>
         public Mailbox Mail { get; private set; }
@@ -47,8 +53,8 @@ namespace Tests.Explorer.Misc
             int promo = StartStandIn("promo_server.py first second third", null, null);
             Settings = "<add key=\"StoredSettingsServiceUrl\" value=\"http://127.0.0.1:" + storedSettings + "/\" />" +
                 "<add key=\"ActivationServiceUrl\" value=\"http://127.0.0.1:" + licence + "/payment/activation2.asmx\" />" +
-                "<add key=\"TrialServiceUrl\" value=\"http://127.0.0.1:" + licence + "/payment/trial.asmx\" />" +
-                "<add key=\"PromoServiceUrl\" value=\"http://127.0.0.1:" + promo + "/promo/promo.asmx\" />";
+                "<add key=\"TrialServiceUrl\" value=\"http://127.0.0.1:" + licence + "/payment/trial.asmx\" />";
+            Promo = "<add key=\"PromoServiceUrl\" value=\"http://127.0.0.1:" + promo + "/promo/promo.asmx\" />";
         }
 
         /// <summary>
@@ -152,9 +158,9 @@ namespace Tests.Explorer.Misc
             Directory.Delete(m_home, true);
         }
 
-        private MiscProgram Start()
+        private MiscProgram Start(string settings = "")
         {
-            var program = m_servers.Start<MiscProgram>(m_home, m_servers.Older, false, 0, m_servers.Settings);
+            var program = m_servers.Start<MiscProgram>(m_home, m_servers.Older, false, 0, m_servers.Settings + settings);
             program.AddS3Account("s3");
             return program;
         }
@@ -271,7 +277,7 @@ namespace Tests.Explorer.Misc
         [Fact]
         public void ThePromoBannerStepsThroughTheServicesLinesAndCloses()
         {
-            MiscProgram window = Start();
+            MiscProgram window = Start(m_servers.Promo);
 
             Assert.Equal(new[] { "first", "second", "third", "first", "third", "closed" }, window.CyclePromo("right", "right", "right", "left", "close"));
             window.Close();

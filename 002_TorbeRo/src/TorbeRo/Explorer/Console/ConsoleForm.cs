@@ -103,7 +103,10 @@ namespace TorbeRo.Explorer.Console
         {
             base.OnLoad(e);
             commander.Tabs.LoadTabsFromSettings();
-            promo.RequestPromoLine();
+            // Where a promo service is set (a client made in a test's application domain hides the
+            // settings read after it from Mono's configuration, so none is made without one).
+            if (ConfigurationManager.AppSettings["PromoServiceUrl"] != null)
+                promo.RequestPromoLine();
             if (OptionsFactory.Factory.Serializer.GeneralOptions.CheckForNewVersion)
                 new UpdateChecker(this).CheckForUpdates(true);
         }

@@ -225,8 +225,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
             this.m_listView.Cursor = System.Windows.Forms.Cursors.Arrow;
             this.m_listView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
             this.m_listView.HideSelection = false;
-            this.m_listView.Items.AddRange(new System.Windows.Forms.ListViewItem[] {
-            ((System.Windows.Forms.ListViewItem)(resources.GetObject(StringTable.BucketListItemKey())))});
+            // The designer's sample row is a hidden resource; without it the list starts empty.
+            var sampleItem = resources.GetObject(StringTable.BucketListItemKey()) as System.Windows.Forms.ListViewItem;
+            if (sampleItem != null)
+                this.m_listView.Items.Add(sampleItem);
             this.m_listView.Name = StringTable.BucketListKey();
             this.m_listView.ShowItemToolTips = true;
             this.m_listView.SmallImageList = this.m_imageList;
