@@ -3,6 +3,8 @@ using System.IO;
 using Amazon.S3;
 using Amazon.S3.Model;
 using TorbeRo.Client.IO;
+using TorbeRo.Explorer.Console.Options;
+using TorbeRo.Explorer.Console.UploadRules;
 
 /// <summary>
 /// An object of an S3 bucket.
@@ -76,8 +78,22 @@ public partial class S3FileItem : CountedItem, HeaderSource
         TorbeRo.Client.Options.S3ContainerSettings bucket = GetStorage().GetContainerSettings(BucketName);
         if (bucket != null)
             request.StorageClass = StorageClassOf(bucket.StorageClass);
-        m_session.Client.PutObject(request);
-        Size = length;
+        // The account's upload rules that take this file and bucket change the request first.
+        foreach (BaseRules rule in OptionsFactory.Factory.UploadRules.GetRules(m_session.A()))
+        {
+            if (rule.Matches(BucketName, Name))
+                rule.Apply(request);
+        }
+        try
+        {
+            m_session.Client.PutObject(request);
+        }
+        finally
+        {
+            if (request.InputStream != stream)
+                request.InputStream.Dispose();
+        }
+        Size = request.Headers.ContentLength;
     }
 
     /// <summary>

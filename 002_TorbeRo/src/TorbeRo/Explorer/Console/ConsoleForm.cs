@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using TorbeRo.Client.Command;
+using TorbeRo.Client.Options;
 using TorbeRo.Explorer.Console.Controls;
 using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Explorer.Console.Options;
@@ -19,6 +22,7 @@ namespace TorbeRo.Explorer.Console
     {
         private readonly CommanderControl commander = new CommanderControl();
         private readonly MenuStrip menu = new MenuStrip();
+        private readonly PromoControl promo = new PromoControl { Dock = DockStyle.Bottom, Visible = false };
 
         /// <summary>
         /// The Help menu's "new version" item, shown once a check finds one.
@@ -60,6 +64,7 @@ namespace TorbeRo.Explorer.Console
             commands.DropDownItems.Add(Item(Resources.strDelete, Keys.F8, (s, e) => commander.RequestCommand(CommandType.Delete, null)));
             commands.DropDownItems.Add(Item(Resources.strRename, Keys.F2, (s, e) => RenameClick()));
             commands.DropDownItems.Add(Item(Resources.strRefresh, Keys.Control | Keys.R, (s, e) => commander.ActiveArea.RefreshFolder()));
+            commands.DropDownItems.Add(Item(Resources.strSynchronize, Keys.None, (s, e) => SynchronizeClick()));
 
             var tools = new ToolStripMenuItem(Resources.strTools);
             tools.DropDownItems.Add(Item(string.Format(Resources.strAccounts, string.Empty).Trim(), Keys.None, (s, e) => AccountsClick()));
@@ -67,15 +72,23 @@ namespace TorbeRo.Explorer.Console
             tools.DropDownItems.Add(Item(Resources.strIamUsersAndGroups, Keys.None, (s, e) => IamUsersClick()));
             tools.DropDownItems.Add(Item(Resources.strPolicies, Keys.None, (s, e) => PoliciesClick()));
             tools.DropDownItems.Add(Item(Resources.strPolicyWizard, Keys.None, (s, e) => new PolicyWizard().ShowDialog(this)));
+            tools.DropDownItems.Add(Item(Resources.strUploadRules, Keys.None, (s, e) => UploadRulesClick()));
+            tools.DropDownItems.Add(Item(Resources.strSyncFoldersMenu, Keys.None, (s, e) => SyncFoldersClick()));
+            tools.DropDownItems.Add(Item(Resources.strImportSettingsMenu, Keys.None, (s, e) => ImportSettingsClick()));
 
             var help = new ToolStripMenuItem(Resources.strHelp);
             help.DropDownItems.Add(Item(Resources.strCheckForUpdates, Keys.None, (s, e) => new UpdateChecker(this).CheckForUpdates(false)));
             help.DropDownItems.Add(qU);
+            help.DropDownItems.Add(Item(Resources.strRegisterProductMenu, Keys.None, (s, e) => RegisterProductClick()));
+            help.DropDownItems.Add(Item(Resources.strLicenseStatusMenu, Keys.None, (s, e) => MessageBox.Show(this, StartupDialogs.GetLicenseStatus(), Text)));
+            help.DropDownItems.Add(Item(Resources.strReleaseLicenseMenu, Keys.None, (s, e) => StartupDialogs.ReleaseLicense(this)));
+            help.DropDownItems.Add(Item(Resources.strSupportReportMenu, Keys.None, (s, e) => SupportReportClick()));
 
             menu.Items.AddRange(new ToolStripItem[] { commands, tools, help });
             commander.Dock = DockStyle.Fill;
             Controls.Add(commander);
             Controls.Add(menu);
+            Controls.Add(promo);
             MainMenuStrip = menu;
         }
 
@@ -93,6 +106,10 @@ namespace TorbeRo.Explorer.Console
         {
             base.OnLoad(e);
             commander.Tabs.LoadTabsFromSettings();
+            // Where a promo service is set (a client made in a test's application domain hides the
+            // settings read after it from Mono's configuration, so none is made without one).
+            if (ConfigurationManager.AppSettings["PromoServiceUrl"] != null)
+                promo.RequestPromoLine();
             if (OptionsFactory.Factory.Serializer.GeneralOptions.CheckForNewVersion)
                 new UpdateChecker(this).CheckForUpdates(true);
         }
@@ -177,6 +194,80 @@ namespace TorbeRo.Explorer.Console
             using (var options = new Dialogs.Options())
             {
                 options.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// The panes list the accounts as the import leaves them.
+        /// </summary>
+        private void ImportSettingsClick()
+        {
+            using (var import = new ImportSettings())
+            {
+                import.ShowDialog(this);
+            }
+            commander.LeftArea.LoadAccounts();
+            commander.RightArea.LoadAccounts();
+        }
+
+        private void RegisterProductClick()
+        {
+            using (var register = new RegisterProduct())
+            {
+                register.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// The support report (licence summary, masked settings, queues and logs) as a package in
+        /// the settings folder.
+        /// </summary>
+        private void SupportReportClick()
+        {
+            string package = System.IO.Path.Combine(OptionsFactory.ConfigFolder, "SupportReport.zip");
+            new LicenseReportGenerator().CreatePackage(package);
+            MessageBox.Show(this, string.Format(Resources.strSupportReportSaved, package), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private void SyncFoldersClick()
+        {
+            using (var syncFolders = new SyncFolder())
+            {
+                syncFolders.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Copies the files of each sync folder pair's local folder to its account's folder, one
+        /// queue a pair, in the progress window.
+        /// </summary>
+        private void SynchronizeClick()
+        {
+            List<SyncFolderSettings> pairs = OptionsFactory.Factory.SyncFolders.SettingsCollection.OfType<SyncFolderSettings>().ToList();
+            if (pairs.Count == 0)
+            {
+                MessageBox.Show(this, Resources.strNothingToSync, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            foreach (SyncFolderSettings pair in pairs)
+            {
+                var source = new LocalFolder(PhysicalFileSettings.Default, null, pair.LocalFolder);
+                var destination = (Bucket)OptionsFactory.Factory.Instances.Find(pair.AccountName).FindItem(pair.RemoteFolder);
+                var request = new CommandRequest(source.GetItems(), CommandType.Copy, source, destination, null);
+                CommandHandler handler = OptionsFactory.Factory.GetCommandFactory(request.GetCommandType(), source, destination);
+                commander.RunQueue(CommandDispatcher.GetInstance().Enqueue(handler, request, true));
+            }
+        }
+
+        /// <summary>
+        /// The upload rules, showing those of the active pane's account.
+        /// </summary>
+        private void UploadRulesClick()
+        {
+            using (var rules = new UploadRules.UploadRulesDialog())
+            {
+                rules.SetAccount(commander.ActiveArea.Account);
+                rules.ShowDialog(this);
             }
         }
     }

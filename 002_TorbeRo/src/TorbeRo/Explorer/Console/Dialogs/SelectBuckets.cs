@@ -1,7 +1,9 @@
 using System;
+using TorbeRo.Base;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using TextData;
 using TorbeRo.Explorer.Console.Properties;
@@ -27,8 +29,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 _accountclient = value;
                 // The setter reads value.AccountConfig, so a null account throws here. A CloudType
                 // that has no provider entry makes the dictionary lookup throw as well.
-                Text = CloudImageCatalog.GetProviderEntries()[value.AccountConfig.CloudType].DialogTitleSelectContainer;
-                TitleLabel.Text = CloudImageCatalog.GetProviderEntries()[value.AccountConfig.CloudType].SelectContainerMessage;
+                Text = CloudImageCatalog.GetProviderEntries()[value.A().CloudType].SelectBucketsText;
+                TitleLabel.Text = CloudImageCatalog.GetProviderEntries()[value.A().CloudType].SelectBucketsDescription;
             }
         }
 
@@ -77,7 +79,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
             try
             {
-                e.Result = list.Client.GetBuckets();
+                e.Result = list.ConnectedBucket.GetItems().OfType<Bucket>().ToArray();
             }
             catch (Exception ex)
             {
@@ -223,8 +225,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
             this.m_listView.Cursor = System.Windows.Forms.Cursors.Arrow;
             this.m_listView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
             this.m_listView.HideSelection = false;
-            this.m_listView.Items.AddRange(new System.Windows.Forms.ListViewItem[] {
-            ((System.Windows.Forms.ListViewItem)(resources.GetObject(StringTable.BucketListItemKey())))});
+            // The designer's sample row is a hidden resource; without it the list starts empty.
+            var sampleItem = resources.GetObject(StringTable.BucketListItemKey()) as System.Windows.Forms.ListViewItem;
+            if (sampleItem != null)
+                this.m_listView.Items.Add(sampleItem);
             this.m_listView.Name = StringTable.BucketListKey();
             this.m_listView.ShowItemToolTips = true;
             this.m_listView.SmallImageList = this.m_imageList;

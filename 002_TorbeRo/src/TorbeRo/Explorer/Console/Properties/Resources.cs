@@ -350,5 +350,18 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strTools{get{return ResourceManager.GetString("strTools", resourceCulture);}}
         internal static string strHelp{get{return ResourceManager.GetString("strHelp", resourceCulture);}}
         internal static string strCheckForUpdates{get{return ResourceManager.GetString("strCheckForUpdates", resourceCulture);}}
+        internal static string strUploadRules{get{return ResourceManager.GetString("strUploadRules", resourceCulture);}}
+        internal static string strSyncFoldersMenu{get{return ResourceManager.GetString("strSyncFoldersMenu", resourceCulture);}}
+        internal static string strSynchronize{get{return ResourceManager.GetString("strSynchronize", resourceCulture);}}
+        internal static string strLocalFolder{get{return ResourceManager.GetString("strLocalFolder", resourceCulture);}}
+        internal static string strAccount{get{return ResourceManager.GetString("strAccount", resourceCulture);}}
+        internal static string strRemoteFolder{get{return ResourceManager.GetString("strRemoteFolder", resourceCulture);}}
+        internal static string strEditLocalCopy{get{return ResourceManager.GetString("strEditLocalCopy", resourceCulture);}}
+        internal static string strImportSettingsMenu{get{return ResourceManager.GetString("strImportSettingsMenu", resourceCulture);}}
+        internal static string strRegisterProductMenu{get{return ResourceManager.GetString("strRegisterProductMenu", resourceCulture);}}
+        internal static string strLicenseStatusMenu{get{return ResourceManager.GetString("strLicenseStatusMenu", resourceCulture);}}
+        internal static string strReleaseLicenseMenu{get{return ResourceManager.GetString("strReleaseLicenseMenu", resourceCulture);}}
+        internal static string strSupportReportMenu{get{return ResourceManager.GetString("strSupportReportMenu", resourceCulture);}}
+        internal static string strSupportReportSaved{get{return ResourceManager.GetString("strSupportReportSaved", resourceCulture);}}
     }
 }
