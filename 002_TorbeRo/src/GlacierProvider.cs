@@ -10,17 +10,20 @@ using System.Text;
 using Amazon.Runtime;
 using TorbeRo.Base;
 using TorbeRo.Client.Options;
+using TorbeRo.S3Client.Glacier.Jobs.Retrieving;
 
 /// <summary>
 /// An account on an archive service that speaks the Glacier protocol: its vaults and their
 /// archives, over the service's REST API, each request signed with AWS Signature Version 4. The
 /// appSettings key GlacierServiceUrl, when set, names the endpoint with its scheme; otherwise the
-/// region's Amazon endpoint, over SSL as the account says.
+/// region's Amazon endpoint, over SSL as the account says. Each region of the account keeps its
+/// data retrieval policy, which the setting GlacierStandInUrl points at when set.
 /// </summary>
 // ReSharper disable once CheckNamespace
-public class GlacierProvider : CloudAccount
+public class GlacierProvider : CloudAccount, RetrievalStrategy
 {
     private BucketItem m_root;
+    private Dictionary<RetrievalPolicy, RetrievalPolicy> m_regions;
 
     public GlacierProvider(GlacierSettings settings, bool option)
         : base(settings)
@@ -42,13 +45,45 @@ public class GlacierProvider : CloudAccount
 
     protected virtual string Endpoint
     {
-        get
+        get { return EndpointOf(Region, "GlacierServiceUrl"); }
+    }
+
+    private string EndpointOf(string region, string setting)
+    {
+        string serviceUrl = ConfigurationManager.AppSettings[setting];
+        if (!string.IsNullOrEmpty(serviceUrl))
+            return serviceUrl;
+        return (Settings.UseSSL ? "https" : "http") + "://glacier." + region + ".amazonaws.com" + (region.StartsWith("cn-") ? ".cn" : string.Empty);
+    }
+
+    /// <summary>
+    /// The regions of the account's partition (that of its region), each by itself.
+    /// </summary>
+    public Dictionary<RetrievalPolicy, RetrievalPolicy> b()
+    {
+        if (m_regions == null)
         {
-            string serviceUrl = ConfigurationManager.AppSettings["GlacierServiceUrl"];
-            if (!string.IsNullOrEmpty(serviceUrl))
-                return serviceUrl;
-            return (Settings.UseSSL ? "https" : "http") + "://glacier." + Region + ".amazonaws.com" + (Region.StartsWith("cn-") ? ".cn" : string.Empty);
+            string partition = Amazon.RegionEndpoint.GetBySystemName(Region).PartitionName;
+            m_regions = Amazon.RegionEndpoint.EnumerableAllRegions.Where(r => r.PartitionName == partition)
+                .Select(r => new RetrievalPolicy(r)).ToDictionary(r => r, r => r);
         }
+        return m_regions;
+    }
+
+    public RetrievalPolicyService B()
+    {
+        return new RetrievalPolicyService(this);
+    }
+
+    /// <summary>
+    /// A request about the data retrieval policy of the region, signed for it.
+    /// </summary>
+    internal Dictionary<string, object> PolicyJson(string method, RetrievalPolicy region, object body)
+    {
+        byte[] data = body == null ? null : Encoding.UTF8.GetBytes(new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(body));
+        string systemName = region.Region.SystemName;
+        using (HttpWebResponse response = Send(method, "policies/data-retrieval", null, data, systemName, EndpointOf(systemName, "GlacierStandInUrl")))
+            return RestRequest.ReadJson(response);
     }
 
     /// <summary>
@@ -78,8 +113,13 @@ public class GlacierProvider : CloudAccount
     /// </summary>
     internal HttpWebResponse Send(string method, string path, IDictionary<string, string> headers, byte[] body)
     {
+        return Send(method, path, headers, body, Region, Endpoint);
+    }
+
+    private HttpWebResponse Send(string method, string path, IDictionary<string, string> headers, byte[] body, string region, string endpoint)
+    {
         body = body ?? new byte[0];
-        var uri = new Uri(Endpoint.TrimEnd('/') + "/-/" + path);
+        var uri = new Uri(endpoint.TrimEnd('/') + "/-/" + path);
         var all = new Dictionary<string, string>(headers ?? new Dictionary<string, string>());
         ImmutableCredentials credentials = Settings.AuthType == AmazonAuthTypes.INSTANCE_PROFILE_CREDENTIALS
             ? new InstanceProfileAWSCredentials().GetCredentials()
@@ -90,7 +130,7 @@ public class GlacierProvider : CloudAccount
         all["x-amz-content-sha256"] = Hex(SHA256.Create().ComputeHash(body));
         if (credentials.UseToken)
             all["x-amz-security-token"] = credentials.Token;
-        all["Authorization"] = Sign(method, uri, all, credentials, now);
+        all["Authorization"] = Sign(method, uri, all, credentials, now, region);
         all.Remove("host");
         return RestRequest.Send(method, uri.AbsoluteUri, all, body.Length > 0 || method == "POST" || method == "PUT" ? body : null, "application/json");
     }
@@ -105,7 +145,7 @@ public class GlacierProvider : CloudAccount
     /// <summary>
     /// The Authorization header of Signature Version 4 for the glacier service.
     /// </summary>
-    private string Sign(string method, Uri uri, Dictionary<string, string> headers, ImmutableCredentials credentials, DateTime now)
+    private string Sign(string method, Uri uri, Dictionary<string, string> headers, ImmutableCredentials credentials, DateTime now, string region)
     {
         headers["host"] = uri.IsDefaultPort ? uri.Host : uri.Host + ":" + uri.Port;
         var signed = headers.Where(h => h.Key != "Authorization").OrderBy(h => h.Key.ToLowerInvariant(), StringComparer.Ordinal).ToList();
@@ -115,10 +155,10 @@ public class GlacierProvider : CloudAccount
             + string.Concat(signed.Select(h => h.Key.ToLowerInvariant() + ":" + h.Value.Trim() + "\n")) + "\n"
             + signedHeaders + "\n" + headers["x-amz-content-sha256"];
         string date = now.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
-        string scope = date + "/" + Region + "/glacier/aws4_request";
+        string scope = date + "/" + region + "/glacier/aws4_request";
         string toSign = "AWS4-HMAC-SHA256\n" + headers["x-amz-date"] + "\n" + scope + "\n" + Hex(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(canonical)));
         byte[] key = Encoding.UTF8.GetBytes("AWS4" + credentials.SecretKey);
-        foreach (string part in new[] { date, Region, "glacier", "aws4_request" })
+        foreach (string part in new[] { date, region, "glacier", "aws4_request" })
             key = new HMACSHA256(key).ComputeHash(Encoding.UTF8.GetBytes(part));
         string signature = Hex(new HMACSHA256(key).ComputeHash(Encoding.UTF8.GetBytes(toSign)));
         return "AWS4-HMAC-SHA256 Credential=" + credentials.AccessKey + "/" + scope + ", SignedHeaders=" + signedHeaders + ", Signature=" + signature;

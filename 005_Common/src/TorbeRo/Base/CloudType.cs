@@ -82,6 +82,8 @@ namespace TorbeRo.Base
 		Aruba,
 		HavenCo,
 		S3 = Amazon,
+		AmazonS3 = Amazon,
+		Local = FileSystem,
 		S3China = AmazonChina,
 		GlacierChinese = GlacierChina,
 		Azurefs = AzureFile,
