@@ -232,7 +232,7 @@ public class ImportExportWizard : JobDialogBase
 		m_address.SaveToSettings();
 		// The account object is cast through object to CloudSession; a different account type
 		// throws InvalidCastException here.
-		ImportExportClient jobController = new ImportExportClient((ClientConfig)((CloudSession)(object)m_manifest.GetAccount()).GetConfig());
+		ImportExportClient jobController = new ImportExportClient(((CloudSession)(object)m_manifest.GetAccount()).GetConfig());
 
 		Dialog.Cursor = Cursors.WaitCursor;
 		
@@ -279,14 +279,14 @@ public class ImportExportWizard : JobDialogBase
 			if(!m_isExport) {
 				if(newJobCreated) {
 					try {
-						string shippingLabelUrl = jobController.UpdateShippingAddress(jobId, m_address.GetCompanyName(), m_address.GetEmail(), m_address.GetCity(), m_address.GetStreet(), m_address.GetZip(), m_address.GetContactName(), m_address.GetState(), m_address.GetPhone(), m_address.GetCountry(), m_address.GetTaxId()).ShippingLabelURL;
+						string shippingLabelUrl = jobController.GetShippingLabel(jobId, m_address.GetEmail(), m_address.GetContactName(), m_address.GetCompanyName(), m_address.GetStreet(), m_address.GetCity(), m_address.GetState(), m_address.GetCountry(), m_address.GetZip(), m_address.GetPhone(), m_address.GetTaxId()).ShippingLabelURL;
 						string key, bucketName;
 					
 						// When the returned label URL points to a bucket object, it is replaced
 						// with a download URL signed with the user's account and valid for one
 						// day.
 						if(ClientFactory.TryParseUrl(shippingLabelUrl, out bucketName, out key)) {
-							shippingLabelUrl = ClientFactory.GenerateUrl(new CloudSession(m_manifest.GetAccount().GetConnection()), bucketName, key, string.Empty, UrlType.Download, TimeSpan.FromDays(1), null, null, null, null);
+							shippingLabelUrl = ClientFactory.GenerateUrl(new CloudSession(m_manifest.GetAccount().A()), bucketName, key, string.Empty, UrlType.Download, TimeSpan.FromDays(1), null, null, null, null);
 						}
 						
 						m_finish.StrShippingLabelURL = shippingLabelUrl;

@@ -539,6 +539,7 @@ namespace TextData
 		public static string ada() => Placeholder;
 		public static string adb() => Placeholder;
 		public static string adc() => Placeholder;
+		public static string add() => Placeholder;
 		public static string ade() => Placeholder;
 		public static string adf() => Placeholder;
 		public static string adg() => Placeholder;

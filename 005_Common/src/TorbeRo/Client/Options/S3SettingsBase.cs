@@ -14,6 +14,11 @@ namespace TorbeRo.Client.Options
 	{
 		public string AWSKey { get; set; }
 
+		public override string UniqueName
+		{
+			get { return AWSKey; }
+		}
+
 		public string AWSSecretEncrypted { get; set; }
 
 		public bool UseSSL { get; set; }

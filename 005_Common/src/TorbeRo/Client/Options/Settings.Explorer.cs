@@ -19,6 +19,15 @@ namespace TorbeRo.Client.Options
 		public CloudType CloudType { get; set; }
 
 		/// <summary>
+		/// What tells the account apart from the others where its name is not known (a job's
+		/// manifest): its name here; an S3 account's access key.
+		/// </summary>
+		public virtual string UniqueName
+		{
+			get { return Name; }
+		}
+
+		/// <summary>
 		/// True when the other settings stand for the same account: same kind and same name.
 		/// </summary>
 		public bool Compare(Settings other)

@@ -50,7 +50,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
             // In NFR mode the account box is never initialized, so no selection change fires and
             // no job list is loaded.
-            if (!BrowserLauncher.IsNfrMode())
+            if (!BrowserLauncher.A())
             {
                 //Initializes account selection box
                 var accounts = new AccountList();
@@ -59,7 +59,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 // against S3 settings.
                 foreach (CloudAccount conSettings in OptionsFactory.Factory.Instances)
                 {
-                    if (conSettings.GetS3Settings().CloudType == CloudType.AmazonS3)
+                    if (conSettings.A().CloudType == CloudType.AmazonS3)
                     {
                         accounts.Add(conSettings);
                     }
@@ -69,7 +69,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 // "beta" and "Beta" compare equal and keep no fixed order between them.
                 accounts.Sort((delegate (CloudAccount x, CloudAccount y)
                 {
-                    return string.Compare(x.GetS3Settings().Name, y.GetS3Settings().Name,
+                    return string.Compare(x.A().Name, y.A().Name,
                                           StringComparison.CurrentCultureIgnoreCase);
                 }));
 
@@ -189,7 +189,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
             try
             {
-                var jobManager = new ImportExportClient(cfm.GetS3Model());
+                var jobManager = new ImportExportClient(cfm.GetConfig());
                 // The column names must match the DataPropertyName values in the designer, "Id",
                 // "Type", "CreationDate" and "Object". Otherwise the bound columns show empty.
                 DataTable dataSource = new DataTable(Resources.JobMemberCollection);
@@ -361,7 +361,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                         continue;
                     }
 
-                    var jobManager = new ImportExportClient(account.GetS3Model());
+                    var jobManager = new ImportExportClient(account.GetConfig());
 
                     jobManager.CancelJob(job.JobId);
                 }
@@ -408,7 +408,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 try
                 {
                     
-                    var jobManager = new ImportExportClient(account.GetS3Model());
+                    var jobManager = new ImportExportClient(account.GetConfig());
                     GetStatusResult status = jobManager.GetJobStatus(job.JobId);
 
                     var dlg = new JobStatusDialog(account, status);
@@ -453,10 +453,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 Cursor = Cursors.WaitCursor;
                 try
                 {
-                    S3Settings settings = account.GetS3Settings();
+                    S3Settings settings = (S3Settings)account.A();
                     // The wizard is opened for the selected job in import or export mode, based on
                     // the job type.
-                    var dlg = new ImportExportWizard(job.JobType == JobType.Import, job.JobId, account.GetS3Model());
+                    var dlg = new ImportExportWizard(job.JobType == JobType.Import, job.JobId, account.GetConfig());
                     dlg.ShowDialog(this);
                 }
 

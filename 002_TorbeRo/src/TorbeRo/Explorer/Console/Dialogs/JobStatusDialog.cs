@@ -306,22 +306,22 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
                 // The contact and address fields for the label request are read from the job's own
                 // manifest; if it cannot be parsed, nothing is requested.
-                if (manifest.Init(Result.CurrentManifest))
+                if (manifest.HD(new List<string>(Result.CurrentManifest.Split('\n'))))
                 {
-                    var request = new ImportExportClient((ClientConfig)m_client.AWSCredentials);
+                    var request = new ImportExportClient(m_client.GetConfig());
 
 
-                    var result = request.GetShippingLabel(Result.JobId, manifest.Data.ContactEmail, manifest.Data.Name, manifest.Data.Company, manifest.Data.AddressLine1, manifest.Data.City, manifest.Data.StateOrProvince, manifest.Data.Country,
-                        manifest.Data.PostalCode, manifest.Data.PhoneNumber, manifest.Data.InfoValue);
+                    var result = request.GetShippingLabel(Result.JobId, manifest.H().bzr, manifest.H().bzs, manifest.H().bzp, manifest.H().bzt, manifest.H().bzu, manifest.H().bzT, manifest.H().bzq,
+                        manifest.H().bzU, manifest.H().bzQ, manifest.H().bzR);
                     string shippingLabelURL = result.ShippingLabelURL;
 
                     string bucket;
                     string objectKey;
                     // When the label URL points into a bucket, it is replaced with a shared link
                     // that expires after one day, so the browser can open it without credentials.
-                    if (ClientFactory.TryParseURL(shippingLabelURL, out bucket, out objectKey))
+                    if (ClientFactory.TryParseUrl(shippingLabelURL, out bucket, out objectKey))
                     {
-                        shippingLabelURL = ClientFactory.GeneratePublicURL(m_client, bucket, objectKey, string.Empty, UrlType.Shared,
+                        shippingLabelURL = ClientFactory.GenerateUrl(m_client, bucket, objectKey, string.Empty, UrlType.Shared,
                             TimeSpan.FromDays(1), null, (string)null, null, null);
                     }
 

@@ -159,6 +159,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strApplyPolicyForUserPolicyCreated{get{return ResourceManager.GetString("strApplyPolicyForUserPolicyCreated", resourceCulture);}}
         internal static string strArchiveRetrievalStarted{get{return ResourceManager.GetString("strArchiveRetrievalStarted", resourceCulture);}}
         internal static string strAwsShippingAdress{get{return ResourceManager.GetString("strAwsShippingAdress", resourceCulture);}}
+        internal static string strBack{get{return ResourceManager.GetString("strBack", resourceCulture);}}
         internal static string strCanBeChangedIndividually{get{return ResourceManager.GetString("strCanBeChangedIndividually", resourceCulture);}}
         internal static string strCannotFoundEntityToWorkWith{get{return ResourceManager.GetString("strCannotFoundEntityToWorkWith", resourceCulture);}}
         internal static string strCarrier{get{return ResourceManager.GetString("strCarrier", resourceCulture);}}
@@ -170,8 +171,11 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strCredentialsExistForUser{get{return ResourceManager.GetString("strCredentialsExistForUser", resourceCulture);}}
         internal static string strCurrentManifest{get{return ResourceManager.GetString("strCurrentManifest", resourceCulture);}}
         internal static string strCurrentUser{get{return ResourceManager.GetString("strCurrentUser", resourceCulture);}}
+        internal static string strDeviceId{get{return ResourceManager.GetString("strDeviceId", resourceCulture);}}
+        internal static string strEraseDevice{get{return ResourceManager.GetString("strEraseDevice", resourceCulture);}}
         internal static string strErrorChkList{get{return ResourceManager.GetString("strErrorChkList", resourceCulture);}}
         internal static string strExportPolicyDescription{get{return ResourceManager.GetString("strExportPolicyDescription", resourceCulture);}}
+        internal static string strFileSystem{get{return ResourceManager.GetString("strFileSystem", resourceCulture);}}
         internal static string strHost{get{return ResourceManager.GetString("strHost", resourceCulture);}}
         internal static string strJobCreationDate{get{return ResourceManager.GetString("strJobCreationDate", resourceCulture);}}
         internal static string strJobID{get{return ResourceManager.GetString("strJobID", resourceCulture);}}

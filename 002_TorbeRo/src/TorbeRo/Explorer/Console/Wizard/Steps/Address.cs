@@ -296,13 +296,13 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         {
             PreviewManifest form = new PreviewManifest();
 
-            form.A(GetManifest());
+            form.Content = GetManifest();
 
             // Only OK replaces the text. The edited text is also split into manifestLines so that
             // later rebuilds can merge it.
             if (DialogResult.OK == form.ShowDialog(this))
             {
-                _CurrentManifest = form.A();
+                _CurrentManifest = form.Content;
                 ManifestChanged = true;
                 var tempSplit = _CurrentManifest.Split(new [] { StringTable.uI() },
                                                        StringSplitOptions.RemoveEmptyEntries);

@@ -83,7 +83,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // The custom path selector is bound before the base handler rebinds both selectors.
             if (secondaryPathSelector != null)
             {
-                secondaryPathSelector.A(accountComboBox.CoK);
+                secondaryPathSelector.A(accountComboBox.SelectedCloudOption);
             }
             base.OnAccountSelected(sender, e);
         }

@@ -78,11 +78,11 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                     // run only against that service.
                     if (account.A().CloudType == CloudType.S3)
                     {
-                        accounts.A(account);
+                        accounts.Add(account);
                     }
                 }
                 accounts.Sort(accountComparison);
-                accountComboBox.A(accounts);
+                accountComboBox.Initialize(accounts);
             }
         }
 
@@ -171,12 +171,12 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         public CloudAccount GetAccount()
         {
-            return accountComboBox.CoK;
+            return accountComboBox.SelectedCloudOption;
         }
 
         public void SetAccount(CloudAccount value)
         {
-            accountComboBox.CoK = value;
+            accountComboBox.SelectedCloudOption = value;
         }
 
         public string GetBucketPath()
@@ -229,7 +229,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // GetSettings() must already have been set through SetSettings, or every call here
             // throws. The account combo must also hold a selection.
             GetSettings().a(GetBucketPath());
-            GetSettings().e(accountComboBox.CoK.A().UniqueName);
+            GetSettings().e(accountComboBox.SelectedCloudOption.A().UniqueName);
             GetSettings().B(commentTextBox.Text);
             // The password is stored trimmed, so leading and trailing spaces typed by the user are
             // dropped.
@@ -251,7 +251,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         {
             // Selections that are not a CloudSession are ignored, and the selectors and context
             // keep their previous state.
-            var account = accountComboBox.CoK as CloudSession;
+            var account = accountComboBox.SelectedCloudOption as CloudSession;
 
             if (account != null)
             {
@@ -276,20 +276,20 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 secondaryPathSelector.C();
                 // The export context follows the chosen account, so a later fetch from the service
                 // uses that account's configuration.
-                ExportContext = account.d();
+                ExportContext = account.GetConfig();
                 UpdateValidity(sender, e);
             }
         }
 
         private bool IsAvailable()
         {
-            var account = accountComboBox.CoK as CloudSession;
+            var account = accountComboBox.SelectedCloudOption as CloudSession;
 
             if (account == null)
                 return false;
 
             // Each call builds a new client and makes a service request.
-            var client = new ImportExportClient(account.d());
+            var client = new ImportExportClient(account.GetConfig());
 
             try
             {
@@ -308,7 +308,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         {
             if (GetAccount() != null && GetAccount().A() != null)
             {
-                var item = new BucketItem2((CloudSession)GetAccount(), GetBucketPath());
+                var item = new BucketItem2((CloudSession)GetAccount(), null, GetBucketPath().Split('/')[0]);
 
                 // Changing the bucket path overwrites whatever comment the user typed with the
                 // comment looked up for that path.
@@ -408,7 +408,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             {
                 IsDownloading = true;
                 var importManager = new ImportExportClient(ExportContext);
-                var info = importManager.a(m_serviceFolderOnDrive);
+                var info = importManager.GetJobStatus(m_serviceFolderOnDrive);
                 // Splitting on '\n' alone leaves any '\r' at the end of each line. An empty
                 // manifest still yields one empty entry.
                 filesList.AddRange(info.CurrentManifest.Split('\n'));
@@ -459,7 +459,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         protected virtual void ClearSelection()
         {
-            accountComboBox.CoK = null;
+            accountComboBox.SelectedCloudOption = null;
             bucketPathSelector.A((CloudAccount)null);
             commentTextBox.Text = string.Empty;
             secondaryPathSelector.A((CloudAccount)null);
@@ -473,7 +473,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 // There is no break, so if several accounts share a unique name the last one wins.
                 if (account.A().UniqueName.Equals(GetSettings().K()))
                 {
-                    accountComboBox.CoK = account;
+                    accountComboBox.SelectedCloudOption = account;
                     bucketPathSelector.A(account);
 
                     secondaryPathSelector.A(account);
@@ -608,7 +608,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // 
             resources.ApplyResources(this.accountComboBox, "m_cbAccount");
             this.accountComboBox.Name = "m_cbAccount";
-            this.accountComboBox.A(OnAccountSelected);
+            this.accountComboBox.SelectedIndexChanged += OnAccountSelected;
             // 
             // label4
             // 
