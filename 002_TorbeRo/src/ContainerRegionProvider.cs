@@ -35,6 +35,22 @@ public class ContainerRegionProvider : CloudAccount
         return StorageUrls.Keys;
     }
 
+    /// <summary>
+    /// The name a region is shown by: its own, or the account's for the one unnamed region.
+    /// </summary>
+    public string Hr(string region)
+    {
+        return string.IsNullOrEmpty(region) ? A().Name : region;
+    }
+
+    /// <summary>
+    /// Makes a container in the region (the first one when null).
+    /// </summary>
+    public void CreateContainer(string name, string region)
+    {
+        Send("PUT", region, System.Uri.EscapeDataString(name), null).Close();
+    }
+
     public string GetTempUrlKey(string region)
     {
         using (HttpWebResponse response = Send("HEAD", region, string.Empty, null))

@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using TorbeRo.Client.Command;
 using TorbeRo.Explorer.Console.Controls;
@@ -64,6 +65,14 @@ namespace TorbeRo.Explorer.Console
             var tools = new ToolStripMenuItem(Resources.strTools);
             tools.DropDownItems.Add(Item(string.Format(Resources.strAccounts, string.Empty).Trim(), Keys.None, (s, e) => AccountsClick()));
             tools.DropDownItems.Add(Item(Resources.strOptions, Keys.None, (s, e) => OptionsClick()));
+            tools.DropDownItems.Add(Item(Resources.strGlacierRetrievalPolicies, Keys.None, (s, e) => GlacierRetrievalPoliciesClick()));
+            tools.DropDownItems.Add(Item(Resources.strImportExportJobs, Keys.None, (s, e) => JobListClick()));
+            var importExport = new ToolStripMenuItem(Resources.strImportExportWizard);
+            importExport.DropDownItems.Add(Item(Resources.strImportExportWizard_Welcome_CreateImportTitle, Keys.None, (s, e) => ImportExportWizardClick(false)));
+            importExport.DropDownItems.Add(Item(Resources.strImportExportWizard_Welcome_CreateExportTitle, Keys.None, (s, e) => ImportExportWizardClick(true)));
+            tools.DropDownItems.Add(importExport);
+            tools.DropDownItems.Add(AccountsItem<Client.Options.NirvanixSettings>(Resources.strChildAccounts, ChildAccountsClick));
+            tools.DropDownItems.Add(AccountsItem<Client.Options.SGSettings>(Resources.strManageUsers, ManageUsersClick));
 
             var help = new ToolStripMenuItem(Resources.strHelp);
             help.DropDownItems.Add(Item(Resources.strCheckForUpdates, Keys.None, (s, e) => new UpdateChecker(this).CheckForUpdates(false)));
@@ -152,6 +161,63 @@ namespace TorbeRo.Explorer.Console
             using (var options = new Dialogs.Options())
             {
                 options.ShowDialog(this);
+            }
+        }
+
+        private void GlacierRetrievalPoliciesClick()
+        {
+            using (var policies = new GlacierRetrievalPolicies())
+            {
+                policies.ShowDialog(this);
+            }
+        }
+
+        private void JobListClick()
+        {
+            using (var jobs = new JobList())
+            {
+                jobs.ShowDialog(this);
+            }
+        }
+
+        private void ImportExportWizardClick(bool isExport)
+        {
+            new ImportExportWizard(isExport, null, null).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// An item whose submenu lists the accounts of the settings type, each opening the screen
+        /// for its settings.
+        /// </summary>
+        private static ToolStripMenuItem AccountsItem<T>(string text, Action<T> open) where T : Client.Options.Settings
+        {
+            var item = new ToolStripMenuItem(text);
+            item.DropDownItems.Add(new ToolStripMenuItem());
+            item.DropDownOpening += (s, e) =>
+            {
+                item.DropDownItems.Clear();
+                foreach (T settings in OptionsFactory.Factory.Serializer.SettingsCollection.OfType<T>())
+                {
+                    T account = settings;
+                    item.DropDownItems.Add(new ToolStripMenuItem(account.Name, null, (s2, e2) => open(account)));
+                }
+            };
+            return item;
+        }
+
+        private void ChildAccountsClick(Client.Options.NirvanixSettings settings)
+        {
+            using (var children = new ChildAccounts { Settings = settings })
+            {
+                children.ShowDialog(this);
+            }
+        }
+
+        private void ManageUsersClick(Client.Options.SGSettings settings)
+        {
+            using (var users = new ManageUsers { Url = new Client.StorageUrl(settings) })
+            {
+                users.ShowDialog(this);
             }
         }
     }

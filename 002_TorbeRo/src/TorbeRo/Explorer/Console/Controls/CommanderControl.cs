@@ -142,8 +142,30 @@ namespace TorbeRo.Explorer.Console.Controls
 			{
 				new ToolStripMenuItem(Properties.Resources.strCompareFolders, null, (s, e) => tabControl.AddCompareTab(new CompareArea(leftArea.CurrentFolder, rightArea.CurrentFolder))),
 				new ToolStripMenuItem(Properties.Resources.strCapacityReport, null, (s, e) => tabControl.AddCapacityReportTab(new Capacity.CapacityReport(pane.CurrentFolder))),
-				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder)))
+				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder))),
+				NewContainerInRegionItem(pane)
 			};
+		}
+
+		/// <summary>
+		/// On an OpenStack account's pane: makes a container in the region the user picks.
+		/// </summary>
+		private ToolStripMenuItem NewContainerInRegionItem(PluginArea pane)
+		{
+			var item = new ToolStripMenuItem(Properties.Resources.strCreateNewContainerInRegion, null, (s, e) =>
+			{
+				var account = (ContainerRegionProvider)pane.Account;
+				using (var dialog = new NewOpenStackContainerInRegion(account))
+				{
+					if (dialog.ShowDialog(this) == DialogResult.OK && dialog.ContainerName.Length > 0)
+					{
+						account.CreateContainer(dialog.ContainerName, dialog.SelectedRegion);
+						pane.RefreshFolder();
+					}
+				}
+			});
+			pane.ListMenu.Opening += (s, e) => item.Visible = pane.Account is ContainerRegionProvider;
+			return item;
 		}
 
 		/// <summary>

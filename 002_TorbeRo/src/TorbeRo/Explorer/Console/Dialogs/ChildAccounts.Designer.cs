@@ -40,17 +40,17 @@ namespace TorbeRo.Explorer.Console.Dialogs
             this.allbw = new System.ComponentModel.BackgroundWorker();
             this.SuspendLayout();
             // 
-            // cancelBtn
+            // btnCancel
             // 
-            resources.ApplyResources(this.cancelBtn, "cancelBtn");
+            resources.ApplyResources(this.btnCancel, "btnCancel");
             // 
-            // okBtn
+            // btnOK
             // 
-            resources.ApplyResources(this.okBtn, "okBtn");
+            resources.ApplyResources(this.btnOK, "btnOK");
             // 
-            // labelLeft
+            // bottomLine
             // 
-            resources.ApplyResources(this.labelLeft, "labelLeft");
+            resources.ApplyResources(this.bottomLine, "bottomLine");
             // 
             // btnAdd
             // 
@@ -122,9 +122,6 @@ namespace TorbeRo.Explorer.Console.Dialogs
             this.Controls.SetChildIndex(this.btnEdit, 0);
             this.Controls.SetChildIndex(this.btnAdd, 0);
             this.Controls.SetChildIndex(this.lvAccounts, 0);
-            this.Controls.SetChildIndex(this.cancelBtn, 0);
-            this.Controls.SetChildIndex(this.okBtn, 0);
-            this.Controls.SetChildIndex(this.labelLeft, 0);
             this.ResumeLayout(false);
 
         }

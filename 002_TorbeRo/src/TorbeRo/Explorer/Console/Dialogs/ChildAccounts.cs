@@ -7,6 +7,7 @@ using TorbeRo.Client.Options;
 using TorbeRo.Open.Nirvanix;
 using TorbeRo.Base.Collections;
 using TorbeRo.Base.Exceptions;
+using TorbeRo.Shared.Dialogs;
 
 namespace TorbeRo.Explorer.Console.Dialogs
 {
@@ -38,14 +39,14 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
         private void UpdateForm()
         {
-            okBtn.Enabled = true;
+            btnOK.Enabled = true;
             btnAdd.Enabled = true;
             btnEdit.Enabled = lvAccounts.SelectedIndices.Count > 0;
             btnRemove.Enabled = lvAccounts.SelectedIndices.Count > 0;
         }
         private void LockForm()
         {
-            okBtn.Enabled = false;
+            btnOK.Enabled = false;
             btnAdd.Enabled = false;
             btnEdit.Enabled = false;
             btnRemove.Enabled = false;
@@ -138,7 +139,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                     message = Resources.strYouAreNotAuthorizedToManageChildAccounts;
 
                 System.Windows.Forms.MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                okBtn.Enabled = true;
+                btnOK.Enabled = true;
             }
             
             this.Cursor = Cursors.Default;

@@ -10,6 +10,7 @@ using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;
 using TorbeRo.Client;
 using TorbeRo.S3Client.WebService;
+using TorbeRo.Shared.Dialogs;
 
 namespace TorbeRo.Explorer.Console.Dialogs
 {
@@ -86,8 +87,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
     {
       using (var addUser = new AddSGUser())
       {
-        var s3Settings = Url.Settings as S3Settings;
-        // Sub-user administration needs the owner credentials in S3Settings; other storage types
+        var s3Settings = Url.Settings as SGSettings;
+        // Sub-user administration needs the owner credentials of an SG account; other storage types
         // do nothing.
         if (s3Settings == null) return;
 
@@ -96,7 +97,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
           try
           {
             var sg = new SGM();
-            var user = sg.AddUser(s3Settings.SGOwnerEMail, s3Settings.SGOwnerPassword, s3Settings.SGOwnerAccountID,
+            var user = sg.AddUser(s3Settings.Login, s3Settings.Password, s3Settings.AccountID,
               addUser.NewUserEmail, addUser.NewUserPassword);
             // A null user adds nothing to the list and shows no message.
             if (user != null)
@@ -108,7 +109,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
           }
           catch (Exception ex)
           {
-            ErrorForm.ShowExceptionDialog(this, Resources.strErrorIsOccurred, ex);
+            ErrorForm.ShowError(this, Resources.strErrorIsOccurred, ex);
           }
         }
       }
@@ -127,19 +128,19 @@ namespace TorbeRo.Explorer.Console.Dialogs
         MessageBoxIcon.Question);
       if (answer == DialogResult.Yes)
       {
-        var s3Settings = Url.Settings as S3Settings;
+        var s3Settings = Url.Settings as SGSettings;
         var user = (SGUser)_users.SelectedItems[0].Tag;
         try
         {
           var sg = new SGM();
-          sg.RemoveUser(s3Settings.SGOwnerEMail, s3Settings.SGOwnerPassword, s3Settings.SGOwnerAccountID, user.UserID);
+          sg.RemoveUser(s3Settings.Login, s3Settings.Password, s3Settings.AccountID, user.UserID);
           // The row is removed only after the service call returns, so a failed removal keeps the
           // user listed.
           _users.Items.Remove(_users.SelectedItems[0]);
         }
         catch (Exception ex)
         {
-          ErrorForm.ShowExceptionDialog(this, Resources.strErrorIsOccurred, ex);
+          ErrorForm.ShowError(this, Resources.strErrorIsOccurred, ex);
         }
       }
     }
@@ -150,13 +151,13 @@ namespace TorbeRo.Explorer.Console.Dialogs
     /// </summary>
     private void GetUsers(object sender, DoWorkEventArgs e)
     {
-      var s3Settings = e.Argument as S3Settings;
+      var s3Settings = e.Argument as SGSettings;
       if (s3Settings == null) { return; }
 
       try
       {
         var sg = new SGM();
-        e.Result = sg.GetUsers(s3Settings.SGOwnerEMail, s3Settings.SGOwnerPassword, s3Settings.SGOwnerAccountID);
+        e.Result = sg.GetUsers(s3Settings.Login, s3Settings.Password, s3Settings.AccountID);
       }
       catch (Exception ex)
       {
@@ -184,7 +185,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         // Replaces the list with one row showing the error text under the error icon.
         _users.Items.Clear();
         _users.Items.Add(((Exception)e.Result).Message, 2);
-        ErrorForm.ShowExceptionDialog(this, Resources.strErrorIsOccurred, (Exception)e.Result);
+        ErrorForm.ShowError(this, Resources.strErrorIsOccurred, (Exception)e.Result);
       }
     }
 

@@ -59,7 +59,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
         private void Initialize()
         {
-            foreach (string r in _settings.A((AclOptions)null))
+            foreach (string r in _settings.GetRegions())
             {
                 _regionPairs.Add(new RegionItem(r, _settings.Hr(r)));
             }

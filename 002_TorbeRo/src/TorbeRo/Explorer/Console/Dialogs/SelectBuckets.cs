@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TextData;
 using TorbeRo.Explorer.Console.Properties;
+using TorbeRo.Base;
 using TorbeRo.Shared;
 using TorbeRo.Shared.Dialogs;
 
@@ -27,8 +29,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 _accountclient = value;
                 // The setter reads value.AccountConfig, so a null account throws here. A CloudType
                 // that has no provider entry makes the dictionary lookup throw as well.
-                Text = CloudImageCatalog.GetProviderEntries()[value.AccountConfig.CloudType].DialogTitleSelectContainer;
-                TitleLabel.Text = CloudImageCatalog.GetProviderEntries()[value.AccountConfig.CloudType].SelectContainerMessage;
+                Text = CloudImageCatalog.GetProviderEntries()[value.A().CloudType].SelectBucketsText;
+                TitleLabel.Text = CloudImageCatalog.GetProviderEntries()[value.A().CloudType].SelectBucketsDescription;
             }
         }
 
@@ -77,7 +79,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
             try
             {
-                e.Result = list.Client.GetBuckets();
+                e.Result = list.ConnectedBucket.GetItems().OfType<Bucket>().ToArray();
             }
             catch (Exception ex)
             {

@@ -10,7 +10,9 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;
+using TorbeRo.Client;
 using TorbeRo.S3Client.WebService;
+using TorbeRo.Shared.Dialogs;
 using File=System.IO.File;
 
 namespace TorbeRo.Explorer.Console.Dialogs
@@ -69,7 +71,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
       }
       else if (e.Result is Exception)
       {
-        ErrorForm.ShowExceptionDialog(this, Resources.strErrorIsOccurred, (Exception)e.Result);
+        ErrorForm.ShowError(this, Resources.strErrorIsOccurred, (Exception)e.Result);
       }
     }
 
@@ -80,7 +82,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
     private void GetPermissions(object sender, DoWorkEventArgs e)
     {
       if (User == null || Url == null) return;
-      var setting = (TorbeRo.Client.Options.S3Settings)Url.Settings;
+      var setting = (TorbeRo.Client.Options.SGSettings)Url.Settings;
 
       try
       {
@@ -93,7 +95,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         permissionsTable.Columns.Add(Resources.strDelete, typeof(bool));
 
         var sg = new SGM();
-        var buckets = sg.GetUserBuckets(setting.SGOwnerEMail, setting.SGOwnerPassword, setting.SGOwnerAccountID, User.UserID);
+        var buckets = sg.GetUserBuckets(setting.Login, setting.Password, setting.AccountID, User.UserID);
 
         foreach (var bucket in buckets)
         {
@@ -164,10 +166,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
       try
       {
         var sg = new SGM();
-        var setting = (TorbeRo.Client.Options.S3Settings)Url.Settings;
+        var setting = (TorbeRo.Client.Options.SGSettings)Url.Settings;
         foreach (string bucket in _deletedBuckets)
         {
-          sg.AddUserBucket(setting.SGOwnerEMail, setting.SGOwnerPassword, setting.SGOwnerAccountID,
+          sg.AddUserBucket(setting.Login, setting.Password, setting.AccountID,
                            User.UserID, bucket, 0);
         }
 
@@ -192,19 +194,19 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
           if (s3object == null)
           { // this is a new bucket
-            sg.AddUserBucket(setting.SGOwnerEMail, setting.SGOwnerPassword, setting.SGOwnerAccountID,
+            sg.AddUserBucket(setting.Login, setting.Password, setting.AccountID,
                              User.UserID, (string)row[Resources.strName], permission);
           }        
           else if (permission != s3object.Permission)
           { // something has changed
-            sg.AddUserBucket(setting.SGOwnerEMail, setting.SGOwnerPassword, setting.SGOwnerAccountID,
+            sg.AddUserBucket(setting.Login, setting.Password, setting.AccountID,
                              User.UserID, s3object.BucketName, permission);
           }
         }
       }
       catch (Exception ex)
       {
-        ErrorForm.ShowExceptionDialog(this, Resources.strErrorIsOccurred, ex);
+        ErrorForm.ShowError(this, Resources.strErrorIsOccurred, ex);
       }
       finally
       {
@@ -215,7 +217,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
     private void _addPermissionsButton_Click(object sender, EventArgs e)
     {
       var selectBuckets = new SelectBuckets();
-      selectBuckets.Url = Url;
+      selectBuckets.Session = ConnectionFactory.Create(Url.Settings);
       if (selectBuckets.ShowDialog(this) == DialogResult.OK)
       {
         foreach (var storage in selectBuckets.SelectedBuckets)
@@ -231,16 +233,16 @@ namespace TorbeRo.Explorer.Console.Dialogs
     /// Adds a bucket with no rights and no service object; a name already in the table is skipped,
     /// so picking it twice has no effect.
     /// </summary>
-    private void Add(BaseStorage storage)
+    private void Add(Bucket storage)
     {
       var table = (DataTable)_permissionsView.DataSource;
       foreach(DataRow row in table.Rows)
       {
-        if (String.Equals(row[Resources.strName].ToString(), storage.DisplayName))
+        if (String.Equals(row[Resources.strName].ToString(), storage.Name))
           return;
       }
 
-      table.Rows.Add(storage, storage.DisplayName, false, false, false, false);
+      table.Rows.Add(storage, storage.Name, false, false, false, false);
 
       _permissionsView.DataSource = table;
     }
@@ -263,7 +265,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         }
         catch (Exception ex)
         {
-          ErrorForm.ShowExceptionDialog(this, Resources.strErrorIsOccurred, ex);
+          ErrorForm.ShowError(this, Resources.strErrorIsOccurred, ex);
         }
       }
     }
@@ -307,16 +309,16 @@ namespace TorbeRo.Explorer.Console.Dialogs
       //
       //_cancelButton
       //
-      resources.ApplyResources(this._cancelButton, "_cancelButton");
+      resources.ApplyResources(this.btnCancel, "_cancelButton");
       //
       //_okButton
       //
-      resources.ApplyResources(this._okButton, "_okButton");
-      this._okButton.Click += new System.EventHandler(this._saveButton_Click);
+      resources.ApplyResources(this.btnOK, "_okButton");
+      this.btnOK.Click += new System.EventHandler(this._saveButton_Click);
       //
       //_bevelLabel
       //
-      resources.ApplyResources(this._bevelLabel, "_usersLabel");
+      resources.ApplyResources(this.bottomLine, "_usersLabel");
       //
       //_permissionsView
       //
@@ -429,9 +431,6 @@ namespace TorbeRo.Explorer.Console.Dialogs
       this.Controls.Add(this._permissionsView);
       this.Name = "UserPermissions";
       this.Load += new System.EventHandler(this.UserPermissions_Load);
-      this.Controls.SetChildIndex(this._okButton, 0);
-      this.Controls.SetChildIndex(this._cancelButton, 0);
-      this.Controls.SetChildIndex(this._bevelLabel, 0);
       this.Controls.SetChildIndex(this._permissionsView, 0);
       this.Controls.SetChildIndex(this._editSubscriberPicture, 0);
       this.Controls.SetChildIndex(this._userNameLabel, 0);

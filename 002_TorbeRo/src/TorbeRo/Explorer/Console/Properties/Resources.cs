@@ -164,10 +164,12 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strCannotFoundEntityToWorkWith{get{return ResourceManager.GetString("strCannotFoundEntityToWorkWith", resourceCulture);}}
         internal static string strCarrier{get{return ResourceManager.GetString("strCarrier", resourceCulture);}}
         internal static string strCBE{get{return ResourceManager.GetString("strCBE", resourceCulture);}}
+        internal static string strChildAccounts{get{return ResourceManager.GetString("strChildAccounts", resourceCulture);}}
         internal static string strCloudDriveNotSignedIn{get{return ResourceManager.GetString("strCloudDriveNotSignedIn", resourceCulture);}}
         internal static string strComma{get{return ResourceManager.GetString("strComma", resourceCulture);}}
         internal static string strConditions{get{return ResourceManager.GetString("strConditions", resourceCulture);}}
         internal static string strCreateAccessKeyForUser{get{return ResourceManager.GetString("strCreateAccessKeyForUser", resourceCulture);}}
+        internal static string strCreateNewContainerInRegion{get{return ResourceManager.GetString("strCreateNewContainerInRegion", resourceCulture);}}
         internal static string strCredentialsExistForUser{get{return ResourceManager.GetString("strCredentialsExistForUser", resourceCulture);}}
         internal static string strCurrentManifest{get{return ResourceManager.GetString("strCurrentManifest", resourceCulture);}}
         internal static string strCurrentUser{get{return ResourceManager.GetString("strCurrentUser", resourceCulture);}}
@@ -176,7 +178,10 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strErrorChkList{get{return ResourceManager.GetString("strErrorChkList", resourceCulture);}}
         internal static string strExportPolicyDescription{get{return ResourceManager.GetString("strExportPolicyDescription", resourceCulture);}}
         internal static string strFileSystem{get{return ResourceManager.GetString("strFileSystem", resourceCulture);}}
+        internal static string strGlacierRetrievalPolicies{get{return ResourceManager.GetString("strGlacierRetrievalPolicies", resourceCulture);}}
         internal static string strHost{get{return ResourceManager.GetString("strHost", resourceCulture);}}
+        internal static string strImportExportJobs{get{return ResourceManager.GetString("strImportExportJobs", resourceCulture);}}
+        internal static string strImportExportWizard{get{return ResourceManager.GetString("strImportExportWizard", resourceCulture);}}
         internal static string strJobCreationDate{get{return ResourceManager.GetString("strJobCreationDate", resourceCulture);}}
         internal static string strJobID{get{return ResourceManager.GetString("strJobID", resourceCulture);}}
         internal static string strJobType{get{return ResourceManager.GetString("strJobType", resourceCulture);}}
@@ -184,6 +189,7 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strLocationMessage{get{return ResourceManager.GetString("strLocationMessage", resourceCulture);}}
         internal static string strLogBucket{get{return ResourceManager.GetString("strLogBucket", resourceCulture);}}
         internal static string strLogKey{get{return ResourceManager.GetString("strLogKey", resourceCulture);}}
+        internal static string strManageUsers{get{return ResourceManager.GetString("strManageUsers", resourceCulture);}}
         internal static string strNewBucketPolicy{get{return ResourceManager.GetString("strNewBucketPolicy", resourceCulture);}}
         internal static string strObjectPermissions{get{return ResourceManager.GetString("strObjectPermissions", resourceCulture);}}
         internal static string strObjectsOnResourcePath{get{return ResourceManager.GetString("strObjectsOnResourcePath", resourceCulture);}}
