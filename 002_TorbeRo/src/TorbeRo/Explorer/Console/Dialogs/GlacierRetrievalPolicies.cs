@@ -430,6 +430,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
             var b = new SaveJob(entries, this.GetSelectedStrategy(), this._currentOperation);
             this._backgroundWorker.RunWorkerAsync(b);
             e.Cancel = true;
+            // Windows forgets a cancelled close's result; Mono keeps it, and the close after the
+            // save would save again.
+            this.DialogResult = DialogResult.None;
         }
 
         private void BackgroundWorker_BucketRetrievalProfilesSet_DoWork(object sender, DoWorkEventArgs e)
