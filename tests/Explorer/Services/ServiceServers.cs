@@ -10,7 +10,7 @@ namespace Tests.Explorer.Services
 {
     /// <summary>
     /// moto_server and the stand-ins of the service screens (Glacier retrieval policies,
-    /// Import/Export with the key "signedup" signed up, Nirvanix, SG, Swift/Keystone) on free
+    /// Azurite, Import/Export with the key "signedup" signed up, Nirvanix, SG, Swift/Keystone) on free
     /// 127.0.0.1 ports, and an application domain whose .config points the settings at them, as
     /// TorbeRo.exe.config does, with its own data folder.
     /// </summary>
@@ -38,6 +38,8 @@ namespace Tests.Explorer.Services
                 + "<add key=\"SGServiceUrl\" value=\"" + Url(Start("python3", "stubs/sg_server.py {0}")) + "/sg.asmx\" />";
             string swift = Url(Start("python3", "stubs/swift_server.py {0}"));
             m_dataHome = Path.Combine(Path.GetTempPath(), "torbero-services-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(m_dataHome, "azurite"));
+            settings += "<add key=\"AzureBlobServiceUrl\" value=\"" + Url(Start("azurite-blob", "--blobHost 127.0.0.1 --blobPort {0} --silent --skipApiVersionCheck --location " + Path.Combine(m_dataHome, "azurite"))) + "\" />";
             File.WriteAllText(m_dataHome + ".config", "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" + settings + "</appSettings></configuration>");
             var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = m_dataHome + ".config" };
             m_domain = AppDomain.CreateDomain("services", null, setup);

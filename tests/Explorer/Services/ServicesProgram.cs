@@ -287,6 +287,47 @@ namespace Tests.Explorer.Services
         }
 
         /// <summary>
+        /// Loads the Azure account's logging and metrics pages as a properties dialog does, turns
+        /// logging of writes and deletes on and of reads off (kept 7 days) and the metrics with their APIs on (kept
+        /// 30 days), and runs each page's request; the account's blob service properties as the
+        /// service then gives them.
+        /// </summary>
+        public string SetAzureLoggingAndMetrics()
+        {
+            var account = new AccountEntry(new AzureSettings { Name = "azure", Account = "devstoreaccount1",
+                SharedKey = "Eby8vdM02xNOcqFlqUwJPLlmEtlCDXJ1OUzFT50uSRZ6IFsuFq2UVErCz4I6tq/K1SZFPTOtr/KBHBeksoGMGw==" });
+            var logging = new AzureLoggingOptions();
+            logging.SetSelectedItem(account);
+            var metrics = new AzureMetricsOptions { SelectedAccount = account };
+            foreach (BaseOptions page in new BaseOptions[] { logging, metrics })
+            {
+                var worker = new BackgroundWorker();
+                worker.DoWork += page.WorkerDoWork;
+                worker.RunWorkerCompleted += page.WorkerCompleted;
+                worker.RunWorkerAsync();
+                Until(() => page.IsInit);
+            }
+            Field<CheckBox>(logging, "cbLogRead").Checked = false;
+            Field<CheckBox>(logging, "cbLogWrite").Checked = true;
+            Field<CheckBox>(logging, "cbLogDelete").Checked = true;
+            Field<CheckBox>(logging, "cbDeleteLogsAfterDays").Checked = true;
+            Field<NumericUpDown>(logging, "nudDelelteLogAfterDays").Value = 7;
+            Field<CheckBox>(metrics, "metricsEnabledCheckBox").Checked = true;
+            Field<CheckBox>(metrics, "includeApisCheckBox").Checked = true;
+            Field<CheckBox>(metrics, "retentionEnabledCheckBox").Checked = true;
+            Field<NumericUpDown>(metrics, "retentionDaysNumericUpDown").Value = 30;
+            foreach (BaseOptions page in new BaseOptions[] { logging, metrics })
+            {
+                CommandRequest request = page.CurrentWorker();
+                foreach (TorbeRo.Client.Command.ICloudCommand command in OptionsFactory.Factory.GetCommandFactory(request.GetCommandType(), request.GetSourceFolder(), request.GetDestination()).Create(request))
+                    command.Run();
+            }
+            AzureMetricsSettings read = account.GetProperties();
+            return string.Format("read {0} write {1} delete {2} kept {3}; metrics {4} apis {5} kept {6}", read.LogProperties.Read, read.LogProperties.Write, read.LogProperties.Delete,
+                read.LogProperties.RetentionProperties.Days, read.Metrics.Enabled, read.Metrics.IncludeApis, read.Metrics.RetentionProperties.Days);
+        }
+
+        /// <summary>
         /// Makes a container through the OpenStack pane's "new container in region" item, choosing
         /// the region; the containers of each region as the service then lists them.
         /// </summary>

@@ -44,6 +44,12 @@ namespace Tests.Explorer.Services
         }
 
         [Fact]
+        public void AzureLoggingAndMetricsAreSetThroughTheirPages()
+        {
+            Assert.Equal("read False write True delete True kept 7; metrics True apis True kept 30", m_program.SetAzureLoggingAndMetrics());
+        }
+
+        [Fact]
         public void OpenStackContainerIsMadeInTheChosenRegion()
         {
             Assert.Equal("RegionOne: RegionTwo:archive", m_program.CreateContainerInRegion("archive", "RegionTwo"));

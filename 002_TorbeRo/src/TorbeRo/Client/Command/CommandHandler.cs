@@ -33,6 +33,8 @@ namespace TorbeRo.Client.Command
 
 		public override ExecutableCommand CreateCommandStub(StorageItem source, IStorageFolder destination, CommandParametersBase commandParameters, CommandType commandType, object parameters)
 		{
+			if (AzureServicePropertiesCommand.IsAzureCommand(commandType))
+				return new AzureServicePropertiesCommand(commandType, source) { Parameters = parameters };
 			if (!DistributionCommand.IsDistributionCommand(commandType))
 				return base.CreateCommandStub(source, destination, commandParameters, commandType, parameters);
 			return new DistributionCommand(commandType, source) { Parameters = parameters };

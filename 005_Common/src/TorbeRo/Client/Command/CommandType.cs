@@ -63,6 +63,8 @@ namespace TorbeRo.Client.Command
 		DisableDistribution,
 		CreateStreamingDistribution,
 		UpdateStreamingDistribution,
-		DeleteStreamingDistribution
+		DeleteStreamingDistribution,
+		SetAzureLogging,
+		SetAzureMetrics
 	}
 }

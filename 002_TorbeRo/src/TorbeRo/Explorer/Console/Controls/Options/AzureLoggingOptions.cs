@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using TorbeRo.Base;
 using TorbeRo.Client.Command;
 using TorbeRo.Explorer.Console.Properties;
 using TorbeRo.Shared.Dialogs;
@@ -36,7 +37,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options {
             if (mAccount != null) {
                 // Fills the account name into the title's format placeholder. A second call finds
                 // no placeholder left, so the title keeps the first name.
-                titleLabel.Text = string.Format(titleLabel.Text, ((CloudAccount)mAccount).GetConnection().Name);
+                titleLabel.Text = string.Format(titleLabel.Text, ((CloudAccount)mAccount).A().Name);
             }
         }
 
@@ -50,10 +51,8 @@ namespace TorbeRo.Explorer.Console.Controls.Options {
             }
         }
 
-        public override bool IsBusy {
-            get {
-                return true;
-            }
+        public override bool IsBusy() {
+            return true;
         }
 
         private void cbDeleteLogAfterDays_CheckedChanged(object sender, EventArgs e) {
@@ -119,8 +118,8 @@ namespace TorbeRo.Explorer.Console.Controls.Options {
         /// bucket. This requires WorkerCompleted to have succeeded, because the settings are null
         /// until then.
         /// </summary>
-        public override CommandRequest CurrentWorker {
-            get {
+        public override CommandRequest CurrentWorker() {
+            {
                 var items = new List<StorageItem>();
 
                 items.Add((StorageItem)((CloudAccount)GetSelectedItem()).ConnectedBucket);

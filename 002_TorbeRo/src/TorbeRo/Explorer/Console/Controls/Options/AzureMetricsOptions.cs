@@ -5,6 +5,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
     using System.ComponentModel;
     using System.Windows.Forms;
     using TextData;
+    using TorbeRo.Base;
     using TorbeRo.Client.Command;
     using TorbeRo.Shared.Dialogs;
     using Properties = TorbeRo.Explorer.Console.Properties.Resources;
@@ -75,7 +76,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             {
                 if (this.SelectedAccount != null)
                 {
-                    e.Result = this.SelectedAccount.a();
+                    e.Result = this.SelectedAccount.GetProperties();
                 }
             }
             catch (Exception exception)
@@ -105,11 +106,11 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                     // page changed.
                     this.metricsEnabledCheckBox.Enabled = true;
                     this.settings = (AzureMetricsSettings) e.Result;
-                    this.metricsEnabledCheckBox.Checked = this.settings.a().A();
-                    this.includeApisCheckBox.Checked = this.settings.a().a();
-                    this.retentionEnabledCheckBox.Checked = this.settings.a().B().A();
+                    this.metricsEnabledCheckBox.Checked = this.settings.Metrics.Enabled;
+                    this.includeApisCheckBox.Checked = this.settings.Metrics.IncludeApis;
+                    this.retentionEnabledCheckBox.Checked = this.settings.Metrics.RetentionProperties.Enabled;
                     // A server value outside 1 to 365 makes NumericUpDown throw here.
-                    this.retentionDaysNumericUpDown.Value = this.settings.a().B().a();
+                    this.retentionDaysNumericUpDown.Value = this.settings.Metrics.RetentionProperties.Days;
                     base.SetInit(true);
                 }
             }
@@ -184,12 +185,9 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             base.PerformLayout();
         }
 
-        public override bool IsBusy
+        public override bool IsBusy()
         {
-            get
-            {
-                return true;
-            }
+            return true;
         }
 
         public AccountEntry SelectedAccount
@@ -214,17 +212,16 @@ namespace TorbeRo.Explorer.Console.Controls.Options
         /// Writes the control values into settings and returns the command; the getter alters state
         /// each time it is read.
         /// </summary>
-        public override CommandRequest CurrentWorker
+        public override CommandRequest CurrentWorker()
         {
-            get
             {
                 List<StorageItem> items = new List<StorageItem>();
-                items.Add((StorageItem) ((CloudAccount) this.SelectedAccount).a());
-                this.settings.a().A(this.metricsEnabledCheckBox.Checked);
+                items.Add((StorageItem) ((CloudAccount) this.SelectedAccount).ConnectedBucket);
+                this.settings.Metrics.Enabled = this.metricsEnabledCheckBox.Checked;
                 // The API flag is sent true only if metrics are also enabled.
-                this.settings.a().a(this.includeApisCheckBox.Checked && this.metricsEnabledCheckBox.Checked);
-                this.settings.a().B().A(this.retentionEnabledCheckBox.Checked);
-                this.settings.a().B().A((int) this.retentionDaysNumericUpDown.Value);
+                this.settings.Metrics.IncludeApis = this.includeApisCheckBox.Checked && this.metricsEnabledCheckBox.Checked;
+                this.settings.Metrics.RetentionProperties.Enabled = this.retentionEnabledCheckBox.Checked;
+                this.settings.Metrics.RetentionProperties.Days = (int) this.retentionDaysNumericUpDown.Value;
                 return new CommandRequest(items, CommandType.SetAzureMetrics, (Bucket) null, (Bucket) null, this.settings);
             }
         }

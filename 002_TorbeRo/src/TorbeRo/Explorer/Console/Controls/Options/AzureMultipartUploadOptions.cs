@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using TorbeRo.AzureClient.Options;
-using TorbeRo.Shared.Interface;
 using Microsoft.Win32;
 using System.ComponentModel;
 using System.Drawing;

@@ -10,9 +10,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
     using TorbeRo.AzureClient.Options;
     using TorbeRo.Explorer.Console.Options;
     using TorbeRo.Explorer.Console.Properties;
-    using TorbeRo.Shared.Assistance;
     using TorbeRo.Shared.Controls;
-    using TorbeRo.Shared.Interface;
     using Microsoft.Win32;
 
     public class OneDriveMultipartUploadOptions : BaseOptions
