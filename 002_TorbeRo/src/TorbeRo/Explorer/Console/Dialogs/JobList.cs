@@ -456,7 +456,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                     S3Settings settings = (S3Settings)account.A();
                     // The wizard is opened for the selected job in import or export mode, based on
                     // the job type.
-                    var dlg = new ImportExportWizard(job.JobType == JobType.Import, job.JobId, account.GetConfig());
+                    var dlg = new ImportExportWizard(job.JobType == JobType.Export, job.JobId, account.GetConfig());
                     dlg.ShowDialog(this);
                 }
 
