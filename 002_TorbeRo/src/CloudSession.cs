@@ -56,15 +56,6 @@ public partial class CloudSession : CloudAccount
     }
 
     /// <summary>
-    /// What the account's clients of other Amazon services sign with.
-    /// </summary>
-    public ClientConfig GetConfig()
-    {
-        var settings = (S3SettingsBase)A();
-        return new ClientConfig(settings.AWSKey, settings.AWSSecret);
-    }
-
-    /// <summary>
     /// The one client the account's items share.
     /// </summary>
     public AmazonS3Client Client

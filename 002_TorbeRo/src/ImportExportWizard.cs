@@ -210,7 +210,7 @@ public class ImportExportWizard : JobDialogBase
 	void Address_OnBeforeBack(CancelEventArgs e)
 	{
 		m_address.SaveToSettings();
-		Dialog.NextButton.Text = Resources.strNext;
+		Dialog.ButtonNext.Text = Resources.strNext;
 	}
 
 	void Address_OnValidChanged(object sender, System.EventArgs e)
@@ -232,7 +232,7 @@ public class ImportExportWizard : JobDialogBase
 		m_address.SaveToSettings();
 		// The account object is cast through object to CloudSession; a different account type
 		// throws InvalidCastException here.
-		ImportExportClient jobController = new ImportExportClient(((CloudSession)(object)m_manifest.GetAccount()).GetConfig());
+		ImportExportClient jobController = new ImportExportClient(((CloudSession)(object)m_manifest.GetAccount()).GetS3Model());
 
 		Dialog.Cursor = Cursors.WaitCursor;
 		

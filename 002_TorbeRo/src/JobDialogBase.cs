@@ -2,21 +2,30 @@ using System.Windows.Forms;
 using TorbeRo.Explorer.Console.Wizard.Base;
 
 /// <summary>
-/// A job set up in a wizard: the wizard window (Dialog) that the job fills with its steps and
-/// whose events it handles.
+/// A wizard: its window (Sheet) with its steps, the first of which is the welcome step.
 /// </summary>
 // ReSharper disable once CheckNamespace
 public class JobDialogBase
 {
-    private readonly WizardSheet m_dialog = new WizardSheet();
+    private readonly WizardSheet m_sheet = new WizardSheet();
 
+    public WizardSheet Sheet
+    {
+        get { return m_sheet; }
+    }
+
+    /// <summary>
+    /// The sheet, as the Import/Export wizard names it.
+    /// </summary>
     public WizardSheet Dialog
     {
-        get { return m_dialog; }
+        get { return m_sheet; }
     }
+
+    public WizardStep WelcomeStep { get; set; }
 
     public DialogResult ShowDialog(IWin32Window owner)
     {
-        return m_dialog.ShowDialog(owner);
+        return m_sheet.ShowDialog(owner);
     }
 }

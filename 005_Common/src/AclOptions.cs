@@ -1,7 +1,7 @@
 /// <summary>
 /// Lets a long job be cancelled from outside: the job reads Cancelled between its steps.
 /// </summary>
-public class AclOptions : ICancellable
+public class AclOptions : ICancellable, ILoadContext
 {
 	private volatile bool m_cancelled;
 

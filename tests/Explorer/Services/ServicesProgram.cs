@@ -160,18 +160,18 @@ namespace Tests.Explorer.Services
             WizardSheet sheet = wizard.Dialog;
             sheet.Show();
             Until(() => sheet.CurrentStep is NewWelcome);
-            sheet.NextButton.PerformClick();
+            sheet.ButtonNext.PerformClick();
             var manifest = (NewManifest)sheet.CurrentStep;
             Field<AccountComboBox>(manifest, "accountComboBox").SelectedCloudOption = account;
             Field<SelectBucketAndPath>(manifest, "bucketPathSelector").A(bucket);
-            if (!sheet.NextButton.Enabled)
+            if (!sheet.ButtonNext.Enabled)
             {
                 sheet.Dispose();
                 return string.Join("|", m_said);
             }
-            sheet.NextButton.PerformClick();
+            sheet.ButtonNext.PerformClick();
             Named<TextBox>(sheet.CurrentStep, "deviceIdTextBox").Text = "DEVICE-1";
-            sheet.NextButton.PerformClick();
+            sheet.ButtonNext.PerformClick();
             var step = (Address)sheet.CurrentStep;
             step.SetCompanyName(address[0]);
             step.SetContactName(address[1]);
@@ -182,7 +182,7 @@ namespace Tests.Explorer.Services
             step.SetPhone(address[6]);
             step.SetCountry(address[7]);
             step.SetEmail(address[8]);
-            sheet.NextButton.PerformClick();
+            sheet.ButtonNext.PerformClick();
             string jobId = ((NewFinish)sheet.CurrentStep).Response.JobId;
             sheet.Dispose();
             return jobId;

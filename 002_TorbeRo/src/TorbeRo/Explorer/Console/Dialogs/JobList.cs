@@ -189,7 +189,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
             try
             {
-                var jobManager = new ImportExportClient(cfm.GetConfig());
+                var jobManager = new ImportExportClient(cfm.GetS3Model());
                 // The column names must match the DataPropertyName values in the designer, "Id",
                 // "Type", "CreationDate" and "Object". Otherwise the bound columns show empty.
                 DataTable dataSource = new DataTable(Resources.JobMemberCollection);
@@ -361,7 +361,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                         continue;
                     }
 
-                    var jobManager = new ImportExportClient(account.GetConfig());
+                    var jobManager = new ImportExportClient(account.GetS3Model());
 
                     jobManager.CancelJob(job.JobId);
                 }
@@ -408,7 +408,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 try
                 {
                     
-                    var jobManager = new ImportExportClient(account.GetConfig());
+                    var jobManager = new ImportExportClient(account.GetS3Model());
                     GetStatusResult status = jobManager.GetJobStatus(job.JobId);
 
                     var dlg = new JobStatusDialog(account, status);
@@ -456,7 +456,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                     S3Settings settings = (S3Settings)account.A();
                     // The wizard is opened for the selected job in import or export mode, based on
                     // the job type.
-                    var dlg = new ImportExportWizard(job.JobType == JobType.Export, job.JobId, account.GetConfig());
+                    var dlg = new ImportExportWizard(job.JobType == JobType.Export, job.JobId, account.GetS3Model());
                     dlg.ShowDialog(this);
                 }
 

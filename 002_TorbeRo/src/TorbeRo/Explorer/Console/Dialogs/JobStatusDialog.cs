@@ -308,7 +308,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 // manifest; if it cannot be parsed, nothing is requested.
                 if (manifest.HD(new List<string>(Result.CurrentManifest.Split('\n'))))
                 {
-                    var request = new ImportExportClient(m_client.GetConfig());
+                    var request = new ImportExportClient(m_client.GetS3Model());
 
 
                     var result = request.GetShippingLabel(Result.JobId, manifest.H().bzr, manifest.H().bzs, manifest.H().bzp, manifest.H().bzt, manifest.H().bzu, manifest.H().bzT, manifest.H().bzq,

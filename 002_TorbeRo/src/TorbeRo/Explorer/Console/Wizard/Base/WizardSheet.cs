@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TorbeRo.Explorer.Console.Properties;
@@ -7,36 +8,49 @@ using TorbeRo.Explorer.Console.Properties;
 namespace TorbeRo.Explorer.Console.Wizard.Base
 {
 	/// <summary>
-	/// The wizard window: one step at a time above the Back, Next, Save and Cancel buttons. Next
-	/// and Back go only when the step's handlers let them; the last step leaves only Close.
+	/// The window of a wizard: its image at the left, the current step's title and description
+	/// above it, Back, Next (Finish on the last step) and Cancel below. Steps not enabled are
+	/// passed over.
 	/// </summary>
 	public class WizardSheet : Form
 	{
 		private readonly List<WizardStep> m_steps = new List<WizardStep>();
-		private readonly Panel m_page;
-		private readonly Button m_back;
-		private readonly Button m_next;
-		private readonly Button m_save;
-		private readonly Button m_cancel;
-		private EventHandler m_saveClick;
+		private readonly PictureBox m_image = new PictureBox { Dock = DockStyle.Left, Width = 164, SizeMode = PictureBoxSizeMode.StretchImage };
+		private readonly Label m_title = new Label { Dock = DockStyle.Top, Height = 24, Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold) };
+		private readonly Label m_description = new Label { Dock = DockStyle.Top, Height = 36 };
+		private readonly Panel m_page = new Panel { Dock = DockStyle.Fill, Padding = new Padding(8) };
 		private int m_current = -1;
+		private readonly Button m_save = new Button { AutoSize = true, Visible = false };
+		private EventHandler m_saveClick;
 
 		public WizardSheet()
 		{
-			ClientSize = new Size(640, 480);
-			FormBorderStyle = FormBorderStyle.FixedDialog;
+			ButtonBack = new Button { Text = "< " + Resources.strBack };
+			ButtonNext = new Button { Text = Resources.strNext + " >" };
+			ButtonCancel = new Button { Text = Resources.strCancel };
+			ButtonBack.Click += delegate { MoveBack(); };
+			ButtonNext.Click += delegate { MoveNext(); };
+			ButtonCancel.Click += delegate { Close(); };
+			var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
+			buttons.Controls.AddRange(new Control[] { ButtonCancel, ButtonNext, ButtonBack });
+			buttons.Controls.Add(m_save);
+			m_save.Click += (sender, e) => { if (m_saveClick != null) m_saveClick(this, e); };
+			var right = new Panel { Dock = DockStyle.Fill };
+			right.Controls.Add(m_page);
+			right.Controls.Add(m_description);
+			right.Controls.Add(m_title);
+			Controls.Add(right);
+			Controls.Add(m_image);
+			Controls.Add(buttons);
+			ClientSize = new Size(640, 420);
 			StartPosition = FormStartPosition.CenterParent;
-			MaximizeBox = false;
-			m_page = new Panel { Name = "page", Bounds = new Rectangle(0, 0, 640, 432) };
-			m_save = new Button { Name = "save", Bounds = new Rectangle(12, 444, 140, 25), Visible = false };
-			m_back = new Button { Name = "back", Text = Resources.strBack, Bounds = new Rectangle(312, 444, 100, 25) };
-			m_next = new Button { Name = "next", Text = Resources.strNext, Bounds = new Rectangle(418, 444, 100, 25) };
-			m_cancel = new Button { Name = "cancel", Text = Resources.strCancel, Bounds = new Rectangle(528, 444, 100, 25), DialogResult = DialogResult.Cancel };
-			m_save.Click += (s, e) => { if (m_saveClick != null) m_saveClick(this, e); };
-			m_back.Click += (s, e) => { if (CurrentStep.BeforeBack()) ShowStep(m_current - 1); };
-			m_next.Click += (s, e) => { if (CurrentStep.BeforeNext()) ShowStep(m_current + 1); };
-			Controls.AddRange(new Control[] { m_page, m_save, m_back, m_next, m_cancel });
-			CancelButton = m_cancel;
+			Icon = Options.OptionsFactory.ProductIcon;
+		}
+
+		public Image Image
+		{
+			get { return m_image.Image; }
+			set { m_image.Image = value; }
 		}
 
 		public List<WizardStep> Steps
@@ -44,14 +58,15 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 			get { return m_steps; }
 		}
 
+		public Button ButtonBack { get; private set; }
+
+		public Button ButtonNext { get; private set; }
+
+		public Button ButtonCancel { get; private set; }
+
 		public WizardStep CurrentStep
 		{
 			get { return m_current < 0 ? null : m_steps[m_current]; }
-		}
-
-		public Button NextButton
-		{
-			get { return m_next; }
 		}
 
 		public bool Minimizable
@@ -60,6 +75,10 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 			set { MinimizeBox = value; }
 		}
 
+		/// <summary>
+		/// The Save button shows on the steps that ask for it (WizardStep.arb), with their text
+		/// (WizardStep.arC).
+		/// </summary>
 		public void AddSaveClick(EventHandler handler)
 		{
 			m_saveClick += handler;
@@ -72,40 +91,87 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 
 		public void SetCloseEnabled(bool enabled)
 		{
-			m_cancel.Enabled = enabled;
+			ButtonCancel.Enabled = enabled;
 		}
 
 		/// <summary>
-		/// Enables Next; the step calls it when its validity changes.
+		/// Enables Next; a step calls it when its validity changes.
 		/// </summary>
 		public void a(bool valid)
 		{
-			m_next.Enabled = valid;
+			ButtonNext.Enabled = valid;
 		}
 
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
-			if (m_steps.Count > 0)
-				ShowStep(0);
+			ShowStep(Following(-1, 1));
+		}
+
+		/// <summary>
+		/// Leaves the current step forwards (its handlers may keep it) to the next enabled step;
+		/// past the last one, the wizard closes.
+		/// </summary>
+		public void MoveNext()
+		{
+			if (CurrentStep != null && !CurrentStep.LeaveForward())
+				return;
+			int next = Following(m_current, 1);
+			if (next < 0)
+			{
+				DialogResult = DialogResult.OK;
+				Close();
+				return;
+			}
+			ShowStep(next);
+		}
+
+		public void MoveBack()
+		{
+			int previous = Following(m_current, -1);
+			if (previous < 0)
+				return;
+			var e = new CancelEventArgs();
+			CurrentStep.ConfirmDiscardChanges(e);
+			if (!e.Cancel)
+				ShowStep(previous);
+		}
+
+		private int Following(int index, int direction)
+		{
+			for (int i = index + direction; i >= 0 && i < m_steps.Count; i += direction)
+			{
+				if (m_steps[i].StepEnabled)
+					return i;
+			}
+			return -1;
 		}
 
 		private void ShowStep(int index)
 		{
-			WizardStep step = m_steps[index];
-			step.aRy = this;
-			step.Dock = DockStyle.Fill;
-			m_page.Controls.Clear();
-			m_page.Controls.Add(step);
+			if (CurrentStep != null)
+			{
+				CurrentStep.StepChanged -= StepChanged;
+				m_page.Controls.Remove(CurrentStep);
+			}
 			m_current = index;
-			bool last = index == m_steps.Count - 1;
-			m_back.Visible = m_next.Visible = !last;
-			m_back.Enabled = index > 0;
-			m_next.Enabled = step.IsValid;
+			WizardStep step = CurrentStep;
+			step.aRy = this;
 			m_save.Visible = step.arb;
 			m_save.Text = step.arC;
-			m_cancel.Text = last ? Resources.strClose : Resources.strCancel;
-			step.OnShown();
+			m_title.Text = step.Title;
+			m_description.Text = step.Description;
+			step.StepChanged += StepChanged;
+			m_page.Controls.Add(step);
+			ButtonBack.Enabled = Following(index, -1) >= 0;
+			ButtonNext.Text = Following(index, 1) < 0 ? Resources.strFinish : Resources.strNext + " >";
+			step.Selected();
+			StepChanged(step, EventArgs.Empty);
+		}
+
+		private void StepChanged(object sender, EventArgs e)
+		{
+			ButtonNext.Enabled = CurrentStep.IsValid;
 		}
 	}
 }

@@ -4,45 +4,111 @@ using System.Windows.Forms;
 
 namespace TorbeRo.Explorer.Console.Wizard.Base
 {
+	public delegate void StepValidatingHandler(CancelEventArgs e);
+
 	/// <summary>
-	/// One page of a wizard. The wizard (aRy) shows it, enables Next while it is valid, offers the
-	/// Save button with its text (arC) when it asks for one (arb), and asks it before leaving it.
+	/// A page of a wizard sheet: its title and description, whether it is shown (StepEnabled),
+	/// whether Next may leave it (IsValid), and the events the sheet raises when it enters the
+	/// step (Entering), leaves it forwards (Validating, which may cancel, then Leaving).
 	/// </summary>
 	public class WizardStep : UserControl
 	{
-		private EventHandler m_validChanged;
-		private CancelRequestHandler m_beforeNext;
+		private bool m_stepEnabled = true;
 		private CancelRequestHandler m_beforeBack;
-		private EventHandler m_shown;
 
 		/// <summary>
-		/// The wizard that shows the step; null until it does.
+		/// The sheet that shows the step; null until one does.
 		/// </summary>
 		public WizardSheet aRy;
 
 		/// <summary>
-		/// The text of the wizard's Save button while the step shows.
+		/// The text of the sheet's Save button while the step shows, and whether it shows.
 		/// </summary>
 		public string arC;
 
-		/// <summary>
-		/// Whether the wizard shows its Save button on this step.
-		/// </summary>
 		public bool arb;
 
-		public virtual bool IsValid
+		public WizardStep()
+		{
+			Dock = DockStyle.Fill;
+		}
+
+		public string Title { get; set; }
+
+		public string Description { get; set; }
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool StepEnabled
+		{
+			get { return m_stepEnabled; }
+			set { m_stepEnabled = value; }
+		}
+
+		public new event StepValidatingHandler Validating;
+
+		public event EventHandler Entering;
+
+		public event EventHandler Leaving;
+
+		/// <summary>
+		/// Raised when what the step holds changes, so the sheet checks IsValid again.
+		/// </summary>
+		public event EventHandler StepChanged;
+
+		/// <summary>
+		/// The wizard the step is shown in.
+		/// </summary>
+		public Form ParentWizard
+		{
+			get { return FindForm(); }
+		}
+
+		[Browsable(false)]
+		public virtual bool HasCheckedItems
 		{
 			get { return true; }
 		}
 
+		/// <summary>
+		/// Whether Next may leave the step.
+		/// </summary>
+		[Browsable(false)]
+		public virtual bool IsValid
+		{
+			get { return HasCheckedItems; }
+		}
+
+		/// <summary>
+		/// The step is being shown.
+		/// </summary>
+		public virtual void Selected()
+		{
+			if (Entering != null)
+				Entering(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Back leaves the step and drops what it holds; a step with changes to lose may cancel.
+		/// </summary>
+		public virtual void ConfirmDiscardChanges(CancelEventArgs e)
+		{
+			if (m_beforeBack != null)
+				m_beforeBack(e);
+		}
+
+		/// <summary>
+		/// Handlers of the step's validity changes (StepChanged), of its leaving forwards
+		/// (Validating), of going back from it, and of its showing (Entering).
+		/// </summary>
 		public void AddValidChanged(EventHandler handler)
 		{
-			m_validChanged += handler;
+			StepChanged += handler;
 		}
 
 		public void AddBeforeNext(CancelRequestHandler handler)
 		{
-			m_beforeNext += handler;
+			Validating += e => handler(e);
 		}
 
 		public void AddBeforeBack(CancelRequestHandler handler)
@@ -52,40 +118,36 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 
 		public void AddShown(EventHandler handler)
 		{
-			m_shown += handler;
+			Entering += handler;
 		}
 
 		/// <summary>
-		/// Tells the wizard's handlers that the step's validity may have changed.
+		/// Tells the sheet and the step's handlers that its validity may have changed.
 		/// </summary>
 		protected void C()
 		{
-			if (m_validChanged != null)
-				m_validChanged(this, EventArgs.Empty);
+			OnStepChanged();
 		}
 
-		internal bool BeforeNext()
-		{
-			return Ask(m_beforeNext);
-		}
-
-		internal bool BeforeBack()
-		{
-			return Ask(m_beforeBack);
-		}
-
-		internal void OnShown()
-		{
-			if (m_shown != null)
-				m_shown(this, EventArgs.Empty);
-		}
-
-		private static bool Ask(CancelRequestHandler handler)
+		/// <summary>
+		/// Next leaves the step: false when a Validating handler cancels it.
+		/// </summary>
+		public bool LeaveForward()
 		{
 			var e = new CancelEventArgs();
-			if (handler != null)
-				handler(e);
-			return !e.Cancel;
+			if (Validating != null)
+				Validating(e);
+			if (e.Cancel)
+				return false;
+			if (Leaving != null)
+				Leaving(this, EventArgs.Empty);
+			return true;
+		}
+
+		protected void OnStepChanged()
+		{
+			if (StepChanged != null)
+				StepChanged(this, EventArgs.Empty);
 		}
 	}
 }

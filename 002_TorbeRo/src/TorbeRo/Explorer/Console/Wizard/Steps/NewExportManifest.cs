@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TextData;
+using TorbeRo.S3Client.ImportExport;
 
 namespace TorbeRo.Explorer.Console.Wizard.Steps
 {

@@ -12,6 +12,7 @@ using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;
 using TorbeRo.Explorer.Console.Wizard.Base;
 using TorbeRo.S3Client.ImportExport;
+using ClientConfig = TorbeRo.S3Client.ImportExport.ClientConfig;
 using TorbeRo.Shared.Dialogs;
 using TextData;
 
@@ -276,7 +277,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 secondaryPathSelector.C();
                 // The export context follows the chosen account, so a later fetch from the service
                 // uses that account's configuration.
-                ExportContext = account.GetConfig();
+                ExportContext = account.GetS3Model();
                 UpdateValidity(sender, e);
             }
         }
@@ -289,7 +290,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 return false;
 
             // Each call builds a new client and makes a service request.
-            var client = new ImportExportClient(account.GetConfig());
+            var client = new ImportExportClient(account.GetS3Model());
 
             try
             {
