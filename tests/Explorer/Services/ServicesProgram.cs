@@ -346,7 +346,7 @@ namespace Tests.Explorer.Services
                 Field<TextBox>(form, "jm").Text = name;
                 return false;
             };
-            commander.LeftArea.ListMenu.Items.Cast<ToolStripItem>().Last().PerformClick();
+            commander.LeftArea.ListMenu.Items.Cast<ToolStripItem>().First(item => item.Text == TorbeRo.Explorer.Console.Properties.Resources.strCreateNewContainerInRegion).PerformClick();
             m_answer = form => false;
             window.Dispose();
             var access = (Dictionary<string, object>)RestRequest.Json("POST", m_swift + "/v2.0/tokens", null, new Dictionary<string, object>
