@@ -14,6 +14,14 @@ public class JobDialogBase
         get { return m_sheet; }
     }
 
+    /// <summary>
+    /// The sheet, as the Import/Export wizard names it.
+    /// </summary>
+    public WizardSheet Dialog
+    {
+        get { return m_sheet; }
+    }
+
     public WizardStep WelcomeStep { get; set; }
 
     public DialogResult ShowDialog(IWin32Window owner)

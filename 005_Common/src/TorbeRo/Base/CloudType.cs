@@ -121,6 +121,7 @@ namespace TorbeRo.Base
 		Azure_File = AzureFile,
 		GoogleDrive = GDrive,
 		GoogleStorage = GoogleCloudStorage,
+		Local = FileSystem,
 		S3China = AmazonChina,
 		GlacierChinese = GlacierChina,
 		Azurefs = AzureFile,

@@ -42,6 +42,8 @@ namespace TorbeRo.Client.Command
 				objectCommand.Parameters = parameters;
 				return objectCommand;
 			}
+			if (AzureServicePropertiesCommand.IsAzureCommand(commandType))
+				return new AzureServicePropertiesCommand(commandType, source) { Parameters = parameters };
 			if (!DistributionCommand.IsDistributionCommand(commandType))
 				return base.CreateCommandStub(source, destination, commandParameters, commandType, parameters);
 			return new DistributionCommand(commandType, source) { Parameters = parameters };

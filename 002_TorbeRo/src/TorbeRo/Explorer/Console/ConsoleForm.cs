@@ -75,6 +75,14 @@ namespace TorbeRo.Explorer.Console
             tools.DropDownItems.Add(Item(Resources.strUploadRules, Keys.None, (s, e) => UploadRulesClick()));
             tools.DropDownItems.Add(Item(Resources.strSyncFoldersMenu, Keys.None, (s, e) => SyncFoldersClick()));
             tools.DropDownItems.Add(Item(Resources.strImportSettingsMenu, Keys.None, (s, e) => ImportSettingsClick()));
+            tools.DropDownItems.Add(Item(Resources.strGlacierRetrievalPolicies, Keys.None, (s, e) => GlacierRetrievalPoliciesClick()));
+            tools.DropDownItems.Add(Item(Resources.strImportExportJobs, Keys.None, (s, e) => JobListClick()));
+            var importExport = new ToolStripMenuItem(Resources.strImportExportWizard);
+            importExport.DropDownItems.Add(Item(Resources.strImportExportWizard_Welcome_CreateImportTitle, Keys.None, (s, e) => ImportExportWizardClick(false)));
+            importExport.DropDownItems.Add(Item(Resources.strImportExportWizard_Welcome_CreateExportTitle, Keys.None, (s, e) => ImportExportWizardClick(true)));
+            tools.DropDownItems.Add(importExport);
+            tools.DropDownItems.Add(AccountsItem<Client.Options.NirvanixSettings>(Resources.strChildAccounts, ChildAccountsClick));
+            tools.DropDownItems.Add(AccountsItem<Client.Options.SGSettings>(Resources.strManageUsers, ManageUsersClick));
 
             var help = new ToolStripMenuItem(Resources.strHelp);
             help.DropDownItems.Add(Item(Resources.strCheckForUpdates, Keys.None, (s, e) => new UpdateChecker(this).CheckForUpdates(false)));
@@ -186,6 +194,63 @@ namespace TorbeRo.Explorer.Console
             using (var policies = new PoliciesDialog())
             {
                 policies.ShowDialog(this);
+            }
+        }
+
+        private void GlacierRetrievalPoliciesClick()
+        {
+            using (var policies = new GlacierRetrievalPolicies())
+            {
+                policies.ShowDialog(this);
+            }
+        }
+
+        private void JobListClick()
+        {
+            using (var jobs = new JobList())
+            {
+                jobs.ShowDialog(this);
+            }
+        }
+
+        private void ImportExportWizardClick(bool isExport)
+        {
+            new ImportExportWizard(isExport, null, null).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// An item whose submenu lists the accounts of the settings type, each opening the screen
+        /// for its settings.
+        /// </summary>
+        private static ToolStripMenuItem AccountsItem<T>(string text, Action<T> open) where T : Client.Options.Settings
+        {
+            var item = new ToolStripMenuItem(text);
+            item.DropDownItems.Add(new ToolStripMenuItem());
+            item.DropDownOpening += (s, e) =>
+            {
+                item.DropDownItems.Clear();
+                foreach (T settings in OptionsFactory.Factory.Serializer.SettingsCollection.OfType<T>())
+                {
+                    T account = settings;
+                    item.DropDownItems.Add(new ToolStripMenuItem(account.Name, null, (s2, e2) => open(account)));
+                }
+            };
+            return item;
+        }
+
+        private void ChildAccountsClick(Client.Options.NirvanixSettings settings)
+        {
+            using (var children = new ChildAccounts { Settings = settings })
+            {
+                children.ShowDialog(this);
+            }
+        }
+
+        private void ManageUsersClick(Client.Options.SGSettings settings)
+        {
+            using (var users = new ManageUsers { Url = new Client.StorageUrl(settings) })
+            {
+                users.ShowDialog(this);
             }
         }
 

@@ -67,6 +67,8 @@ namespace TorbeRo.Client.Command
 		ModifyACL,
 		ModifyACLRecursive,
 		SetHttpHeaders,
-		RestoreVersion
+		RestoreVersion,
+		SetAzureLogging,
+		SetAzureMetrics
 	}
 }

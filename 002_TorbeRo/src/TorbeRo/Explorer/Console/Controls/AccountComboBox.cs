@@ -28,6 +28,16 @@ namespace TorbeRo.Explorer.Console.Controls
 		}
 
 		/// <summary>
+		/// Lists all the accounts, in their order.
+		/// </summary>
+		public void Initialize(AccountList accounts)
+		{
+			Items.Clear();
+			foreach (CloudAccount account in accounts)
+				Items.Add(account);
+		}
+
+		/// <summary>
 		/// The chosen account; null while none is chosen.
 		/// </summary>
 		public CloudAccount SelectedProfile

@@ -150,8 +150,30 @@ namespace TorbeRo.Explorer.Console.Controls
 				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder))),
 				new ToolStripMenuItem(Properties.Resources.strBucketPolicy, null, (s, e) => BucketPolicyClick(pane)),
 				new ToolStripMenuItem(Properties.Resources.strProperties, Properties.Resources.properties, (s, e) => ShowProperties(pane)),
-				new ToolStripMenuItem(Properties.Resources.strEditLocalCopy, null, (s, e) => EditLocalCopy(pane))
+				new ToolStripMenuItem(Properties.Resources.strEditLocalCopy, null, (s, e) => EditLocalCopy(pane)),
+				NewContainerInRegionItem(pane)
 			};
+		}
+
+		/// <summary>
+		/// On an OpenStack account's pane: makes a container in the region the user picks.
+		/// </summary>
+		private ToolStripMenuItem NewContainerInRegionItem(PluginArea pane)
+		{
+			var item = new ToolStripMenuItem(Properties.Resources.strCreateNewContainerInRegion, null, (s, e) =>
+			{
+				var account = (ContainerRegionProvider)pane.Account;
+				using (var dialog = new NewOpenStackContainerInRegion(account))
+				{
+					if (dialog.ShowDialog(this) == DialogResult.OK && dialog.ContainerName.Length > 0)
+					{
+						account.CreateContainer(dialog.ContainerName, dialog.SelectedRegion);
+						pane.RefreshFolder();
+					}
+				}
+			});
+			pane.ListMenu.Opening += (s, e) => item.Visible = pane.Account is ContainerRegionProvider;
+			return item;
 		}
 
 		/// <summary>

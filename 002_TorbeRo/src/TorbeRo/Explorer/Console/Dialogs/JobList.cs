@@ -50,7 +50,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
             // In NFR mode the account box is never initialized, so no selection change fires and
             // no job list is loaded.
-            if (!BrowserLauncher.IsNfrMode())
+            if (!BrowserLauncher.A())
             {
                 //Initializes account selection box
                 var accounts = new AccountList();
@@ -59,7 +59,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 // against S3 settings.
                 foreach (CloudAccount conSettings in OptionsFactory.Factory.Instances)
                 {
-                    if (conSettings.GetS3Settings().CloudType == CloudType.AmazonS3)
+                    if (conSettings.A().CloudType == CloudType.AmazonS3)
                     {
                         accounts.Add(conSettings);
                     }
@@ -69,7 +69,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 // "beta" and "Beta" compare equal and keep no fixed order between them.
                 accounts.Sort((delegate (CloudAccount x, CloudAccount y)
                 {
-                    return string.Compare(x.GetS3Settings().Name, y.GetS3Settings().Name,
+                    return string.Compare(x.A().Name, y.A().Name,
                                           StringComparison.CurrentCultureIgnoreCase);
                 }));
 
@@ -256,7 +256,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         }
         private void M_cboAccount_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var account = m_cboAccount.SelectedCloudOption as CloudSession;
+            var account = m_cboAccount.SelectedProfile as CloudSession;
 
             if (account == null)
             {
@@ -300,7 +300,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                         // the previous account never appear beside the new request.
                         LoadJobGridWithData(CreateLoadingErrorDataSource(Resources.strRetrievingData));
 
-                        _worker.RunWorkerAsync(m_cboAccount.SelectedCloudOption);
+                        _worker.RunWorkerAsync(m_cboAccount.SelectedProfile);
                     }
                 
                 
@@ -337,12 +337,12 @@ namespace TorbeRo.Explorer.Console.Dialogs
         /// </summary>
         private void M_btnCancelJob_Click(object sender, EventArgs e)
         {
-            if (m_cboAccount.SelectedCloudOption == null)
+            if (m_cboAccount.SelectedProfile == null)
             {
                 return;
             }
 
-            var account = m_cboAccount.SelectedCloudOption as CloudSession;
+            var account = m_cboAccount.SelectedProfile as CloudSession;
 
             if (account == null)
             {
@@ -382,12 +382,12 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
         private void M_btnJobStatus_Click(object sender, EventArgs e)
         {
-            if (m_cboAccount.SelectedCloudOption == null)
+            if (m_cboAccount.SelectedProfile == null)
             {
                 return;
             }
 
-            var account = m_cboAccount.SelectedCloudOption as CloudSession;
+            var account = m_cboAccount.SelectedProfile as CloudSession;
 
             if (account == null)
             {
@@ -434,7 +434,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         /// <param name="e"></param>
         private void M_btnGetLogFile_Click(object sender, EventArgs e)
         {
-            var account = m_cboAccount.SelectedCloudOption as CloudSession;
+            var account = m_cboAccount.SelectedProfile as CloudSession;
 
             if (account == null)
             {
@@ -453,10 +453,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 Cursor = Cursors.WaitCursor;
                 try
                 {
-                    S3Settings settings = account.GetS3Settings();
+                    S3Settings settings = (S3Settings)account.A();
                     // The wizard is opened for the selected job in import or export mode, based on
                     // the job type.
-                    var dlg = new ImportExportWizard(job.JobType == JobType.Import, job.JobId, account.GetS3Model());
+                    var dlg = new ImportExportWizard(job.JobType == JobType.Export, job.JobId, account.GetS3Model());
                     dlg.ShowDialog(this);
                 }
 

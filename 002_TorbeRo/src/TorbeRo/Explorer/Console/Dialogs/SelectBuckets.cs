@@ -1,12 +1,14 @@
 using System;
 using TorbeRo.Base;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using TextData;
 using TorbeRo.Explorer.Console.Properties;
+using TorbeRo.Base;
 using TorbeRo.Shared;
 using TorbeRo.Shared.Dialogs;
 

@@ -20,6 +20,8 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 		private readonly Label m_description = new Label { Dock = DockStyle.Top, Height = 36 };
 		private readonly Panel m_page = new Panel { Dock = DockStyle.Fill, Padding = new Padding(8) };
 		private int m_current = -1;
+		private readonly Button m_save = new Button { AutoSize = true, Visible = false };
+		private EventHandler m_saveClick;
 
 		public WizardSheet()
 		{
@@ -31,6 +33,8 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 			ButtonCancel.Click += delegate { Close(); };
 			var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
 			buttons.Controls.AddRange(new Control[] { ButtonCancel, ButtonNext, ButtonBack });
+			buttons.Controls.Add(m_save);
+			m_save.Click += (sender, e) => { if (m_saveClick != null) m_saveClick(this, e); };
 			var right = new Panel { Dock = DockStyle.Fill };
 			right.Controls.Add(m_page);
 			right.Controls.Add(m_description);
@@ -63,6 +67,39 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 		public WizardStep CurrentStep
 		{
 			get { return m_current < 0 ? null : m_steps[m_current]; }
+		}
+
+		public bool Minimizable
+		{
+			get { return MinimizeBox; }
+			set { MinimizeBox = value; }
+		}
+
+		/// <summary>
+		/// The Save button shows on the steps that ask for it (WizardStep.arb), with their text
+		/// (WizardStep.arC).
+		/// </summary>
+		public void AddSaveClick(EventHandler handler)
+		{
+			m_saveClick += handler;
+		}
+
+		public void SetSaveEnabled(bool enabled)
+		{
+			m_save.Enabled = enabled;
+		}
+
+		public void SetCloseEnabled(bool enabled)
+		{
+			ButtonCancel.Enabled = enabled;
+		}
+
+		/// <summary>
+		/// Enables Next; a step calls it when its validity changes.
+		/// </summary>
+		public void a(bool valid)
+		{
+			ButtonNext.Enabled = valid;
 		}
 
 		protected override void OnLoad(EventArgs e)
@@ -119,6 +156,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 			}
 			m_current = index;
 			WizardStep step = CurrentStep;
+			step.aRy = this;
+			m_save.Visible = step.arb;
+			m_save.Text = step.arC;
 			m_title.Text = step.Title;
 			m_description.Text = step.Description;
 			step.StepChanged += StepChanged;

@@ -14,6 +14,19 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 	public class WizardStep : UserControl
 	{
 		private bool m_stepEnabled = true;
+		private CancelRequestHandler m_beforeBack;
+
+		/// <summary>
+		/// The sheet that shows the step; null until one does.
+		/// </summary>
+		public WizardSheet aRy;
+
+		/// <summary>
+		/// The text of the sheet's Save button while the step shows, and whether it shows.
+		/// </summary>
+		public string arC;
+
+		public bool arb;
 
 		public WizardStep()
 		{
@@ -80,6 +93,40 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 		/// </summary>
 		public virtual void ConfirmDiscardChanges(CancelEventArgs e)
 		{
+			if (m_beforeBack != null)
+				m_beforeBack(e);
+		}
+
+		/// <summary>
+		/// Handlers of the step's validity changes (StepChanged), of its leaving forwards
+		/// (Validating), of going back from it, and of its showing (Entering).
+		/// </summary>
+		public void AddValidChanged(EventHandler handler)
+		{
+			StepChanged += handler;
+		}
+
+		public void AddBeforeNext(CancelRequestHandler handler)
+		{
+			Validating += e => handler(e);
+		}
+
+		public void AddBeforeBack(CancelRequestHandler handler)
+		{
+			m_beforeBack += handler;
+		}
+
+		public void AddShown(EventHandler handler)
+		{
+			Entering += handler;
+		}
+
+		/// <summary>
+		/// Tells the sheet and the step's handlers that its validity may have changed.
+		/// </summary>
+		protected void C()
+		{
+			OnStepChanged();
 		}
 
 		/// <summary>

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TextData;
+using TorbeRo.S3Client.ImportExport;
 
 namespace TorbeRo.Explorer.Console.Wizard.Steps
 {
@@ -83,7 +84,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // The custom path selector is bound before the base handler rebinds both selectors.
             if (secondaryPathSelector != null)
             {
-                secondaryPathSelector.A(accountComboBox.CoK);
+                secondaryPathSelector.A(accountComboBox.SelectedProfile);
             }
             base.OnAccountSelected(sender, e);
         }

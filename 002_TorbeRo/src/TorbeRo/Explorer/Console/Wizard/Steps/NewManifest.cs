@@ -12,6 +12,7 @@ using TorbeRo.Explorer.Console.Options;
 using TorbeRo.Explorer.Console.Properties;
 using TorbeRo.Explorer.Console.Wizard.Base;
 using TorbeRo.S3Client.ImportExport;
+using ClientConfig = TorbeRo.S3Client.ImportExport.ClientConfig;
 using TorbeRo.Shared.Dialogs;
 using TextData;
 
@@ -78,11 +79,11 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                     // run only against that service.
                     if (account.A().CloudType == CloudType.S3)
                     {
-                        accounts.A(account);
+                        accounts.Add(account);
                     }
                 }
                 accounts.Sort(accountComparison);
-                accountComboBox.A(accounts);
+                accountComboBox.Initialize(accounts);
             }
         }
 
@@ -171,12 +172,12 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         public CloudAccount GetAccount()
         {
-            return accountComboBox.CoK;
+            return accountComboBox.SelectedProfile;
         }
 
         public void SetAccount(CloudAccount value)
         {
-            accountComboBox.CoK = value;
+            accountComboBox.SelectedProfile = value;
         }
 
         public string GetBucketPath()
@@ -229,7 +230,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // GetSettings() must already have been set through SetSettings, or every call here
             // throws. The account combo must also hold a selection.
             GetSettings().a(GetBucketPath());
-            GetSettings().e(accountComboBox.CoK.A().UniqueName);
+            GetSettings().e(accountComboBox.SelectedProfile.A().UniqueName);
             GetSettings().B(commentTextBox.Text);
             // The password is stored trimmed, so leading and trailing spaces typed by the user are
             // dropped.
@@ -251,7 +252,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         {
             // Selections that are not a CloudSession are ignored, and the selectors and context
             // keep their previous state.
-            var account = accountComboBox.CoK as CloudSession;
+            var account = accountComboBox.SelectedProfile as CloudSession;
 
             if (account != null)
             {
@@ -276,20 +277,20 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 secondaryPathSelector.C();
                 // The export context follows the chosen account, so a later fetch from the service
                 // uses that account's configuration.
-                ExportContext = account.d();
+                ExportContext = account.GetS3Model();
                 UpdateValidity(sender, e);
             }
         }
 
         private bool IsAvailable()
         {
-            var account = accountComboBox.CoK as CloudSession;
+            var account = accountComboBox.SelectedProfile as CloudSession;
 
             if (account == null)
                 return false;
 
             // Each call builds a new client and makes a service request.
-            var client = new ImportExportClient(account.d());
+            var client = new ImportExportClient(account.GetS3Model());
 
             try
             {
@@ -308,7 +309,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         {
             if (GetAccount() != null && GetAccount().A() != null)
             {
-                var item = new BucketItem2((CloudSession)GetAccount(), GetBucketPath());
+                var item = new BucketItem2((CloudSession)GetAccount(), null, GetBucketPath().Split('/')[0]);
 
                 // Changing the bucket path overwrites whatever comment the user typed with the
                 // comment looked up for that path.
@@ -408,7 +409,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             {
                 IsDownloading = true;
                 var importManager = new ImportExportClient(ExportContext);
-                var info = importManager.a(m_serviceFolderOnDrive);
+                var info = importManager.GetJobStatus(m_serviceFolderOnDrive);
                 // Splitting on '\n' alone leaves any '\r' at the end of each line. An empty
                 // manifest still yields one empty entry.
                 filesList.AddRange(info.CurrentManifest.Split('\n'));
@@ -459,7 +460,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         protected virtual void ClearSelection()
         {
-            accountComboBox.CoK = null;
+            accountComboBox.SelectedProfile = null;
             bucketPathSelector.A((CloudAccount)null);
             commentTextBox.Text = string.Empty;
             secondaryPathSelector.A((CloudAccount)null);
@@ -473,7 +474,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 // There is no break, so if several accounts share a unique name the last one wins.
                 if (account.A().UniqueName.Equals(GetSettings().K()))
                 {
-                    accountComboBox.CoK = account;
+                    accountComboBox.SelectedProfile = account;
                     bucketPathSelector.A(account);
 
                     secondaryPathSelector.A(account);
@@ -608,7 +609,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // 
             resources.ApplyResources(this.accountComboBox, "m_cbAccount");
             this.accountComboBox.Name = "m_cbAccount";
-            this.accountComboBox.A(OnAccountSelected);
+            this.accountComboBox.SelectedIndexChanged += OnAccountSelected;
             // 
             // label4
             // 
