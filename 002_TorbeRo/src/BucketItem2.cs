@@ -6,7 +6,7 @@ using Amazon.S3.Model;
 /// A bucket of an S3 account, with what its row shows: public, website, requester pays.
 /// </summary>
 // ReSharper disable once CheckNamespace
-public class BucketItem2 : S3Folder
+public partial class BucketItem2 : S3Folder
 {
     private const string AllUsers = "http://acs.amazonaws.com/groups/global/AllUsers";
 

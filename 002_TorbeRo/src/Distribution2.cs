@@ -84,9 +84,14 @@ public abstract class Distribution2 : CloudFrontDistribution
 		return new[] { DistributionDetails.BucketOf(logging.GetBucket()), logging.GetPrefix() + GetId() + "." };
 	}
 
+	/// <summary>
+	/// The default cache behavior; a streaming distribution has none, and its own configuration
+	/// holds its trusted signers.
+	/// </summary>
 	public CloudFrontCacheBehavior GetCacheBehaviour()
 	{
-		return new CloudFrontCacheBehavior(GetConfig().GetXml().Element(CloudFrontClient.Xmlns + "DefaultCacheBehavior"), GetConfig().GetXml());
+		XElement config = GetConfig().GetXml();
+		return new CloudFrontCacheBehavior(config.Element(CloudFrontClient.Xmlns + "DefaultCacheBehavior") ?? config, config);
 	}
 
 	public virtual bool SupportsTrustedSigners()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using TorbeRo.S3Client.CloudFront;
@@ -24,15 +25,33 @@ public class DistributionFactory
 	/// </summary>
 	public Distribution2 GetDistribution(string id)
 	{
-		string etag;
 		try
 		{
-			return new CloudFrontDistribution2(m_session, m_client.Send("GET", "distribution/" + id, null, null, out etag).Root, etag);
+			return Get(id, false);
 		}
 		catch (ApplicationException ex) when (ex.Message == "NoSuchDistribution")
 		{
-			return new StreamingDistribution(m_session, m_client.Send("GET", "streaming-distribution/" + id, null, null, out etag).Root, etag);
+			return Get(id, true);
 		}
+	}
+
+	private Distribution2 Get(string id, bool streaming)
+	{
+		string etag;
+		XElement answer = m_client.Send("GET", Path(streaming) + "/" + id, null, null, out etag).Root;
+		return streaming ? (Distribution2)new StreamingDistribution(m_session, answer, etag) : new CloudFrontDistribution2(m_session, answer, etag);
+	}
+
+	/// <summary>
+	/// The account's distributions (web, or streaming) whose origin is the bucket.
+	/// </summary>
+	public List<Distribution2> GetDistributions(string bucketName, bool streaming)
+	{
+		string etag;
+		XDocument list = m_client.Send("GET", Path(streaming), null, null, out etag);
+		return list.Descendants(Ns + (streaming ? "StreamingDistributionSummary" : "DistributionSummary"))
+			.Where(s => DistributionDetails.BucketOf((string)s.Element(Ns + (streaming ? "S3Origin" : "Origins")).Descendants(Ns + "DomainName").First()) == bucketName)
+			.Select(s => Get((string)s.Element(Ns + "Id"), streaming)).ToList();
 	}
 
 	private static string Path(bool streaming)

@@ -59,17 +59,17 @@ namespace Tests.Explorer.CloudFront
         }
 
         /// <summary>
-        /// Opens the distribution's properties as a bucket's CloudFront page does, lets edit change
-        /// the pages, presses OK, answers Yes and waits for the command.
+        /// Opens a distribution's properties (a new one's when id is null) as a bucket's CloudFront
+        /// item does, lets edit change the pages once they are read, presses OK, answers Yes and
+        /// waits for the command.
         /// </summary>
-        public void EditInProperties(string bucket, string id, Action<DistributionProperties> edit)
+        public void EditInProperties<T>(string bucket, string id, Action<T> edit) where T : BaseProperties, IRemoteNode, new()
         {
-            var dialog = new DistributionProperties();
+            var dialog = new T();
             dialog.LoadItem(new BucketItem2(m_session, (S3Folder)m_session.ConnectedBucket, bucket));
             dialog.SetName(id);
             dialog.Show();
-            Until(() => Field<DistributionOptions>(dialog, "distributionOptions").IsInit && Field<CloudFrontLoggingOptions>(dialog, "cloudFrontLoggingOptions").IsInit
-                && Field<PrivateContentOptions>(dialog, "privateContentOptions").IsInit);
+            Until(() => Field<TabControl>(dialog, "tabOptions").TabPages.Cast<TabPage>().All(t => ((IBackgroundPage)t.Controls[0]).IsInit));
             edit(dialog);
             var yes = new Timer { Interval = 100 };
             yes.Tick += delegate
@@ -90,7 +90,7 @@ namespace Tests.Explorer.CloudFront
         public string EditWebDistribution(string bucket, string id, string cnames, string logBucket)
         {
             m_session.Client.PutBucket(logBucket);
-            EditInProperties(bucket, id, dialog =>
+            EditInProperties<DistributionProperties>(bucket, id, dialog =>
             {
                 DistributionOptions basic = Field<DistributionOptions>(dialog, "distributionOptions");
                 Field<TextBox>(basic, "cnamesTextBox").Text = cnames;
@@ -114,11 +114,44 @@ namespace Tests.Explorer.CloudFront
         /// </summary>
         public void DeleteWebDistribution(string bucket, string id)
         {
-            EditInProperties(bucket, id, dialog =>
+            EditInProperties<DistributionProperties>(bucket, id, dialog => Click(Field<DistributionOptions>(dialog, "distributionOptions"), "OnDisableClicked"));
+        }
+
+        private static void Click(DistributionOptions page, string link)
+        {
+            page.GetType().GetMethod(link, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { null, null });
+        }
+
+        /// <summary>
+        /// Makes a streaming distribution of the bucket through its properties (enable, origin,
+        /// CNAMEs), changes its CNAMEs and disables it, then deletes it with the disable link; what
+        /// the service held after each step.
+        /// </summary>
+        public string[] StreamingDistributionLifetime(string bucket)
+        {
+            m_session.Client.PutBucket(bucket);
+            var item = new BucketItem2(m_session, (S3Folder)m_session.ConnectedBucket, bucket);
+            Func<string> state = () => string.Join(";", item.GetStreamingDistributions().Select(d =>
+                string.Join(",", d.GetConfig().GetCnames()) + "|" + d.GetConfig().IsEnabled() + "|" + d.GetBucketName()));
+            Action<StreamingDistributionProperties, string, bool> basic = (dialog, cnames, enabled) =>
             {
-                DistributionOptions basic = Field<DistributionOptions>(dialog, "distributionOptions");
-                typeof(DistributionOptions).GetMethod("OnDisableClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(basic, new object[] { null, null });
+                StreamingDistributionOptions page = Field<StreamingDistributionOptions>(dialog, "streamingDistributionOptions");
+                Field<TextBox>(page, "originTextBox").Text = bucket + ".s3.amazonaws.com";
+                Field<TextBox>(page, "cnamesTextBox").Text = cnames;
+                Field<CheckBox>(page, "enabledCheckBox").Checked = enabled;
+                page.MarkDirty(null);
+            };
+            EditInProperties<StreamingDistributionProperties>(bucket, null, dialog =>
+            {
+                Click(Field<StreamingDistributionOptions>(dialog, "streamingDistributionOptions"), "OnEnableClicked");
+                basic(dialog, "s.example.com", true);
             });
+            string created = state();
+            EditInProperties<StreamingDistributionProperties>(bucket, item.GetStreamingDistributions()[0].GetId(), dialog => basic(dialog, "t.example.com" + Environment.NewLine + "u.example.com", false));
+            string edited = state();
+            EditInProperties<StreamingDistributionProperties>(bucket, item.GetStreamingDistributions()[0].GetId(),
+                dialog => Click(Field<StreamingDistributionOptions>(dialog, "streamingDistributionOptions"), "OnDisableClicked"));
+            return new[] { created, edited, state() };
         }
 
         /// <summary>

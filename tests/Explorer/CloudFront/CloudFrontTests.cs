@@ -9,12 +9,12 @@ using Xunit;
 namespace Tests.Explorer.CloudFront
 {
     /// <summary>
-    /// moto_server on a free port and an application domain whose .config points S3 and CloudFront
-    /// at it, with its own data folder.
+    /// moto_server and the CloudFront stand-in on free ports and an application domain whose
+    /// .config points S3 and CloudFront at them, with its own data folder.
     /// </summary>
     public sealed class CloudFrontMoto : IDisposable
     {
-        private readonly Process m_moto;
+        private readonly Process[] m_servers;
         private readonly AppDomain m_domain;
         private readonly string m_dataHome;
         private readonly string m_config;
@@ -23,26 +23,34 @@ namespace Tests.Explorer.CloudFront
 
         public CloudFrontMoto()
         {
-            int port = FreePort();
-            m_moto = Process.Start(new ProcessStartInfo("moto_server", "-H 127.0.0.1 -p " + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-            m_moto.BeginOutputReadLine();
-            m_moto.BeginErrorReadLine();
+            int moto = FreePort(), standIn = FreePort();
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "stubs")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            m_servers = new[] { Start("moto_server", "-H 127.0.0.1 -p " + moto, root, moto), Start("python3", "stubs/cloudfront_server.py " + standIn, root, standIn) };
+            m_dataHome = Path.Combine(Path.GetTempPath(), "torbero-cf-" + Guid.NewGuid().ToString("N"));
+            m_config = m_dataHome + ".config";
+            string url = "http://127.0.0.1:" + moto;
+            File.WriteAllText(m_config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
+                "<add key=\"S3ServiceUrl\" value=\"" + url + "\" /><add key=\"CloudFrontServiceUrl\" value=\"" + url + "\" />" +
+                "<add key=\"CloudFrontStandInUrl\" value=\"http://127.0.0.1:" + standIn + "\" /></appSettings></configuration>");
+            var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = m_config };
+            m_domain = AppDomain.CreateDomain("cloudfront-" + moto, null, setup);
+            Program = (CloudFrontProgram)m_domain.CreateInstanceAndUnwrap(typeof(CloudFrontProgram).Assembly.FullName, typeof(CloudFrontProgram).FullName);
+            Program.UseDataHome(m_dataHome);
+        }
+
+        private static Process Start(string program, string arguments, string folder, int port)
+        {
+            Process server = Process.Start(new ProcessStartInfo(program, arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            server.BeginOutputReadLine();
+            server.BeginErrorReadLine();
             for (int i = 0; ; i++)
             {
                 try { using (new TcpClient("127.0.0.1", port)) break; }
                 catch (SocketException) when (i < 100) { Thread.Sleep(100); }
             }
-            m_dataHome = Path.Combine(Path.GetTempPath(), "torbero-cf-" + Guid.NewGuid().ToString("N"));
-            m_config = m_dataHome + ".config";
-            string url = "http://127.0.0.1:" + port;
-            File.WriteAllText(m_config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
-                "<add key=\"S3ServiceUrl\" value=\"" + url + "\" /><add key=\"CloudFrontServiceUrl\" value=\"" + url + "\" />" +
-                // No stand-in here: a lookup of a streaming distribution reaches moto and is refused.
-                "<add key=\"CloudFrontStandInUrl\" value=\"" + url + "\" /></appSettings></configuration>");
-            var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = m_config };
-            m_domain = AppDomain.CreateDomain("cloudfront-" + port, null, setup);
-            Program = (CloudFrontProgram)m_domain.CreateInstanceAndUnwrap(typeof(CloudFrontProgram).Assembly.FullName, typeof(CloudFrontProgram).FullName);
-            Program.UseDataHome(m_dataHome);
+            return server;
         }
 
         private static int FreePort()
@@ -57,8 +65,11 @@ namespace Tests.Explorer.CloudFront
         public void Dispose()
         {
             AppDomain.Unload(m_domain);
-            m_moto.Kill();
-            m_moto.WaitForExit();
+            foreach (Process server in m_servers)
+            {
+                server.Kill();
+                server.WaitForExit();
+            }
             File.Delete(m_config);
             if (Directory.Exists(m_dataHome))
                 Directory.Delete(m_dataHome, true);
@@ -85,6 +96,14 @@ namespace Tests.Explorer.CloudFront
             Assert.Equal("a.example.com,b.example.com|False|index.html|3600|logs.s3.amazonaws.com/cf/", edited);
             m_program.DeleteWebDistribution("site", id);
             Assert.Throws<ApplicationException>(() => m_program.Describe(id));
+        }
+
+        [Fact]
+        public void StreamingDistributionIsCreatedEditedDisabledAndDeletedThroughItsProperties()
+        {
+            string[] states = m_program.StreamingDistributionLifetime("media");
+
+            Assert.Equal(new[] { "s.example.com|True|media", "t.example.com,u.example.com|False|media", "" }, states);
         }
     }
 }

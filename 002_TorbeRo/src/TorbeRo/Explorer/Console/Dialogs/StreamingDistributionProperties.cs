@@ -29,16 +29,13 @@ namespace TorbeRo.Explorer.Console.Dialogs {
     public event EventHandler<DistributionChangedEventArgs> NodeChanged;
 
     /// <summary>
-    /// Setter only. The value is cast to AccountContext, so any other Bucket throws
-    /// InvalidCastException.
+    /// The value is cast to AccountContext, so any other Bucket throws InvalidCastException.
     /// </summary>
-    public override Bucket SelectedItem {
-      set {
+    public override void LoadItem(Bucket value) {
         accountContext = (AccountContext)value;
         streamingDistributionOptions.SetResourceTarget(accountContext);
         streamingDistributionPrivateContentOptions.SetSession((Bucket)accountContext);
         cloudFrontLoggingOptions.SetBucket((Bucket)accountContext);
-      }
     }
 
     public StreamingDistributionProperties() {
@@ -50,7 +47,7 @@ namespace TorbeRo.Explorer.Console.Dialogs {
     /// added after the constructor are not wired.
     /// </summary>
     private void InitObserver() {
-      foreach (TabPage tab in tabs.TabPages) {
+      foreach (TabPage tab in tabOptions.TabPages) {
         if(tab.Controls.Count > 0 && tab.Controls[0] is IDistributionAware)
           ((IDistributionAware)tab.Controls[0]).SetDistribution(this);
       }
@@ -61,7 +58,7 @@ namespace TorbeRo.Explorer.Console.Dialogs {
     /// Apply returns false early; those returns still reset the cursor in finally but skip
     /// BaseApply.
     /// </summary>
-    protected override bool SaveChanges() {
+    protected override bool ApplyChanges() {
       bool success = true;
       this.Cursor = Cursors.WaitCursor;
       try {
@@ -69,9 +66,9 @@ namespace TorbeRo.Explorer.Console.Dialogs {
         bool forceDelete = false;
         bool cfChanged = false;
         DistributionUpdateRequest request = new DistributionUpdateRequest();
-        request.SetConnection(accountContext.GetConnection());
-        request.SetPath(this.Path);
-        foreach (TabPage tab in tabs.TabPages) {
+        request.Context = accountContext.GetConnection();
+        request.TargetEndPoint = Path();
+        foreach (TabPage tab in tabOptions.TabPages) {
           if (tab.Controls.Count <= 0 || !(tab.Controls[0] is IBackgroundPage))
             continue;
           IBackgroundPage options = tab.Controls[0] as IBackgroundPage;
@@ -79,7 +76,7 @@ namespace TorbeRo.Explorer.Console.Dialogs {
 
           // Cancellation is only requested, not awaited, so the worker may still run while the
           // page is read below.
-          if (backgroundWorkerDict.TryGetValue(options, out bw))
+          if (_optionsJobs.TryGetValue(options, out bw))
             if (bw.IsBusy)
               bw.CancelAsync();
 
@@ -87,7 +84,7 @@ namespace TorbeRo.Explorer.Console.Dialogs {
             cfChanged = true;
             string msg;
             if (!options.TryGetMessage(out msg)) {
-              MessageBox.Show(this, msg, Options.OptionsFactory.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+              MessageBox.Show(this, msg, OptionsFactory.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
               return false;
             }
 
@@ -96,34 +93,34 @@ namespace TorbeRo.Explorer.Console.Dialogs {
             if (!options.IsBusy()) {
               success &= options.Apply();
               if (!success) {
-                tabs.SelectedTab = tab;
+                tabOptions.SelectedTab = tab;
                 return false;
               }
             } else {
               if (options == this.streamingDistributionOptions) {
                 forceDelete = ((DistributionOptions)this.streamingDistributionOptions).IsDisableRequested();
-                forceSave = this.streamingDistributionOptions.OnChanged();
-                request.SetDistribution(this.streamingDistributionOptions.GetDistribution());
-                request.SetOrigin(this.streamingDistributionOptions.Refresh());
-                request.SetComment(this.streamingDistributionOptions.OnApplied());
-                request.SetEnabled(this.streamingDistributionOptions.GetEnabledChecked());
+                forceSave = this.streamingDistributionOptions.IsEnableRequested();
+                request.LoggingSetting = this.streamingDistributionOptions.GetDistribution();
+                request.DistributionCname = this.streamingDistributionOptions.GetCnames();
+                request.Origin = this.streamingDistributionOptions.GetOrigin();
+                request.DistributionEnabled = this.streamingDistributionOptions.GetEnabledChecked();
               }
               else if (options == this.cloudFrontLoggingOptions) {
                 // The logging page supplies the distribution only when no earlier page has set
                 // one.
-                if (request.GetDistribution() == null)
-                  request.SetDistribution(((CloudFrontLoggingOptions)this.cloudFrontLoggingOptions).GetDistribution());
+                if (request.LoggingSetting == null)
+                  request.LoggingSetting = ((CloudFrontLoggingOptions)this.cloudFrontLoggingOptions).GetDistribution();
 
                 if (this.cloudFrontLoggingOptions.IsLoggingEnabled()) {
-                  request.SetLoggingEnabled(this.cloudFrontLoggingOptions.OnChanged());
-                  request.SetLoggingPrefix(this.cloudFrontLoggingOptions.Refresh());
+                  request.LogsBucket = this.cloudFrontLoggingOptions.OnChanged();
+                  request.LogsPrefix = this.cloudFrontLoggingOptions.Refresh();
                 }
               }
               else if (options == this.streamingDistributionPrivateContentOptions) {
                 if (((PrivateContentOptions)this.streamingDistributionPrivateContentOptions).IsEnabled()) {
-                  request.SetSignerName(this.streamingDistributionPrivateContentOptions.GetSignerName());
-                  request.SetTrustedSigners(this.streamingDistributionPrivateContentOptions.OnChanged());
-                  request.SetSigningKey(this.streamingDistributionPrivateContentOptions.Refresh());
+                  request.SignerName = this.streamingDistributionPrivateContentOptions.GetSignerName();
+                  request.TrustedSigners = this.streamingDistributionPrivateContentOptions.OnChanged();
+                  request.RequireSigning = this.streamingDistributionPrivateContentOptions.Refresh();
                 }
               }
             }
@@ -132,38 +129,38 @@ namespace TorbeRo.Explorer.Console.Dialogs {
 
         // Logging and signing fields the user did not change are copied from the current
         // configuration, so the request carries the existing values rather than unset ones.
-        if (request.GetDistribution() != null && request.GetDistribution().GetCurrentConfig() != null) {
+        if (request.LoggingSetting != null) {
           if (!this.cloudFrontLoggingOptions.IsChanged) {
-            request.SetLoggingEnabled(request.GetDistribution().GetCurrentConfig().GetLogging().IsEnabled());
-            request.SetLoggingPrefix(request.GetDistribution().GetCurrentConfig().GetLogging().GetPrefix());
+            request.LogsBucket = request.LoggingSetting.GetConfig().GetLoggingSettings().IsEnabled() ? request.LoggingSetting.GetConfig().GetLoggingSettings().GetBucket() : null;
+            request.LogsPrefix = request.LoggingSetting.GetConfig().GetLoggingSettings().GetPrefix();
           }
           if (!streamingDistributionPrivateContentOptions.IsChanged) {
-            request.SetSignerName(request.GetDistribution().GetCurrentConfig().GetSignerName());
-            request.SetTrustedSigners(request.GetDistribution().GetCurrentConfig().GetTrustedSigners());
-            request.SetSigningKey(request.GetDistribution().GetCurrentConfig().GetSigningKey());
+            request.SignerName = request.LoggingSetting.GetCacheBehaviour().GetSigner()?.GetName();
+            request.TrustedSigners = new List<string>(request.LoggingSetting.GetCacheBehaviour().GetTrustedSigners() ?? new TorbeRo.S3Client.CloudFront.XmlSyntax.TrustedSignersConfig());
+            request.RequireSigning = request.LoggingSetting.GetCacheBehaviour().GetRequireSigner();
           }
         }
 
         CommandRequest action = null;
         var items = new List<StorageItem>();
-        request.SetSourcePath(this.Path);
+        request.TargetEndPoint = Path();
         // A requested disable wins over any save and deletes the distribution.
         if (forceDelete) {
           action = new CommandRequest(items, CommandType.DeleteStreamingDistribution, (Bucket)accountContext, (Bucket)null,
-                                              new DistributionRequestBase(accountContext.GetConnection(), request.GetDistribution().GetId()));
+                                              new DistributionRequestBase(accountContext.GetConnection(), request.LoggingSetting.GetId()));
         }
         else if (forceSave || cfChanged)
-          action = new CommandRequest(items, request.GetDistribution() == null ? CommandType.CreateStreamingDistribution : CommandType.UpdateStreamingDistribution, (Bucket)accountContext, (Bucket)null, request);
+          action = new CommandRequest(items, request.LoggingSetting == null ? CommandType.CreateStreamingDistribution : CommandType.UpdateStreamingDistribution, (Bucket)accountContext, (Bucket)null, request);
         else {
           // Nothing changed counts as success.
           success = true;
         }
 
         if (action != null) {
-          string msg = BrowserLauncher.GetConfirmationMessage((CommandContext)action);
-          var dr = MessageBox.Show(this, msg, Options.OptionsFactory.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+          string msg = BrowserLauncher.GetDescription(action);
+          var dr = MessageBox.Show(this, msg, OptionsFactory.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
           if (dr == DialogResult.Yes)
-            CommandDispatcher.GetInstance().Dispatch(OptionsFactory.Factory.GetCommandFactory(((CommandContext)action).GetCommandType(), action.GetItems() != null && action.GetItems().Count > 0 ? action.GetItems()[0] : null, (StorageItem)action.GetSource()), (CommandContext)action);
+            CommandDispatcher.GetInstance().Enqueue(OptionsFactory.Factory.GetCommandFactory(action.GetCommandType(), action.GetItems() != null && action.GetItems().Count > 0 ? action.GetItems()[0] : null, action.GetSourceFolder()), action, false);
           // Answering No makes the save return false.
           success &= dr == DialogResult.Yes;
         }
@@ -171,7 +168,7 @@ namespace TorbeRo.Explorer.Console.Dialogs {
       } finally {
         this.Cursor = Cursors.Default;
       }
-      base.BaseApply();
+      base.Reload();
       return success;
     }
 
@@ -179,19 +176,19 @@ namespace TorbeRo.Explorer.Console.Dialogs {
     /// Merge and Prompt open the properties page, Rename and KeepBoth the logging page, Ignore the
     /// private content page. Other values leave the selection as it is.
     /// </summary>
-    public override void ShowTab(TransferOption page) {
+    public override void SelectOptionsTab(TransferOption page) {
       switch (page)
       {
         case TransferOption.Merge:
         case TransferOption.Prompt:
-            tabs.SelectTab(propertiesPage);
+            tabOptions.SelectTab(tabBasic);
             break;
         case TransferOption.Rename:
         case TransferOption.KeepBoth:
-            tabs.SelectTab(loggingPage);
+            tabOptions.SelectTab(loggingPage);
             break;
         case TransferOption.Ignore:
-            tabs.SelectTab(alternatePropertiesPage);
+            tabOptions.SelectTab(alternatePropertiesPage);
             break;
         }
     }
@@ -199,7 +196,7 @@ namespace TorbeRo.Explorer.Console.Dialogs {
     /// <summary>
     /// Only the main options page drives this, turning signing and logging on or off with it.
     /// </summary>
-    public void SetOptionsEnabled(object sender, bool Yes) {
+    public void SetDistributionEnabled(object sender, bool Yes) {
         if(sender == streamingDistributionOptions) {
             streamingDistributionPrivateContentOptions.SetSigningEnabled(Yes);
             cloudFrontLoggingOptions.SetLoggingState(Yes);
@@ -210,14 +207,14 @@ namespace TorbeRo.Explorer.Console.Dialogs {
     /// A change on the signing or logging page marks the main options page dirty. Other senders are
     /// ignored.
     /// </summary>
-    public void RefreshOptions(object sender) {
+    public void RefreshDistributionOptions(object sender) {
         if (sender == streamingDistributionPrivateContentOptions || sender == cloudFrontLoggingOptions) {
             streamingDistributionOptions.MarkDirty(sender);
         }
         
     }
 
-    protected override void ClearState() {
+    protected override void RemoveEmptyTab() {
     }
 
     /// <summary>
@@ -225,15 +222,13 @@ namespace TorbeRo.Explorer.Console.Dialogs {
     /// null or empty it stays null and no event fires. SelectedItem must already be set, because
     /// the connection comes from accountContext.
     /// </summary>
-    public Distribution2 Root {
-      get {
-        if (distribution == null && !string.IsNullOrEmpty(Name)) {
+    public Distribution2 Root() {
+        if (distribution == null && !string.IsNullOrEmpty(Name())) {
           DistributionFactory factory = ClientFactory.CreateDistributionFactory(accountContext.GetConnection());
-          distribution = factory.GetDistribution(Name);
+          distribution = factory.GetDistribution(Name());
           OnNodeChanged();
         }
         return distribution;
-      }
     }
 
     private void OnNodeChanged() {
@@ -248,8 +243,12 @@ namespace TorbeRo.Explorer.Console.Dialogs {
     /// Hides Control.Name with the node name used by Root. The form's own name is set through
     /// base.Name.
     /// </summary>
-    public new string Name { get { return this.nodeName; } set { this.nodeName = value; } }
-    public string Path { get { return this.nodePath; } set { this.nodePath = value; } }
+    public new string Name() { return this.nodeName; }
+    public void SetName(string value) { this.nodeName = value; }
+    public string Path() { return this.nodePath; }
+    public void SetPath(string value) { this.nodePath = value; }
+    public void AddNodeChanged(EventHandler<DistributionChangedEventArgs> handler) { NodeChanged += handler; }
+    public void RemoveNodeChanged(EventHandler<DistributionChangedEventArgs> handler) { NodeChanged -= handler; }
 
     protected override void Dispose(bool disposing) {
       if (disposing && components != null) {
@@ -265,20 +264,20 @@ namespace TorbeRo.Explorer.Console.Dialogs {
       this.streamingDistributionPrivateContentOptions = new StreamingPrivateContentOptions();
       this.loggingPage = new TabPage();
       this.cloudFrontLoggingOptions = new StreamingLoggingOptions();
-      this.tabs.SuspendLayout();
-      this.propertiesPage.SuspendLayout();
+      this.tabOptions.SuspendLayout();
+      this.tabBasic.SuspendLayout();
       this.alternatePropertiesPage.SuspendLayout();
       this.loggingPage.SuspendLayout();
       this.SuspendLayout();
-      this.tabs.Controls.Add(this.loggingPage);
-      this.tabs.Controls.Add(this.alternatePropertiesPage);
-      resources.ApplyResources(this.tabs, StringTable.TabsName());
-      this.tabs.Controls.SetChildIndex(this.alternatePropertiesPage, 0);
-      this.tabs.Controls.SetChildIndex(this.loggingPage, 0);
-      this.tabs.Controls.SetChildIndex(this.propertiesPage, 0);
-      this.propertiesPage.Controls.Add(this.streamingDistributionOptions);
-      resources.ApplyResources(this.propertiesPage, StringTable.PropertiesPageName());
-      resources.ApplyResources(this.propertiesPanel, StringTable.PropertiesPanelName());
+      this.tabOptions.Controls.Add(this.loggingPage);
+      this.tabOptions.Controls.Add(this.alternatePropertiesPage);
+      resources.ApplyResources(this.tabOptions, StringTable.TabsName());
+      this.tabOptions.Controls.SetChildIndex(this.alternatePropertiesPage, 0);
+      this.tabOptions.Controls.SetChildIndex(this.loggingPage, 0);
+      this.tabOptions.Controls.SetChildIndex(this.tabBasic, 0);
+      this.tabBasic.Controls.Add(this.streamingDistributionOptions);
+      resources.ApplyResources(this.tabBasic, StringTable.PropertiesPageName());
+      resources.ApplyResources(this.headerPanel, StringTable.PropertiesPanelName());
       resources.ApplyResources(this.btnCancel, StringTable.CachedString162());
       resources.ApplyResources(this.btnOK, StringTable.CachedString163());
       resources.ApplyResources(this.bottomLine, StringTable.CachedString164());
@@ -305,8 +304,8 @@ namespace TorbeRo.Explorer.Console.Dialogs {
       resources.ApplyResources(this, StringTable.CachedString34());
       this.AutoScaleMode = AutoScaleMode.Font;
       base.Name = StringTable.StreamingPropertiesFormName();
-      this.tabs.ResumeLayout(false);
-      this.propertiesPage.ResumeLayout(false);
+      this.tabOptions.ResumeLayout(false);
+      this.tabBasic.ResumeLayout(false);
       this.alternatePropertiesPage.ResumeLayout(false);
       this.loggingPage.ResumeLayout(false);
       this.ResumeLayout(false);

@@ -47,7 +47,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
             if(optionsSource != null)
             {
-                optionsSource.DistributionLoaded(this, result != null);
+                optionsSource.SetDistributionEnabled(this, result != null);
             }
         }
 
@@ -71,8 +71,8 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                 // A delete request needs result to be non-null. That holds because
                 // OnDisableClicked sets isDisableRequested only when a root exists.
                 return new CommandRequest(aa,
-                    CommandType.cbsdeletedistribution, resourceTarget, null,
-                    new DistributionRequestBase(resourceTarget.GetSettings(), result.GetId()));
+                    CommandType.DeleteStreamingDistribution, resourceTarget, null,
+                    new DistributionRequestBase(resourceTarget.GetConnection(), result.GetId()));
             }
 
             // Unlike the base page, an edit on an existing distribution also produces a command
@@ -90,7 +90,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                 var aa = new List<StorageItem>();
 
                 return new CommandRequest(aa,
-                    result == null ? CommandType.cbsupdatedistribution : CommandType.cbschangedistribution,
+                    result == null ? CommandType.CreateStreamingDistribution : CommandType.UpdateStreamingDistribution,
                     resourceTarget, null, list);
             }
 
@@ -135,7 +135,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
             if(optionsSource != null)
             {
-                optionsSource.DistributionLoaded(this, false);
+                optionsSource.SetDistributionEnabled(this, false);
             }
         }
 
@@ -149,7 +149,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
             if(optionsSource != null)
             {
-                optionsSource.DistributionLoaded(this, true);
+                optionsSource.SetDistributionEnabled(this, true);
             }
 
             isDisableRequested = false;

@@ -32,7 +32,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 
             try
             {
-                CloudSession session = new CloudSession(((StorageItem)sessionContext).GetProvider());
+                CloudSession session = new CloudSession(((StorageItem)sessionContext).GetStorage());
                 availableKeyPairs = session.GetKeyPairs();
                 // As in the base page, a key pair is created when none exist, so a successful load
                 // never returns an empty list.
@@ -41,7 +41,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                     KeyPairCreateResult created = session.CreateKeyPair(String.Format(Properties.Resources.strAutomaticallyGeneratedByTordafenExplorerForBucket, distribution.Path()));
                     ErrorLogger.Info(StringTable.CachedString1816(), created.GetName(), created.GetKeyId());
                     KeyPair keyPair = new KeyPair();
-                    keyPair.SetKeyValue(created.GetKey().GetValue());
+                    keyPair.SetKeyValue(created.GetKeyValue());
                     keyPair.SetName(created.GetName());
                     keyPair.SetKeyId(created.GetKeyId());
                     if (availableKeyPairs == null)
