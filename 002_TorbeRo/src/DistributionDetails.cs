@@ -69,6 +69,22 @@ public class DistributionDetails
 		return (long?)m_config.Descendants(Ns + "MinTTL").FirstOrDefault() ?? 0;
 	}
 
+	/// <summary>
+	/// The origins of a web distribution.
+	/// </summary>
+	public List<DistributionOrigin> GetOrigins()
+	{
+		return m_config.Descendants(Ns + "Origin").Select(o => new DistributionOrigin(o)).ToList();
+	}
+
+	/// <summary>
+	/// The cache behaviors of a web distribution for its path patterns.
+	/// </summary>
+	public List<PathCacheBehavior> GetCacheBehaviors()
+	{
+		return m_config.Descendants(Ns + "CacheBehavior").Select(b => new PathCacheBehavior(b, m_config)).ToList();
+	}
+
 	public LoggingSettings GetLoggingSettings()
 	{
 		return new LoggingSettings(m_config.Element(Ns + "Logging"));

@@ -147,11 +147,18 @@ public class DistributionFactory
 			Set("DefaultRootObject", r.DefaultRootObject ?? string.Empty);
 			XElement origin = config.Descendants(Ns + "Origin").FirstOrDefault();
 			string originId = origin == null ? "origin-" + r.Origin : (string)origin.Element(Ns + "Id");
-			bool s3 = r.Origin.EndsWith(".amazonaws.com");
-			Set("Origins", new XElement(Ns + "Origins", new XElement(Ns + "Quantity", 1), new XElement(Ns + "Items",
-				new XElement(Ns + "Origin", new XElement(Ns + "Id", originId), new XElement(Ns + "DomainName", r.Origin),
-					s3 ? new XElement(Ns + "S3OriginConfig", new XElement(Ns + "OriginAccessIdentity", string.IsNullOrEmpty(r.SignerName) ? string.Empty : "origin-access-identity/cloudfront/" + r.SignerName))
-						: new XElement(Ns + "CustomOriginConfig", new XElement(Ns + "HTTPPort", 80), new XElement(Ns + "HTTPSPort", 443), new XElement(Ns + "OriginProtocolPolicy", "http-only"))))));
+			var target = new DistributionOrigin();
+			target.SetId(originId);
+			target.SetDomainName(r.Origin);
+			if (r.Origin.EndsWith(".amazonaws.com"))
+			{
+				var s3 = new S3OriginSettings();
+				s3.SetOriginAccessIdentity(r.SignerName ?? string.Empty);
+				target.SetS3OriginConfig(s3);
+			}
+			else
+				target.SetCustomOriginConfig(r.CustomOrigin ?? (origin == null ? null : new DistributionOrigin(origin).GetCustomOriginConfig()) ?? new CustomOriginSettings());
+			Set("Origins", new XElement(Ns + "Origins", new XElement(Ns + "Quantity", 1), new XElement(Ns + "Items", target.ToXml())));
 		}
 		XElement behavior = config.Element(Ns + "DefaultCacheBehavior");
 		var cache = behavior == null ? new CloudFrontCacheBehavior() : new CloudFrontCacheBehavior(behavior, config);
@@ -161,8 +168,12 @@ public class DistributionFactory
 		cache.SetTrustedSigners(new TorbeRo.S3Client.CloudFront.XmlSyntax.TrustedSignersConfig());
 		cache.GetTrustedSigners().SetSigners(signers);
 		Set("DefaultCacheBehavior", cache.ToXml("DefaultCacheBehavior"));
-		if (config.Element(Ns + "CacheBehaviors") == null)
-			Set("CacheBehaviors", new XElement(Ns + "CacheBehaviors", new XElement(Ns + "Quantity", 0)));
+		if (r.CacheBehaviors != null || config.Element(Ns + "CacheBehaviors") == null)
+		{
+			List<PathCacheBehavior> behaviors = r.CacheBehaviors ?? new List<PathCacheBehavior>();
+			Set("CacheBehaviors", new XElement(Ns + "CacheBehaviors", new XElement(Ns + "Quantity", behaviors.Count),
+				behaviors.Count == 0 ? null : new XElement(Ns + "Items", behaviors.Select(b => b.ToXml("CacheBehavior")))));
+		}
 		Set("Comment", (string)config.Element(Ns + "Comment") ?? string.Empty);
 		Set("Logging", new XElement(Ns + "Logging", new XElement(Ns + "Enabled", r.LogsBucket != null), new XElement(Ns + "IncludeCookies", false),
 			new XElement(Ns + "Bucket", r.LogsBucket ?? string.Empty), new XElement(Ns + "Prefix", r.LogsPrefix ?? string.Empty)));

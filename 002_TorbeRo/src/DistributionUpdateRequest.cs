@@ -27,6 +27,16 @@ public class DistributionUpdateRequest : DistributionRequestBase
 	/// </summary>
 	public string Origin { get; set; }
 
+	/// <summary>
+	/// The ports and protocol of a custom origin; null keeps those it has.
+	/// </summary>
+	public TorbeRo.S3Client.CloudFront.CustomOriginSettings CustomOrigin { get; set; }
+
+	/// <summary>
+	/// The cache behaviors of the path patterns; null keeps those it has.
+	/// </summary>
+	public List<PathCacheBehavior> CacheBehaviors { get; set; }
+
 	public string Comment { get; set; }
 
 	public bool DistributionEnabled { get; set; }

@@ -38,10 +38,10 @@ namespace TorbeRo.Explorer.Console.CloudFront
             // A null folder gives the generic name; otherwise the folder name goes into the name
             // of the new identity.
             string defaultOAIName = folder == null ? Properties.Resources.strAutomaticallyGeneratedByTordafenExplorer
-                                        : string.Format(Properties.Resources.strAutomaticallyGeneratedByTordafenExplorerForBucket, folder.GetName());
+                                        : string.Format(Properties.Resources.strAutomaticallyGeneratedByTordafenExplorerForBucket, folder.Name);
             try
             {
-                var cloudFront = new CloudSession(rootFolder.GetSettings());
+                var cloudFront = new CloudSession(rootFolder.GetStorage());
                 originAccountIdentities = cloudFront.GetOriginAccessIdentities();
 
                 // An identity is created only when none exist; an existing list is used as
@@ -50,11 +50,11 @@ namespace TorbeRo.Explorer.Console.CloudFront
                 {
                     var newIndentity = cloudFront.CreateOriginAccessIdentity(defaultOAIName);
                     ErrorLogger.TraceInformation("New Origin Access Identity created: id: {0}, S3CanonicalId: {1}",
-                        newIndentity.GetId(), newIndentity.GetS3CanonicalId());
+                        newIndentity.GetId(), newIndentity.GetCanonicalUserId());
                     KeyPair oaiInfo = new KeyPair();
-                    oaiInfo.SetComment(newIndentity.GetConfig().GetComment());
+                    oaiInfo.SetComment(newIndentity.GetComment());
                     oaiInfo.SetId(newIndentity.GetId());
-                    oaiInfo.SetS3CanonicalId(newIndentity.GetS3CanonicalId());
+                    oaiInfo.SetCanonicalUserId(newIndentity.GetCanonicalUserId());
                     // The lookup may return null, so the dictionary is created here before the new
                     // identity is added.
                     if (originAccountIdentities == null)
@@ -67,7 +67,7 @@ namespace TorbeRo.Explorer.Console.CloudFront
                 foreach (var identityInfo in originAccountIdentities.Values)
                 {
                     ErrorLogger.TraceInformation("Obtained Origin Access Identity: id: {0}, S3CanonicalId: {1}",
-                        identityInfo.GetId(), identityInfo.GetS3CanonicalId());
+                        identityInfo.GetId(), identityInfo.GetCanonicalUserId());
                 }
             }
             catch (NotSignedInCloudFrontException ex)

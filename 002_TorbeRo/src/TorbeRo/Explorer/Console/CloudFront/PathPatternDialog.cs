@@ -22,7 +22,7 @@ namespace TorbeRo.Explorer.Console.CloudFront
         /// </summary>
         public DataTable OriginsTable { set { pathPatternControl.OriginsTable = value; } }
 
-        public PathCacheBehavior CacheBehavior { get { return pathPatternControl.CacheBehavior; } }
+        public PathCacheBehavior CacheBehavior { get { return pathPatternControl.CacheBehavior; } set { pathPatternControl.CacheBehavior = value; } }
 
         public PathPatternDialog()
         {

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using TorbeRo.Explorer.Console.Controls;
-using TorbeRo.Explorer.Console.Wizard.Distribution.OriginStep;
+using BucketListItem = TorbeRo.Explorer.Console.Wizard.Distribution.Origin.BucketListItem;
 using TorbeRo.S3Client.CloudFront;
 using TorbeRo.Explorer.Console.Properties;
 using TorbeRo.Shared.Controls;
@@ -140,8 +140,8 @@ namespace TorbeRo.Explorer.Console.CloudFront
                 {
                     return null;
                 }
-                BucketItem obj = cmbBucket.SelectedItem as BucketItem;
-                if (obj != null) return obj.A();
+                BucketListItem obj = cmbBucket.SelectedItem as BucketListItem;
+                if (obj != null) return obj.Bucket;
                 return null;
             }
         }
@@ -306,24 +306,24 @@ namespace TorbeRo.Explorer.Console.CloudFront
             get
             {
                 DistributionOrigin origData = new DistributionOrigin();
-                origData.A(Guid.NewGuid().ToString());
-                origData.B(OriginName);
+                origData.SetId(Guid.NewGuid().ToString());
+                origData.SetDomainName(OriginName);
 
                 if (CustomOrigin)
                 {
                     var customOrigin = new CustomOriginSettings();
-                    customOrigin.A(CustomHttpPort);
-                    customOrigin.a(CustomHttpsPort);
-                    customOrigin.A(OriginProtocolPolicy);
-                    origData.A(customOrigin);
+                    customOrigin.SetHttpPort(CustomHttpPort);
+                    customOrigin.SetHttpsPort(CustomHttpsPort);
+                    customOrigin.SetProtocolPolicy(OriginProtocolPolicy);
+                    origData.SetCustomOriginConfig(customOrigin);
                 }
                 else
                 {
                     var s3Origin = new S3OriginSettings();
                     // Only the bucket branch carries the key name chosen in the private content
                     // panel.
-                    s3Origin.a(privateContent.GetSelectedKeyName());
-                    origData.A(s3Origin);
+                    s3Origin.SetOriginAccessIdentity(privateContent.GetSelectedKeyName());
+                    origData.SetS3OriginConfig(s3Origin);
                 }
 
                 return origData;
@@ -349,16 +349,16 @@ namespace TorbeRo.Explorer.Console.CloudFront
 
             try
             {
-                var folders = rootFolder.C();
+                var folders = rootFolder.GetItems();
                 foreach (Bucket folder in folders)
                 {
-                    cmbBucket.Items.Add(new BucketItem(folder));
+                    cmbBucket.Items.Add(new BucketListItem(folder));
                 }
                 if (initialBucket != null)
                 {
                     // Setting SelectedItem raises SelectedIndexChanged, which loads private
                     // content for that bucket.
-                    cmbBucket.SelectedItem = ((StorageItem)initialBucket).e();
+                    cmbBucket.SelectedItem = ((StorageItem)initialBucket).Name;
                 }
 
                 // Called explicitly because the radio button state may not change here, so its
@@ -400,36 +400,36 @@ namespace TorbeRo.Explorer.Console.CloudFront
             var bucketName = folder == null
                 ? Resources.strAutomaticallyGeneratedByTordafenExplorer
                 : string.Format(Resources.strAutomaticallyGeneratedByTordafenExplorerForBucket,
-                    ((StorageItem)folder).eH());
+                    ((StorageItem)folder).Name);
 
             try
             {
-                var mgr = new CloudSession(((StorageItem)rootFolder).eJ());
-                ois = mgr.e();
+                var mgr = new CloudSession(((StorageItem)rootFolder).GetStorage());
+                ois = mgr.GetOriginAccessIdentities();
 
                 // no OAIs, create the new one
                 if (ois == null || ois.Count == 0)
                 {
-                    KeyPairCreateResult oai = mgr.b(bucketName);
+                    KeyPairCreateResult oai = mgr.CreateOriginAccessIdentity(bucketName);
 
-                    ErrorLogger.A("New Origin Access Identity created: id: {0}, S3CanonicalId: {1}", oai.a(), oai.B());
+                    ErrorLogger.A("New Origin Access Identity created: id: {0}, S3CanonicalId: {1}", oai.GetId(), oai.GetCanonicalUserId());
 
                     KeyPair newOai = new KeyPair();
-                    newOai.B(oai.A().a());
-                    newOai.A(oai.a());
-                    newOai.a(oai.B());
+                    newOai.SetComment(oai.GetComment());
+                    newOai.SetId(oai.GetId());
+                    newOai.SetCanonicalUserId(oai.GetCanonicalUserId());
                     if (ois == null)
                     {
                         ois = new Dictionary<string, KeyPair>();
                     }
                     // The identity's own key is used as the dictionary key, matching the entries
                     // returned by the session.
-                    ois.Add(newOai.A(), newOai);
+                    ois.Add(newOai.GetId(), newOai);
                 }
 
                 foreach (var oai in ois.Values)
                 {
-                    ErrorLogger.A("Obtained Origin Access Identity: id: {0}, S3CanonicalId: {1}", oai.A(), oai.a());
+                    ErrorLogger.A("Obtained Origin Access Identity: id: {0}, S3CanonicalId: {1}", oai.GetId(), oai.GetCanonicalUserId());
                 }
             }
             catch (NotSignedInCloudFrontException ex)

@@ -24,6 +24,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
         private CloudFrontLoggingOptions cloudFrontLoggingOptions;
         private TabPage tabPermission;
         private PrivateContentOptions privateContentOptions;
+        private TabPage tabPathPatterns;
+        private PathPatternOptions pathPatternOptions;
         private string _name;
         private string _path;
 
@@ -54,6 +56,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             distributionOptions.SetResourceTarget((AccountContext)item);
             cloudFrontLoggingOptions.SetBucket(item);
             privateContentOptions.SetSession(item);
+            pathPatternOptions.SetBucket(item);
         }
 
         protected override void RemoveEmptyTab()
@@ -152,6 +155,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
                         settings.SignerName = privateContentOptions.GetSignerName();
                         settings.TrustedSigners = privateContentOptions.OnChanged();
                         settings.RequireSigning = privateContentOptions.Refresh();
+                    }
+                    else if (ctrl == pathPatternOptions)
+                    {
+                        settings.CacheBehaviors = pathPatternOptions.GetCacheBehaviors();
                     }
                 }
 
@@ -275,7 +282,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         public void RefreshDistributionOptions(object sender)
         {
             if (sender == privateContentOptions || 
-                sender == cloudFrontLoggingOptions)
+                sender == cloudFrontLoggingOptions || sender == pathPatternOptions)
             {
                 distributionOptions.MarkDirty(sender);
             }
@@ -370,6 +377,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
             cloudFrontLoggingOptions = new CloudFrontLoggingOptions();
             tabPermission = new TabPage();
             privateContentOptions = new PrivateContentOptions();
+            tabPathPatterns = new TabPage { Text = "Path patterns", UseVisualStyleBackColor = true };
+            pathPatternOptions = new PathPatternOptions { Dock = DockStyle.Fill };
+            tabPathPatterns.Controls.Add(pathPatternOptions);
             tabOptions.SuspendLayout();
             tabBasic.SuspendLayout();
             tabLogging.SuspendLayout();
@@ -380,6 +390,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             // 
             tabOptions.Controls.Add(tabLogging);
             tabOptions.Controls.Add(tabPermission);
+            tabOptions.Controls.Add(tabPathPatterns);
             resources.ApplyResources(tabOptions, StringTable.OptionsTabControlName());
             tabOptions.Controls.SetChildIndex(tabPermission, 0);
             tabOptions.Controls.SetChildIndex(tabLogging, 0);

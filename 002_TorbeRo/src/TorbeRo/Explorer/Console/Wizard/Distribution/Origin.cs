@@ -5,6 +5,8 @@ using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Explorer.Console.Properties;
 using TorbeRo.Explorer.Console.Wizard.Base;
 using TorbeRo.S3Client.CloudFront;
+using TorbeRo.Shared.Dialogs;
+using OriginPolicy = TorbeRo.S3Client.CloudFront.OriginProtocolPolicy;
 
 namespace TorbeRo.Explorer.Console.Wizard.Distribution
 {
@@ -41,12 +43,12 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
         private TextBox txtOriginS3SslPort;
         private Label lblHttps;
 
-        public void InitOriginBuckets(StorageFolder rootFolder, FolderEntry selectedFolder)
+        public void InitOriginBuckets(Bucket rootFolder, StorageItem selectedFolder)
         {
             cmbOriginBucket.Items.Clear();
             try
             {
-                foreach (var folder in rootFolder.GetFolders())
+                foreach (var folder in rootFolder.GetItems())
                 {
                     cmbOriginBucket.Items.Add(new BucketListItem(folder));
                 }
@@ -55,14 +57,14 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
                 // comparing display names. Without that override the selection would not find a
                 // match.
                 if (selectedFolder != null)
-                    cmbOriginBucket.SelectedItem = selectedFolder.DisplayName;
+                    cmbOriginBucket.SelectedItem = selectedFolder.Name;
             }
             catch(Exception ex)
             {
                 // A failure while listing folders is logged and reported, and it leaves the combo
                 // box holding only the items added before the error.
-                Logger.Log(Resources.strOperationCompleteWithErrors, ex);
-                ErrorForm.ShowForm(this, Resources.strOperationCompleteWithErrors, ex);
+                ErrorLogger.Log(Resources.strOperationCompleteWithErrors, ex);
+                ErrorForm.ShowError(this, Resources.strOperationCompleteWithErrors, ex);
             }
         }
 
@@ -170,7 +172,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
             }
         }
 
-        public StorageBucket Bucket
+        public BucketItem2 Bucket
         {
             get
             {
@@ -291,12 +293,12 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
         /// The page is complete once a bucket is selected or a non-bucket address is typed; ports
         /// and CNAMEs are optional.
         /// </summary>
-        public override bool IsValidated()
+        public override bool IsValid
         {
-            return !string.IsNullOrEmpty(OriginDns);
+            get { return !string.IsNullOrEmpty(OriginDns); }
         }
 
-        public override string Summary
+        public override string SummaryText
         {
             get
             {
@@ -323,25 +325,25 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
 
         public class BucketListItem
         {
-            private readonly StorageFolder _folder;
+            private readonly StorageItem _folder;
 
-            public BucketListItem(StorageFolder folder)
+            public BucketListItem(StorageItem folder)
             {
                 _folder = folder;
             }
 
             public override string ToString()
             {
-                return _folder.DisplayName;
+                return _folder.Name;
             }
 
-            public StorageBucket Bucket
+            public BucketItem2 Bucket
             {
                 get
                 {
-                    // This is null when the folder is not a StorageBucket, and Origin.Bucket then
-                    // returns null as well.
-                    return _folder as StorageBucket;
+                    // This is null when the folder is not a bucket, and Origin.Bucket then returns
+                    // null as well.
+                    return _folder as BucketItem2;
                 }
             }
 
@@ -366,7 +368,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
 
         void HandlerValueChanged(object sender, EventArgs e)
         {
-            OnChanged();
+            OnValidChanged();
         }
 
         void HandlerRbButtonClick(object sender, EventArgs e)

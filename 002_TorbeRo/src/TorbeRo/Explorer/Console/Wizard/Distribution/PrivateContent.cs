@@ -36,12 +36,12 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
 
 			// Without a bucket the comment uses the generic text; with one, the bucket name is
 			// formatted into it.
-			string comment = (bucket == null) ? Resources.strAutomaticallyGeneratedByTordafenExplorer : string.Format(Resources.strAutomaticallyGeneratedByTordafenExplorerForBucket, bucket.GetName());
+			string comment = (bucket == null) ? Resources.strAutomaticallyGeneratedByTordafenExplorer : string.Format(Resources.strAutomaticallyGeneratedByTordafenExplorerForBucket, bucket.Name);
 
 			try {
-				CloudSession session = new CloudSession(owner.GetConnection());
+				CloudSession session = new CloudSession(owner.GetStorage());
 
-				accessIdentities = session.ListOriginAccessIdentities();
+				accessIdentities = session.GetOriginAccessIdentities();
 				
 				// An identity is created only when the listing is null or empty, so repeated runs
 				// reuse existing identities instead of adding new ones.
@@ -52,7 +52,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
 				
 					KeyPair newIdentity = new KeyPair();
 
-					newIdentity.SetCanonicalUserId(identity.GetIdentityConfig().GetCanonicalUserId());
+					newIdentity.SetCanonicalUserId(identity.GetCanonicalUserId());
 					newIdentity.SetId(identity.GetId());
 					newIdentity.SetComment(identity.GetComment());
 					

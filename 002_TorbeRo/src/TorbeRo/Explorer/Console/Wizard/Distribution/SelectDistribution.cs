@@ -32,7 +32,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
 			get {
 				// MultiSelect is off, so at most one row is selected and index 0 is that row.
 				if(dataGrid.SelectedRows.Count > 0) {
-					// Reads the hidden "Distribution" column, which holds either a WebDistribution
+					// Reads the hidden "Distribution" column, which holds either a CloudFrontDistribution2
 					// or a StreamingDistribution; callers must check the type.
 					return dataGrid.SelectedRows[0].Cells["Distribution"].Value;
 				}
@@ -66,7 +66,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
 				return;
 			}
 			
-			System.Collections.Generic.List<WebDistribution> distributions = m_bucket.GetDistributions();
+			System.Collections.Generic.List<CloudFrontDistribution2> distributions = m_bucket.GetDistributions();
 
 			DataTable table = new DataTable();
 			
@@ -77,7 +77,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
 			// binding.
 			table.Columns.Add("Distribution", typeof(object));
 			
-			foreach(WebDistribution distribution in distributions) {
+			foreach(CloudFrontDistribution2 distribution in distributions) {
 				table.Rows.Add(new object[] { TorbeRo.Explorer.Console.Properties.Resources.distribution, distribution.GetOriginName(), distribution.GetComment(), distribution });
 			}
 			
