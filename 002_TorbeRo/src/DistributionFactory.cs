@@ -50,8 +50,7 @@ public class DistributionFactory
 		string etag;
 		XDocument list = m_client.Send("GET", Path(streaming), null, null, out etag);
 		return list.Descendants(Ns + (streaming ? "StreamingDistributionSummary" : "DistributionSummary"))
-			.Where(s => DistributionDetails.BucketOf((string)s.Element(Ns + (streaming ? "S3Origin" : "Origins")).Descendants(Ns + "DomainName").First()) == bucketName)
-			.Select(s => Get((string)s.Element(Ns + "Id"), streaming)).ToList();
+			.Select(s => Get((string)s.Element(Ns + "Id"), streaming)).Where(d => d.GetBucketName() == bucketName).ToList();
 	}
 
 	private static string Path(bool streaming)

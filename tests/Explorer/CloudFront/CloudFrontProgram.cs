@@ -5,8 +5,16 @@ using System.Windows.Forms;
 using Amazon.S3.Model;
 using TorbeRo.Client.Command;
 using TorbeRo.Client.Options;
+using TorbeRo.Explorer.Console;
+using TorbeRo.Explorer.Console.CloudFront;
+using PluginArea = TorbeRo.Explorer.Console.Controls.PluginArea;
+using CloudFrontAccessLog = TorbeRo.Explorer.Console.Controls.CloudFrontAccessLog;
+using TorbeRo.Explorer.Console.Controls.LogViewer;
 using TorbeRo.Explorer.Console.Controls.Options;
 using TorbeRo.Explorer.Console.Dialogs;
+using TorbeRo.Explorer.Console.Options;
+using TorbeRo.Explorer.Console.Wizard.Base;
+using TorbeRo.Explorer.Console.Wizard.Distribution;
 using Timer = System.Windows.Forms.Timer;
 
 namespace Tests.Explorer.CloudFront
@@ -18,12 +26,15 @@ namespace Tests.Explorer.CloudFront
     public class CloudFrontProgram : MarshalByRefObject
     {
         private CloudSession m_session;
+        private ConsoleForm m_window;
 
         public void UseDataHome(string dataHome)
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
             AccountFilterSettings.ProductIcon = TorbeRo.Explorer.Console.Options.OptionsFactory.ProductIcon;
             m_session = new CloudSession(new S3Settings { Name = "cf", AWSKey = "key", AWSSecret = Settings.Encrypt("secret") });
+            // The settings folder, as adding the account leaves it (logs.db is kept there).
+            System.IO.Directory.CreateDirectory(OptionsFactory.ConfigFolder.Replace('\\', System.IO.Path.DirectorySeparatorChar));
         }
 
         private static T Field<T>(object owner, string name)
@@ -152,6 +163,167 @@ namespace Tests.Explorer.CloudFront
             EditInProperties<StreamingDistributionProperties>(bucket, item.GetStreamingDistributions()[0].GetId(),
                 dialog => Click(Field<StreamingDistributionOptions>(dialog, "streamingDistributionOptions"), "OnDisableClicked"));
             return new[] { created, edited, state() };
+        }
+
+        /// <summary>
+        /// Clicks an entry of the CloudFront item of the explorer's pane menu (the window as Main
+        /// makes it after the licence check) on the bucket's row; while it runs, act tells what to do
+        /// on each window on top (null: answer Yes); then waits for the commands it sent.
+        /// </summary>
+        private void CloudFrontMenu(string bucket, int entry, Func<Form, Action> act)
+        {
+            if (m_window == null)
+            {
+                OptionsFactory.Factory.Serializer.GeneralOptions.CheckForNewVersion = false;
+                m_window = new ConsoleForm();
+                m_window.Show();
+            }
+            PluginArea pane = m_window.Commander.LeftArea;
+            pane.Open(m_session, null, string.Empty);
+            pane.Select(bucket);
+            bool pending = false;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                    if (pending || top == null)
+                        return;
+                    Action action = act(top) ?? (() => top.DialogResult = DialogResult.Yes);
+                    pending = true;
+                    top.BeginInvoke((MethodInvoker)delegate { pending = false; action(); });
+                };
+                timer.Start();
+                pane.ListMenu.Items.OfType<DistributionMenu>().Single().DropDownItems[entry].PerformClick();
+            }
+            Until(() => CommandDispatcher.GetInstance().GetCommandQueues().Count == 0);
+        }
+
+        /// <summary>
+        /// Makes a web distribution of the bucket through the wizard (the bucket as origin, CNAMEs,
+        /// private content through the origin access identity it makes for the bucket):
+        /// "CNAMEs|the identity is the bucket's|the review names the bucket and the identity".
+        /// </summary>
+        public string CreateThroughWizard(string bucket, string cnames)
+        {
+            m_session.Client.PutBucket(bucket);
+            string review = null;
+            CloudFrontMenu(bucket, 0, form =>
+            {
+                var wizard = form as DistributionWizard;
+                if (wizard == null)
+                    return null;
+                WizardStep step = wizard.CurrentStep;
+                return () =>
+                {
+                    if (step is Origin)
+                        Field<TextBox>(step, "txtCname").Text = cnames;
+                    else if (step is TorbeRo.Explorer.Console.Wizard.Distribution.PrivateContent)
+                        ((TorbeRo.Explorer.Console.Wizard.Distribution.PrivateContent)step).PrivateContentEnabled = true;
+                    else
+                        review = step.Controls[0].Text;
+                    Field<Button>(wizard, "btnOK").PerformClick();
+                };
+            });
+            DistributionDetails config = new BucketItem2(m_session, null, bucket).GetDistributions().Single().GetConfig();
+            KeyPair identity = m_session.GetOriginAccessIdentities().Values.Single();
+            return string.Join(",", config.GetCnames()) + "|" + identity.GetComment().EndsWith(bucket) + "|" + (review.Contains(bucket) && review.Contains(identity.GetId()));
+        }
+
+        /// <summary>
+        /// Opens the bucket's distribution from the CloudFront item (edit wizard, properties) and adds
+        /// a path pattern through its dialog, which refuses OK while the pattern is empty:
+        /// "refused|pattern>target origin's domain" as the service holds it.
+        /// </summary>
+        public string AddPathPattern(string bucket, string pattern)
+        {
+            bool added = false, refused = false;
+            CloudFrontMenu(bucket, 2, form =>
+            {
+                if (form is DistributionWizard)
+                    return () => Field<Button>(form, "btnOK").PerformClick();
+                if (form is PathPatternDialog)
+                    return () =>
+                    {
+                        TextBox text = Field<TextBox>(Field<PathPatternControl>(form, "pathPatternControl"), "txtPathPattern");
+                        text.Text = pattern;
+                        text.Text = string.Empty;
+                        refused = !Field<Button>(form, "btnOK").Enabled;
+                        text.Text = pattern;
+                        Field<Button>(form, "btnOK").PerformClick();
+                    };
+                if (form is DistributionProperties)
+                    return () =>
+                    {
+                        if (!Field<TabControl>(form, "tabOptions").TabPages.Cast<TabPage>().All(t => ((IBackgroundPage)t.Controls[0]).IsInit))
+                            return;
+                        if (added)
+                        {
+                            Field<Button>(form, "btnOK").PerformClick();
+                            return;
+                        }
+                        added = true;
+                        PathPatternOptions page = Field<PathPatternOptions>(form, "pathPatternOptions");
+                        Field<TabControl>(form, "tabOptions").SelectedTab = (TabPage)page.Parent;
+                        Field<Button>(page, "m_add").PerformClick();
+                    };
+                return null;
+            });
+            DistributionDetails config = new BucketItem2(m_session, null, bucket).GetDistributions().Single().GetConfig();
+            return refused + "|" + string.Join(",", config.GetCacheBehaviors().Select(b =>
+                b.GetPathPattern() + ">" + config.GetOrigins().Single(o => o.GetId() == b.GetTargetOriginId()).GetDomainName()));
+        }
+
+        /// <summary>
+        /// The wizard's origin step with a custom origin and no name for it (can it go on?), and an
+        /// Enter typed after ten CNAMEs (is it kept out?).
+        /// </summary>
+        public bool[] WizardRefusals(string bucket)
+        {
+            m_session.Client.PutBucket(bucket);
+            using (var wizard = new DistributionWizard(new BucketItem2(m_session, (S3Folder)m_session.ConnectedBucket, bucket), false))
+            {
+                wizard.Show();
+                var origin = (Origin)wizard.CurrentStep;
+                Field<RadioButton>(origin, "rbNonS3Origin").Checked = true;
+                bool nextWithoutOrigin = Field<Button>(wizard, "btnOK").Enabled;
+                TextBox cnames = Field<TextBox>(origin, "txtCname");
+                cnames.Text = string.Join(Environment.NewLine, Enumerable.Range(1, 10).Select(i => "c" + i + ".example.com"));
+                var enter = new KeyEventArgs(Keys.Enter);
+                typeof(Origin).GetMethod("HandlerKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(origin, new object[] { cnames, enter });
+                return new[] { nextWithoutOrigin, !enter.SuppressKeyPress };
+            }
+        }
+
+        /// <summary>
+        /// Puts two days of server access logs of the bucket into its log bucket, opens the
+        /// bucket's access log from its CloudFront item and reads the chart once the view has read
+        /// them: requests and bytes of the day before yesterday, then of yesterday.
+        /// </summary>
+        public double[] BucketAccessLog(string bucket, string logBucket)
+        {
+            m_session.Client.PutBucket(bucket);
+            m_session.Client.PutBucket(new PutBucketRequest { BucketName = logBucket, CannedACL = Amazon.S3.S3CannedACL.LogDeliveryWrite });
+            m_session.Client.PutBucketLogging(new PutBucketLoggingRequest { BucketName = bucket, LoggingConfig = new S3BucketLoggingConfig { TargetBucketName = logBucket, TargetPrefix = bucket + "/" } });
+            DateTime[] days = { DateTime.Today.AddDays(-2), DateTime.Today.AddDays(-1) };
+            Func<DateTime, int, string> line = (day, bytes) => "owner " + bucket + " [" + day.AddHours(12).ToString("dd/MMM/yyyy:HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) +
+                " +0000] 10.0.0.1 - REQ REST.GET.OBJECT a.txt \"GET /a.txt HTTP/1.1\" 200 - " + bytes + " " + bytes + " 5 4 \"-\" \"agent\" -";
+            m_session.Client.PutObject(new PutObjectRequest { BucketName = logBucket, Key = bucket + "/1", ContentBody = line(days[0], 100) + "\n" + line(days[0], 200) + "\n" });
+            m_session.Client.PutObject(new PutObjectRequest { BucketName = logBucket, Key = bucket + "/2", ContentBody = line(days[1], 50) + "\n" });
+            CloudFrontMenu(bucket, 4, form => null);
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+            all = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(all));
+            var view = all(m_window.Commander).OfType<CloudFrontAccessLog>().Single();
+            Until(() => Field<TorbeRo.Client.Log.LogProgress>(view, "_lastProgress")?.CurrentStatus == TorbeRo.Client.Log.LogState.DownloadCompleted);
+            var chart = Field<LogViewerChartControl>(view, "_chartLogViever");
+            var counts = new System.Collections.Generic.List<double>();
+            foreach (LogViewerChartMode mode in new[] { LogViewerChartMode.Request, LogViewerChartMode.Traffic })
+            {
+                chart.SetChartMode(mode);
+                System.Data.DataTable table = chart.ChartData.Table();
+                counts.AddRange(days.Select(d => (double)table.Rows[0][BrowserLauncher.FormatDay(d)]));
+            }
+            return counts.ToArray();
         }
 
         /// <summary>

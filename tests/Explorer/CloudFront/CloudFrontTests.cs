@@ -99,6 +99,26 @@ namespace Tests.Explorer.CloudFront
         }
 
         [Fact]
+        public void WebDistributionIsCreatedThroughTheWizardWithAnOriginAccessIdentityAndGetsAPathPattern()
+        {
+            Assert.Equal("www.example.com,cdn.example.com|True|True", m_program.CreateThroughWizard("wizard", "www.example.com" + Environment.NewLine + "cdn.example.com"));
+
+            Assert.Equal("True|images/*>wizard.s3.amazonaws.com", m_program.AddPathPattern("wizard", "images/*"));
+        }
+
+        [Fact]
+        public void WizardRefusesACustomOriginWithoutNameAndAnEleventhCname()
+        {
+            Assert.Equal(new[] { false, false }, m_program.WizardRefusals("refused"));
+        }
+
+        [Fact]
+        public void BucketAccessLogCountsRequestsAndBytesPerDay()
+        {
+            Assert.Equal(new double[] { 2, 1, 300, 50 }, m_program.BucketAccessLog("logged", "logbucket"));
+        }
+
+        [Fact]
         public void StreamingDistributionIsCreatedEditedDisabledAndDeletedThroughItsProperties()
         {
             string[] states = m_program.StreamingDistributionLifetime("media");

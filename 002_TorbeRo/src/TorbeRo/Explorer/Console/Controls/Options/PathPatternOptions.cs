@@ -43,9 +43,12 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             m_node = (IRemoteNode)distribution;
         }
 
+        /// <summary>
+        /// The path patterns as they stand now (the page reads them again when the dialog reloads).
+        /// </summary>
         public List<PathCacheBehavior> GetCacheBehaviors()
         {
-            return m_behaviors;
+            return new List<PathCacheBehavior>(m_behaviors);
         }
 
         public override bool IsBusy()

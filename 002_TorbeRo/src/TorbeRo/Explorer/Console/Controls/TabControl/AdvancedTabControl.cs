@@ -100,11 +100,12 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 
             var accessLogView = new CloudFrontAccessLog(distribution);
             tabItem.ParentControl = accessLogView;
-            // The view is attached to the tab before reloading, so the tab owns a live view that
-            // RemoveTabItem can stop later.
-            accessLogView.OnReloadRequested(source);
 			
 			this.SelectTab(this, new StatusEventArgs(string.Empty, changes));
+
+            // The view is attached to the tab and shown before reloading, so the tab owns a live
+            // view that RemoveTabItem can stop later, and the view takes the records it is sent.
+            accessLogView.OnReloadRequested(source);
 
 			if (TabChanged != null)
 			{
