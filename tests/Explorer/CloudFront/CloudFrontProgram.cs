@@ -222,7 +222,7 @@ namespace Tests.Explorer.CloudFront
                         ((TorbeRo.Explorer.Console.Wizard.Distribution.PrivateContent)step).PrivateContentEnabled = true;
                     else
                         review = step.Controls[0].Text;
-                    Field<Button>(wizard, "btnOK").PerformClick();
+                    wizard.ButtonNext.PerformClick();
                 };
             });
             DistributionDetails config = new BucketItem2(m_session, null, bucket).GetDistributions().Single().GetConfig();
@@ -241,7 +241,7 @@ namespace Tests.Explorer.CloudFront
             CloudFrontMenu(bucket, 2, form =>
             {
                 if (form is DistributionWizard)
-                    return () => Field<Button>(form, "btnOK").PerformClick();
+                    return () => ((DistributionWizard)form).ButtonNext.PerformClick();
                 if (form is PathPatternDialog)
                     return () =>
                     {
@@ -286,7 +286,7 @@ namespace Tests.Explorer.CloudFront
                 wizard.Show();
                 var origin = (Origin)wizard.CurrentStep;
                 Field<RadioButton>(origin, "rbNonS3Origin").Checked = true;
-                bool nextWithoutOrigin = Field<Button>(wizard, "btnOK").Enabled;
+                bool nextWithoutOrigin = wizard.ButtonNext.Enabled;
                 TextBox cnames = Field<TextBox>(origin, "txtCname");
                 cnames.Text = string.Join(Environment.NewLine, Enumerable.Range(1, 10).Select(i => "c" + i + ".example.com"));
                 var enter = new KeyEventArgs(Keys.Enter);

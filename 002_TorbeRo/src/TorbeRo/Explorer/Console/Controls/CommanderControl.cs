@@ -140,10 +140,10 @@ namespace TorbeRo.Explorer.Console.Controls
 		{
 			return new ToolStripItem[]
 			{
+				new CloudFront.DistributionMenu(pane, this),
 				new ToolStripMenuItem(Properties.Resources.strCompareFolders, null, (s, e) => tabControl.AddCompareTab(new CompareArea(leftArea.CurrentFolder, rightArea.CurrentFolder))),
 				new ToolStripMenuItem(Properties.Resources.strCapacityReport, null, (s, e) => tabControl.AddCapacityReportTab(new Capacity.CapacityReport(pane.CurrentFolder))),
-				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder))),
-				new CloudFront.DistributionMenu(pane, this)
+				new ToolStripMenuItem(Properties.Resources.strSecurityAccessment, null, (s, e) => tabControl.AddSecurityAssessmentTab(new SecurityAccessment(pane.CurrentFolder)))
 			};
 		}
 

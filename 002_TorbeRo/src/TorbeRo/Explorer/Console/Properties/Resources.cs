@@ -159,6 +159,8 @@ namespace TorbeRo.Explorer.Console.Properties {
         internal static string strApplyPolicyForUserPolicyCreated{get{return ResourceManager.GetString("strApplyPolicyForUserPolicyCreated", resourceCulture);}}
         internal static string strArchiveRetrievalStarted{get{return ResourceManager.GetString("strArchiveRetrievalStarted", resourceCulture);}}
         internal static string strAwsShippingAdress{get{return ResourceManager.GetString("strAwsShippingAdress", resourceCulture);}}
+        internal static string strBack{get{return ResourceManager.GetString("strBack", resourceCulture);}}
+        internal static string strBucketPolicy{get{return ResourceManager.GetString("strBucketPolicy", resourceCulture);}}
         internal static string strCanBeChangedIndividually{get{return ResourceManager.GetString("strCanBeChangedIndividually", resourceCulture);}}
         internal static string strCannotFoundEntityToWorkWith{get{return ResourceManager.GetString("strCannotFoundEntityToWorkWith", resourceCulture);}}
         internal static string strCarrier{get{return ResourceManager.GetString("strCarrier", resourceCulture);}}

@@ -4,101 +4,134 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TorbeRo.Explorer.Console.Properties;
-using TorbeRo.Shared.Dialogs;
 
 namespace TorbeRo.Explorer.Console.Wizard.Base
 {
-    /// <summary>
-    /// A wizard: its steps one at a time under their title and description, Back and Next between
-    /// them, Next only while the step shown is valid; on the last step Next finishes, and the
-    /// wizard closes with OK unless Finishing cancels.
-    /// </summary>
-    public class WizardSheet : BaseDialog
-    {
-        private readonly List<WizardStep> m_steps = new List<WizardStep>();
-        private readonly Label m_title = new Label { Dock = DockStyle.Top, Height = 22, Padding = new Padding(8, 6, 0, 0) };
-        private readonly Label m_description = new Label { Dock = DockStyle.Top, Height = 28, Padding = new Padding(16, 2, 0, 0) };
-        private readonly Panel m_content = new Panel { Dock = DockStyle.Fill };
-        protected readonly Button btnBack = new Button { Text = "< Back", Size = new Size(75, 23) };
-        private int m_current = -1;
+	/// <summary>
+	/// The window of a wizard: its image at the left, the current step's title and description
+	/// above it, Back, Next (Finish on the last step) and Cancel below. Steps not enabled are
+	/// passed over.
+	/// </summary>
+	public class WizardSheet : Form
+	{
+		private readonly List<WizardStep> m_steps = new List<WizardStep>();
+		private readonly PictureBox m_image = new PictureBox { Dock = DockStyle.Left, Width = 164, SizeMode = PictureBoxSizeMode.StretchImage };
+		private readonly Label m_title = new Label { Dock = DockStyle.Top, Height = 24, Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold) };
+		private readonly Label m_description = new Label { Dock = DockStyle.Top, Height = 36 };
+		private readonly Panel m_page = new Panel { Dock = DockStyle.Fill, Padding = new Padding(8) };
+		private int m_current = -1;
 
-        /// <summary>
-        /// Next was pressed on the last step; cancel to stay.
-        /// </summary>
-        public event CancelEventHandler Finishing;
+		public WizardSheet()
+		{
+			ButtonBack = new Button { Text = "< " + Resources.strBack };
+			ButtonNext = new Button { Text = Resources.strNext + " >" };
+			ButtonCancel = new Button { Text = Resources.strCancel };
+			ButtonBack.Click += delegate { MoveBack(); };
+			ButtonNext.Click += delegate { MoveNext(); };
+			ButtonCancel.Click += delegate { Close(); };
+			var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
+			buttons.Controls.AddRange(new Control[] { ButtonCancel, ButtonNext, ButtonBack });
+			var right = new Panel { Dock = DockStyle.Fill };
+			right.Controls.Add(m_page);
+			right.Controls.Add(m_description);
+			right.Controls.Add(m_title);
+			Controls.Add(right);
+			Controls.Add(m_image);
+			Controls.Add(buttons);
+			ClientSize = new Size(640, 420);
+			StartPosition = FormStartPosition.CenterParent;
+			Icon = Options.OptionsFactory.ProductIcon;
+		}
 
-        public WizardSheet()
-        {
-            ClientSize = new Size(560, 440);
-            m_title.Font = new Font(Font, FontStyle.Bold);
-            ButtonsPanel.Dock = DockStyle.Bottom;
-            bottomLine.Width = ClientSize.Width;
-            btnCancel.Location = new Point(ClientSize.Width - 87, 12);
-            btnOK.Location = new Point(btnCancel.Left - 87, 12);
-            btnBack.Location = new Point(btnOK.Left - 81, 12);
-            btnOK.DialogResult = DialogResult.None;
-            btnOK.Click += delegate { Next(); };
-            btnBack.Click += delegate { ShowStep(m_current - 1); };
-            ButtonsPanel.Controls.Add(btnBack);
-            Controls.Add(m_content);
-            Controls.Add(m_description);
-            Controls.Add(m_title);
-            m_content.BringToFront();
-        }
+		public Image Image
+		{
+			get { return m_image.Image; }
+			set { m_image.Image = value; }
+		}
 
-        public List<WizardStep> Steps
-        {
-            get { return m_steps; }
-        }
+		public List<WizardStep> Steps
+		{
+			get { return m_steps; }
+		}
 
-        public WizardStep CurrentStep
-        {
-            get { return m_current < 0 ? null : m_steps[m_current]; }
-        }
+		public Button ButtonBack { get; private set; }
 
-        protected override void OnLoad(EventArgs e)
-        {
-            base.OnLoad(e);
-            foreach (WizardStep step in m_steps)
-                step.ValidChanged += delegate { UpdateButtons(); };
-            ShowStep(0);
-        }
+		public Button ButtonNext { get; private set; }
 
-        private void ShowStep(int index)
-        {
-            m_current = index;
-            WizardStep step = m_steps[index];
-            m_content.Controls.Clear();
-            step.Dock = DockStyle.Fill;
-            m_content.Controls.Add(step);
-            m_title.Text = step.Title;
-            m_description.Text = step.Description;
-            step.Selected();
-            UpdateButtons();
-        }
+		public Button ButtonCancel { get; private set; }
 
-        private void UpdateButtons()
-        {
-            btnBack.Enabled = m_current > 0;
-            btnOK.Text = m_current == m_steps.Count - 1 ? Resources.strFinish : "Next >";
-            btnOK.Enabled = CurrentStep.IsValid;
-        }
+		public WizardStep CurrentStep
+		{
+			get { return m_current < 0 ? null : m_steps[m_current]; }
+		}
 
-        private void Next()
-        {
-            if (!CurrentStep.IsValid)
-                return;
-            if (m_current < m_steps.Count - 1)
-            {
-                ShowStep(m_current + 1);
-                return;
-            }
-            var finishing = new CancelEventArgs();
-            if (Finishing != null)
-                Finishing(this, finishing);
-            if (finishing.Cancel)
-                return;
-            DialogResult = DialogResult.OK;
-        }
-    }
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			ShowStep(Following(-1, 1));
+		}
+
+		/// <summary>
+		/// Leaves the current step forwards (its handlers may keep it) to the next enabled step;
+		/// past the last one, the wizard closes.
+		/// </summary>
+		public void MoveNext()
+		{
+			if (CurrentStep != null && !CurrentStep.LeaveForward())
+				return;
+			int next = Following(m_current, 1);
+			if (next < 0)
+			{
+				DialogResult = DialogResult.OK;
+				Close();
+				return;
+			}
+			ShowStep(next);
+		}
+
+		public void MoveBack()
+		{
+			int previous = Following(m_current, -1);
+			if (previous < 0)
+				return;
+			var e = new CancelEventArgs();
+			CurrentStep.ConfirmDiscardChanges(e);
+			if (!e.Cancel)
+				ShowStep(previous);
+		}
+
+		private int Following(int index, int direction)
+		{
+			for (int i = index + direction; i >= 0 && i < m_steps.Count; i += direction)
+			{
+				if (m_steps[i].StepEnabled)
+					return i;
+			}
+			return -1;
+		}
+
+		private void ShowStep(int index)
+		{
+			if (CurrentStep != null)
+			{
+				CurrentStep.StepChanged -= StepChanged;
+				m_page.Controls.Remove(CurrentStep);
+			}
+			m_current = index;
+			WizardStep step = CurrentStep;
+			m_title.Text = step.Title;
+			m_description.Text = step.Description;
+			step.StepChanged += StepChanged;
+			m_page.Controls.Add(step);
+			ButtonBack.Enabled = Following(index, -1) >= 0;
+			ButtonNext.Text = Following(index, 1) < 0 ? Resources.strFinish : Resources.strNext + " >";
+			step.Selected();
+			StepChanged(step, EventArgs.Empty);
+		}
+
+		private void StepChanged(object sender, EventArgs e)
+		{
+			ButtonNext.Enabled = CurrentStep.IsValid;
+		}
+	}
 }

@@ -1,47 +1,106 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace TorbeRo.Explorer.Console.Wizard.Base
 {
-    /// <summary>
-    /// A page of a wizard (WizardSheet): shown under its title and description, it lets the wizard
-    /// go on while it is valid and tells what it chose in its summary.
-    /// </summary>
-    public class WizardStep : UserControl
-    {
-        /// <summary>
-        /// IsValid may have changed.
-        /// </summary>
-        public event EventHandler ValidChanged;
+	public delegate void StepValidatingHandler(CancelEventArgs e);
 
-        public string Title { get; set; }
+	/// <summary>
+	/// A page of a wizard sheet: its title and description, whether it is shown (StepEnabled),
+	/// whether Next may leave it (IsValid), and the events the sheet raises when it enters the
+	/// step (Entering), leaves it forwards (Validating, which may cancel, then Leaving).
+	/// </summary>
+	public class WizardStep : UserControl
+	{
+		private bool m_stepEnabled = true;
 
-        public string Description { get; set; }
+		public WizardStep()
+		{
+			Dock = DockStyle.Fill;
+		}
 
-        public virtual bool IsValid
-        {
-            get { return true; }
-        }
+		public string Title { get; set; }
 
-        /// <summary>
-        /// What the step chose, as the wizard's review lists it.
-        /// </summary>
-        public virtual string SummaryText
-        {
-            get { return string.Empty; }
-        }
+		public string Description { get; set; }
 
-        /// <summary>
-        /// The wizard shows the step.
-        /// </summary>
-        public virtual void Selected()
-        {
-        }
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool StepEnabled
+		{
+			get { return m_stepEnabled; }
+			set { m_stepEnabled = value; }
+		}
 
-        protected void OnValidChanged()
-        {
-            if (ValidChanged != null)
-                ValidChanged(this, EventArgs.Empty);
-        }
-    }
+		public new event StepValidatingHandler Validating;
+
+		public event EventHandler Entering;
+
+		public event EventHandler Leaving;
+
+		/// <summary>
+		/// Raised when what the step holds changes, so the sheet checks IsValid again.
+		/// </summary>
+		public event EventHandler StepChanged;
+
+		/// <summary>
+		/// The wizard the step is shown in.
+		/// </summary>
+		public Form ParentWizard
+		{
+			get { return FindForm(); }
+		}
+
+		[Browsable(false)]
+		public virtual bool HasCheckedItems
+		{
+			get { return true; }
+		}
+
+		/// <summary>
+		/// Whether Next may leave the step.
+		/// </summary>
+		[Browsable(false)]
+		public virtual bool IsValid
+		{
+			get { return HasCheckedItems; }
+		}
+
+		/// <summary>
+		/// The step is being shown.
+		/// </summary>
+		public virtual void Selected()
+		{
+			if (Entering != null)
+				Entering(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Back leaves the step and drops what it holds; a step with changes to lose may cancel.
+		/// </summary>
+		public virtual void ConfirmDiscardChanges(CancelEventArgs e)
+		{
+		}
+
+		/// <summary>
+		/// Next leaves the step: false when a Validating handler cancels it.
+		/// </summary>
+		public bool LeaveForward()
+		{
+			var e = new CancelEventArgs();
+			if (Validating != null)
+				Validating(e);
+			if (e.Cancel)
+				return false;
+			if (Leaving != null)
+				Leaving(this, EventArgs.Empty);
+			return true;
+		}
+
+		protected void OnStepChanged()
+		{
+			if (StepChanged != null)
+				StepChanged(this, EventArgs.Empty);
+		}
+	}
 }

@@ -41,8 +41,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
             m_privateContent.LoadDistributions(bucket.ParentItem, bucket);
             Steps.Add(m_origin);
             Steps.Add(m_privateContent);
-            Steps.Add(new Review(m_origin, m_privateContent) { Title = Resources.strDistributionWizardReview, Description = Resources.strDistributionWizardFinishNext });
-            Finishing += CreateDistribution;
+            var review = new Review(() => m_origin.Summary, () => m_privateContent.SummaryText) { Title = Resources.strDistributionWizardReview, Description = Resources.strDistributionWizardFinishNext };
+            review.Validating += CreateDistribution;
+            Steps.Add(review);
         }
 
         /// <summary>
@@ -53,7 +54,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
             get { return m_select.SelectedDistribution; }
         }
 
-        private void CreateDistribution(object sender, CancelEventArgs e)
+        private void CreateDistribution(CancelEventArgs e)
         {
             if (MessageBox.Show(this, Resources.strCreateDistributionConfirmation, OptionsFactory.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             {
@@ -83,22 +84,23 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
         }
 
         /// <summary>
-        /// The last step: what the steps before it chose.
+        /// The last step: the summaries of the steps before it.
         /// </summary>
         private class Review : WizardStep
         {
             private readonly TextBox m_text = new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Fill, ScrollBars = ScrollBars.Vertical };
-            private readonly WizardStep[] m_steps;
+            private readonly Func<string>[] m_summaries;
 
-            public Review(params WizardStep[] steps)
+            public Review(params Func<string>[] summaries)
             {
-                m_steps = steps;
+                m_summaries = summaries;
                 Controls.Add(m_text);
             }
 
             public override void Selected()
             {
-                m_text.Text = string.Join(Environment.NewLine + Environment.NewLine, m_steps.Select(s => s.SummaryText).ToArray());
+                m_text.Text = string.Join(Environment.NewLine + Environment.NewLine, m_summaries.Select(s => s()).ToArray());
+                base.Selected();
             }
         }
     }

@@ -298,7 +298,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
             get { return !string.IsNullOrEmpty(OriginDns); }
         }
 
-        public override string SummaryText
+        public string Summary
         {
             get
             {
@@ -368,7 +368,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
 
         void HandlerValueChanged(object sender, EventArgs e)
         {
-            OnValidChanged();
+            OnStepChanged();
         }
 
         void HandlerRbButtonClick(object sender, EventArgs e)

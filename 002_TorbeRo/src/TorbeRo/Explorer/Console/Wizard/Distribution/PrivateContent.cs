@@ -121,7 +121,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
 			ContentView.TrustedSigners = value;
 		}
 		
-		public override string SummaryText {	
+		public string SummaryText {	
 			get {
 				string summary = Resources.strPrivateContentSummary;
 				

@@ -101,7 +101,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
 
 			m_isInit = true;
 			
-			OnValidChanged();
+			OnStepChanged();
 		}
 		
 		void dataGrid_SelectionChanged(object sender, EventArgs e)
@@ -110,7 +110,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Distribution
 				return;
 			}
 			
-			OnValidChanged();
+			OnStepChanged();
 		}		
 	}
 }
