@@ -276,8 +276,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
         }
 
         /// <summary>
-        /// A change in the logging or private-content tab marks the basic options dirty so the
-        /// combined request is rebuilt.
+        /// A change in the logging, private-content or path-pattern tab marks the basic options dirty
+        /// so the combined request is rebuilt.
         /// </summary>
         public void RefreshDistributionOptions(object sender)
         {
