@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using TorbeRo.S3Client.CloudFront;
@@ -24,15 +25,32 @@ public class DistributionFactory
 	/// </summary>
 	public Distribution2 GetDistribution(string id)
 	{
-		string etag;
 		try
 		{
-			return new CloudFrontDistribution2(m_session, m_client.Send("GET", "distribution/" + id, null, null, out etag).Root, etag);
+			return Get(id, false);
 		}
 		catch (ApplicationException ex) when (ex.Message == "NoSuchDistribution")
 		{
-			return new StreamingDistribution(m_session, m_client.Send("GET", "streaming-distribution/" + id, null, null, out etag).Root, etag);
+			return Get(id, true);
 		}
+	}
+
+	private Distribution2 Get(string id, bool streaming)
+	{
+		string etag;
+		XElement answer = m_client.Send("GET", Path(streaming) + "/" + id, null, null, out etag).Root;
+		return streaming ? (Distribution2)new StreamingDistribution(m_session, answer, etag) : new CloudFrontDistribution2(m_session, answer, etag);
+	}
+
+	/// <summary>
+	/// The account's distributions (web, or streaming) whose origin is the bucket.
+	/// </summary>
+	public List<Distribution2> GetDistributions(string bucketName, bool streaming)
+	{
+		string etag;
+		XDocument list = m_client.Send("GET", Path(streaming), null, null, out etag);
+		return list.Descendants(Ns + (streaming ? "StreamingDistributionSummary" : "DistributionSummary"))
+			.Select(s => Get((string)s.Element(Ns + "Id"), streaming)).Where(d => d.GetBucketName() == bucketName).ToList();
 	}
 
 	private static string Path(bool streaming)
@@ -128,11 +146,18 @@ public class DistributionFactory
 			Set("DefaultRootObject", r.DefaultRootObject ?? string.Empty);
 			XElement origin = config.Descendants(Ns + "Origin").FirstOrDefault();
 			string originId = origin == null ? "origin-" + r.Origin : (string)origin.Element(Ns + "Id");
-			bool s3 = r.Origin.EndsWith(".amazonaws.com");
-			Set("Origins", new XElement(Ns + "Origins", new XElement(Ns + "Quantity", 1), new XElement(Ns + "Items",
-				new XElement(Ns + "Origin", new XElement(Ns + "Id", originId), new XElement(Ns + "DomainName", r.Origin),
-					s3 ? new XElement(Ns + "S3OriginConfig", new XElement(Ns + "OriginAccessIdentity", string.IsNullOrEmpty(r.SignerName) ? string.Empty : "origin-access-identity/cloudfront/" + r.SignerName))
-						: new XElement(Ns + "CustomOriginConfig", new XElement(Ns + "HTTPPort", 80), new XElement(Ns + "HTTPSPort", 443), new XElement(Ns + "OriginProtocolPolicy", "http-only"))))));
+			var target = new DistributionOrigin();
+			target.SetId(originId);
+			target.SetDomainName(r.Origin);
+			if (r.Origin.EndsWith(".amazonaws.com"))
+			{
+				var s3 = new S3OriginSettings();
+				s3.SetOriginAccessIdentity(r.SignerName ?? string.Empty);
+				target.SetS3OriginConfig(s3);
+			}
+			else
+				target.SetCustomOriginConfig(r.CustomOrigin ?? (origin == null ? null : new DistributionOrigin(origin).GetCustomOriginConfig()) ?? new CustomOriginSettings());
+			Set("Origins", new XElement(Ns + "Origins", new XElement(Ns + "Quantity", 1), new XElement(Ns + "Items", target.ToXml())));
 		}
 		XElement behavior = config.Element(Ns + "DefaultCacheBehavior");
 		var cache = behavior == null ? new CloudFrontCacheBehavior() : new CloudFrontCacheBehavior(behavior, config);
@@ -142,8 +167,12 @@ public class DistributionFactory
 		cache.SetTrustedSigners(new TorbeRo.S3Client.CloudFront.XmlSyntax.TrustedSignersConfig());
 		cache.GetTrustedSigners().SetSigners(signers);
 		Set("DefaultCacheBehavior", cache.ToXml("DefaultCacheBehavior"));
-		if (config.Element(Ns + "CacheBehaviors") == null)
-			Set("CacheBehaviors", new XElement(Ns + "CacheBehaviors", new XElement(Ns + "Quantity", 0)));
+		if (r.CacheBehaviors != null || config.Element(Ns + "CacheBehaviors") == null)
+		{
+			List<PathCacheBehavior> behaviors = r.CacheBehaviors ?? new List<PathCacheBehavior>();
+			Set("CacheBehaviors", new XElement(Ns + "CacheBehaviors", new XElement(Ns + "Quantity", behaviors.Count),
+				behaviors.Count == 0 ? null : new XElement(Ns + "Items", behaviors.Select(b => b.ToXml("CacheBehavior")))));
+		}
 		Set("Comment", (string)config.Element(Ns + "Comment") ?? string.Empty);
 		Set("Logging", new XElement(Ns + "Logging", new XElement(Ns + "Enabled", r.LogsBucket != null), new XElement(Ns + "IncludeCookies", false),
 			new XElement(Ns + "Bucket", r.LogsBucket ?? string.Empty), new XElement(Ns + "Prefix", r.LogsPrefix ?? string.Empty)));
