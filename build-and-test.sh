@@ -5,11 +5,32 @@ cd "$(dirname "$0")"
 dotnet build TorbeRo.sln -nologo -v:q
 export MONO_IOMAP=all
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+# Each test class runs in a runner of its own, so that one class's windows, servers and process-wide
+# state cannot touch another's, and a class that hangs is stopped after ten minutes.
+classes=$(python3 - <<'EOF'
+import glob, re
+for path in sorted(glob.glob("tests/**/*.cs", recursive=True)):
+    if "/bin/" in path or "/obj/" in path:
+        continue
+    text = open(path, encoding="utf-8-sig").read()
+    namespace = re.search(r"^namespace\s+([\w.]+)", text, re.M)
+    starts = list(re.finditer(r"\bclass\s+(\w+)", text))
+    for i, m in enumerate(starts):
+        end = starts[i + 1].start() if i + 1 < len(starts) else len(text)
+        if re.search(r"\[(Fact|Theory)\b", text[m.end():end]):
+            print(namespace.group(1) + "." + m.group(1))
+EOF
+)
+: > /tmp/torbero-tests.log
+rc=0
 set +e
-xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none | tee /tmp/torbero-tests.log
-rc=${PIPESTATUS[0]}
+for class in $classes; do
+  timeout 600 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none -class "$class" 2>&1 | tee -a /tmp/torbero-tests.log
+  [ "${PIPESTATUS[0]}" -eq 0 ] || { rc=1; echo "FAILED CLASS: $class" | tee -a /tmp/torbero-tests.log; }
+done
 set -e
 # Plain closing line: "N passed, N failed".
-awk '/Total:/ { gsub(",", ""); for (i = 1; i <= NF; i++) { if ($i == "Total:") t = $(i+1); if ($i == "Errors:") e = $(i+1); if ($i == "Failed:") f = $(i+1); if ($i == "Skipped:") s = $(i+1) } }
-     END { printf "%d passed, %d failed, %d skipped\n", t - e - f - s, e + f, s }' /tmp/torbero-tests.log
+awk '/Total:/ { gsub(",", ""); for (i = 1; i <= NF; i++) { if ($i == "Total:") t += $(i+1); if ($i == "Errors:") e += $(i+1); if ($i == "Failed:") f += $(i+1); if ($i == "Skipped:") s += $(i+1) } }
+     /^FAILED CLASS:/ { c++ }
+     END { printf "%d passed, %d failed, %d skipped, %d classes failed\n", t - e - f - s, e + f, s, c }' /tmp/torbero-tests.log
 exit "$rc"
