@@ -21,18 +21,7 @@ public class B2Folder : Bucket
         BucketId = bucketId;
         BucketName = bucketName;
         FolderKey = prefix.TrimEnd('/');
-        if (bucketName.Length == 0)
-        {
-            ItemType = ObjectType.Root;
-            Name = account.A().Name;
-            Path = string.Empty;
-        }
-        else
-        {
-            ItemType = FolderKey.Length == 0 ? ObjectType.Bucket : ObjectType.Folder;
-            Name = FolderKey.Length == 0 ? bucketName : FolderKey.Substring(FolderKey.LastIndexOf('/') + 1);
-            Path = FolderKey.Length == 0 ? bucketName : bucketName + "/" + FolderKey;
-        }
+        SetLevel(account.A().Name, bucketName, FolderKey, ObjectType.Bucket, ObjectType.Folder);
     }
 
     public string BucketId { get; private set; }

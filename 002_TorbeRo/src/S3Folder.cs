@@ -18,24 +18,7 @@ public class S3Folder : AccountContext
         ParentItem = parent;
         BucketName = bucketName;
         FolderKey = key.TrimEnd('/');
-        if (bucketName.Length == 0)
-        {
-            ItemType = ObjectType.Root;
-            Name = session.A().Name;
-            Path = string.Empty;
-        }
-        else if (FolderKey.Length == 0)
-        {
-            ItemType = ObjectType.Bucket;
-            Name = bucketName;
-            Path = bucketName;
-        }
-        else
-        {
-            ItemType = ObjectType.Folder;
-            Name = FolderKey.Substring(FolderKey.LastIndexOf('/') + 1);
-            Path = bucketName + "/" + FolderKey;
-        }
+        SetLevel(session.A().Name, bucketName, FolderKey, ObjectType.Bucket, ObjectType.Folder);
     }
 
     public override CloudSession GetConnection()

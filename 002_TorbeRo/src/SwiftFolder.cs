@@ -20,24 +20,7 @@ public class SwiftFolder : Bucket
         ParentItem = parent;
         Container = container;
         FolderKey = prefix.TrimEnd('/');
-        if (container.Length == 0)
-        {
-            ItemType = ObjectType.Root;
-            Name = account.A().Name;
-            Path = string.Empty;
-        }
-        else if (FolderKey.Length == 0)
-        {
-            ItemType = ObjectType.Container;
-            Name = container;
-            Path = container;
-        }
-        else
-        {
-            ItemType = ObjectType.Pseudofolder;
-            Name = FolderKey.Substring(FolderKey.LastIndexOf('/') + 1);
-            Path = container + "/" + FolderKey;
-        }
+        SetLevel(account.A().Name, container, FolderKey, ObjectType.Container, ObjectType.Pseudofolder);
     }
 
     public string Container { get; private set; }

@@ -24,6 +24,32 @@ public class Bucket : StorageItem, IStorageFolder
     {
     }
 
+    /// <summary>
+    /// Names one level of object storage: the account's root when there is no container, the
+    /// container itself when the folder key is empty, else the folder the key ends in.
+    /// </summary>
+    protected void SetLevel(string accountName, string container, string folderKey, ObjectType containerType, ObjectType folderType)
+    {
+        if (container.Length == 0)
+        {
+            ItemType = ObjectType.Root;
+            Name = accountName;
+            Path = string.Empty;
+        }
+        else if (folderKey.Length == 0)
+        {
+            ItemType = containerType;
+            Name = container;
+            Path = container;
+        }
+        else
+        {
+            ItemType = folderType;
+            Name = folderKey.Substring(folderKey.LastIndexOf('/') + 1);
+            Path = container + "/" + folderKey;
+        }
+    }
+
     public virtual List<StorageItem> GetItems()
     {
         throw new System.NotSupportedException(NotSupported("list"));
