@@ -76,24 +76,8 @@ namespace Tests.Explorer.Accounts
 
         private int Start(string program, string arguments)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            Process process = Process.Start(new ProcessStartInfo(program, string.Format(arguments, port))
-            {
-                WorkingDirectory = m_root, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
-            });
-            process.OutputDataReceived += (s, e) => { };
-            process.ErrorDataReceived += (s, e) => { };
-            process.BeginOutputReadLine();
-            process.BeginErrorReadLine();
-            m_processes.Add(process);
-            for (int i = 0; ; i++)
-            {
-                try { using (new TcpClient("127.0.0.1", port)) break; }
-                catch (SocketException) when (i < 150) { Thread.Sleep(100); }
-            }
+            int port = TestServers.FreePort();
+            m_processes.Add(TestServers.Start(program, arguments, port));
             return port;
         }
 

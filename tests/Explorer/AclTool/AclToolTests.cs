@@ -28,18 +28,8 @@ namespace Tests.Explorer.AclTool
 
         public AclToolMoto()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            m_port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            m_moto = Process.Start(new ProcessStartInfo("moto_server", "-H 127.0.0.1 -p " + m_port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-            m_moto.BeginOutputReadLine();
-            m_moto.BeginErrorReadLine();
-            for (int i = 0; ; i++)
-            {
-                try { using (new TcpClient("127.0.0.1", m_port)) break; }
-                catch (SocketException) when (i < 100) { Thread.Sleep(100); }
-            }
+            m_port = TestServers.FreePort();
+            m_moto = TestServers.Start("moto_server", "-H 127.0.0.1 -p {0}", m_port);
             // This domain's requests go direct while the fixture lives, whatever proxy other tests applied.
             m_proxy = WebRequest.DefaultWebProxy;
             WebRequest.DefaultWebProxy = null;

@@ -23,11 +23,8 @@ namespace Tests.Explorer.CloudFront
 
         public CloudFrontMoto()
         {
-            int moto = FreePort(), standIn = FreePort();
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "stubs")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            m_servers = new[] { Start("moto_server", "-H 127.0.0.1 -p " + moto, root, moto), Start("python3", "stubs/cloudfront_server.py " + standIn, root, standIn) };
+            int moto = TestServers.FreePort(), standIn = TestServers.FreePort();
+            m_servers = new[] { TestServers.Start("moto_server", "-H 127.0.0.1 -p {0}", moto), TestServers.Start("python3", "stubs/cloudfront_server.py {0}", standIn) };
             m_dataHome = Path.Combine(Path.GetTempPath(), "torbero-cf-" + Guid.NewGuid().ToString("N"));
             m_config = m_dataHome + ".config";
             string url = "http://127.0.0.1:" + moto;
@@ -38,28 +35,6 @@ namespace Tests.Explorer.CloudFront
             m_domain = AppDomain.CreateDomain("cloudfront-" + moto, null, setup);
             Program = (CloudFrontProgram)m_domain.CreateInstanceAndUnwrap(typeof(CloudFrontProgram).Assembly.FullName, typeof(CloudFrontProgram).FullName);
             Program.UseDataHome(m_dataHome);
-        }
-
-        private static Process Start(string program, string arguments, string folder, int port)
-        {
-            Process server = Process.Start(new ProcessStartInfo(program, arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-            server.BeginOutputReadLine();
-            server.BeginErrorReadLine();
-            for (int i = 0; ; i++)
-            {
-                try { using (new TcpClient("127.0.0.1", port)) break; }
-                catch (SocketException) when (i < 100) { Thread.Sleep(100); }
-            }
-            return server;
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         public void Dispose()

@@ -33,32 +33,18 @@ namespace Tests.Explorer.MainWindow
 
         public MainWindowServers()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "stubs")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            Moto = Start(root, "moto_server", "-H 127.0.0.1 -p {0}");
-            Newer = Start(root, "python3", "stubs/product_info_server.py {0} 99.0.0.0");
-            Older = Start(root, "python3", "stubs/product_info_server.py {0} 0.0.0.0");
+            Moto = Start("moto_server", "-H 127.0.0.1 -p {0}");
+            Newer = Start("python3", "stubs/product_info_server.py {0} 99.0.0.0");
+            Older = Start("python3", "stubs/product_info_server.py {0} 0.0.0.0");
             m_proxy = WebRequest.DefaultWebProxy;
             WebRequest.DefaultWebProxy = null;
             S3 = new AmazonS3Client(new BasicAWSCredentials("key", "secret"), new AmazonS3Config { ServiceURL = "http://127.0.0.1:" + Moto, ForcePathStyle = true });
         }
 
-        protected int Start(string root, string program, string arguments)
+        protected int Start(string program, string arguments)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var process = Process.Start(new ProcessStartInfo(program, string.Format(arguments, port)) { WorkingDirectory = root, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-            process.BeginOutputReadLine();
-            process.BeginErrorReadLine();
-            m_processes.Add(process);
-            for (int i = 0; ; i++)
-            {
-                try { using (new TcpClient("127.0.0.1", port)) break; }
-                catch (SocketException) when (i < 100) { Thread.Sleep(100); }
-            }
+            int port = TestServers.FreePort();
+            m_processes.Add(TestServers.Start(program, arguments, port));
             return port;
         }
 

@@ -26,18 +26,8 @@ namespace Tests.Explorer.Policies
 
         public PoliciesMoto()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            m_moto = Process.Start(new ProcessStartInfo("moto_server", "-H 127.0.0.1 -p " + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-            m_moto.BeginOutputReadLine();
-            m_moto.BeginErrorReadLine();
-            for (int i = 0; ; i++)
-            {
-                try { using (new TcpClient("127.0.0.1", port)) break; }
-                catch (SocketException) when (i < 100) { Thread.Sleep(100); }
-            }
+            int port = TestServers.FreePort();
+            m_moto = TestServers.Start("moto_server", "-H 127.0.0.1 -p {0}", port);
             string url = "http://127.0.0.1:" + port;
             Directory.CreateDirectory(m_dataHome);
             File.WriteAllText(m_dataHome + ".config", "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +

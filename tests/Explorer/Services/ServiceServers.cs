@@ -54,19 +54,8 @@ namespace Tests.Explorer.Services
 
         private int Start(string program, string arguments)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var process = Process.Start(new ProcessStartInfo(program, string.Format(arguments, port)) { UseShellExecute = false, WorkingDirectory = m_root, RedirectStandardError = true, RedirectStandardOutput = true });
-            process.BeginErrorReadLine();
-            process.BeginOutputReadLine();
-            m_processes.Add(process);
-            for (int i = 0; ; i++)
-            {
-                try { using (new TcpClient("127.0.0.1", port)) break; }
-                catch (SocketException) when (i < 100) { Thread.Sleep(100); }
-            }
+            int port = TestServers.FreePort();
+            m_processes.Add(TestServers.Start(program, arguments, port));
             return port;
         }
 
