@@ -83,10 +83,12 @@ namespace Tests.Explorer.Misc
 
         /// <summary>
         /// Help, Register product: name, e-mail and key with OK, then the link that asks for a
-        /// key, then Cancel; Help, Licence status; Help, Release licence. Returns the messages shown.
+        /// key, then Cancel; Help, Licence status; Help, Release licence, while the licence holds
+        /// the stored key (as the licence screen leaves it). Returns the messages shown.
         /// </summary>
-        public string[] RegisterAndReleaseTheLicence(string name, string email, string key)
+        public string[] RegisterAndReleaseTheLicence(string name, string email, string key, string storedKey)
         {
+            LicenseData.Instance.ActivateKey = storedKey;
             List<string> messages = Click("strRegisterProductMenu", new Dictionary<Type, Action<Form>>
             {
                 { typeof(RegisterProduct), form =>

@@ -123,11 +123,23 @@ namespace Tests.Explorer.Misc
             throw new TimeoutException(text);
         }
 
-        public string[] Lines()
+        /// <summary>
+        /// The lines that start with the text, once there are at least count of them, waiting up
+        /// to ten seconds.
+        /// </summary>
+        public string[] Wait(string text, int count)
         {
-            Thread.Sleep(200);
-            lock (m_lines)
-                return m_lines.ToArray();
+            for (int i = 0; i < 100; i++)
+            {
+                lock (m_lines)
+                {
+                    string[] lines = m_lines.Where(l => l.StartsWith(text)).ToArray();
+                    if (lines.Length >= count)
+                        return lines;
+                }
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException(text);
         }
 
         public void Clear()
@@ -244,14 +256,15 @@ namespace Tests.Explorer.Misc
             MiscProgram window = Start();
             m_servers.Licence.Clear();
 
-            string[] messages = window.RegisterAndReleaseTheLicence("Ann", "ann@example.com", "KEY-1");
+            string[] messages = window.RegisterAndReleaseTheLicence("Ann", "ann@example.com", "KEY-1", "KEY-0");
 
             Assert.Equal("The registration key is not valid.", messages[0]);
             Assert.Contains("trial", messages[1]);
             Assert.Equal(3, messages.Length);
-            string[] requests = m_servers.Licence.Lines().Where(r => !r.Contains("HTTP/1.1")).ToArray();
-            Assert.Equal(new[] { "CanActivateWithThisVersion", "GetTrialKey2" }, requests.Take(2).Select(r => r.Split(' ')[0]).ToArray());
-            Assert.Contains(requests.Skip(2), r => r.StartsWith("CanActivateWithThisVersion"));
+            // Registering asks about the typed key and for a new one; the status and the release
+            // each ask about the stored key.
+            Assert.Single(m_servers.Licence.Wait("GetTrialKey2 ", 1));
+            Assert.Equal(3, m_servers.Licence.Wait("CanActivateWithThisVersion ", 3).Length);
             window.Close();
         }
 
