@@ -181,8 +181,12 @@ public class UpdateChecker
 
 		if (!this.isAutoupdate)
 		{
-			// Setting DialogResult closes the modal dialog opened by CheckForUpdates.
-			this.checkForUpdateForm.DialogResult = newerVersion ? DialogResult.Yes : DialogResult.No;
+			// Setting DialogResult closes the modal dialog opened by CheckForUpdates, on the window's
+			// thread like the other UI work here.
+			this.consoleForm.Invoke(new MethodInvoker(delegate
+			{
+				this.checkForUpdateForm.DialogResult = newerVersion ? DialogResult.Yes : DialogResult.No;
+			}));
 		}
 
 		if (!newerVersion)

@@ -85,11 +85,17 @@ namespace Tests.Explorer.Accounts
                 Assert.Equal("AKIANEW", Stored().Single().AWSKey);
                 Assert.Equal(2, page.SettingsList.Items.Count);
 
-                // A new account of a name that exists replaces that one once the user agrees.
+                // A new account of a name that exists replaces that one once the user agrees; No
+                // leaves the form open with its values.
                 WhenShown("S3EditForm", form =>
                 {
-                    WhenShown("MessageBox", box => box.DialogResult = DialogResult.Yes);
+                    WhenShown("MessageBox", box => box.DialogResult = DialogResult.No);
                     FillS3Form(form, "WORK", "AKIATHIRD", "third-secret");
+                    WhenShown("S3EditForm", open =>
+                    {
+                        WhenShown("MessageBox", box => box.DialogResult = DialogResult.Yes);
+                        OptionsDialogTests.Field<Button>(open, "btnOK").PerformClick();
+                    });
                 });
                 Click(page, "Button_AddAccount_Click");
                 Assert.Equal("AKIATHIRD", Stored().Single().AWSKey);

@@ -164,18 +164,38 @@ namespace Tests.Explorer.MainWindow
         public string UpdateCheck()
         {
             using (AnswerDialogs())
-                Pump(() => m_seen.Count > 0, 10);
+                Pump(() => m_seen.Any(seen => seen.StartsWith("AdvancedMessageBox|")), 10);
             return m_form.qU.Available + ";" + string.Join(";", m_seen);
         }
 
         /// <summary>
-        /// Help, Check for updates: the new-version item's visibility and the windows it opened.
+        /// Help, Check for updates: the new-version item's visibility and the windows it opened. A
+        /// checking window still open ten seconds after it showed is noted and closed.
         /// </summary>
         public string CheckForUpdates()
         {
             m_seen.Clear();
+            string text = TorbeRo.Explorer.Console.Properties.Resources.strCheckForUpdates;
+            ToolStripItem item = m_form.MenuItems.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Text == text);
+            DateTime? shown = null;
             using (AnswerDialogs())
-                new UpdateChecker(m_form).CheckForUpdates(false);
+            using (var watchdog = new Timer { Interval = 100 })
+            {
+                watchdog.Tick += (sender, e) =>
+                {
+                    var checking = Application.OpenForms.OfType<TorbeRo.Shared.Dialogs.ErrorForm>().FirstOrDefault(f => f.Visible && f.ShowProgressBar);
+                    shown = checking == null ? null : shown ?? DateTime.Now;
+                    if (checking != null && DateTime.Now > shown.Value.AddSeconds(10))
+                    {
+                        m_seen.Add("ErrorForm|still open");
+                        checking.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                watchdog.Start();
+                item.PerformClick();
+                // The new-version box may open after the checking window has closed.
+                Pump(() => m_seen.Count > 0, 10);
+            }
             return m_form.qU.Available + ";" + string.Join(";", m_seen);
         }
 

@@ -204,15 +204,22 @@ namespace Tests.Explorer.MainWindow
         {
             MainWindowProgram window = m_servers.Start(m_home, m_servers.Newer, true);
             string told = window.UpdateCheck();
-            Assert.True(told.StartsWith("True;AdvancedMessageBox|"), told);
+            Assert.StartsWith("True;", told);
+            Assert.Contains(";AdvancedMessageBox|", told);
             Assert.Contains("99.0.0.0", told);
+            // Help, Check for updates: the new-version box, answered No; the checking window closes.
+            window.Answer(DialogResult.No);
+            string asked = window.CheckForUpdates();
+            Assert.Contains("AdvancedMessageBox|", asked);
+            Assert.DoesNotContain("still open", asked);
             window.Close();
 
             MainWindowProgram older = m_servers.Start(m_home, m_servers.Older, false);
             older.Answer(DialogResult.OK);
             string none = older.CheckForUpdates();
-            Assert.StartsWith("False;", none);
+            Assert.StartsWith("False;MessageBoxForm|", none);
             Assert.DoesNotContain("AdvancedMessageBox", none);
+            Assert.DoesNotContain("still open", none);
             older.Close();
         }
 

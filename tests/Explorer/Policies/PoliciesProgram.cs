@@ -80,6 +80,36 @@ namespace Tests.Explorer.Policies
         }
 
         /// <summary>
+        /// The bucket's policy from the pane's menu: text that is not JSON typed in its Text tab, OK.
+        /// Returns the error shown, then the editor's text once the error is closed and the editor
+        /// is ready again; then Cancel.
+        /// </summary>
+        public string[] RefuseBucketPolicy(string bucket, string text)
+        {
+            var seen = new List<string>();
+            m_form.Commander.LeftArea.Select(bucket);
+            ToolStripItem item = m_form.Commander.LeftArea.ListMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Bucket policy");
+            Run(item.PerformClick,
+                Step(() => Loaded<EditPolicyDialog>(), () =>
+                {
+                    Find<TabControl>(Open<EditPolicyDialog>(), null).SelectedIndex = 1;
+                    Find<PolicyDocumentControl>(Open<EditPolicyDialog>(), null).Text = text;
+                    Find<Button>(Open<EditPolicyDialog>(), "btnOK").PerformClick();
+                }),
+                Step(() => Question() != null, () =>
+                {
+                    seen.Add((string)Question().GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Question()));
+                    Question().DialogResult = DialogResult.OK;
+                }),
+                Step(() => Loaded<EditPolicyDialog>(), () =>
+                {
+                    seen.Add(Open<EditPolicyDialog>().PolicyText);
+                    Find<Button>(Open<EditPolicyDialog>(), "btnCancel").PerformClick();
+                }));
+            return seen.ToArray();
+        }
+
+        /// <summary>
         /// IAM users and groups from the menu: a new inline policy of the user, then the same
         /// policy edited, then deleted.
         /// </summary>

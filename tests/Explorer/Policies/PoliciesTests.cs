@@ -78,6 +78,19 @@ namespace Tests.Explorer.Policies
         }
 
         [Fact]
+        public void BucketPolicyThatIsNotJsonIsRefusedAndTheEditorKeepsIt()
+        {
+            m_moto.S3.PutBucketPolicy("policies", ReadPolicy);
+
+            string[] seen = m_moto.Program.RefuseBucketPolicy("policies", "{ not json");
+
+            Assert.StartsWith("The policy is not valid JSON", seen[0]);
+            Assert.Equal("{ not json", seen[1]);
+            Assert.Contains("arn:aws:s3:::policies/*", m_moto.S3.GetBucketPolicy("policies").Policy);
+            m_moto.S3.DeleteBucketPolicy("policies");
+        }
+
+        [Fact]
         public void InlineUserPolicyIsCreatedEditedAndDeleted()
         {
             m_moto.Program.CreateUser("bob");

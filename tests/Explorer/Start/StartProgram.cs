@@ -20,6 +20,12 @@ namespace Tests.Explorer.Start
     {
         private readonly List<string> m_seen = new List<string>();
         private Form m_keep;
+        private readonly List<Form> m_cancelled = new List<Form>();
+
+        /// <summary>
+        /// The licence screen that Main shows is closed with its Cancel button, pressed once.
+        /// </summary>
+        public bool CancelLicenceScreen { get; set; }
 
         /// <summary>
         /// The program's data folder (settings, log) is moved under dataHome.
@@ -197,7 +203,13 @@ namespace Tests.Explorer.Start
                     FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     string texts = message != null ? (string)message.GetValue(form) : string.Join("|", Texts(form));
                     m_seen.Add(form.GetType().Name + "|" + form.Text + "|" + texts);
-                    form.Close();
+                    if (CancelLicenceScreen && form is UnregisteredForm && !m_cancelled.Contains(form))
+                    {
+                        m_cancelled.Add(form);
+                        ((Button)form.CancelButton).PerformClick();
+                    }
+                    else
+                        form.Close();
                 }
             };
             timer.Start();

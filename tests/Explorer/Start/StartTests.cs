@@ -90,6 +90,19 @@ namespace Tests.Explorer.Start
         }
 
         [Fact]
+        public void CancelOnTheLicenceScreenEndsMain()
+        {
+            using (var standIn = new StartStandIn())
+            {
+                standIn.Program.CancelLicenceScreen = true;
+                standIn.Program.RunMain();
+
+                Assert.StartsWith("UnregisteredForm|", Assert.Single(standIn.Program.Seen()));
+                Assert.EndsWith("Application closed from registration form", standIn.Program.LogText().TrimEnd());
+            }
+        }
+
+        [Fact]
         public void AboutBoxSwitchShowsTheAboutBoxAndEnds()
         {
             using (var standIn = new StartStandIn())

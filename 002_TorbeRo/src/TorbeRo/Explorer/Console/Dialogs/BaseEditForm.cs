@@ -192,19 +192,21 @@ namespace TorbeRo.Explorer.Console.Dialogs
         private void Save(bool overridePrevious)
         {
             m_overridePrevious = overridePrevious;
+            if (!overridePrevious)
+            {
+                var settings = (Settings)GetSettings();
+                Settings existing = OptionsFactory.Factory.Serializer.SettingsCollection.Find(s => s.CloudType == settings.CloudType
+                    && string.Equals(s.Name, settings.Name, StringComparison.InvariantCultureIgnoreCase));
+                if (existing != null)
+                {
+                    if (MessageBox.Show(this, string.Format(Resources.strAccountAlreadyExists, settings.Name), OptionsFactory.ProductName,
+                        MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                        return;
+                    m_overridePrevious = true;
+                }
+            }
+            // Set last: Mono closes a modal form as soon as its DialogResult is set.
             DialogResult = DialogResult.OK;
-            if (overridePrevious)
-                return;
-            var settings = (Settings)GetSettings();
-            Settings existing = OptionsFactory.Factory.Serializer.SettingsCollection.Find(s => s.CloudType == settings.CloudType
-                && string.Equals(s.Name, settings.Name, StringComparison.InvariantCultureIgnoreCase));
-            if (existing == null)
-                return;
-            if (MessageBox.Show(this, string.Format(Resources.strAccountAlreadyExists, settings.Name), OptionsFactory.ProductName,
-                MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-                m_overridePrevious = true;
-            else
-                DialogResult = DialogResult.None;
         }
 
         /// <summary>
@@ -262,9 +264,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
             btnAddNew.Text = Resources.strSaveAsNewAccount;
             btnAddNew.Location = new Point(128, 12);
             btnAddNew.Size = new Size(106, 23);
-            btnAddNew.DialogResult = DialogResult.OK;
             btnAddNew.Click += btnAddNew_Click;
             ButtonsPanel.Controls.Add(btnAddNew);
+            btnOK.DialogResult = DialogResult.None;
             btnOK.Click += btnOK_Click;
             testPic.Size = new Size(16, 16);
             testPic.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;

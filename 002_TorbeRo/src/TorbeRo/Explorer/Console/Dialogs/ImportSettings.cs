@@ -47,6 +47,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		public ImportSettings()
 		{
 			InitializeComponent();
+			// Mono closes a modal form as soon as its DialogResult is set, before the click handler
+			// runs; the import's handler sets it once the import is done.
+			ConfirmButton.DialogResult = DialogResult.None;
 			Init();
 		}
 	
@@ -218,14 +221,13 @@ namespace TorbeRo.Explorer.Console.Dialogs
 				}
 
 				Cursor = Cursors.Default;
+				DialogResult = DialogResult.OK;
 			}
 			catch (Exception ex)
 			{
 				Cursor = Cursors.Default;
 				MessageBox.Show(this, ex.Message, OptionsFactory.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-				// Setting DialogResult to None keeps the form open after a failed import, since
-				// ConfirmButton's DialogResult is OK and would otherwise close the dialog with the
-				// error shown over a closed form.
+				// DialogResult stays None, so the form stays open after a failed import.
 				DialogResult = DialogResult.None;
 			}
 		}

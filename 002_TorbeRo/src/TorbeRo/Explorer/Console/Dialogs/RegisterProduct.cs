@@ -86,6 +86,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
         public RegisterProduct()
         {
             InitializeComponent();
+            // Mono closes a modal form as soon as its DialogResult is set, before the click handler
+            // runs; OK's handler sets it once the key is verified.
+            btnOK.DialogResult = DialogResult.None;
 
             // Only direct children of the form are hooked; controls nested inside them are not.
             foreach (Control c in Controls)

@@ -189,6 +189,15 @@ namespace TorbeRo.Explorer.Console.Dialogs
             e.Cancel = m_isBusy;
         }
 
+        /// <summary>
+        /// Main shows this form with Application.Run, not as a modal dialog, so Cancel's
+        /// DialogResult alone does not close it.
+        /// </summary>
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
         private void linkFeedback_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             FeedbackForm feedback = new FeedbackForm();
@@ -358,6 +367,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             // btnCancel
             // 
             resources.ApplyResources(btnCancel, StringTable.CachedString162());
+            btnCancel.Click += new EventHandler(btnCancel_Click);
             // 
             // btnOK
             // 

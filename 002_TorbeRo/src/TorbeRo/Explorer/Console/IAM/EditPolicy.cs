@@ -254,6 +254,7 @@ namespace TorbeRo.Explorer.Console.IAM
 
                         }
                     }
+                    DialogResult = DialogResult.OK;
                 }
                 catch (Exception ex)
                 {
@@ -273,6 +274,7 @@ namespace TorbeRo.Explorer.Console.IAM
                     try
                     {
                         PolicyOwner.DeletePolicy(Policy);
+                        DialogResult = DialogResult.OK;
                     }
                     catch (Exception ex)
                     {
@@ -287,6 +289,7 @@ namespace TorbeRo.Explorer.Console.IAM
                     try
                     {
                         Policy.SetDocument(PolicyText);
+                        DialogResult = DialogResult.OK;
                     }
                     catch (Exception ex)
                     {

@@ -57,6 +57,9 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
             _blockControl.BringToFront();
             AddHelpDropDownItems();
             _policyEditor.ParentDialog = this;
+            // Mono closes a modal form as soon as its DialogResult is set, before the click handler
+            // runs; OK's handler sets it where the dialog is to close.
+            btnOK.DialogResult = DialogResult.None;
         }
         #endregion
 
@@ -270,14 +273,14 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
 
         /// <summary>
         /// Saves when the text was modified, offers deletion when the editor reports it can delete,
-        /// and otherwise saves anyway. DialogResult is reset to None so the form stays open until
-        /// the save completes.
+        /// and otherwise saves anyway. DialogResult stays None so the form stays open until the
+        /// save completes.
         /// </summary>
         protected virtual void btnOk_Click(object sender, EventArgs e)
         {
             if (_policyEditor.Modified())
             {
-                if (PolicySource == null) return; 
+                if (PolicySource == null) { DialogResult = DialogResult.OK; return; }
                 _refreshOnOk = true;
                 SavePolicy();
 
@@ -291,6 +294,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
                     // Setting the flag only marks the policy; the caller reading Deleted performs
                     // the removal once the dialog closes.
                     _policyDeleted = true;    // delete policy
+                    DialogResult = DialogResult.OK;
                 }
                 else DialogResult = DialogResult.None;    // do not close the dialog until user press Cancel
             }
@@ -298,6 +302,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
             {
                 if (PolicySource == null)
                 {
+                    DialogResult = DialogResult.OK;
                     return;
                 }
                 _refreshOnOk = true;
