@@ -91,13 +91,18 @@ namespace Tests.Explorer.ObjectDialogs
         }
 
         /// <summary>
-        /// The versions pane on the named row: its rows (name|version) once listed.
+        /// The versions pane on the named row (with no name, the pane's Refresh button): its rows
+        /// (name|version) once listed.
         /// </summary>
         public string[] Versions(bool left, string name)
         {
-            Menu(left, "Versions", name);
+            if (name == null)
+                Find<ToolStrip>(VersionPane(left), "mnuFile").Items[0].PerformClick();
+            else
+                Menu(left, "Versions", name);
+            ToolStripItem refresh = Find<ToolStrip>(VersionPane(left), "mnuFile").Items[0];
             ListView list = Find<ListView>(VersionPane(left), "lv");
-            Pump(() => list.VirtualListSize > 0 && list.Items[0].Tag != null, 10);
+            Pump(() => refresh.Enabled && list.VirtualListSize > 0 && list.Items[0].Tag != null, 10);
             return Enumerable.Range(0, list.VirtualListSize).Select(i => list.Items[i].Text + "|" + list.Items[i].SubItems[1].Text).ToArray();
         }
 

@@ -118,7 +118,7 @@ namespace Tests.Explorer.ObjectDialogs
         }
 
         [Fact]
-        public void TheVersionsPaneListsAKeysVersionsRestoresTheOlderAndDeletesIt()
+        public void TheVersionsPaneListsAKeysVersionsRestoresTheOlderRefreshesAndDeletesIt()
         {
             ObjectDialogsProgram window = WindowOnBucket("versions");
             m_servers.S3.PutBucketVersioning(new PutBucketVersioningRequest { BucketName = "versions", VersioningConfig = new S3BucketVersioningConfig { Status = VersionStatus.Enabled } });
@@ -130,6 +130,7 @@ namespace Tests.Explorer.ObjectDialogs
             window.VersionCommand(Left, "1", 2);
             Assert.Equal("old", Read("versions", "v.txt"));
             Assert.Equal(3, m_servers.S3.ListVersions("versions").Versions.Count);
+            Assert.Equal(new[] { "v.txt|1", "v.txt|2", "v.txt|3 (current)" }, window.Versions(Left, null).OrderBy(r => r).ToArray());
 
             window.VersionCommand(Left, "1", 5);
             Assert.Equal(2, m_servers.S3.ListVersions("versions").Versions.Count);

@@ -258,8 +258,8 @@ namespace TorbeRo.Explorer.Console.Controls
     }
 
     /// <summary>
-    /// Resets each counted source with He before reloading, so the reload starts from the first
-    /// page instead of appending to earlier pages.
+    /// Resets each counted source with He and clears the rows shown before reloading, so the
+    /// reload starts from the first page instead of appending to earlier pages.
     /// </summary>
     public void RefreshList()
     {
@@ -274,6 +274,7 @@ namespace TorbeRo.Explorer.Console.Controls
           }
         }
         ErrorLogger.a(string.Format(StringTable.rk(), ShowLatestVersions ? StringTable.Qw() : StringTable.rK()));
+        ShowItems(new StorageItem[0], true);
         LoadSource(sources);
       }
     }
