@@ -7,7 +7,7 @@ using TorbeRo.Client.Options;
 /// <summary>
 /// An OpenStack Swift account: signs in through its Keystone service (v1.0, v2.0 or v3, as the
 /// account says) and keeps the token and the storage address of each region the service catalogue
-/// names; the account's containers are those of its first region.
+/// names; the account's containers are those of all its regions.
 /// </summary>
 // ReSharper disable once CheckNamespace
 public class ContainerRegionProvider : CloudAccount
@@ -68,17 +68,20 @@ public class ContainerRegionProvider : CloudAccount
     }
 
     /// <summary>
-    /// "container/object": the object when one has that name, else a folder.
+    /// "container/object": the object when one has that name, else a folder; under the container
+    /// as the root lists it, so that its requests go to the container's region.
     /// </summary>
     public override StorageItem FindItem(string path)
     {
         if (string.IsNullOrEmpty(path))
             return ConnectedBucket;
         int slash = path.IndexOf('/');
+        string name = slash < 0 ? path : path.Substring(0, slash);
+        var container = ConnectedBucket.GetItems().Cast<SwiftFolder>().FirstOrDefault(c => c.Container == name) ?? new SwiftFolder(this, (SwiftFolder)ConnectedBucket, name, string.Empty);
         if (slash < 0)
-            return new SwiftFolder(this, (SwiftFolder)ConnectedBucket, path, string.Empty);
-        var file = new SwiftFileItem(this, null, path.Substring(0, slash), path.Substring(slash + 1));
-        return file.Exists ? (StorageItem)file : new SwiftFolder(this, null, path.Substring(0, slash), path.Substring(slash + 1));
+            return container;
+        var file = new SwiftFileItem(this, container, name, path.Substring(slash + 1));
+        return file.Exists ? (StorageItem)file : new SwiftFolder(this, container, name, path.Substring(slash + 1));
     }
 
     /// <summary>

@@ -19,12 +19,18 @@ public class SwiftFileItem : FileItem2
         Initialize(account.A());
         ParentItem = parent;
         Container = container;
+        Region = (parent as SwiftFolder)?.Region;
         ItemType = ObjectType.File;
         Name = name.TrimEnd('/').Substring(name.TrimEnd('/').LastIndexOf('/') + 1);
         Path = container + "/" + name;
     }
 
     public string Container { get; private set; }
+
+    /// <summary>
+    /// The region of the object's container, as its folder has it.
+    /// </summary>
+    public string Region { get; private set; }
 
     public override string Key
     {
@@ -42,7 +48,7 @@ public class SwiftFileItem : FileItem2
         {
             try
             {
-                using (HttpWebResponse response = m_account.Send("HEAD", null, ObjectPath, null))
+                using (HttpWebResponse response = m_account.Send("HEAD", Region, ObjectPath, null))
                 {
                     Size = response.ContentLength;
                     TimeStamp = response.LastModified.ToUniversalTime();
@@ -60,19 +66,19 @@ public class SwiftFileItem : FileItem2
 
     public override Stream GetFileStream(SyncContext sync)
     {
-        return m_account.Send("GET", null, ObjectPath, null).GetResponseStream();
+        return m_account.Send("GET", Region, ObjectPath, null).GetResponseStream();
     }
 
     public override void PutFileStream(Stream stream, long length, DateTime modifyDate, DeleteResourceOptions eventSync)
     {
         var data = new MemoryStream();
         stream.CopyTo(data);
-        m_account.Send("PUT", null, ObjectPath, null, data.ToArray()).Close();
+        m_account.Send("PUT", Region, ObjectPath, null, data.ToArray()).Close();
         Size = data.Length;
     }
 
     public override void Delete(DeleteResourceOptions eventSync)
     {
-        m_account.Send("DELETE", null, ObjectPath, null).Close();
+        m_account.Send("DELETE", Region, ObjectPath, null).Close();
     }
 }

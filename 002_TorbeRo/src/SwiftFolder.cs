@@ -20,12 +20,19 @@ public class SwiftFolder : Bucket
         ParentItem = parent;
         Container = container;
         FolderKey = prefix.TrimEnd('/');
+        Region = (parent as SwiftFolder)?.Region;
         SetLevel(account.A().Name, container, FolderKey, ObjectType.Container, ObjectType.Pseudofolder);
     }
 
     public string Container { get; private set; }
 
     public string FolderKey { get; private set; }
+
+    /// <summary>
+    /// The region the container is in, which its requests go to; null (the first region) at the
+    /// root and under a container made there.
+    /// </summary>
+    public string Region { get; private set; }
 
     public override string Key
     {
@@ -43,7 +50,7 @@ public class SwiftFolder : Bucket
         {
             try
             {
-                m_account.Send("HEAD", null, Uri.EscapeDataString(Container), null).Close();
+                m_account.Send("HEAD", Region, Uri.EscapeDataString(Container), null).Close();
                 return true;
             }
             catch (WebException ex)
@@ -60,11 +67,12 @@ public class SwiftFolder : Bucket
         var items = new List<StorageItem>();
         if (ItemType == ObjectType.Root)
         {
-            foreach (Dictionary<string, object> entry in List(string.Empty))
-                items.Add(new SwiftFolder(m_account, this, (string)entry["name"], string.Empty));
+            foreach (string region in m_account.GetRegions())
+                foreach (Dictionary<string, object> entry in List(region, string.Empty))
+                    items.Add(new SwiftFolder(m_account, this, (string)entry["name"], string.Empty) { Region = region });
             return items;
         }
-        foreach (Dictionary<string, object> entry in List(Uri.EscapeDataString(Container) + "?delimiter=/&prefix=" + Uri.EscapeDataString(Prefix)))
+        foreach (Dictionary<string, object> entry in List(Region, Uri.EscapeDataString(Container) + "?delimiter=/&prefix=" + Uri.EscapeDataString(Prefix)))
         {
             if (entry.ContainsKey("subdir"))
             {
@@ -84,10 +92,10 @@ public class SwiftFolder : Bucket
         return items;
     }
 
-    private object[] List(string path)
+    private object[] List(string region, string path)
     {
         string query = path.Contains("?") ? "&format=json" : "?format=json";
-        using (HttpWebResponse response = m_account.Send("GET", null, path + query, null))
+        using (HttpWebResponse response = m_account.Send("GET", region, path + query, null))
             return (object[])RestRequest.ReadJsonValue(response) ?? new object[0];
     }
 
@@ -115,9 +123,9 @@ public class SwiftFolder : Bucket
     /// </summary>
     public override void Delete(DeleteResourceOptions eventSync)
     {
-        foreach (Dictionary<string, object> entry in List(Uri.EscapeDataString(Container) + "?prefix=" + Uri.EscapeDataString(Prefix)))
+        foreach (Dictionary<string, object> entry in List(Region, Uri.EscapeDataString(Container) + "?prefix=" + Uri.EscapeDataString(Prefix)))
             new SwiftFileItem(m_account, this, Container, (string)entry["name"]).Delete(eventSync);
         if (ItemType == ObjectType.Container)
-            m_account.Send("DELETE", null, Uri.EscapeDataString(Container), null).Close();
+            m_account.Send("DELETE", Region, Uri.EscapeDataString(Container), null).Close();
     }
 }

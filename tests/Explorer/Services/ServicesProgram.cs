@@ -329,7 +329,8 @@ namespace Tests.Explorer.Services
 
         /// <summary>
         /// Makes a container through the OpenStack pane's "new container in region" item, choosing
-        /// the region; the containers of each region as the service then lists them.
+        /// the region, then opens it from the pane; the containers of each region as the service
+        /// then lists them, and the pane's rows and its status in the container.
         /// </summary>
         public string CreateContainerInRegion(string name, string region)
         {
@@ -348,6 +349,9 @@ namespace Tests.Explorer.Services
             };
             commander.LeftArea.ListMenu.Items.Cast<ToolStripItem>().First(item => item.Text == TorbeRo.Explorer.Console.Properties.Resources.strCreateNewContainerInRegion).PerformClick();
             m_answer = form => false;
+            string shown = string.Join(",", commander.LeftArea.Rows.Cast<ListViewItem>().Select(row => row.Text));
+            commander.LeftArea.Open((Bucket)commander.LeftArea.Rows.Cast<ListViewItem>().Single(row => row.Text == name).Tag);
+            shown += " (" + commander.LeftArea.StatusText + ")";
             window.Dispose();
             var access = (Dictionary<string, object>)RestRequest.Json("POST", m_swift + "/v2.0/tokens", null, new Dictionary<string, object>
             {
@@ -360,7 +364,7 @@ namespace Tests.Explorer.Services
                 var containers = (object[])RestRequest.ReadJsonValue(RestRequest.Send("GET", endpoint["publicURL"] + "?format=json", token, null, null));
                 lines.Add(endpoint["region"] + ":" + string.Join(",", containers.Cast<Dictionary<string, object>>().Select(c => c["name"])));
             }
-            return string.Join(" ", lines);
+            return string.Join(" ", lines) + "; pane: " + shown;
         }
     }
 }

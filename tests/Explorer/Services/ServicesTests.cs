@@ -50,9 +50,9 @@ namespace Tests.Explorer.Services
         }
 
         [Fact]
-        public void OpenStackContainerIsMadeInTheChosenRegion()
+        public void OpenStackContainerIsMadeInTheChosenRegionAndOpenedFromThePane()
         {
-            Assert.Equal("RegionOne: RegionTwo:archive", m_program.CreateContainerInRegion("archive", "RegionTwo"));
+            Assert.Equal("RegionOne: RegionTwo:archive; pane: archive (0 Items)", m_program.CreateContainerInRegion("archive", "RegionTwo"));
         }
     }
 
