@@ -30,10 +30,11 @@ namespace Tests.Explorer.Misc
         }
 
         /// <summary>
-        /// Tools, Upload rules: a compression rule added for the account, then OK. Returns the rules
-        /// as they are read back from the rules file.
+        /// Tools, Upload rules: a compression rule added for the account, its files of the types
+        /// typed in its file types link, then OK. Returns the rules as they are read back from the
+        /// rules file.
         /// </summary>
-        public string[] AddCompressionRule(string account)
+        public string[] AddCompressionRule(string account, string types)
         {
             Click("strUploadRules", new Dictionary<Type, Action<Form>>
             {
@@ -42,9 +43,18 @@ namespace Tests.Explorer.Misc
                         var accounts = Field<AccountComboBox>(dialog, "cbAccounts");
                         accounts.SelectedProfile = OptionsFactory.Factory.Instances.Find(account);
                         Field<Button>(dialog, "btnAdd").PerformClick();
+                        ListView rules = Field<ListView>(dialog, "lvRules");
+                        rules.Items[rules.Items.Count - 1].Selected = true;
+                        Invoke(Field<Control>(dialog, "compression"), "OnFileTypesClicked", null);
                         dialog.DialogResult = DialogResult.OK;
                     } },
                 { typeof(RuleDialog), dialog => ((RuleDialog)dialog).AcceptButton.PerformClick() },
+                { typeof(SelectFileTypesDialog), dialog =>
+                    {
+                        Field<RadioButton>(dialog, "m_include").Checked = true;
+                        Field<TextBox>(dialog, "m_types").Text = types;
+                        dialog.AcceptButton.PerformClick();
+                    } },
             });
             return UploadRules.Load((string)typeof(OptionsFactory).GetProperty("PathToRulesConfig", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Rules.Select(r => r.AccountID + ": " + BrowserLauncher.A(r, TorbeRo.Base.CloudType.S3)).ToArray();
         }

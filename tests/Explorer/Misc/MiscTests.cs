@@ -178,12 +178,12 @@ namespace Tests.Explorer.Misc
         }
 
         [Fact]
-        public void ACompressionRuleIsSavedAndCompressesTheUploadsOfItsAccount()
+        public void ACompressionRuleOnStarDotTxtIsSavedAndCompressesTheTextUploadsOfItsAccount()
         {
             m_servers.S3.PutBucket("rules");
             MiscProgram window = Start();
 
-            Assert.Equal(new[] { "s3: Compress all files in any bucket" }, window.AddCompressionRule("s3"));
+            Assert.Equal(new[] { "s3: Compress files of types txt in any bucket" }, window.AddCompressionRule("s3", "*.txt"));
 
             window.Open(Left, "My Computer", m_disk);
             window.Open(Right, "s3", "rules");

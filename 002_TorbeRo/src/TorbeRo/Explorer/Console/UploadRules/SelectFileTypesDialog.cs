@@ -37,7 +37,7 @@ namespace TorbeRo.Explorer.Console.UploadRules
 				{
 					FilterType = m_include.Checked ? FileSelection.IncludeTypes : m_exclude.Checked ? FileSelection.ExcludeTypes : FileSelection.All,
 					Extensions = m_all.Checked ? new System.Collections.Generic.List<string>()
-						: m_types.Text.Split(new[] { ',', ' ', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.TrimStart('.')).ToList()
+						: m_types.Text.Split(new[] { ',', ' ', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.TrimStart('*', '.')).ToList()
 				};
 			}
 			set
