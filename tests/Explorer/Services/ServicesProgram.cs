@@ -254,8 +254,9 @@ namespace Tests.Explorer.Services
 
         /// <summary>
         /// Adds a user through the SG account's users dialog, then gives it write on a bucket it
-        /// may read through its permissions dialog; the users and the user's buckets as the service
-        /// then gives them ("email|bucket permission").
+        /// may read through its permissions dialog; whether Permissions and Remove are enabled once
+        /// the users are listed and after the Add ("False False; " for both off), then the users
+        /// and the user's buckets as the service gives them ("email|bucket permission").
         /// </summary>
         public string AddSgUserAndAllowWrite(string email, string bucket)
         {
@@ -263,6 +264,8 @@ namespace Tests.Explorer.Services
             var users = new ManageUsers { Url = new StorageUrl(settings) };
             users.Show();
             Until(() => Field<Button>(users, "_addButton").Enabled);
+            Func<string> buttons = () => Field<Button>(users, "_permissionsButton").Enabled + " " + Field<Button>(users, "_removeButton").Enabled + "; ";
+            string states = buttons();
             m_answer = form =>
             {
                 Named<TextBox>(form, "emailTextBox").Text = email;
@@ -271,6 +274,7 @@ namespace Tests.Explorer.Services
             };
             Call(users, "_addButton_Click");
             m_answer = form => false;
+            states += buttons();
             users.Dispose();
             var sg = new SGM();
             SGUser user = sg.GetUsers(settings.Login, settings.Password, settings.AccountID).Single();
@@ -283,7 +287,7 @@ namespace Tests.Explorer.Services
             Call(permissions, "_saveButton_Click");
             permissions.Dispose();
             S3Object rights = sg.GetUserBuckets(settings.Login, settings.Password, settings.AccountID, user.UserID).Single();
-            return user.Email + "|" + rights.BucketName + " " + rights.Permission;
+            return states + user.Email + "|" + rights.BucketName + " " + rights.Permission;
         }
 
         /// <summary>

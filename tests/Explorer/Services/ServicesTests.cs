@@ -70,9 +70,9 @@ namespace Tests.Explorer.Services
         }
 
         [Fact]
-        public void SgUserIsAddedAndGivenWriteOnABucket()
+        public void SgUserIsAddedWithPermissionsAndRemoveOffUntilARowIsSelectedAndGivenWriteOnABucket()
         {
-            Assert.Equal("user@example.com|photos 39", m_program.AddSgUserAndAllowWrite("user@example.com", "photos"));
+            Assert.Equal("False False; False False; user@example.com|photos 39", m_program.AddSgUserAndAllowWrite("user@example.com", "photos"));
         }
     }
 }
