@@ -340,6 +340,8 @@ namespace Tests.Explorer.Services
         {
             var settings = new OpenStackSettings { Name = "openstack", UserName = "swift-user", ApiKey = "swift-key", AuthEndpoint = m_swift + "/v2.0", AuthType = OpenStackSettings.AuthTypes.Keystone_v_2_0 };
             var provider = (ContainerRegionProvider)ConnectionFactory.Create(settings);
+            // No update check: its SOAP client would hide the settings the later tests read.
+            OptionsFactory.Factory.Serializer.GeneralOptions.CheckForNewVersion = false;
             var window = new TorbeRo.Explorer.Console.ConsoleForm();
             window.Show();
             CommanderControl commander = window.Commander;
