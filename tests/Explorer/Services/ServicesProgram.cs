@@ -254,8 +254,9 @@ namespace Tests.Explorer.Services
 
         /// <summary>
         /// Adds a user through the SG account's users dialog, then gives it write on a bucket it
-        /// may read through its permissions dialog; the users and the user's buckets as the service
-        /// then gives them ("email|bucket permission").
+        /// may read through its permissions dialog; whether Permissions and Remove are enabled once
+        /// the users are listed and after the Add ("False False; " for both off), then the users
+        /// and the user's buckets as the service gives them ("email|bucket permission").
         /// </summary>
         public string AddSgUserAndAllowWrite(string email, string bucket)
         {
@@ -263,6 +264,8 @@ namespace Tests.Explorer.Services
             var users = new ManageUsers { Url = new StorageUrl(settings) };
             users.Show();
             Until(() => Field<Button>(users, "_addButton").Enabled);
+            Func<string> buttons = () => Field<Button>(users, "_permissionsButton").Enabled + " " + Field<Button>(users, "_removeButton").Enabled + "; ";
+            string states = buttons();
             m_answer = form =>
             {
                 Named<TextBox>(form, "emailTextBox").Text = email;
@@ -271,6 +274,7 @@ namespace Tests.Explorer.Services
             };
             Call(users, "_addButton_Click");
             m_answer = form => false;
+            states += buttons();
             users.Dispose();
             var sg = new SGM();
             SGUser user = sg.GetUsers(settings.Login, settings.Password, settings.AccountID).Single();
@@ -283,7 +287,7 @@ namespace Tests.Explorer.Services
             Call(permissions, "_saveButton_Click");
             permissions.Dispose();
             S3Object rights = sg.GetUserBuckets(settings.Login, settings.Password, settings.AccountID, user.UserID).Single();
-            return user.Email + "|" + rights.BucketName + " " + rights.Permission;
+            return states + user.Email + "|" + rights.BucketName + " " + rights.Permission;
         }
 
         /// <summary>
@@ -329,12 +333,15 @@ namespace Tests.Explorer.Services
 
         /// <summary>
         /// Makes a container through the OpenStack pane's "new container in region" item, choosing
-        /// the region; the containers of each region as the service then lists them.
+        /// the region, then opens it from the pane; the containers of each region as the service
+        /// then lists them, and the pane's rows and its status in the container.
         /// </summary>
         public string CreateContainerInRegion(string name, string region)
         {
             var settings = new OpenStackSettings { Name = "openstack", UserName = "swift-user", ApiKey = "swift-key", AuthEndpoint = m_swift + "/v2.0", AuthType = OpenStackSettings.AuthTypes.Keystone_v_2_0 };
             var provider = (ContainerRegionProvider)ConnectionFactory.Create(settings);
+            // No update check: its SOAP client would hide the settings the later tests read.
+            OptionsFactory.Factory.Serializer.GeneralOptions.CheckForNewVersion = false;
             var window = new TorbeRo.Explorer.Console.ConsoleForm();
             window.Show();
             CommanderControl commander = window.Commander;
@@ -348,6 +355,9 @@ namespace Tests.Explorer.Services
             };
             commander.LeftArea.ListMenu.Items.Cast<ToolStripItem>().First(item => item.Text == TorbeRo.Explorer.Console.Properties.Resources.strCreateNewContainerInRegion).PerformClick();
             m_answer = form => false;
+            string shown = string.Join(",", commander.LeftArea.Rows.Cast<ListViewItem>().Select(row => row.Text));
+            commander.LeftArea.Open((Bucket)commander.LeftArea.Rows.Cast<ListViewItem>().Single(row => row.Text == name).Tag);
+            shown += " (" + commander.LeftArea.StatusText + ")";
             window.Dispose();
             var access = (Dictionary<string, object>)RestRequest.Json("POST", m_swift + "/v2.0/tokens", null, new Dictionary<string, object>
             {
@@ -360,7 +370,7 @@ namespace Tests.Explorer.Services
                 var containers = (object[])RestRequest.ReadJsonValue(RestRequest.Send("GET", endpoint["publicURL"] + "?format=json", token, null, null));
                 lines.Add(endpoint["region"] + ":" + string.Join(",", containers.Cast<Dictionary<string, object>>().Select(c => c["name"])));
             }
-            return string.Join(" ", lines);
+            return string.Join(" ", lines) + "; pane: " + shown;
         }
     }
 }
