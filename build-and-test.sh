@@ -14,19 +14,24 @@ for path in sorted(glob.glob("tests/**/*.cs", recursive=True)):
         continue
     text = open(path, encoding="utf-8-sig").read()
     namespace = re.search(r"^namespace\s+([\w.]+)", text, re.M)
-    starts = list(re.finditer(r"\bclass\s+(\w+)", text))
+    # Only the classes at the file's outermost level: a nested class's [Fact]s belong to the class that holds it.
+    starts = [m for m in re.finditer(r"^([ \t]*)(?:[\w ]*\s)?class\s+(\w+)", text, re.M)]
+    starts = [m for m in starts if len(m.group(1)) == min(len(n.group(1)) for n in starts)]
     for i, m in enumerate(starts):
         end = starts[i + 1].start() if i + 1 < len(starts) else len(text)
         if re.search(r"\[(Fact|Theory)\b", text[m.end():end]):
-            print(namespace.group(1) + "." + m.group(1))
+            print(namespace.group(1) + "." + m.group(2))
 EOF
 )
 : > /tmp/torbero-tests.log
 rc=0
 set +e
 for class in $classes; do
-  timeout 600 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none -class "$class" 2>&1 | tee -a /tmp/torbero-tests.log
-  [ "${PIPESTATUS[0]}" -eq 0 ] || { rc=1; echo "FAILED CLASS: $class" | tee -a /tmp/torbero-tests.log; }
+  # The runner's own status counts: xvfb-run's clean-up exits 1, printing nothing, when its X server
+  # has already gone or its authority file stays locked, though every test passed.
+  rm -f /tmp/torbero-runner.rc
+  timeout 600 xvfb-run -a sh -c 'mono "$@"; echo $? > /tmp/torbero-runner.rc' sh "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none -class "$class" 2>&1 | tee -a /tmp/torbero-tests.log
+  [ "$(cat /tmp/torbero-runner.rc 2>/dev/null)" = 0 ] || { rc=1; echo "FAILED CLASS: $class" | tee -a /tmp/torbero-tests.log; }
 done
 set -e
 # Plain closing line: "N passed, N failed".
