@@ -259,6 +259,7 @@ namespace Tests.Explorer.Misc
                         Field<Button>(signIn, "btSignIn").PerformClick();
                     },
                 });
+                bool busy = false;
                 using (var timer = new Timer { Interval = 100 })
                 {
                     timer.Tick += (sender, e) =>
@@ -277,9 +278,12 @@ namespace Tests.Explorer.Misc
                             seen.Add(Field<string>(dialog, "msgbox_text"));
                             dialog.Close();
                         }
-                        else if (dialog == null && open.Contains(form) && script.Count > 0)
+                        else if (dialog == null && open.Contains(form) && script.Count > 0 && !busy)
                         {
-                            form.BeginInvoke(script.Dequeue());
+                            // A step returns once the windows it opened have closed; the next waits for it.
+                            busy = true;
+                            Action step = script.Dequeue();
+                            form.BeginInvoke(new Action(() => { step(); busy = false; }));
                         }
                     };
                     timer.Start();
