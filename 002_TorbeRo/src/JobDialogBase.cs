@@ -26,6 +26,8 @@ public class JobDialogBase
 
     public DialogResult ShowDialog(IWin32Window owner)
     {
-        return m_sheet.ShowDialog(owner);
+        // A wizard is shown once; its window is disposed when it closes.
+        using (m_sheet)
+            return m_sheet.ShowDialog(owner);
     }
 }

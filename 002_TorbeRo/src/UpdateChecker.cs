@@ -68,7 +68,9 @@ public class UpdateChecker
 
 		// The worker closes this dialog by setting its DialogResult; Yes means a newer version was
 		// found and handled there.
-		switch (this.checkForUpdateForm.ShowDialog(this.consoleForm))
+		DialogResult result = this.checkForUpdateForm.ShowDialog(this.consoleForm);
+		this.checkForUpdateForm.Dispose();
+		switch (result)
 		{
 			case DialogResult.Yes:
 				return;

@@ -37,6 +37,19 @@ namespace Tests.Explorer.CloudFront
             System.IO.Directory.CreateDirectory(OptionsFactory.ConfigFolder.Replace('\\', System.IO.Path.DirectorySeparatorChar));
         }
 
+        /// <summary>
+        /// Closes the window the tests kept open, so that unloading the domain leaves no form to
+        /// the finalizer.
+        /// </summary>
+        public void Close()
+        {
+            if (m_window != null)
+            {
+                m_window.Close();
+                m_window.Dispose();
+            }
+        }
+
         private static T Field<T>(object owner, string name)
         {
             for (Type type = owner.GetType(); type != null; type = type.BaseType)

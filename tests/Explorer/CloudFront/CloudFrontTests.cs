@@ -39,6 +39,7 @@ namespace Tests.Explorer.CloudFront
 
         public void Dispose()
         {
+            Program.Close();
             AppDomain.Unload(m_domain);
             foreach (Process server in m_servers)
             {

@@ -257,6 +257,11 @@ namespace TorbeRo.Explorer.Console.Controls
             {
                 components.Dispose();
             }
+            // The edit form is not a child control, so it is disposed with the page that holds it.
+            if (disposing)
+            {
+                form.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -413,6 +413,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
                     var dlg = new JobStatusDialog(account, status);
                     dlg.ShowDialog(this);
+                    dlg.Dispose();
                 }
                 catch (Exception ex)
                 {

@@ -180,10 +180,12 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			LifecycleRule rule = listViewItem.Tag as LifecycleRule;
 			dlg.Rule = rule;
 
-			if (dlg.ShowDialog(this) != DialogResult.OK)
-				return;
-
-			rule = dlg.Rule;
+			using (dlg)
+			{
+				if (dlg.ShowDialog(this) != DialogResult.OK)
+					return;
+				rule = dlg.Rule;
+			}
 
 			listViewItem.Tag = rule;
 			listViewItem.SubItems[1].Text = string.IsNullOrEmpty(rule.Prefix.Trim()) ? Properties.Resources.strAllObjects : rule.Prefix;
@@ -410,10 +412,13 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			}
 			ObjectExpirationRule dlg = new ObjectExpirationRule();
 			dlg.Bucket = m_bucket;
-			if (dlg.ShowDialog(this) != DialogResult.OK)
-				return;
-
-			LifecycleRule rule = dlg.Rule;
+			LifecycleRule rule;
+			using (dlg)
+			{
+				if (dlg.ShowDialog(this) != DialogResult.OK)
+					return;
+				rule = dlg.Rule;
+			}
 
 			m_lifecycleConfiguration.Rules.Add(rule);
 

@@ -598,6 +598,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 					messageBox.A(string.Format(Properties.Resources.strWouldYouLikeToOverwrite, fileName));
 					dr = messageBox.ShowDialog(this);
 					suitableForAll = messageBox.B();
+					messageBox.Dispose();
 				}));
 			}
 			else
@@ -607,6 +608,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 				messageBox.A(string.Format(Properties.Resources.strWouldYouLikeToOverwrite, fileName));
 				dr = messageBox.ShowDialog(this);
 				suitableForAll = messageBox.B();
+				messageBox.Dispose();
 			}
 
 			switch (dr)

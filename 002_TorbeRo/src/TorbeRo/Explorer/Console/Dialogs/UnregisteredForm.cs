@@ -204,6 +204,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             feedback.SetMessage(GetTrialExpired() ? Resources.strTrialPeriodHasExpired : string.Empty);
             feedback.SetLicenseMode(true);
             feedback.ShowDialog(this);
+            feedback.Dispose();
         }
 
         private void optionsLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -211,6 +212,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             Options options = new Options();
             options.ShowOnlyTab(Options.OptionsTabKind.Proxy);
             options.ShowDialog(this);
+            options.Dispose();
         }
 
         private void btnStartTrial_Click(object sender, EventArgs e)
