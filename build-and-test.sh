@@ -15,8 +15,9 @@ for path in sorted(glob.glob("tests/**/*.cs", recursive=True)):
     text = open(path, encoding="utf-8-sig").read()
     namespace = re.search(r"^namespace\s+([\w.]+)", text, re.M)
     # Only the classes at the file's outermost level: a nested class's [Fact]s belong to the class that holds it.
-    starts = [m for m in re.finditer(r"^([ \t]*)(?:[\w ]*\s)?class\s+(\w+)", text, re.M)]
-    starts = [m for m in starts if len(m.group(1)) == min(len(n.group(1)) for n in starts)]
+    starts = list(re.finditer(r"^([ \t]*)(?:[\w ]*\s)?class\s+(\w+)", text, re.M))
+    outer = min((len(m.group(1)) for m in starts), default=0)
+    starts = [m for m in starts if len(m.group(1)) == outer]
     for i, m in enumerate(starts):
         end = starts[i + 1].start() if i + 1 < len(starts) else len(text)
         if re.search(r"\[(Fact|Theory)\b", text[m.end():end]):

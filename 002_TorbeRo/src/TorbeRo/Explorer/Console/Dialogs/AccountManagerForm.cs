@@ -79,7 +79,6 @@ namespace TorbeRo.Explorer.Console.Dialogs
             tab.Dock = DockStyle.Fill;
             if (m_tab != null)
             {
-                m_tab.EditForm.Dispose();
                 m_tab.Dispose();
             }
             m_page.Controls.Add(tab);
