@@ -30,8 +30,10 @@ set +e
 for class in $classes; do
   # The runner's own status counts: xvfb-run's clean-up exits 1, printing nothing, when its X server
   # has already gone or its authority file stays locked, though every test passed.
+  # -noreset: libgdiplus opens and closes the first X connection, and a server that resets when its last
+  # client goes would drop Windows Forms' own connection if it came during that reset (the machine busy).
   rm -f /tmp/torbero-runner.rc
-  timeout 600 xvfb-run -a sh -c 'mono "$@"; echo $? > /tmp/torbero-runner.rc' sh "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none -class "$class" 2>&1 | tee -a /tmp/torbero-tests.log
+  timeout 600 xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" sh -c 'mono "$@"; echo $? > /tmp/torbero-runner.rc' sh "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none -class "$class" 2>&1 | tee -a /tmp/torbero-tests.log
   [ "$(cat /tmp/torbero-runner.rc 2>/dev/null)" = 0 ] || { rc=1; echo "FAILED CLASS: $class" | tee -a /tmp/torbero-tests.log; }
 done
 set -e
