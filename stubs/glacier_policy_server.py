@@ -38,6 +38,10 @@ def invalid_rule(rule):
 
 
 class Handler(BaseHTTPRequestHandler):
+    # Keeps the connection open after an answer, as the service does: when it was closed at once, Mono's
+    # client now and then failed the request while still finishing its body, though it had been applied.
+    protocol_version = "HTTP/1.1"
+
     def do_GET(self):
         self.route()
 
