@@ -39,7 +39,11 @@ internal class DavRequestHandler : DavServiceBase
 
     public void HandleHead(System.ServiceModel.Channels.Message reqMesg)
     {
-        mConfig.A(HttpRequest.Url);
+        IResource rsource = mConfig.A(HttpRequest.Url);
+        if (rsource.IsCreated() == false)
+        {
+            OnNotFoundRequest();
+        }
     }
 
     public void HandleTrace(System.ServiceModel.Channels.Message reqMesg)
@@ -146,10 +150,14 @@ internal class DavRequestHandler : DavServiceBase
             OnInternalServerErrorRequest();
             return;
         }
-        // If the delete returns false, no status is set here.
+        // If the delete returns false, the request is refused with 403.
         if (bSuccess)
         {
             OnNonContentRequest();
+        }
+        else
+        {
+            OnForbiddenRequest();
         }
     }
     public void HandleGet(System.ServiceModel.Channels.Message reqmsg)
