@@ -131,21 +131,23 @@ namespace DavService.DAL
         }
 
         /// <summary>
-        /// Materialises the file in the system temp folder, then copies it by name into data in
-        /// 2000-byte chunks. Any exception is swallowed, so a failed download leaves data partly
+        /// Materialises the file in a new folder under the system temp folder, then copies it by
+        /// name into data in 2000-byte chunks. Any exception is swallowed, so a failed download leaves data partly
         /// written or empty with no error.
         /// </summary>
         public static void DownloadFile(IResource resource, Stream data)
         {
             try
             {
-                ((FileResource)resource).StorageItem.MakeFolder(((IStorageSession)new LocalStorageSession()).GetFolder(Path.GetTempPath()));
+                string tempFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+                Directory.CreateDirectory(tempFolder);
+                ((FileResource)resource).StorageItem.MakeFolder(((IStorageSession)new LocalStorageSession()).GetFolder(tempFolder));
 
 
                 byte[] buffer = new byte[2000];
                 int bytesRead = 0;
 
-                using (FileStream reader = new FileStream(Path.GetTempPath() + ((FileResource)resource).StorageItem.Name(), FileMode.Open))
+                using (FileStream reader = new FileStream(tempFolder + ((FileResource)resource).StorageItem.Name(), FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     using (BinaryReader streamReader = new BinaryReader(reader))
                     {
@@ -161,6 +163,7 @@ namespace DavService.DAL
                         }
                     }
                 }
+                Directory.Delete(tempFolder, true);
             }
             catch
             {
