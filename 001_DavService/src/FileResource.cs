@@ -25,8 +25,8 @@ public class FileResource : ResourceBase
 
         try
         {
-            // Writes only when the request carries a body. Write errors are swallowed, so the
-            // resource is still released and returned.
+            // Writes only when the request carries a body. Write errors are passed on to the
+            // caller.
             if (WcfHttpTransport.WebOperationContext.HttpRequest.HasEntityBody)
             {
                 ResourceRouter.WriteRange(contentLength, this, body);
@@ -34,6 +34,7 @@ public class FileResource : ResourceBase
         }
         catch
         {
+            throw;
         }
 
         return base.Put(contentLength, body);
