@@ -90,12 +90,12 @@ internal class Program {
         }
 
         if (!string.IsNullOrEmpty(language)) {
-            // Maps new codes onto the legacy names this build still uses.
+            // Maps legacy codes onto the current names this build uses.
             if (language.Equals("iw")) {
                 language = "he"; //update for language changed
             }
-            if (language.Equals("id")) {
-                language = "in"; //update for language changed
+            if (language.Equals("in")) {
+                language = "id"; //update for language changed
             }
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(language);
         }
