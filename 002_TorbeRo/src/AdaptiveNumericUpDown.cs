@@ -16,7 +16,10 @@ public class AdaptiveNumericUpDown : NumericUpDown
     public override void UpButton()
     {
         // With Increment equal to Value, 8 goes to 16.
-        base.Increment = base.Value;
+        if (base.Value > decimal.Zero)
+        {
+            base.Increment = base.Value;
+        }
         base.UpButton();
     }
 
