@@ -158,9 +158,9 @@ public class Bar : ICloneable
 				System.Drawing.RectangleF labelArea)
 		: this(value, caption, baseColor, bounds)
 	{
-		// This passes labelArea to SetBounds, so the bounds set by the chained constructor are
-		// replaced by labelArea, while the labelArea field itself stays empty.
-		SetBounds(labelArea);
+		// The bounds set by the chained constructor are kept, and labelArea is stored in its own
+		// field.
+		this.labelArea = labelArea;
 	}
 
 	public Bar(double value,
@@ -297,8 +297,8 @@ public class Bar : ICloneable
 			return;
 		}
 
-		// Draw reads series.FillMode here, so a bar that has no series throws at this point.
-		if (series.FillMode == BarSeries.BarFillMode.Solid)
+		// A bar that has no series is filled with its solid base color.
+		if (series == null || series.FillMode == BarSeries.BarFillMode.Solid)
 		{
 			graphics.FillRectangle(new System.Drawing.SolidBrush(GetBaseColor()), GetBounds());
 		}
@@ -309,8 +309,8 @@ public class Bar : ICloneable
 
 		// The layers are painted in order: the base fill, then the radial shading, then the
 		// highlight, then the outline.
-		if (series.FillMode == BarSeries.BarFillMode.Default
-			|| series.FillMode == BarSeries.BarFillMode.Radial)
+		if (series != null && (series.FillMode == BarSeries.BarFillMode.Default
+			|| series.FillMode == BarSeries.BarFillMode.Radial))
 		{
 			UpdateRadialBrush();
 			graphics.FillRectangle(radialBrush, GetBounds());
