@@ -14,6 +14,7 @@ using TextData;
 /// </summary>
 internal class LogChartBuilder : ChartDataBase {
 	private IBindingList _logStorage;
+	private DataColumn _emptyColumn;
 
 	public LogChartBuilder(IBindingList logBindingList) {
 		LogBindingList = logBindingList;
@@ -110,9 +111,11 @@ internal class LogChartBuilder : ChartDataBase {
 							}
 						}
 
-						 // Adds a column with an empty name after the location columns on every
-						 // call.
-						 charts.Columns.Add(string.Empty, typeof(double));
+						 // Keeps a single column with an empty name after the location columns.
+						 if (_emptyColumn == null || _emptyColumn.Table != charts)
+							 _emptyColumn = charts.Columns.Add(string.Empty, typeof(double));
+						 else
+							 _emptyColumn.SetOrdinal(charts.Columns.Count - 1);
 						break;
 					}
 				case LogViewerChartMode.Request:
