@@ -128,7 +128,7 @@ internal class LogChartSource : ChartDataBase
 			// InvalidCastException.
 			foreach (LogRecord item in data)
 			{
-                if (item.Time >= base.StartDate() || item.Time < this.EndDate())
+                if (item.Time >= base.StartDate() && item.Time < this.EndDate())
                 {
                     localItems.Add(item);
                 }
