@@ -264,17 +264,22 @@ public class PolicyRootNode : PolicyNode
 
 	void __AddGroupNode(PolicyBlock group)
 	{
+		RuleNode ruleNode = new RuleNode();
+		ruleNode.Editor = editor;
+		ruleNode.Rule = group;
+		this.Nodes.Add(ruleNode);
 		StatementNode statementNode;
 		foreach (Condition condition in group.SettingCollection) {
 			statementNode = new StatementNode();
 			// The node is added to the tree before its data is set, so it already has a parent
 			// when it expands.
-			this.Nodes.Add(statementNode);
+			ruleNode.Nodes.Add(statementNode);
 			statementNode.Document = profile.Condition;
 			statementNode.Block = group;
 			statementNode.Statement = condition;
 			((PolicyNode)statementNode).ExpandProgrammatically();
 		}
+		ruleNode.ExpandProgrammatically();
 	}
 
 	void __AddCondNodeNew(PolicyBlock group)
