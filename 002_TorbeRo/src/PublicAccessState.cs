@@ -18,8 +18,8 @@ public class PublicAccessState {
     }
 
     /// <summary>
-    /// Sets the flag when any Everyone or AuthenticatedUser entry grants Read, Write, ReadACP or
-    /// WriteACP; FullControl alone does not set it. The loaded flag is set even on failure, so the
+    /// Sets the flag when any Everyone or AuthenticatedUser entry grants FullControl, Read, Write,
+    /// ReadACP or WriteACP. The loaded flag is set even on failure, so the
     /// status then shows the error message instead of the retrieving text.
     /// </summary>
     public void LoadPublicAccess() {
@@ -32,7 +32,7 @@ public class PublicAccessState {
             foreach (CloudClientACE ace in acl) {
                 if (ace.Principal.PrincipalType == PrincipalType.SystemEveryone 
                     || ace.Principal.PrincipalType == PrincipalType.AuthenticatedUser) {
-                    if (ace.Read || ace.Write || ace.ReadACP || ace.WriteACP) {
+                    if (ace.FullControl || ace.Read || ace.Write || ace.ReadACP || ace.WriteACP) {
                         SetHasPublicRead(true);
                         break;
                     }
