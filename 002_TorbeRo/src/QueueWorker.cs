@@ -230,6 +230,9 @@ public class JobRunner
             }
 
         }
+        catch (Exception)
+        {
+        }
         finally
         {
             lock (threadList)
