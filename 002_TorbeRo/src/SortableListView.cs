@@ -119,18 +119,23 @@ public class SortableListView : ListView
             int iTextLocationY = 0;
             
             // Erase the offscreen buffer with background color
-            graphics.FillRectangle(new SolidBrush(subItem.BackColor), 0, 0, buffer.Width, buffer.Height);
+            using (SolidBrush backBrush = new SolidBrush(subItem.BackColor))
+                graphics.FillRectangle(backBrush, 0, 0, buffer.Width, buffer.Height);
             // Assumes SmallImageList is set and ImageIndex is valid for every link item.
             graphics.DrawImage(this.SmallImageList.Images[e.Item.ImageIndex], iTextLocationX, iTextLocationY, SmallImageList.ImageSize.Width, SmallImageList.ImageSize.Height);
             iTextLocationX += SmallImageList.ImageSize.Width;
             iTextLocationY += 2;
-            graphics.DrawString(strText, subItem.Font, new SolidBrush(this.ForeColor), iTextLocationX, iTextLocationY);
+            using (SolidBrush foreBrush = new SolidBrush(this.ForeColor))
+                graphics.DrawString(strText, subItem.Font, foreBrush, iTextLocationX, iTextLocationY);
             // Link starts 2 pixels after the measured item text; for example, icon 16 wide and
             // text 50 wide put it at x = 4 + 16 + 50 + 2 = 72.
             iTextLocationX += (int)sizeText.Width + 2;  
             graphics.DrawString(subItem.ActionName, fntUnderline, Brushes.Blue, iTextLocationX, iTextLocationY);
             sizeText=graphics.MeasureString(subItem.ActionName, fntUnderline);
             e.Graphics.DrawImage(buffer, e.Bounds.Left, e.Bounds.Top);
+            fntUnderline.Dispose();
+            graphics.Dispose();
+            buffer.Dispose();
             // Store the link rectangle in control coordinates so the mouse move and click handlers
             // can hit-test it.
             subItem.ClickArea = (new Rectangle(e.Bounds.Left + iTextLocationX, e.Bounds.Top + iTextLocationY, (int)sizeText.Width, (int)sizeText.Height));
