@@ -155,15 +155,15 @@ public class TabButton : OwnerDrawBase
 
     if (Selected)
     {
-      g.FillPath(new LinearGradientBrush(new Rectangle(this.Bounds.Left, this.Bounds.Top, this.Bounds.Right, this.Bounds.Bottom + 5), Color.FromArgb(0xe5, 0xe6, 0xE5), Color.FromArgb(0xFF, 0xFF, 0xFF), LinearGradientMode.Vertical), path);
+      using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(this.Bounds.Left, this.Bounds.Top, this.Bounds.Right, this.Bounds.Bottom + 5), Color.FromArgb(0xe5, 0xe6, 0xE5), Color.FromArgb(0xFF, 0xFF, 0xFF), LinearGradientMode.Vertical)) g.FillPath(brush, path);
     }
     else if (IsMouseOverVisible && this.Enabled && Over != false)
     {
-      g.FillPath(new LinearGradientBrush(new Rectangle(r.Left, r.Top, r.Right, r.Bottom - 1), Color.FromArgb(0xb5, 0xb5, 0xb5), Color.FromArgb(0xda, 0xda, 0xda), LinearGradientMode.Vertical), path);
+      using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(r.Left, r.Top, r.Right, r.Bottom - 1), Color.FromArgb(0xb5, 0xb5, 0xb5), Color.FromArgb(0xda, 0xda, 0xda), LinearGradientMode.Vertical)) g.FillPath(brush, path);
     }
     else
     {
-      g.FillPath(new LinearGradientBrush(new Rectangle(r.Left, r.Top, r.Right, r.Bottom - 1), Color.FromArgb(0x9e, 0x9e, 0x9e), Color.FromArgb(0xc5, 0xc6, 0xc5), LinearGradientMode.Vertical), path);
+      using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(r.Left, r.Top, r.Right, r.Bottom - 1), Color.FromArgb(0x9e, 0x9e, 0x9e), Color.FromArgb(0xc5, 0xc6, 0xc5), LinearGradientMode.Vertical)) g.FillPath(brush, path);
     }
 
     g.DrawPath(blackPen, path);
@@ -177,6 +177,10 @@ public class TabButton : OwnerDrawBase
     path2.AddLine(this.Bounds.Right - 1, this.Bounds.Top + 2, this.Bounds.Right - 1, this.Bounds.Bottom + 6);
 
     g.DrawPath(whitePen, path2);
+    blackPen.Dispose();
+    whitePen.Dispose();
+    path.Dispose();
+    path2.Dispose();
 
     // The icon is centred in a band 6 px taller than Bounds. The text below uses the same band.
     int y = this.Bounds.Top + (this.Bounds.Height + 6 - m_iconHeight) / 2;
@@ -198,9 +202,11 @@ public class TabButton : OwnerDrawBase
 
       if (Width >= xIcon + 2 * m_iconWidth + 2 + LeftImageOffset)
       {
-        Bitmap icon = Compared ? Resources.compare_small : Resources.arrow;
-        int yIcon = (m_iconHeight - icon.Height) / 2;
-        g.DrawImage(icon, this.Bounds.Left + xIcon, y + yIcon, icon.Width, icon.Height);
+        using (Bitmap icon = Compared ? Resources.compare_small : Resources.arrow)
+        {
+          int yIcon = (m_iconHeight - icon.Height) / 2;
+          g.DrawImage(icon, this.Bounds.Left + xIcon, y + yIcon, icon.Width, icon.Height);
+        }
       }
 
       int xRightIcon = (int)(2 + 2 * m_iconWidth + textSize.Width + 4 * LeftImageOffset);
@@ -211,12 +217,12 @@ public class TabButton : OwnerDrawBase
       int xPosLeft = 2 + m_iconWidth + 2 * LeftImageOffset;
 
       if (Width >= xPosLeft + textSize.Width + m_iconWidth + 2 + LeftImageOffset)
-        g.DrawString(Path, this.Font, new SolidBrush(SystemColors.ControlText), this.Bounds.Left + xPosLeft, yTxt);
+        g.DrawString(Path, this.Font, SystemBrushes.ControlText, this.Bounds.Left + xPosLeft, yTxt);
 
       int xPos = (int)(2 + 3 * m_iconWidth + textSize.Width + 5 * LeftImageOffset);
 
       if (Width >= xPos + textLeftSize.Width + m_iconWidth + 2 + LeftImageOffset)
-        g.DrawString(Caption, this.Font, new SolidBrush(SystemColors.ControlText), this.Bounds.Left + xPos, yTxt);
+        g.DrawString(Caption, this.Font, SystemBrushes.ControlText, this.Bounds.Left + xPos, yTxt);
 
       // The close button is drawn only when more than three tabs fit in a row.
       if (MaxTabPerRow > 3)
@@ -227,15 +233,15 @@ public class TabButton : OwnerDrawBase
           xClose = this.Bounds.Right - m_iconWidth;
 
         if (m_closeMouseOver)
-          g.DrawImage(TorbeRo.Explorer.Console.Properties.Resources.close_over, xClose, y, m_iconWidth, m_iconHeight);
+          using (Bitmap image = TorbeRo.Explorer.Console.Properties.Resources.close_over) g.DrawImage(image, xClose, y, m_iconWidth, m_iconHeight);
         else
-          g.DrawImage(TorbeRo.Explorer.Console.Properties.Resources.close, xClose, y, m_iconWidth, m_iconHeight);
+          using (Bitmap image = TorbeRo.Explorer.Console.Properties.Resources.close) g.DrawImage(image, xClose, y, m_iconWidth, m_iconHeight);
       }
     }
     else
     {
       // In the close-visible state the tab shows only the centred new-tab icon.
-      g.DrawImage(TorbeRo.Explorer.Console.Properties.Resources.new_tab, this.Bounds.Left + (this.Bounds.Width - m_iconWidth) / 2, y, m_iconWidth, m_iconHeight);
+      using (Bitmap image = TorbeRo.Explorer.Console.Properties.Resources.new_tab) g.DrawImage(image, this.Bounds.Left + (this.Bounds.Width - m_iconWidth) / 2, y, m_iconWidth, m_iconHeight);
     }
   }
 
@@ -457,15 +463,15 @@ public class ReportTabButton : TabButton
 
     if (Selected)
     {
-      g.FillPath(new LinearGradientBrush(new Rectangle(this.Bounds.Left, this.Bounds.Top, this.Bounds.Right, this.Bounds.Bottom + 5), Color.FromArgb(0xe5, 0xe6, 0xE5), Color.FromArgb(0xFF, 0xFF, 0xFF), LinearGradientMode.Vertical), path);
+      using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(this.Bounds.Left, this.Bounds.Top, this.Bounds.Right, this.Bounds.Bottom + 5), Color.FromArgb(0xe5, 0xe6, 0xE5), Color.FromArgb(0xFF, 0xFF, 0xFF), LinearGradientMode.Vertical)) g.FillPath(brush, path);
     }
     else if (IsMouseOverVisible && this.Enabled && Over != false)
     {
-      g.FillPath(new LinearGradientBrush(new Rectangle(r.Left, r.Top, r.Right, r.Bottom - 1), Color.FromArgb(0xb5, 0xb5, 0xb5), Color.FromArgb(0xda, 0xda, 0xda), LinearGradientMode.Vertical), path);
+      using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(r.Left, r.Top, r.Right, r.Bottom - 1), Color.FromArgb(0xb5, 0xb5, 0xb5), Color.FromArgb(0xda, 0xda, 0xda), LinearGradientMode.Vertical)) g.FillPath(brush, path);
     }
     else
     {
-      g.FillPath(new LinearGradientBrush(new Rectangle(r.Left, r.Top, r.Right, r.Bottom - 1), Color.FromArgb(0x9e, 0x9e, 0x9e), Color.FromArgb(0xc5, 0xc6, 0xc5), LinearGradientMode.Vertical), path);
+      using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(r.Left, r.Top, r.Right, r.Bottom - 1), Color.FromArgb(0x9e, 0x9e, 0x9e), Color.FromArgb(0xc5, 0xc6, 0xc5), LinearGradientMode.Vertical)) g.FillPath(brush, path);
     }
 
     g.DrawPath(blackPen, path);
@@ -479,6 +485,10 @@ public class ReportTabButton : TabButton
     path2.AddLine(this.Bounds.Right - 1, this.Bounds.Top + 2, this.Bounds.Right - 1, this.Bounds.Bottom + 6);
 
     g.DrawPath(whitePen, path2);
+    blackPen.Dispose();
+    whitePen.Dispose();
+    path.Dispose();
+    path2.Dispose();
 
     int y = this.Bounds.Top + (this.Bounds.Height + 6 - m_iconHeight) / 2;
 
@@ -486,7 +496,7 @@ public class ReportTabButton : TabButton
     float yTxt = this.Bounds.Top + (float)(this.Bounds.Height + 6 - mesSzTxtLeft.Height) / 2;
 
     // In the non-marker state only the image, the single label and the close button are drawn.
-    if (!Path.Equals(TextData.StringTable.NewTabMarker()))
+    if (Path != TextData.StringTable.NewTabMarker())
     {
       int x = 2 + LeftImageOffset;
       if (Width >= x + 2 * m_iconWidth + 2 + LeftImageOffset)
@@ -494,7 +504,7 @@ public class ReportTabButton : TabButton
 
       int xPos = (2 + m_iconWidth + 2 * LeftImageOffset);
       if (Width >= xPos + textSize.Width + m_iconWidth + 2 + LeftImageOffset)
-        g.DrawString(Path, this.Font, new SolidBrush(SystemColors.ControlText), this.Bounds.Left + xPos, yTxt);
+        g.DrawString(Path, this.Font, SystemBrushes.ControlText, this.Bounds.Left + xPos, yTxt);
 
       if (MaxTabPerRow > 3)
       {
@@ -503,14 +513,14 @@ public class ReportTabButton : TabButton
           xClose = this.Bounds.Right - m_iconWidth;
 
         if (m_closeMouseOver)
-          g.DrawImage(TorbeRo.Explorer.Console.Properties.Resources.close_over, xClose, y, m_iconWidth, m_iconHeight);
+          using (Bitmap image = TorbeRo.Explorer.Console.Properties.Resources.close_over) g.DrawImage(image, xClose, y, m_iconWidth, m_iconHeight);
         else
-          g.DrawImage(TorbeRo.Explorer.Console.Properties.Resources.close, xClose, y, m_iconWidth, m_iconHeight);
+          using (Bitmap image = TorbeRo.Explorer.Console.Properties.Resources.close) g.DrawImage(image, xClose, y, m_iconWidth, m_iconHeight);
       }
     }
     else
     {
-      g.DrawImage(TorbeRo.Explorer.Console.Properties.Resources.new_tab, this.Bounds.Left + (this.Bounds.Width - m_iconWidth) / 2, y, m_iconWidth, m_iconHeight);
+      using (Bitmap image = TorbeRo.Explorer.Console.Properties.Resources.new_tab) g.DrawImage(image, this.Bounds.Left + (this.Bounds.Width - m_iconWidth) / 2, y, m_iconWidth, m_iconHeight);
     }
   }
   #endregion
