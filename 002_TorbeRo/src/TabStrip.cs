@@ -208,6 +208,7 @@ public class TabStrip : ToolStrip
         base.OnMouseClick(e);
         if (e.Button == MouseButtons.Right)
         {
+            m_tabHintedItem = null;
             foreach (ToolStripItem current in Items)
             {
                 Rectangle bounds = current.Bounds;
@@ -306,9 +307,9 @@ public class TabStrip : ToolStrip
 
     protected override void OnPaint(PaintEventArgs e)
     {
-        e.Graphics.FillRectangle(new LinearGradientBrush(Bounds, Color.FromArgb(197, 198, 197), Color.FromArgb(158, 158, 158), LinearGradientMode.Vertical), Bounds);
-        e.Graphics.DrawLine(new Pen(Color.FromArgb(158, 158, 158)), Bounds.Left, Bounds.Top, Bounds.Right, Bounds.Top);
-        e.Graphics.DrawLine(new Pen(Color.FromArgb(240, 240, 240)), Bounds.Left, Bounds.Top + 1, Bounds.Right, Bounds.Top + 1);
+        using (LinearGradientBrush brush = new LinearGradientBrush(Bounds, Color.FromArgb(197, 198, 197), Color.FromArgb(158, 158, 158), LinearGradientMode.Vertical)) e.Graphics.FillRectangle(brush, Bounds);
+        using (Pen pen = new Pen(Color.FromArgb(158, 158, 158))) e.Graphics.DrawLine(pen, Bounds.Left, Bounds.Top, Bounds.Right, Bounds.Top);
+        using (Pen pen = new Pen(Color.FromArgb(240, 240, 240))) e.Graphics.DrawLine(pen, Bounds.Left, Bounds.Top + 1, Bounds.Right, Bounds.Top + 1);
         foreach (ToolStripItem c in Items)
         {
             var advancedTabItem = c as OwnerDrawBase;
