@@ -175,7 +175,7 @@ namespace TorbeRo.Explorer.Console.CloudFront
             ttlOptions.SetTotalSeconds(cacheBehavior.GetMinTTL());
 
             // If no row matches the behavior's origin id, the current selection is kept.
-            foreach (DataRow dataRow in ((DataTable)cmbTargetOrigin.DataSource).Rows)
+            foreach (DataRowView dataRow in ((DataTable)cmbTargetOrigin.DataSource).DefaultView)
             {
                 if (((DistributionOrigin)dataRow["Origin"]).GetId() == cacheBehavior.GetTargetOriginId())
                 {
