@@ -105,9 +105,8 @@ namespace TorbeRo.Explorer.Console.Controls
 
         protected override void SetSelectedInstance(bool isLogsOwnSettings)
         {
-            // Needs at least one Azure instance in the list, because index 0 is selected when
-            // nothing is.
-            if (cmbInstance.SelectedItem == null)
+            // Index 0 is selected when nothing is and the list has at least one Azure instance.
+            if (cmbInstance.SelectedItem == null && cmbInstance.Items.Count > 0)
                 cmbInstance.SelectedIndex = 0;
         }
 
