@@ -101,9 +101,9 @@ namespace TorbeRo.Explorer.Console.Controls.Options {
             cbLogDelete.Checked = mAzureLoggingProperties.LogProperties.Delete;
             cbLogRead.Checked = mAzureLoggingProperties.LogProperties.Read;
             cbDeleteLogsAfterDays.Checked = mAzureLoggingProperties.LogProperties.RetentionProperties.Enabled;
-            // NumericUpDown throws when the value is outside 1 to 365, so a stored day count
-            // outside that range fails here.
-            nudDelelteLogAfterDays.Value = mAzureLoggingProperties.LogProperties.RetentionProperties.Days;
+            // NumericUpDown throws when the value is outside 1 to 365, so the stored day count
+            // is held to that range.
+            nudDelelteLogAfterDays.Value = Math.Min(nudDelelteLogAfterDays.Maximum, Math.Max(nudDelelteLogAfterDays.Minimum, (decimal)mAzureLoggingProperties.LogProperties.RetentionProperties.Days));
 
             SetInit(true);
         }
