@@ -173,7 +173,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                 return;
             }
 
-            loggingControl.Apply(e.Result as LoggingSettings);
+            loggingControl.Apply(e.Error == null ? e.Result as LoggingSettings : null);
 
             // Logging controls are re-enabled only if SetLoggingState last chose the enabled path.
             if (m_isInitialized)
