@@ -100,6 +100,12 @@ namespace TorbeRo.Explorer.Console.Controls.Options
     {
       if (e.Cancelled)
         return;
+      if (e.Error != null)
+      {
+        ErrorForm.ShowError(this, e.Error.Message, e.Error);
+        SetInit(true);
+        return;
+      }
 
       // Not reached on cancel, so the checkbox stays disabled and SetInit is not called.
       var useS3Accelerate = (bool)e.Result;
