@@ -70,7 +70,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             if (e.Error != null)
                 ErrorLogger.Error6(Resources.strCBE, e.Error);
 
-            if (e.Result is IOBaseWrapper)
+            else if (e.Result is IOBaseWrapper)
             {
                 _pgProps.SelectedObject = e.Result;
                 _wrapper = (IOBaseWrapper)e.Result;
