@@ -166,6 +166,8 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             // Needs one selected row with a value column, and MultiSelect is off. With nothing
             // selected this throws.
             ListViewItem item = this.lvTags.SelectedItems[0];
+            if (item.SubItems.Count < 2)
+                return;
             var drawingContext = new EditTag(GetTagging(lvTags.Items));
             drawingContext.SetKey(item.SubItems[0].Text);
             drawingContext.SetValue(item.SubItems[1].Text);
