@@ -120,6 +120,10 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             {
                 rbLimitBandwidth.Checked = true;
             }
+            else
+            {
+                rbSendByBestSpeed.Checked = true;
+            }
         }
 
         private void InitValues()
