@@ -448,6 +448,7 @@ namespace TorbeRo.Explorer.Console.Controls
             // Reset first so a null result, as after an error, leaves an empty, disabled form.
             EnableCheckBox.Checked = false;
             SignerComboBox.Items.Clear();
+            TrustedSignersListBox.Items.Clear();
 
             KeyIdTextBox.Text = String.Empty;
             KeyValueTextBox.Text = String.Empty;
