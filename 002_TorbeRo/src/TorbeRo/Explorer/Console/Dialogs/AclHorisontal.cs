@@ -356,9 +356,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
         {
             if (dgvAclInfo.SelectedRows.Count > 0)
             {
-                // Row lookup by grid index relies on the grid not being sorted, so that grid rows
-                // and DataTable rows stay in step.
-                PrincipalPermissions selectedPrincipal = (PrincipalPermissions)CreateDataModel().Rows[dgvAclInfo.SelectedRows[0].Index][StringTable.HH()];
+                // The row is taken from the grid row's bound item, so the lookup holds when the
+                // grid is sorted.
+                PrincipalPermissions selectedPrincipal = (PrincipalPermissions)((DataRowView)dgvAclInfo.SelectedRows[0].DataBoundItem).Row[StringTable.HH()];
                 DialogResult dlgResult = MessageBox.Show(this,
                     string.Format(Resources.strDoYouReallyWantDeleteACL, selectedPrincipal.Name),
                     OptionsFactory.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -384,7 +384,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         {
             if (dgvAclInfo.SelectedRows.Count > 0)
             {                
-                PrincipalPermissions selectedPrincipal = (PrincipalPermissions)CreateDataModel().Rows[dgvAclInfo.SelectedRows[0].Index][StringTable.HH()];
+                PrincipalPermissions selectedPrincipal = (PrincipalPermissions)((DataRowView)dgvAclInfo.SelectedRows[0].DataBoundItem).Row[StringTable.HH()];
                 // Groups and the owner can never be removed. Any other principal enables the
                 // remove button.
                 btnRemoveUser.Enabled = !selectedPrincipal.IsGroup();
