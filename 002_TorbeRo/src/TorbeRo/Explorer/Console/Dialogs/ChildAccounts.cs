@@ -105,8 +105,6 @@ namespace TorbeRo.Explorer.Console.Dialogs
             }
             
             SetItemCount(data.Count);
-
-            lvAccounts.VirtualListSize = data.Count;
         }
 
         /// <summary>
@@ -130,6 +128,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         {
             if (null == e.Error)
             {
+                lvAccounts.VirtualListSize = data.Count;
                 UpdateForm();
             }
             else
@@ -168,9 +167,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             {
                 AddAccount(dlg.User, dlg.Password);
 
-                // The row is added right after the background request is queued, not after it
-                // succeeds, so a failed add still shows the name.
-                data.Add(new ListViewItem(dlg.User.Name, (int)IconIds.User));
+                // The row is added in allbw_RunWorkerCompleted once the background request succeeds.
             }
 
             lvAccounts.VirtualListSize = data.Count;
@@ -321,13 +318,27 @@ namespace TorbeRo.Explorer.Console.Dialogs
                         }
                     }break;
             }
+            e.Result = args;
         }
 
         /// <summary>
-        /// UpdateForm runs whether the task failed or not; e.Error is not shown to the user.
+        /// UpdateForm runs whether the task failed or not; e.Error is shown to the user.
         /// </summary>
         private void allbw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (null != e.Error)
+            {
+                System.Windows.Forms.MessageBox.Show(this, e.Error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else if (e.Result is AccountTaskParams)
+            {
+                AccountTaskParams args = (AccountTaskParams)e.Result;
+                if (AccountActions.AddOrUpdateUser == args.Type && !data.Exists(delegate(ListViewItem it) { return it.Text == args.User.Name; }))
+                {
+                    data.Add(new ListViewItem(args.User.Name, (int)IconIds.User));
+                    lvAccounts.VirtualListSize = data.Count;
+                }
+            }
             if (this.InvokeRequired)
             {
                 this.Invoke(new MethodInvoker(delegate
