@@ -156,7 +156,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             // The preset fills the fields only while the login is blank, so switching to
             // DevStorage never overwrites an account the user typed. Each assignment raises
             // TextChanged, which re-runs the OK and name checks.
-            if (selected.Value == AzureAccountType.DevStorage &&
+            if (selected != null && selected.Value == AzureAccountType.DevStorage &&
                 txtLogin.Text.Trim() == string.Empty)
             {
                 txtLogin.Text = DevdtorageLogin;
