@@ -30,16 +30,20 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm {
 
             List<HGSTController> listControllers = new List<HGSTController>();
 
-            // Each line of the trimmed text becomes one controller. Reading stops at the first
-            // empty line. For example, "a\n\nb" yields only "a". An empty box yields an empty
+            // Each line of the trimmed text becomes one controller. Empty lines are skipped.
+            // For example, "a\n\nb" yields "a" and "b". An empty box yields an empty
             // controller array.
             using(StringReader r = new StringReader(ServicePointTextBox.Text.Trim())) {
                 while(true)
                 {
                     string line = r.ReadLine();
-                    if(String.IsNullOrEmpty(line))
+                    if(line == null)
                     {
                         break;
+                    }
+                    if(line.Trim().Length == 0)
+                    {
+                        continue;
                     }
 
                     listControllers.Add(new HGSTController(line.Trim()));
