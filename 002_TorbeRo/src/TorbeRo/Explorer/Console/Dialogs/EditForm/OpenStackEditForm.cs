@@ -137,6 +137,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             if (settings != null)
             {
                 OpenStackSettings openStackSettings = (OpenStackSettings)settings;
+                m_authServiceRawMode = true;
                 txtDisplayName.Text = openStackSettings.Name;
                 txtApiKey.Text = openStackSettings.ApiKey;
                 txtAuthenticationService.Text = openStackSettings.AuthEndpoint;
@@ -160,6 +161,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             }
             else
             {
+                m_authServiceRawMode = true;
                 chkUseInternalUrls.Checked = false;
                 txtDisplayName.Text = string.Empty;
                 txtUserName.Text = string.Empty;
