@@ -130,7 +130,8 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
         {
             if (cbCurrentUser.Checked)
             {
-                UserName = txtUserName.Text;
+                if (txtUserName.Enabled)
+                    UserName = txtUserName.Text;
                 txtUserName.Text = GetCurrentUserWithDomain();
             }
             else
