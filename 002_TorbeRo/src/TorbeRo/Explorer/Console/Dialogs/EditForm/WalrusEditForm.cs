@@ -251,6 +251,7 @@ namespace TorbeRo.Explorer.Console.Dialogs.EditForm
             // 
             resources.ApplyResources(this.m_endpoint, StringTable.CachedString216());
             this.m_endpoint.Name = StringTable.CachedString216();
+            this.m_endpoint.TextChanged += new System.EventHandler(this.OnTextChanged);
             // 
             // m_endpointLabel
             // 
