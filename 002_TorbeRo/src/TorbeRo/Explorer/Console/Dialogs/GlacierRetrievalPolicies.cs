@@ -299,6 +299,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 {
                     panel1.Controls.RemoveAt(0);
                 }
+                this._backgroundWorker = null;
                 this.Running(false);
                 return;
             }
@@ -425,8 +426,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
             this._backgroundWorker.DoWork += BackgroundWorker_BucketRetrievalProfilesSet_DoWork;
             this._backgroundWorker.RunWorkerCompleted += BackgroundWorker_BucketRetrievalProfilesSet_RunWorkerCompleted;
             this._currentOperation = new RetrievalTask();
-            // The strategy passed is the currently selected account, and DoWork uses it for every
-            // entry. Entries keyed under another account are still sent through this one.
+            // The strategy passed is the currently selected account. DoWork sends each entry
+            // through the account stored in its key.
             var b = new SaveJob(entries, this.GetSelectedStrategy(), this._currentOperation);
             this._backgroundWorker.RunWorkerAsync(b);
             e.Cancel = true;
@@ -440,7 +441,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             var data = (SaveJob)e.Argument;
             foreach (var p in data.Entries)
             {
-                data.Strategy.B().A(p.Key.Policy, p.Value, (AclOptions)null);
+                p.Key.Strategy.B().A(p.Key.Policy, p.Value, (AclOptions)null);
             }
         }
 
