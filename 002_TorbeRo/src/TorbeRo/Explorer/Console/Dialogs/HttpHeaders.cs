@@ -182,15 +182,23 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
             using (EditHeader dlg = new EditHeader(null))
             {
-                dlg.Header = headersLV.SelectedItems[0].Text;
+                string oldName = headersLV.SelectedItems[0].Text;
+                dlg.Header = oldName;
                 HttpFileHeader fileHeader = (HttpFileHeader)(headersLV.SelectedItems[0].Tag);
                 dlg.CheckedHeader = fileHeader;
 
                 if (DialogResult.OK == dlg.ShowDialog(this))
                 {
+                    if (GetHeaderSet().ContainsKey(dlg.Header) && GetHeaderSet()[dlg.Header] != fileHeader)
+                    {
+                        MessageBox.Show(this, Resources.strHeaderAlreadyExist, this.Text,
+                            MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
                     headersLV.SelectedItems[0].Text = dlg.Header;
                     headersLV.SelectedItems[0].SubItems[1].Text = dlg.CheckedHeader.Value;
                     // Stores the edited header under the name returned by the edit dialog.
+                    GetHeaderSet().Remove(oldName);
                     GetHeaderSet()[dlg.Header] = dlg.CheckedHeader;
                     btnOK.Enabled = true;
                 }
@@ -256,7 +264,12 @@ namespace TorbeRo.Explorer.Console.Dialogs
         {
             // This runs on the UI thread after DoWork finishes. It replaces any set created
             // earlier, and the list is rebuilt from this set.
-            this.headers = ((HeaderDictionary)e.Result);
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, e.Error.Message, this.Text,
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            this.headers = e.Error == null ? ((HeaderDictionary)e.Result) : new HeaderDictionary();
 
             // Clears the "retrieving" placeholder row added by LoadHeaders.
             headersLV.Items.Clear();
