@@ -334,6 +334,12 @@ namespace TorbeRo.Explorer.Console.Dialogs
                     }
                 }
             }
+            catch (Exception ex)
+            {
+                Cursor = DefaultCursor;
+                ErrorLogger.Error("Getting shipping label: ", ex);
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             finally
             {
                 Cursor = DefaultCursor;
