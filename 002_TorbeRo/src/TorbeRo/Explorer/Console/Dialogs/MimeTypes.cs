@@ -108,8 +108,19 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 if (DialogResult.OK == editMimeType.ShowDialog(this))
                 {
                     // The dictionary is keyed by the name from the edit dialog, so a changed name
-                    // adds a new entry while the old row and key stay as they were.
+                    // replaces the old key and the row shows the new name.
+                    var oldName = contentTypeList.SelectedItems[0].Text;
+                    if (oldName != editMimeType.ContentTypeName)
+                    {
+                        if (_mimeTypesDispatcher.MimeTypes.ContainsKey(editMimeType.ContentTypeName))
+                        {
+                            MessageBox.Show(this, Resources.strContenttypeAlreadyExist, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
+                        }
+                        _mimeTypesDispatcher.MimeTypes.Remove(oldName);
+                    }
                     _mimeTypesDispatcher.MimeTypes[editMimeType.ContentTypeName] = editMimeType.FileExt;
+                    contentTypeList.SelectedItems[0].Text = editMimeType.ContentTypeName;
                     contentTypeList.SelectedItems[0].SubItems[1].Text= editMimeType.FileExt;
                 }
             }
