@@ -633,6 +633,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
 		private void progressForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
+			if (this.workerOperations != null)
+			{
+				this.workerOperations.CancelWork();
+			}
+
 			this.StopSecondTimer();
 		}
 
