@@ -15,6 +15,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
     {
         private IContainer components;
         private object syncRoot = new object();
+        private bool signalled;
 
         public RepositoryUpgradeWaitForm()
         {
@@ -29,8 +30,12 @@ namespace TorbeRo.Explorer.Console.Dialogs
             lock (syncRoot)
             {
                 // Monitor.Wait releases syncRoot while blocked, so SignalWorker can take the lock;
-                // a pulse sent before this wait starts is lost and the worker keeps waiting.
-                Monitor.Wait(syncRoot);
+                // the signalled flag keeps a signal sent before this wait starts.
+                while (!signalled)
+                {
+                    Monitor.Wait(syncRoot);
+                }
+                signalled = false;
             }
         }
 
@@ -49,6 +54,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             lock (syncRoot)
             {
                 // Pulse wakes only one waiter, which fits the single worker blocked in DoWork.
+                signalled = true;
                 Monitor.Pulse(syncRoot);
             }
         }
