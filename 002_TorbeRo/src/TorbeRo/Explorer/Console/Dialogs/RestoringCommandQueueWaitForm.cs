@@ -25,6 +25,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             InitializeComponent();
             _commandQueue = commandQueue;
             _cancelable = cancelable;
+            this.buttonCancel.Visible = cancelable != null;
         }
 
         public override void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
