@@ -70,6 +70,16 @@ namespace TorbeRo.Explorer.Console.Options
             {
                 favorites2 = new Favorites();
                 ErrorLogger.b("Failed to load Favorites", exception);
+                try
+                {
+                    // The unreadable file is kept as a backup, for example favorites.xml.20240105143000.bak,
+                    // so a later Save on the fallback instance does not replace it.
+                    new FileInfo(fileName).MoveTo(string.Format("{0}.{1:yyyyMMddHHmmss}.bak", fileName, DateTime.Now));
+                }
+                catch (Exception backupError)
+                {
+                    ErrorLogger.b("Failed to back up Favorites", backupError);
+                }
             }
             // Path is set even on the fallback instance, so a later Save writes back to the same
             // file.
