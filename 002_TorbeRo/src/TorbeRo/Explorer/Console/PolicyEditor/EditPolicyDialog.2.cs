@@ -422,7 +422,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
 			// 
 			resources.ApplyResources(okButton, "okButton");
 			resources.ApplyResources(cancelButton, "cancelButton");
-			cancelButton.Click += OnClickApplyButton;
+			okButton.Click += OnClickApplyButton;
 			// 
 			// applyButton
 			// 
