@@ -238,7 +238,10 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
             // running load or save.
             if (_loadPolicyWorker.IsBusy)
             {
-                _loadPolicyTask.Cancel();
+                // The load task is created inside DoWork, so it can still be null right after the
+                // worker starts.
+                var loadTask = _loadPolicyTask;
+                if (loadTask != null) loadTask.Cancel();
                 _loadPolicyWorker.CancelAsync();
             }
 
@@ -475,7 +478,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
 
         private string _policyJson;
         private PolicySource _policySource;
-        private PolicyLoader _loadPolicyTask;
+        private volatile PolicyLoader _loadPolicyTask;
         private PolicySaver _savePolicyTask;
         private bool _refreshOnOk;
         private bool _policyDeleted;
