@@ -349,9 +349,9 @@ namespace TorbeRo.Explorer.Console.UploadRules
 
             if (null != settings)
             {
-                // Flips the rule's own flag instead of copying e.Item.Checked. This assumes every
-                // ItemChecked event that gets past the guard is exactly one toggle.
-                settings.Enabled = !settings.Enabled;
+                // Copies e.Item.Checked into the rule's own flag, so the rule always matches its
+                // check box.
+                settings.Enabled = e.Item.Checked;
                 this.modified = true;
             }
         }
