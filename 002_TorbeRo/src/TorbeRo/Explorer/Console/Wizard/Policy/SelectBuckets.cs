@@ -150,10 +150,11 @@ namespace TorbeRo.Explorer.Console.Wizard.Policy
                 _pathChanged = false;
 
                 // Cancelling an earlier load lets its result be dropped in WorkerCompleted.
-                // RunWorkerAsync just below still throws if that worker has not finished yet.
+                // A fresh worker is then used, so RunWorkerAsync just below does not wait on it.
                 if (LoadWorker.IsBusy)
                 {
                     LoadWorker.CancelAsync();
+                    _worker = null;
                 }
 
                 _list.Items.Clear();
@@ -183,9 +184,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Policy
         /// <param name="e"></param>
         private void WorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Results from a cancelled load are dropped, so buckets from an older account are not
-            // shown.
-            if (e.Cancelled)
+            // Results from a cancelled or replaced load are dropped, so buckets from an older
+            // account are not shown.
+            if (e.Cancelled || sender != _worker)
             {
                 return;
             }
