@@ -407,8 +407,8 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                     unkownList.RemoveAt(i--);           
                     continue;
                 }
-                // These positions are indices in the pruned copy. The last pass uses them to
-                // insert content and participant lines after the matching headers.
+                // These positions are indices in the pruned copy. The last pass looks the headers
+                // up again in the merged lines to insert content and participant lines after them.
                 if (temp.Trim().Equals(StringTable.aDq()))
                 {
                     originalUnkownListFormContentIndex = i;
@@ -585,11 +585,11 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                     var tagStr = GetManifestReplacementString(trimStr);
                     if (tagStr.Equals(StringTable.aDu()) || tagStr.Equals(StringTable.aDV()) || tagStr.Equals(StringTable.aDv()) || tagStr.Equals(StringTable.aDW()))
                     {
-                        tempList.Insert(originalUnkownListFormContentIndex + 1, str);
+                        tempList.Insert(tempList.FindIndex(l => l.Trim().Equals(StringTable.aDq())) + 1, str);
                     }
                     else if (tagStr.Equals(StringTable.aDr()) || tagStr.Equals(StringTable.aDw()) || tagStr.Equals(StringTable.aDX()) || tagStr.Equals(StringTable.aDx()))
                     {
-                        tempList.Insert(originalUnkownListFormParticipantsModificationIndex + 1, str);
+                        tempList.Insert(tempList.FindIndex(l => l.Trim().StartsWith(StringTable.aDR())) + 1, str);
                     }
                     else
                     {
