@@ -39,19 +39,20 @@ namespace TorbeRo.Explorer.Console.Wrappers
         public string ReadPostponed(object obj, Fn<string> func)
         {
             PostponedOperation op;
-            lock(s_postponedOperations)
+            var operations = s_postponedOperations;
+            lock(operations)
             { 
                 var pair = new ObjectFuncPair(obj, func);
                 // The check and add sit under one lock, so concurrent callers for one pair get a
                 // single operation.
-                if(!s_postponedOperations.ContainsKey(pair))
+                if(!operations.ContainsKey(pair))
                 {
                     op = new PostponedOperation(func);
                     op.Complete += op_Complete; 
-                    s_postponedOperations.Add(pair, op);
+                    operations.Add(pair, op);
                 }
 
-                op = s_postponedOperations[pair];
+                op = operations[pair];
             }
 
             // Start runs outside the lock, so two callers may both see Created here.
