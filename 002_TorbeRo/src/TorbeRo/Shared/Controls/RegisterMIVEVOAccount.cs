@@ -139,6 +139,8 @@ namespace TorbeRo.Shared.Controls
 			// Gives the same result as the call above, since both test whether the trimmed text is
 			// empty.
 			btRegister.Enabled = txtEmail.Text.Trim().Length > 0;
+			if (OnValidStatementChanged != null)
+				OnValidStatementChanged(this, EventArgs.Empty);
 		}
 
 		private void FireShowSignIn(string email)
