@@ -600,7 +600,10 @@ public class TravelButton : global::System.Windows.Forms.Control
 			// The brush spans the whole control but only the clip rectangle is filled. A partial
 			// repaint therefore continues the same top-to-bottom gradient and does not restart it
 			// inside the clip.
-			e.Graphics.FillRectangle(new global::System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Rectangle(global::System.Drawing.Point.Empty, this.Size), this.gradientStartColor, this.gradientEndColor, global::System.Drawing.Drawing2D.LinearGradientMode.Vertical), e.ClipRectangle);
+			using (global::System.Drawing.Drawing2D.LinearGradientBrush brush = new global::System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Rectangle(global::System.Drawing.Point.Empty, this.Size), this.gradientStartColor, this.gradientEndColor, global::System.Drawing.Drawing2D.LinearGradientMode.Vertical))
+			{
+				e.Graphics.FillRectangle(brush, e.ClipRectangle);
+			}
 		}
 	}
 
@@ -669,6 +672,14 @@ public class TravelButton : global::System.Windows.Forms.Control
 		}
 		// Pressed, Hover and None all use the same images. Only Disabled switches to the _DIZ
 		// images.
+		if (this.backImage != null)
+		{
+			this.backImage.Dispose();
+		}
+		if (this.forwardImage != null)
+		{
+			this.forwardImage.Dispose();
+		}
 		switch (state)
 		{
 		case global::TravelButton.TravelButtonState.Pressed:
