@@ -317,6 +317,11 @@ public class LegacyChunkUpload : IChunkUpload
                 Logger.Debug(MessageResources.MessageStrings.LocationExpired(), m_chunkMap.MapName(), GetObjectName());
                 throw new NeedRestartException();
             }
+            catch (Status410Exception)
+            {
+                Logger.Debug(MessageResources.MessageStrings.LocationExpired(), m_chunkMap.MapName(), GetObjectName());
+                throw new NeedRestartException();
+            }
 
             // The range header ends with the last byte received. A value ending in 999 means the
             // next byte to send is at 1000.
