@@ -24,13 +24,6 @@ namespace TorbeRo.GDocsClient.Command
         /// </summary>
         protected override void RunInternal()
         {
-            // A destination that is a GDocs file with a non-empty name is skipped and nothing is
-            // copied.
-            if (destination is GDocsFile && ((GDocsFile)destination).Name.Length > 0)
-            {
-                return;
-            }
-
             while (true)
             {
                 try
