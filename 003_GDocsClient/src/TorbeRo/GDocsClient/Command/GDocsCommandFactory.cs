@@ -28,13 +28,14 @@ namespace TorbeRo.GDocsClient.Command
 
             GDocsFile gDocsFile = (GDocsFile)source;
 
-            FileInfo fi = new FileInfo(gDocsFile.Name);
-            // FileInfo's Extension includes the dot, so a length above 1 means a real extension is
+            string name = gDocsFile.Name;
+            int dot = name.LastIndexOf('.');
+            // The extension includes the dot, so a length above 1 means a real extension is
             // already there.
-            if (1 < fi.Extension.Length)
+            if (0 <= dot && 1 < name.Length - dot)
                 return null;
 
-            return fi.Name + "." + gDocsFile.DownloadFormat;
+            return name + "." + gDocsFile.DownloadFormat;
         }
 
         protected override CommandStrategy GetStrategy()
