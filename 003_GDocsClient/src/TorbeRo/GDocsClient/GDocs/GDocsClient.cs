@@ -201,7 +201,7 @@ namespace TorbeRo.GDocsClient.GDocs
             ServiceRequest clientRequest = requestFactory.CreateListFilesRequest(folder,
                                                                                  GetToken(sync),
                                                                                  sync);
-            return base.DoAuthorizedRequest(clientRequest, GetRootUri());
+            return DoAuthorizedRequest(clientRequest, GetRootUri());
         }
 
         public IncompleteUploadStatus ListFiles(GDocsFolder folder, string exactName, SyncContext sync)
@@ -211,7 +211,7 @@ namespace TorbeRo.GDocsClient.GDocs
                                                                                  exactName,
                                                                                  GetToken(sync),
                                                                                  sync);
-            return base.DoAuthorizedRequest(clientRequest, GetRootUri());
+            return DoAuthorizedRequest(clientRequest, GetRootUri());
         }
 
         public IncompleteUploadStatus GetNextResults(string nextLink, SyncContext sync)
@@ -220,7 +220,7 @@ namespace TorbeRo.GDocsClient.GDocs
             ServiceRequest clientRequest = requestFactory.CreateGetNextResultsRequest(nextLink,
                                                                                       GetToken(sync),
                                                                                       sync);
-            return base.DoAuthorizedRequest(clientRequest, GetRootUri());
+            return DoAuthorizedRequest(clientRequest, GetRootUri());
         }
 
         public IncompleteUploadStatus ListFolder(IGDocsItem folder, SyncContext sync)
@@ -229,7 +229,7 @@ namespace TorbeRo.GDocsClient.GDocs
             ServiceRequest clientRequest = requestFactory.CreateListFolderRequest(folder,
                                                                                   GetToken(sync),
                                                                                   sync);
-            return base.DoAuthorizedRequest(clientRequest, GetRootUri());
+            return DoAuthorizedRequest(clientRequest, GetRootUri());
         }
 
         public IncompleteUploadStatus CreateFolder(IGDocsItem parent, string folderName, SyncContext sync)
@@ -239,7 +239,7 @@ namespace TorbeRo.GDocsClient.GDocs
                                                                                     folderName,
                                                                                     GetToken(sync),
                                                                                     sync);
-            return base.DoAuthorizedRequest(clientRequest, GetRootUri());
+            return DoAuthorizedRequest(clientRequest, GetRootUri());
         }
 
         internal IncompleteUploadStatus StartUploading(string resumableMediaLink, StorageItem file, bool convertFile, SyncContext eventSync)
@@ -258,7 +258,7 @@ namespace TorbeRo.GDocsClient.GDocs
                     .CreateStartUploadingRequest(resumableMediaLink, file.Name, xmlStream, convertFile, ((IStorageItem)file).Size.ToString(),
                                                  GetToken(eventSync),
                                                  eventSync);
-                return base.DoAuthorizedRequest(clientRequest, GetRootUri());
+                return DoAuthorizedRequest(clientRequest, GetRootUri());
             }
         }
 
@@ -269,7 +269,7 @@ namespace TorbeRo.GDocsClient.GDocs
                                                                                      convertFile, ((IStorageItem)file).Size.ToString(),
                                                                                      GetToken(eventSync),
                                                                                      eventSync);
-            return base.DoAuthorizedRequest(clientRequest, GetRootUri());
+            return DoAuthorizedRequest(clientRequest, GetRootUri());
         }
 
         /// <summary>
@@ -282,7 +282,7 @@ namespace TorbeRo.GDocsClient.GDocs
             ServiceRequest clientRequest = requestFactory.CreateGetResumableMediaLinkRequest((GDocsFolder) file.ParentItem,
                                                                                              GetToken(eventSync),
                                                                                              eventSync);
-            IncompleteUploadStatus webResponse = base.DoAuthorizedRequest(clientRequest, GetRootUri());
+            IncompleteUploadStatus webResponse = DoAuthorizedRequest(clientRequest, GetRootUri());
 
             if (webResponse.GetStatus() != ResponseStatus.Created)
             {
@@ -360,7 +360,7 @@ namespace TorbeRo.GDocsClient.GDocs
             // Metadata is fetched from a fixed address instead of the client's root URI.
             var uri = new Uri("https://docs.google.com/feeds/metadata/");
 
-            return base.DoAuthorizedRequest(clientRequest, uri);
+            return DoAuthorizedRequest(clientRequest, uri);
         }
 
         public IncompleteUploadStatus GetFileAsStream(IGDocsItem file, SyncContext eventSync, bool bufferOutput)
@@ -368,7 +368,7 @@ namespace TorbeRo.GDocsClient.GDocs
             var requestFactory = new RequestFactory(this);
             ServiceRequest clientRequest = requestFactory.CreateGetFileRequest(file, GetToken(eventSync), eventSync, bufferOutput);
             // Downloads go to the item's own Href, not to the root URI.
-            return base.DoAuthorizedRequest(clientRequest, new Uri(file.Href));
+            return DoAuthorizedRequest(clientRequest, new Uri(file.Href));
         }
 
         public IncompleteUploadStatus DeleteResource(IGDocsItem file, SyncContext eventSync)
@@ -382,7 +382,7 @@ namespace TorbeRo.GDocsClient.GDocs
             ServiceRequest clientRequest = requestFactory.CreateDeleteResouceRequest(resourceId,
                                                                                      GetToken(eventSync),
                                                                                      eventSync);
-            return base.DoAuthorizedRequest(clientRequest, GetRootUri());
+            return DoAuthorizedRequest(clientRequest, GetRootUri());
         }
 
         public IncompleteUploadStatus MoveResource(string resourceId, string destCollectionId, SyncContext eventSync)
@@ -401,7 +401,7 @@ namespace TorbeRo.GDocsClient.GDocs
                                                                                         xmlStream,
                                                                                         GetToken(eventSync),
                                                                                         eventSync);
-                return base.DoAuthorizedRequest(clientRequest, GetRootUri());
+                return DoAuthorizedRequest(clientRequest, GetRootUri());
             }
         }
 
@@ -409,7 +409,7 @@ namespace TorbeRo.GDocsClient.GDocs
         {
             var requestFactory = new RequestFactory(this);
             ServiceRequest clientRequest = requestFactory.CreateGetIncompleteUploadCurrentPosition(location, GetToken(streamSync), streamSync);
-            return base.DoAuthorizedRequest(clientRequest, GetRootUri());
+            return DoAuthorizedRequest(clientRequest, GetRootUri());
         }
 
         /// <summary>
@@ -427,7 +427,7 @@ namespace TorbeRo.GDocsClient.GDocs
                                                                                   length, lastChunk ? checked(startPosition + length).ToString() : "*",
                                                                                   GetToken(sync),
                                                                                   sync);
-            return base.DoAuthorizedRequest(clientRequest, GetRootUri());
+            return DoAuthorizedRequest(clientRequest, GetRootUri());
         }
     }
 }
