@@ -84,7 +84,7 @@ public class ChunkStore : BaseInterface
     /// <summary>
     /// This overload always passes false for useGoogleProtocol.
     /// </summary>
-    public ChunkStore(WalrusRequest endPoint, RequestStyle requestStyle, ChunkSettings chunkSettings, EncryptionSettings encryptionSetting, bool compressionFlag) : this(endPoint, requestStyle, chunkSettings, encryptionSetting, false, compressionFlag)
+    public ChunkStore(WalrusRequest endPoint, RequestStyle requestStyle, ChunkSettings chunkSettings, EncryptionSettings encryptionSetting, bool compressionFlag) : this(endPoint, requestStyle, chunkSettings, encryptionSetting, compressionFlag, false)
     {
     }
 
@@ -443,7 +443,7 @@ public class ChunkStore : BaseInterface
             // forward.
             if (result.IsTruncated && nextMarker == null)
             {
-                if (allItems.Count > 0)
+                if (result.Versions.Count > 0)
                 {
                     nextMarker = ((ObjectSummary)result.Versions[result.Versions.Count - 1]).Key;
                 }
@@ -993,6 +993,7 @@ public class ChunkStore : BaseInterface
                         uploadStream = baseStream;
                     }
 
+                    Stream sourceStream = onWriteStream();
                     int Percent = 0;
                     ProgressCallback chunkProgress = new ProgressReporter();
                     chunkProgress.AddProgressHandler(delegate(object Sender, ProgressEventArgs Args)
@@ -1002,17 +1003,17 @@ public class ChunkStore : BaseInterface
                             long currentPosition;
                             // The position is taken from the source when it can seek. Otherwise it
                             // is derived from the bytes not yet read.
-                            if (onWriteStream().CanSeek)
+                            if (sourceStream.CanSeek)
                             {
-                                currentPosition = onWriteStream().Position;
+                                currentPosition = sourceStream.Position;
                             }
                             else
                             {
                                 currentPosition = length - remaining;
                             }
-                            if (length * currentPosition > 0)
+                            if (length > 0 && currentPosition > 0)
                             {
-                                Percent += Convert.ToInt32(Math.Round(100d / (2L * length * currentPosition), 0));
+                                Percent = Convert.ToInt32(Math.Round(100d * currentPosition / length, 0));
                             }
                             if (0 < Percent)
                                 Percent--;
@@ -1028,7 +1029,7 @@ public class ChunkStore : BaseInterface
                     {
                         // Each pass copies at most one chunk's worth of source data. The loop ends
                         // once remaining reaches zero or below.
-                        long chunkLength = ChunkReader.CopyChunk(onWriteStream(), uploadStream, _chunkSettings.Size, remaining, chunkProgress);
+                        long chunkLength = ChunkReader.CopyChunk(sourceStream, uploadStream, _chunkSettings.Size, remaining, chunkProgress);
                         remaining -= chunkLength;
                         if (remaining <= 0)
                             isFinalRead = true;
@@ -1360,6 +1361,8 @@ public class ChunkStore : BaseInterface
             nodes[i].Name = ChunkMapper.GetChunkName(destinationKey, (uint)(i + 1));
         }
         targetManifest.Key = destinationKey;
+        targetManifest.CompressionInfo = sourceManifest.CompressionInfo;
+        targetManifest.EncryptionInfo = sourceManifest.EncryptionInfo;
         targetManifest.Size = sourceManifest.Size;
         targetManifest.Chunks = nodes;
         targetManifest.ChunkCount = (uint)nodes.Count;
@@ -1581,10 +1584,10 @@ public class ChunkStore : BaseInterface
                     allCommonPrefixes.Add(Prefix);
             }
 
-            nextMarker = result.Marker;
+            nextMarker = null;
             if (result.IsTruncated && nextMarker == null)
             {
-                if (allItems.Count > 0)
+                if (result.Contents.Count > 0)
                 {
                     nextMarker = result.Contents[result.Contents.Count - 1].Key;
                 }
