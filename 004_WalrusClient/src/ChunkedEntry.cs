@@ -390,9 +390,9 @@ public class ChunkedEntry : BlobFile
                                         bytesSent = totalLength - remaining;
                                     }
 
-                                    if (totalLength * bytesSent > 0)
+                                    if (totalLength > 0 && bytesSent > 0)
                                     {
-                                        progressBarAccumulation += Convert.ToInt32(Math.Round(100.0 / (2L * totalLength * bytesSent), 0));
+                                        progressBarAccumulation = Convert.ToInt32(Math.Round(100.0 * bytesSent / totalLength, 0));
                                     }
 
                                     if (0 < progressBarAccumulation)
@@ -428,6 +428,10 @@ public class ChunkedEntry : BlobFile
                             {
                                 memoryStream.Position = 0L;
                                 long count = ChunkReader.Copy(fileStream, finalStream, partSize);
+                                if (count <= 0L)
+                                {
+                                    break;
+                                }
                                 read += count;
                                 bytesToSkip -= memoryStream.Position;
                             }
