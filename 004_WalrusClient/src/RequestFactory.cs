@@ -112,7 +112,7 @@ public class RequestFactory
             return string.Format(StringTable.GetString99(), scheme, host, uri.PathAndQuery);
         }
 
-        // Only this branch lowercases the whole result, path and query included.
-        return string.Format(StringTable.GetString100(), scheme, host, uri.PathAndQuery, uri.Port).ToLower();
+        // This branch keeps path and query as they are and adds the port.
+        return string.Format(StringTable.GetString100(), scheme, host, uri.PathAndQuery, uri.Port);
     }
 }
