@@ -116,7 +116,7 @@ public class SharedWalrusStrategy : CopyStrategy
 		}
 		catch { }
 
-		// The user is asked only when the option is off, and ForCloud turns preserve on. A No
+		// The user is asked only when the option is off, and ForCloud turns preserve on. A Yes
 		// answer also proceeds with the grants.
 		if (!preserveAcl)
 		{
@@ -127,7 +127,7 @@ public class SharedWalrusStrategy : CopyStrategy
 		}
 
 
-		if (preserveAcl || statusValue.A() == UserResponse.No)
+		if (preserveAcl || statusValue.A() == UserResponse.Yes)
 		{
 			var sourceFolder = context.Source.e() as WalrusFolder;
 			// Principal of the destination account, which receives the grants.
@@ -200,7 +200,7 @@ public class SharedWalrusStrategy : CopyStrategy
 
 			objectPath = context.Source.FullName;
 			// The bucket grants made above stay in place when returning here.
-			if (ObjectType.Object == context.Source.d())
+			if (ObjectType.Object != context.Source.d() && ObjectType.Folder != context.Source.d())
 			{
 				enabled = false;
 				return;
