@@ -169,7 +169,7 @@ public class MoveToFolderCommand : gd
 			if (this.Source is ChunkTarget)
 			{
 				// The name from the parameters wins over the source's display name.
-				var sourceName = ((gI)CommandParameters).a() ?? this.Source.DisplayName;
+				var sourceName = (CommandParameters as gI ?? new gI()).a() ?? this.Source.DisplayName;
 				destination = new BlobFile(((FileSystemEntry)this.Destination).A(), null, ((WalrusFolder)this.Destination).GetBucketName(), string.Format(Resources2.StringTable.GetString0(), destination.FullName, sourceName), 0L, DateTime.MinValue);
 			}
 			command = new CopyCommand(destination, null);
@@ -283,9 +283,10 @@ public class CloudCopyStrategy : GM
 
 	protected override void a(CommandArgs args)
 	{
-		// Each directory replaces this event, so only the last one is kept. It is set only after
+		// Each directory gets its own event. They are set only after
 		// the list and the rename steps have been handed to base.
 		ManualResetEvent dependency = null;
+		var dependencies = new List<ManualResetEvent>();
 		var finish = new ManualResetEvent(false);
 		var list = new List<ByteCountingSource>();
 		list.Add(new Go(args.C(), finish));
@@ -294,6 +295,7 @@ public class CloudCopyStrategy : GM
 			if (item is DirectoryEntry)
 			{
 				dependency = new ManualResetEvent(false);
+				dependencies.Add(dependency);
 				list.AddRange(this.A(item, dependency, finish));
 			}
 			else
@@ -328,8 +330,8 @@ public class CloudCopyStrategy : GM
 			}
 		}
 
-		if (dependency != null)
-			dependency.Set();
+		foreach (ManualResetEvent dependencyEvent in dependencies)
+			dependencyEvent.Set();
 	}
 
 	/// <summary>
