@@ -859,9 +859,9 @@ public class WalrusRequest : WalrusClientBase
         {
             foreach (string requestHeader in requestHeaders.Keys)
             {
-                // Only the date header and the two storage headers named here are kept; every
-                // other request header is left out of the signature.
-                if (requestHeader.Equals(HeaderNames.Date, StringComparison.InvariantCultureIgnoreCase) || ObjectTypeChecks.IsAnyOf(requestHeader.ToLowerInvariant(), new object[] { StorageConstants.HeaderNames.ETagHeader, StorageConstants.HeaderNames.DateHeader }))
+                // Only the date, content-type, content-md5 and storage-prefixed headers are kept;
+                // every other request header is left out of the signature.
+                if (requestHeader.Equals(HeaderNames.Date, StringComparison.InvariantCultureIgnoreCase) || requestHeader.Equals(HeaderNames.ContentType, StringComparison.InvariantCultureIgnoreCase) || requestHeader.Equals(HeaderNames.ContentMd5, StringComparison.InvariantCultureIgnoreCase) || requestHeader.ToLowerInvariant().StartsWith(StringTable.GetString132()) || ObjectTypeChecks.IsAnyOf(requestHeader.ToLowerInvariant(), new object[] { StorageConstants.HeaderNames.ETagHeader, StorageConstants.HeaderNames.DateHeader }))
                 {
                     // Names with the storage prefix are lower-cased so they sort and match in a
                     // consistent case.
