@@ -109,8 +109,9 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                     this.metricsEnabledCheckBox.Checked = this.settings.Metrics.Enabled;
                     this.includeApisCheckBox.Checked = this.settings.Metrics.IncludeApis;
                     this.retentionEnabledCheckBox.Checked = this.settings.Metrics.RetentionProperties.Enabled;
-                    // A server value outside 1 to 365 makes NumericUpDown throw here.
-                    this.retentionDaysNumericUpDown.Value = this.settings.Metrics.RetentionProperties.Days;
+                    // NumericUpDown throws when the value is outside 1 to 365, so the server value is
+                    // held to that range.
+                    this.retentionDaysNumericUpDown.Value = Math.Min(this.retentionDaysNumericUpDown.Maximum, Math.Max(this.retentionDaysNumericUpDown.Minimum, (decimal)this.settings.Metrics.RetentionProperties.Days));
                     base.SetInit(true);
                 }
             }
