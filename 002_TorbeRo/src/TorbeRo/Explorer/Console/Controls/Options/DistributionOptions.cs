@@ -217,7 +217,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                 return;
             }
 
-            var result = e.Result as CloudFrontDistribution2;
+            var result = e.Error == null ? e.Result as CloudFrontDistribution2 : null;
 
             // A loaded distribution shows the settings panel. No distribution shows only the
             // enable link.
