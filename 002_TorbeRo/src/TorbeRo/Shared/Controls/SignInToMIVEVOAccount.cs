@@ -116,6 +116,8 @@ namespace TorbeRo.Shared.Controls
 		private void DoSetupButtonState()
 		{
 			btSignIn.Enabled = CanSignIn();
+			if (OnValidStatementChanged != null)
+				OnValidStatementChanged(this, EventArgs.Empty);
 		}
 
 		private void btSignIn_Click(object sender, EventArgs e)
