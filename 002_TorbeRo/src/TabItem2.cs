@@ -57,11 +57,11 @@ public class TabItem2 : ReportTabButton {
         // A selected tab fills against Bounds; the other states take their gradient rectangle from
         // the area passed in.
         if (selected)
-            graphics.FillPath(new LinearGradientBrush(new Rectangle(Bounds.Left, Bounds.Top, Bounds.Right, Bounds.Bottom + 5), Color.FromArgb(229, 230, 229), Color.FromArgb(255, 255, 255), LinearGradientMode.Vertical), outerPath);
+            using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(Bounds.Left, Bounds.Top, Bounds.Right, Bounds.Bottom + 5), Color.FromArgb(229, 230, 229), Color.FromArgb(255, 255, 255), LinearGradientMode.Vertical)) graphics.FillPath(brush, outerPath);
         else if (IsMouseOverVisible && Enabled && hovered != false)
-            graphics.FillPath(new LinearGradientBrush(new Rectangle(area.Left, area.Top, area.Right, area.Bottom - 1), Color.FromArgb(181, 181, 181), Color.FromArgb(218, 218, 218), LinearGradientMode.Vertical), outerPath);
+            using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(area.Left, area.Top, area.Right, area.Bottom - 1), Color.FromArgb(181, 181, 181), Color.FromArgb(218, 218, 218), LinearGradientMode.Vertical)) graphics.FillPath(brush, outerPath);
         else
-            graphics.FillPath(new LinearGradientBrush(new Rectangle(area.Left, area.Top, area.Right, area.Bottom - 1), Color.FromArgb(158, 158, 158), Color.FromArgb(197, 198, 197), LinearGradientMode.Vertical), outerPath);
+            using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(area.Left, area.Top, area.Right, area.Bottom - 1), Color.FromArgb(158, 158, 158), Color.FromArgb(197, 198, 197), LinearGradientMode.Vertical)) graphics.FillPath(brush, outerPath);
 
         graphics.DrawPath(borderPen, outerPath);
         GraphicsPath innerPath = new GraphicsPath();
@@ -73,6 +73,10 @@ public class TabItem2 : ReportTabButton {
         innerPath.AddLine(Bounds.Right - 1, Bounds.Top + 2, Bounds.Right - 1, Bounds.Bottom + 6);
         
         graphics.DrawPath(highlightPen, innerPath);
+        borderPen.Dispose();
+        highlightPen.Dispose();
+        outerPath.Dispose();
+        innerPath.Dispose();
         {
             var imageTop = Bounds.Top + (Bounds.Height + 6 - OwnerDrawBase.m_iconHeight)/2;
             var textSize = graphics.MeasureString(this.Path, Font, new SizeF(Bounds.Width, Bounds.Height + 6));
@@ -90,7 +94,7 @@ public class TabItem2 : ReportTabButton {
             if (Width >= textLeft + captionSize.Width + OwnerDrawBase.m_iconWidth + 2 + OwnerDrawBase.LeftImageOffset)
             {
                 graphics.DrawString(Path, Font,
-                    new SolidBrush(SystemColors.ControlText),
+                    SystemBrushes.ControlText,
                     Bounds.Left + textLeft, textTop);
             }
         }
