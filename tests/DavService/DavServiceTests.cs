@@ -56,6 +56,7 @@ namespace Tests.DavService
             Assert.Equal(405, Send("PROPFIND", "", depth: "infinity").Status);
             Assert.Equal(404, Send("PROPFIND", "missing.txt", depth: "0").Status);
             Assert.Equal(404, Send("GET", "missing.txt").Status);
+            Assert.Equal(404, Send("HEAD", "missing.txt").Status);
         }
 
         [Fact]

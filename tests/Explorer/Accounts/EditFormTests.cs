@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Tests.Explorer.Options;
 using TorbeRo.Base;
 using TorbeRo.Client.Options;
+using TorbeRo.Client.Options.HGST;
 using TorbeRo.Explorer.Console.Dialogs;
 using TorbeRo.Explorer.Console.Dialogs.EditForm;
 using TorbeRo.Explorer.Console.Options;
@@ -69,6 +70,32 @@ namespace Tests.Explorer.Accounts
             RefusesWithout(new B2EditForm(), CloudType.B2, "nameTextBox", "name", "accountIdTextBox", "id", "keyTextBox", "key");
             RefusesWithout(new OneDriveEditForm(), CloudType.OneDrive, "nameTextBox", "name");
             RefusesWithout(new GDocsEditForm(), CloudType.GDocs, "nameTextBox", "name", "userTextBox", "user", "passwordTextBox", "pass");
+        }
+
+        /// <summary>
+        /// A saved Walrus account opens again ready to save: its endpoint, filled last, is checked
+        /// too. Blank lines between HGST controllers are skipped, not the end of the list.
+        /// </summary>
+        [Fact]
+        public void SavedAccountsOpenAgainWithTheirEndpoints()
+        {
+            ISettings saved;
+            using (BaseEditForm form = Open(new WalrusEditForm(), CloudType.Walrus))
+            {
+                OptionsDialogTests.Field<TextBox>(form, "m_name").Text = "name";
+                OptionsDialogTests.Field<TextBox>(form, "m_endpoint").Text = "127.0.0.1:8773";
+                saved = form.GetSettings();
+            }
+            using (BaseEditForm form = Open(new WalrusEditForm(), CloudType.Walrus))
+            {
+                form.SetSettings(saved);
+                Assert.True(OptionsDialogTests.Field<Button>(form, "btnOK").Enabled);
+            }
+            using (BaseEditForm form = Open(new HGSTEditForm(), CloudType.HGST))
+            {
+                OptionsDialogTests.Field<TextBox>(form, "ServicePointTextBox").Text = "127.0.0.1:9000\r\n\r\n127.0.0.2:9000";
+                Assert.Equal(new[] { "127.0.0.1:9000", "127.0.0.2:9000" }, ((HGSTSettings)form.GetSettings()).Controllers.Select(c => c.Endpoint));
+            }
         }
 
         /// <summary>

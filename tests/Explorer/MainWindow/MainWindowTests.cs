@@ -243,6 +243,7 @@ namespace Tests.Explorer.MainWindow
             MainWindowProgram window = WindowOnDiskAndBucket("reports");
             m_servers.S3.PutObject(new PutObjectRequest { BucketName = "reports", Key = "a.txt", ContentBody = "first file" });
             m_servers.S3.PutObject(new PutObjectRequest { BucketName = "reports", Key = "open.txt", ContentBody = "x", CannedACL = S3CannedACL.PublicRead });
+            m_servers.S3.PutObject(new PutObjectRequest { BucketName = "reports", Key = "full.txt", ContentBody = "x", Grants = new List<S3Grant> { new S3Grant { Grantee = new S3Grantee { URI = "http://acs.amazonaws.com/groups/global/AllUsers" }, Permission = S3Permission.FULL_CONTROL } } });
             window.Open(Right, "s3", "reports");
 
             string[] compare = window.Report("compare");
@@ -256,6 +257,7 @@ namespace Tests.Explorer.MainWindow
             window.Open(Left, "s3", "reports");
             string[] security = window.Report("security");
             Assert.Contains("open.txt|Yes|", security);
+            Assert.Contains("full.txt|Yes|", security);
             Assert.Contains("a.txt|No|", security);
             window.Close();
         }

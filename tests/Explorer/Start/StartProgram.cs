@@ -35,6 +35,15 @@ namespace Tests.Explorer.Start
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
         }
 
+        /// <summary>
+        /// The interface language kept in the settings, which Main reads.
+        /// </summary>
+        public void StoreLanguage(string language)
+        {
+            OptionsFactory.Factory.Serializer.GeneralOptions.Language = language;
+            OptionsFactory.Factory.SaveSettings(false);
+        }
+
         public string LogText()
         {
             string file = LoggingOptions.DefaultLogPath;

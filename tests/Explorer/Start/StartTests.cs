@@ -103,6 +103,18 @@ namespace Tests.Explorer.Start
         }
 
         [Fact]
+        public void AStoredIndonesianLanguageStillStarts()
+        {
+            using (var standIn = new StartStandIn())
+            {
+                standIn.Program.StoreLanguage("id");
+                standIn.Program.RunMain();
+
+                Assert.StartsWith("UnregisteredForm|", Assert.Single(standIn.Program.Seen()));
+            }
+        }
+
+        [Fact]
         public void AboutBoxSwitchShowsTheAboutBoxAndEnds()
         {
             using (var standIn = new StartStandIn())
