@@ -131,9 +131,9 @@ namespace DavService.DAL
         }
 
         /// <summary>
-        /// Materialises the file in a new folder under the system temp folder, then copies it by
-        /// name into data in 2000-byte chunks. Any exception is swallowed, so a failed download leaves data partly
-        /// written or empty with no error.
+        /// Materialises the file in a new folder under the system temp folder, copies it by name
+        /// into data in 2000-byte chunks, then deletes the folder. Any exception is swallowed, so a
+        /// failed download leaves data partly written or empty with no error.
         /// </summary>
         public static void DownloadFile(IResource resource, Stream data)
         {
