@@ -230,8 +230,11 @@ public class JobRunner
             }
 
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            // A command's own errors are kept in its LastError; this catches what fails around it,
+            // which would otherwise end the process on this plain thread.
+            ErrorLogger.Error("Job runner thread failed", ex);
         }
         finally
         {
