@@ -34,12 +34,12 @@ internal class DavRequestHandler : DavServiceBase
 
     public void HandleLock(System.ServiceModel.Channels.Message reqMesg)
     {
-        mConfig.A(HttpRequest.Url);
+        mConfig.GetResource(HttpRequest.Url);
     }
 
     public void HandleHead(System.ServiceModel.Channels.Message reqMesg)
     {
-        IResource rsource = mConfig.A(HttpRequest.Url);
+        IResource rsource = mConfig.GetResource(HttpRequest.Url);
         if (rsource.IsCreated() == false)
         {
             OnNotFoundRequest();
@@ -48,20 +48,20 @@ internal class DavRequestHandler : DavServiceBase
 
     public void HandleTrace(System.ServiceModel.Channels.Message reqMesg)
     {
-        mConfig.A(HttpRequest.Url);
+        mConfig.GetResource(HttpRequest.Url);
     }
     public void HandleConnect(System.ServiceModel.Channels.Message reqmsg)
     {
-        mConfig.A(HttpRequest.Url);
+        mConfig.GetResource(HttpRequest.Url);
     }
     public void HandleUnlock(System.ServiceModel.Channels.Message reqmsg)
     {
-        mConfig.A(HttpRequest.Url);
+        mConfig.GetResource(HttpRequest.Url);
     }
     public void HandleExists(System.ServiceModel.Channels.Message reqmsg)
     {
             
-        IResource rsource = mConfig.A(HttpRequest.Url);
+        IResource rsource = mConfig.GetResource(HttpRequest.Url);
        // Only the not-found case sets a status. An existing resource is left with the default
        // response status.
        if (rsource.IsCreated() == false)
@@ -123,7 +123,7 @@ internal class DavRequestHandler : DavServiceBase
     }
     public void HandleDelete(System.ServiceModel.Channels.Message reqmsg)
     {
-        IResource res = mConfig.A(HttpRequest.Url);
+        IResource res = mConfig.GetResource(HttpRequest.Url);
         // A missing depth header, or one containing R(), gives -1. A value equal to r() gives 1,
         // and any other value gives 0.
         int depth = string.IsNullOrEmpty(HttpRequest.Headers[ResourceStrings.DavConstants.q()]) || HttpRequest.Headers[ResourceStrings.DavConstants.q()].IndexOf(ResourceStrings.DavConstants.R(), StringComparison.InvariantCultureIgnoreCase) >= 0
@@ -164,7 +164,7 @@ internal class DavRequestHandler : DavServiceBase
     {
         try
         {
-            IResource resource = mConfig.A(HttpRequest.Url);
+            IResource resource = mConfig.GetResource(HttpRequest.Url);
             // The existence check comes before chunked output is switched on, so a 404 can still
             // be sent without a body.
             if (resource.IsCreated() == false)
@@ -187,7 +187,7 @@ internal class DavRequestHandler : DavServiceBase
     }
    public void HandleMkcol(System.ServiceModel.Channels.Message reqmsg)
     {
-        IResource res = mConfig.A(HttpRequest.Url);
+        IResource res = mConfig.GetResource(HttpRequest.Url);
         try
         {
             CollectionResource parentRes = res.CreateCollection();
@@ -211,7 +211,7 @@ internal class DavRequestHandler : DavServiceBase
     }
     public void HandleOptions(System.ServiceModel.Channels.Message reffer)
     {
-            IResource rsource = mConfig.A(HttpRequest.Url);
+            IResource rsource = mConfig.GetResource(HttpRequest.Url);
         if (rsource.IsCreated() == false)
         {
             HttpResponse.AddHeader(ResourceStrings.DavConstants.S(), ResourceStrings.DavConstants.s());//未知资源类型
@@ -246,7 +246,7 @@ internal class DavRequestHandler : DavServiceBase
                 ogb = XElement.Load(reader);
             }
         }
-		IResource resource  =  mConfig.A(HttpRequest.Url);
+		IResource resource  =  mConfig.GetResource(HttpRequest.Url);
          if(resource.IsCreated()==false)
         {
                OnNotFoundRequest();
@@ -350,7 +350,7 @@ internal class DavRequestHandler : DavServiceBase
     public void HandlePut(System.ServiceModel.Channels.Message reqmsg)
     {
         //通过url获得相应的对象
-        IResource resource = mConfig.A(HttpRequest.Url);
+        IResource resource = mConfig.GetResource(HttpRequest.Url);
         // PUT is not allowed on collections and is answered with 405.
         if (resource is CollectionResource)
         {

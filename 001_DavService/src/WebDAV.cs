@@ -16,7 +16,7 @@ public abstract class DavServiceHost : IServiceHost
     /// <summary>
     /// Maps a request URI to a resource; subclasses choose the lookup.
     /// </summary>
-    public abstract IResource A(Uri resourceUri);
+    public abstract IResource GetResource(Uri resourceUri);
     private bool isOpened;
 
     private ServiceHost httpHost;
@@ -73,7 +73,7 @@ public class ResourceServiceHost : DavServiceHost
     public ResourceServiceHost(Uri address) : base(address)
     { }
 
-    public override IResource A(Uri resourceUri)
+    public override IResource GetResource(Uri resourceUri)
     {
         return ResourceRouter.GetResource(resourceUri);
     }

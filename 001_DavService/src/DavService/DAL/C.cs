@@ -86,7 +86,7 @@ internal interface DavServiceBase
 
 public interface IServiceHost
 {
-	IResource A(Uri uri);
+	IResource GetResource(Uri uri);
 }
 
 namespace DavService.DAL
