@@ -85,18 +85,18 @@ internal class ResourceRouter
         // leftover segments are ignored.
         if (currentVirtualDir is DavCollection)
         {
-            ku = (currentVirtualDir as DavCollection).b(kt[0]);
+            ku = (currentVirtualDir as DavCollection).FindChildren(kt[0]);
         }
         else
         {
             return currentVirtualDir;
         }
-        // When no child matches, the flag is set to false and the result of C for the segment is
+        // When no child matches, the flag is set to false and the result of NewChild for the segment is
         // returned, so callers can still build a resource for a path that does not exist.
         if (ku.Length == 0)
         {
             isObjestExist = false;
-            return (currentVirtualDir as DavCollection).C(kt[0]);
+            return (currentVirtualDir as DavCollection).NewChild(kt[0]);
         }
         // If several children match the segment, only the first one is used.
         DavItem currentOb = ku[0];
@@ -150,13 +150,13 @@ internal class ResourceRouter
                 rsouce = new RootCollectionResource(fz, uri);
                 break;
             case ObjectType.File:
-                // A file becomes a FileResource if it was found by path or if f() holds on it.
+                // A file becomes a FileResource if it was found by path or if Exists() holds on it.
                 // Otherwise it is reported as unknown.
                 if (iz)
                 {
                     rsouce = new FileResource(fz, uri);
                 }
-                else if (fz.f())
+                else if (fz.Exists())
                 {
                    rsouce= new FileResource(fz,uri);
                 }
@@ -180,7 +180,7 @@ internal class ResourceRouter
     {
         if (resource.StorageItem is ContentResource)
         {
-            (resource.StorageItem as ContentResource).A(contentStream, contentLength);
+            (resource.StorageItem as ContentResource).Write(contentStream, contentLength);
         }
         
     }
@@ -192,7 +192,7 @@ internal class ResourceRouter
             // success.
             if (resource.StorageItem is ContentResource)
             {
-                ((DavItem)(resource.StorageItem as ContentResource)).c();//执行删除操作
+                ((DavItem)(resource.StorageItem as ContentResource)).Delete();//执行删除操作
             }
             return true;
         }

@@ -32,7 +32,7 @@ namespace DavService.DAL
 		public override string Name() { return new DirectoryInfo(path).Name; }
 		public override string GetPath() { return path; }
 		public override ObjectType GetObjectType() { return ObjectType.Folder; }
-		public override bool f() { return Directory.Exists(path); }
+		public override bool Exists() { return Directory.Exists(path); }
 
 		public override DavItem[] GetItems()
 		{
@@ -44,12 +44,12 @@ namespace DavService.DAL
 			return Directory.GetDirectories(path).Select(p => (DavCollection)new LocalFolder(p)).ToArray();
 		}
 
-		public override DavItem[] b(string name)
+		public override DavItem[] FindChildren(string name)
 		{
 			return GetItems().Where(i => i.Name() == name).ToArray();
 		}
 
-		public override DavItem C(string name)
+		public override DavItem NewChild(string name)
 		{
 			return new LocalFile(Path.Combine(path, name));
 		}
@@ -67,9 +67,9 @@ namespace DavService.DAL
 		public override string Name() { return Path.GetFileName(path); }
 		public override string GetPath() { return path; }
 		public override ObjectType GetObjectType() { return ObjectType.File; }
-		public override bool f() { return File.Exists(path); }
+		public override bool Exists() { return File.Exists(path); }
 
-		public override void c()
+		public override void Delete()
 		{
 			File.Delete(path);
 		}
@@ -77,7 +77,7 @@ namespace DavService.DAL
 		/// <summary>
 		/// Writes at most length bytes of the stream as the file's whole content.
 		/// </summary>
-		public void A(Stream content, long length)
+		public void Write(Stream content, long length)
 		{
 			byte[] buffer = new byte[81920];
 			using (FileStream file = File.Create(path))

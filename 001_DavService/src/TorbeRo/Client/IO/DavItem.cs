@@ -4,7 +4,7 @@ namespace TorbeRo.Client.IO
 {
 	/// <summary>
 	/// One item of a storage session: the root, a bucket, a folder or a file. An item made for a
-	/// name that is not stored yet reports f() as false.
+	/// name that is not stored yet reports Exists() as false.
 	/// </summary>
 	public abstract class DavItem
 	{
@@ -17,12 +17,12 @@ namespace TorbeRo.Client.IO
 		/// <summary>
 		/// Whether the item is stored.
 		/// </summary>
-		public abstract bool f();
+		public abstract bool Exists();
 
 		/// <summary>
 		/// Deletes the item; only files can be deleted.
 		/// </summary>
-		public virtual void c()
+		public virtual void Delete()
 		{
 			throw new NotSupportedException();
 		}
@@ -41,12 +41,12 @@ namespace TorbeRo.Client.IO
 	/// </summary>
 	public abstract class DavCollection : DavItem
 	{
-		public abstract DavItem[] b(string name);
+		public abstract DavItem[] FindChildren(string name);
 
 		/// <summary>
 		/// An item for the name in this collection, not stored yet.
 		/// </summary>
-		public abstract DavItem C(string name);
+		public abstract DavItem NewChild(string name);
 
 		public abstract DavItem[] GetItems();
 
@@ -58,7 +58,7 @@ namespace TorbeRo.Client.IO
 	/// </summary>
 	public interface ContentResource
 	{
-		void A(System.IO.Stream content, long length);
+		void Write(System.IO.Stream content, long length);
 	}
 
 	public interface IStorageOperator

@@ -83,7 +83,7 @@ namespace TorbeRo.Client.IO
 		public override string Name() { return string.Empty; }
 		public override string GetPath() { return string.Empty; }
 		public override ObjectType GetObjectType() { return ObjectType.Root; }
-		public override bool f() { return true; }
+		public override bool Exists() { return true; }
 
 		public override DavItem[] GetItems()
 		{
@@ -95,12 +95,12 @@ namespace TorbeRo.Client.IO
 			return client.ListBuckets().Buckets.Select(b => (DavCollection)new S3Folder(client, b.BucketName, string.Empty, true)).ToArray();
 		}
 
-		public override DavItem[] b(string name)
+		public override DavItem[] FindChildren(string name)
 		{
 			return GetItems().Where(i => i.Name() == name).ToArray();
 		}
 
-		public override DavItem C(string name)
+		public override DavItem NewChild(string name)
 		{
 			return new S3Folder(client, name, string.Empty, false);
 		}
@@ -139,7 +139,7 @@ namespace TorbeRo.Client.IO
 			return prefix.Length == 0 ? ObjectType.Bucket : ObjectType.Folder;
 		}
 
-		public override bool f()
+		public override bool Exists()
 		{
 			return stored;
 		}
@@ -168,12 +168,12 @@ namespace TorbeRo.Client.IO
 			return GetItems().OfType<DavCollection>().ToArray();
 		}
 
-		public override DavItem[] b(string name)
+		public override DavItem[] FindChildren(string name)
 		{
 			return GetItems().Where(i => i.Name() == name).ToArray();
 		}
 
-		public override DavItem C(string name)
+		public override DavItem NewChild(string name)
 		{
 			return new S3File(client, bucket, prefix + name, false);
 		}
@@ -200,14 +200,14 @@ namespace TorbeRo.Client.IO
 		public override string Name() { return key.Split('/').Last(); }
 		public override string GetPath() { return bucket + "/" + key; }
 		public override ObjectType GetObjectType() { return ObjectType.File; }
-		public override bool f() { return stored; }
+		public override bool Exists() { return stored; }
 
-		public override void c()
+		public override void Delete()
 		{
 			client.DeleteObject(new DeleteObjectRequest { BucketName = bucket, Key = key });
 		}
 
-		public void A(Stream content, long length)
+		public void Write(Stream content, long length)
 		{
 			PutObjectRequest request = new PutObjectRequest { BucketName = bucket, Key = key, InputStream = content, AutoCloseStream = false };
 			request.Headers.ContentLength = length;
@@ -218,7 +218,7 @@ namespace TorbeRo.Client.IO
 		{
 			using (GetObjectResponse response = client.GetObject(new GetObjectRequest { BucketName = bucket, Key = key }))
 			{
-				((ContentResource)target.C(Name())).A(response.ResponseStream, response.ContentLength);
+				((ContentResource)target.NewChild(Name())).Write(response.ResponseStream, response.ContentLength);
 			}
 		}
 	}
