@@ -26,7 +26,7 @@ public class AccountEntry : CloudAccount
     {
         get
         {
-            var settings = (AzureSettings)A();
+            var settings = (AzureSettings)GetSettings();
             string serviceUrl = ConfigurationManager.AppSettings["AzureBlobServiceUrl"];
             var endpoint = new Uri(string.IsNullOrEmpty(serviceUrl)
                 ? (settings.UseSSL ? "https" : "http") + "://" + settings.Account + ".blob.core.windows.net"

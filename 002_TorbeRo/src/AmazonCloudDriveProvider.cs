@@ -27,7 +27,7 @@ public class AmazonCloudDriveProvider : CloudAccount
     {
         get
         {
-            var settings = (AmazonCloudDriveSettings)A();
+            var settings = (AmazonCloudDriveSettings)GetSettings();
             if (string.IsNullOrEmpty(settings.Token))
             {
                 var args = new AmazonAuthArgs { Scope = "clouddrive:read_all clouddrive:write" };

@@ -25,7 +25,7 @@ public class B2FileItem : FileItem2
         m_account = account;
         m_bucketId = bucketId;
         m_fileName = fileName;
-        Initialize(account.A());
+        Initialize(account.GetSettings());
         ParentItem = parent;
         BucketName = bucketName;
         ItemType = ObjectType.File;

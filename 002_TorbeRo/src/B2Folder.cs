@@ -16,12 +16,12 @@ public class B2Folder : Bucket
     public B2Folder(B2Provider account, Bucket parent, string bucketId, string bucketName, string prefix)
     {
         m_account = account;
-        Initialize(account.A());
+        Initialize(account.GetSettings());
         ParentItem = parent;
         BucketId = bucketId;
         BucketName = bucketName;
         FolderKey = prefix.TrimEnd('/');
-        SetLevel(account.A().Name, bucketName, FolderKey, ObjectType.Bucket, ObjectType.Folder);
+        SetLevel(account.GetSettings().Name, bucketName, FolderKey, ObjectType.Bucket, ObjectType.Folder);
     }
 
     public string BucketId { get; private set; }

@@ -28,7 +28,7 @@ public class B2Provider : CloudAccount
         {
             if (m_session == null)
             {
-                var settings = (B2Settings)A();
+                var settings = (B2Settings)GetSettings();
                 string serviceUrl = ConfigurationManager.AppSettings["B2ServiceUrl"] ?? "https://api.backblazeb2.com";
                 string basic = Convert.ToBase64String(Encoding.UTF8.GetBytes(settings.AccountId + ":" + settings.ApplicationKey));
                 m_session = RestRequest.Json("GET", serviceUrl.TrimEnd('/') + "/b2api/v2/b2_authorize_account", new Dictionary<string, string> { { "Authorization", "Basic " + basic } }, null);

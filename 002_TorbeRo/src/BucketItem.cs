@@ -20,9 +20,9 @@ public class BucketItem : Bucket
     public BucketItem(GlacierProvider account, Bucket parent, string vault)
     {
         m_account = account;
-        Initialize(account.A());
+        Initialize(account.GetSettings());
         ParentItem = parent;
-        Name = vault.Length == 0 ? account.A().Name : vault;
+        Name = vault.Length == 0 ? account.GetSettings().Name : vault;
         Path = vault;
         ItemType = vault.Length == 0 ? ObjectType.Root : ObjectType.Bucket;
     }

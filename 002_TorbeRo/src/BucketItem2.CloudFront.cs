@@ -56,7 +56,7 @@ public partial class BucketItem2
     private IEnumerable<string> Distributions(string path)
     {
         string etag;
-        XDocument list = new CloudFrontClient(m_session.A()).Send("GET", path, null, null, out etag);
+        XDocument list = new CloudFrontClient(m_session.GetSettings()).Send("GET", path, null, null, out etag);
         return list.Descendants().Where(e => e.Name.LocalName.EndsWith("Summary"))
             .Where(s => s.Descendants(CloudFrontClient.Xmlns + "DomainName").Skip(1).Any(d => DistributionDetails.BucketOf(d.Value) == BucketName))
             .Select(s => (string)s.Element(CloudFrontClient.Xmlns + "Id")).ToList();
@@ -128,7 +128,7 @@ public class OriginAccessIdentity
     public KeyPairCreateResult GetDistributionClientConfig(string region)
     {
         string etag;
-        XElement identity = new CloudFrontClient(m_session.A()).Send("GET", "origin-access-identity/cloudfront/" + m_id, null, null, out etag).Root;
+        XElement identity = new CloudFrontClient(m_session.GetSettings()).Send("GET", "origin-access-identity/cloudfront/" + m_id, null, null, out etag).Root;
         var config = new KeyPairCreateResult();
         config.SetId(m_id);
         config.SetCanonicalUserId((string)identity.Element(CloudFrontClient.Xmlns + "S3CanonicalUserId"));

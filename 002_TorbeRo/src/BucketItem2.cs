@@ -102,7 +102,7 @@ public partial class BucketItem2 : S3Folder
         /// </summary>
         public TorbeRo.Client.Options.Settings Settings()
         {
-            return m_session.A();
+            return m_session.GetSettings();
         }
     }
 }

@@ -18,7 +18,7 @@ public class CloudDriveFile : FileItem2
         m_account = account;
         m_parent = parent;
         m_id = id;
-        Initialize(account.A());
+        Initialize(account.GetSettings());
         ParentItem = parent;
         Path = path;
         Name = path.Substring(path.LastIndexOf('/') + 1);

@@ -14,10 +14,10 @@ public class CloudDriveFolder : Bucket
     {
         m_account = account;
         Id = id;
-        Initialize(account.A());
+        Initialize(account.GetSettings());
         ParentItem = parent;
         Path = path;
-        Name = path.Length == 0 ? account.A().Name : path.Substring(path.LastIndexOf('/') + 1);
+        Name = path.Length == 0 ? account.GetSettings().Name : path.Substring(path.LastIndexOf('/') + 1);
         ItemType = path.Length == 0 ? ObjectType.Root : ObjectType.Folder;
     }
 

@@ -17,7 +17,7 @@ public partial class CloudSession
 	public Dictionary<string, KeyPair> GetOriginAccessIdentities()
 	{
 		string etag;
-		XDocument list = new CloudFrontClient(A()).Send("GET", "origin-access-identity/cloudfront", null, null, out etag);
+		XDocument list = new CloudFrontClient(GetSettings()).Send("GET", "origin-access-identity/cloudfront", null, null, out etag);
 		var identities = new Dictionary<string, KeyPair>();
 		foreach (XElement summary in list.Descendants(Ns + "CloudFrontOriginAccessIdentitySummary"))
 		{
@@ -33,7 +33,7 @@ public partial class CloudSession
 	public KeyPairCreateResult CreateOriginAccessIdentity(string comment)
 	{
 		string etag;
-		XElement answer = new CloudFrontClient(A()).Send("POST", "origin-access-identity/cloudfront",
+		XElement answer = new CloudFrontClient(GetSettings()).Send("POST", "origin-access-identity/cloudfront",
 			new XElement(Ns + "CloudFrontOriginAccessIdentityConfig", new XElement(Ns + "CallerReference", System.Guid.NewGuid()), new XElement(Ns + "Comment", comment)),
 			null, out etag).Root;
 		var identity = new KeyPairCreateResult();
@@ -49,7 +49,7 @@ public partial class CloudSession
 	public Dictionary<string, KeyPair> GetKeyPairs()
 	{
 		string etag;
-		XDocument list = new CloudFrontClient(A()).Send("GET", "key-pair", null, null, out etag);
+		XDocument list = new CloudFrontClient(GetSettings()).Send("GET", "key-pair", null, null, out etag);
 		var keyPairs = new Dictionary<string, KeyPair>();
 		foreach (XElement item in list.Descendants(Ns + "KeyPair"))
 			keyPairs.Add((string)item.Element(Ns + "Name"), ReadKeyPair(new KeyPair(), item));
@@ -59,7 +59,7 @@ public partial class CloudSession
 	public KeyPairCreateResult CreateKeyPair(string name)
 	{
 		string etag;
-		XElement answer = new CloudFrontClient(A()).Send("POST", "key-pair", new XElement(Ns + "KeyPairConfig", new XElement(Ns + "Name", name)), null, out etag).Root;
+		XElement answer = new CloudFrontClient(GetSettings()).Send("POST", "key-pair", new XElement(Ns + "KeyPairConfig", new XElement(Ns + "Name", name)), null, out etag).Root;
 		return (KeyPairCreateResult)ReadKeyPair(new KeyPairCreateResult(), answer);
 	}
 

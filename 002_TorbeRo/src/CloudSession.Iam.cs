@@ -9,7 +9,7 @@ public partial class CloudSession
 {
     public AWSCredentials GetCredentials()
     {
-        var settings = (S3SettingsBase)A();
+        var settings = (S3SettingsBase)GetSettings();
         return new BasicAWSCredentials(settings.AWSKey, settings.AWSSecret);
     }
 

@@ -9,7 +9,7 @@ public partial class CloudSession
 {
     public ClientConfig GetS3Model()
     {
-        var settings = (S3SettingsBase)A();
+        var settings = (S3SettingsBase)GetSettings();
         return new ClientConfig(settings.AWSKey, settings.AWSSecret);
     }
 }

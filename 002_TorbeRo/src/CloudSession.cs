@@ -30,7 +30,7 @@ public partial class CloudSession : CloudAccount
     /// </summary>
     public AmazonS3Client GetClient()
     {
-        var settings = (S3SettingsBase)A();
+        var settings = (S3SettingsBase)GetSettings();
         var config = new AmazonS3Config();
         var hgst = settings as HGSTSettings;
         string servicePoint = hgst != null && hgst.Controllers != null && hgst.Controllers.Length > 0 ? hgst.Controllers[0].Endpoint : settings.ServicePoint;

@@ -24,7 +24,7 @@ public class ContainerRegionProvider : CloudAccount
 
     private OpenStackSettings Settings
     {
-        get { return (OpenStackSettings)A(); }
+        get { return (OpenStackSettings)GetSettings(); }
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ public class ContainerRegionProvider : CloudAccount
     /// </summary>
     public string Hr(string region)
     {
-        return string.IsNullOrEmpty(region) ? A().Name : region;
+        return string.IsNullOrEmpty(region) ? GetSettings().Name : region;
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ public class DistributionFactory
 	public DistributionFactory(CloudSession session)
 	{
 		m_session = session;
-		m_client = new CloudFrontClient(session.A());
+		m_client = new CloudFrontClient(session.GetSettings());
 	}
 
 	/// <summary>

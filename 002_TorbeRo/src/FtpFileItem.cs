@@ -14,7 +14,7 @@ public class FtpFileItem : FileItem2
     public FtpFileItem(FtpProvider account, Bucket parent, string path)
     {
         m_account = account;
-        Initialize(account.A());
+        Initialize(account.GetSettings());
         ParentItem = parent;
         Path = path.Trim('/');
         Name = Path.Substring(Path.LastIndexOf('/') + 1);

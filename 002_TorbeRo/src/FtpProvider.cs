@@ -39,7 +39,7 @@ public class FtpProvider : CloudAccount
     /// </summary>
     internal FtpWebRequest Request(string method, string path)
     {
-        var settings = (FtpSettings)A();
+        var settings = (FtpSettings)GetSettings();
         var request = (FtpWebRequest)WebRequest.Create(new UriBuilder("ftp", settings.Host, settings.Port, "/" + path).Uri);
         request.Method = method;
         // An HTTP proxy carries no FTP commands but downloads.

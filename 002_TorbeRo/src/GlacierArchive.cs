@@ -22,7 +22,7 @@ public class GlacierArchive : FileItem2
         m_account = account;
         m_vault = vault;
         m_archiveId = archiveId;
-        Initialize(account.A());
+        Initialize(account.GetSettings());
         ParentItem = vault;
         Name = description;
         Path = vault.Path + "/" + archiveId;

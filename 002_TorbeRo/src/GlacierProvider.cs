@@ -32,7 +32,7 @@ public class GlacierProvider : CloudAccount, RetrievalStrategy
 
     protected GlacierSettings Settings
     {
-        get { return (GlacierSettings)A(); }
+        get { return (GlacierSettings)GetSettings(); }
     }
 
     /// <summary>

@@ -286,7 +286,7 @@ public class ImportExportWizard : JobDialogBase
 						// with a download URL signed with the user's account and valid for one
 						// day.
 						if(ClientFactory.TryParseUrl(shippingLabelUrl, out bucketName, out key)) {
-							shippingLabelUrl = ClientFactory.GenerateUrl(new CloudSession(m_manifest.GetAccount().A()), bucketName, key, string.Empty, UrlType.Download, TimeSpan.FromDays(1), null, null, null, null);
+							shippingLabelUrl = ClientFactory.GenerateUrl(new CloudSession(m_manifest.GetAccount().GetSettings()), bucketName, key, string.Empty, UrlType.Download, TimeSpan.FromDays(1), null, null, null, null);
 						}
 						
 						m_finish.StrShippingLabelURL = shippingLabelUrl;

@@ -20,7 +20,7 @@ public class PhysicalFileProvider : CloudAccount
     /// </summary>
     public override Bucket ConnectedBucket
     {
-        get { return m_root ?? (m_root = new LocalFolder(A(), null, string.Empty)); }
+        get { return m_root ?? (m_root = new LocalFolder(GetSettings(), null, string.Empty)); }
     }
 
     public override StorageItem FindItem(string path)
@@ -32,9 +32,9 @@ public class PhysicalFileProvider : CloudAccount
         if (!Path.IsPathRooted(path))
             path = Path.DirectorySeparatorChar + path;
         if (Directory.Exists(path))
-            return new LocalFolder(A(), null, path);
+            return new LocalFolder(GetSettings(), null, path);
         if (File.Exists(path))
-            return new IShellItem(A(), null, path);
+            return new IShellItem(GetSettings(), null, path);
         return null;
     }
 }

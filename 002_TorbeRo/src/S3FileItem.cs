@@ -19,7 +19,7 @@ public partial class S3FileItem : CountedItem, HeaderSource
     {
         m_session = session;
         m_key = key;
-        Initialize(session.A());
+        Initialize(session.GetSettings());
         ParentItem = parent;
         BucketName = bucketName;
         ItemType = ObjectType.File;
@@ -79,7 +79,7 @@ public partial class S3FileItem : CountedItem, HeaderSource
         if (bucket != null)
             request.StorageClass = StorageClassOf(bucket.StorageClass);
         // The account's upload rules that take this file and bucket change the request first.
-        foreach (BaseRules rule in OptionsFactory.Factory.UploadRules.GetRules(m_session.A()))
+        foreach (BaseRules rule in OptionsFactory.Factory.UploadRules.GetRules(m_session.GetSettings()))
         {
             if (rule.Matches(BucketName, Name))
                 rule.Apply(request);

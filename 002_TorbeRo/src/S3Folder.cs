@@ -14,11 +14,11 @@ public class S3Folder : AccountContext
     public S3Folder(CloudSession session, Bucket parent, string bucketName, string key)
     {
         m_session = session;
-        Initialize(session.A());
+        Initialize(session.GetSettings());
         ParentItem = parent;
         BucketName = bucketName;
         FolderKey = key.TrimEnd('/');
-        SetLevel(session.A().Name, bucketName, FolderKey, ObjectType.Bucket, ObjectType.Folder);
+        SetLevel(session.GetSettings().Name, bucketName, FolderKey, ObjectType.Bucket, ObjectType.Folder);
     }
 
     public override CloudSession GetConnection()

@@ -13,7 +13,7 @@ public class SftpFileItem : FileItem2
     public SftpFileItem(SftpProvider account, Bucket parent, string path)
     {
         m_account = account;
-        Initialize(account.A());
+        Initialize(account.GetSettings());
         ParentItem = parent;
         Path = path.Trim('/');
         Name = Path.Substring(Path.LastIndexOf('/') + 1);

@@ -13,10 +13,10 @@ public class SftpFolder : Bucket
     public SftpFolder(SftpProvider account, Bucket parent, string path)
     {
         m_account = account;
-        Initialize(account.A());
+        Initialize(account.GetSettings());
         ParentItem = parent;
         Path = path.Trim('/');
-        Name = Path.Length == 0 ? account.A().Name : Path.Substring(Path.LastIndexOf('/') + 1);
+        Name = Path.Length == 0 ? account.GetSettings().Name : Path.Substring(Path.LastIndexOf('/') + 1);
         ItemType = Path.Length == 0 ? ObjectType.Root : ObjectType.Folder;
     }
 

@@ -27,7 +27,7 @@ public class SftpProvider : CloudAccount
         {
             if (m_client == null || !m_client.IsConnected)
             {
-                var settings = (SFTPSettings)A();
+                var settings = (SFTPSettings)GetSettings();
                 m_client = string.IsNullOrEmpty(settings.PrivateKeyFile)
                     ? new SftpClient(settings.Host, settings.Port, settings.UserName, settings.Password)
                     : new SftpClient(settings.Host, settings.Port, settings.UserName, new PrivateKeyFile(settings.PrivateKeyFile));

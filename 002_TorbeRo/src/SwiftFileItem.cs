@@ -16,7 +16,7 @@ public class SwiftFileItem : FileItem2
     {
         m_account = account;
         m_name = name;
-        Initialize(account.A());
+        Initialize(account.GetSettings());
         ParentItem = parent;
         Container = container;
         Region = (parent as SwiftFolder)?.Region;

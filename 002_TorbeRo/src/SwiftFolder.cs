@@ -16,12 +16,12 @@ public class SwiftFolder : Bucket
     public SwiftFolder(ContainerRegionProvider account, Bucket parent, string container, string prefix)
     {
         m_account = account;
-        Initialize(account.A());
+        Initialize(account.GetSettings());
         ParentItem = parent;
         Container = container;
         FolderKey = prefix.TrimEnd('/');
         Region = (parent as SwiftFolder)?.Region;
-        SetLevel(account.A().Name, container, FolderKey, ObjectType.Container, ObjectType.Pseudofolder);
+        SetLevel(account.GetSettings().Name, container, FolderKey, ObjectType.Container, ObjectType.Pseudofolder);
     }
 
     public string Container { get; private set; }

@@ -24,7 +24,7 @@ public abstract class FileSystemEntry : StorageItem
         Initialize(value);
     }
 
-    public Settings A()
+    public Settings GetSettings()
     {
         return GetStorage();
     }

@@ -90,7 +90,7 @@ public class SharedWalrusStrategy : CopyStrategy
 			return;
 		}
 
-		WalrusSettings targetSettings = ((FileSystemEntry)context.Destination).A() as WalrusSettings;
+		WalrusSettings targetSettings = ((FileSystemEntry)context.Destination).GetSettings() as WalrusSettings;
 		if (null == targetSettings)
 		{
 			enabled = false;
@@ -259,7 +259,7 @@ public class SharedWalrusStrategy : CopyStrategy
 			this.GetSharedSettings().Clone((ISettings)context.Source.A());
 
 			// set flag and change client settings for the dest walrus bucket
-			context.Source.A(((FileSystemEntry)context.Destination).A());
+			context.Source.A(((FileSystemEntry)context.Destination).GetSettings());
 			enabled = true;
 		}
 	}
@@ -272,7 +272,7 @@ public class SharedWalrusStrategy : CopyStrategy
 
 		if (sharedAdded)
 		{
-			var targetSettings = ((FileSystemEntry)context.Destination).A() as WalrusSettings;
+			var targetSettings = ((FileSystemEntry)context.Destination).GetSettings() as WalrusSettings;
 			if (null != targetSettings)
 			{
 				if (targetSettings.SharedToMe.Contains(this.bucketName))
@@ -301,7 +301,7 @@ public class SharedWalrusStrategy : CopyStrategy
 				}
 				catch (Exception)
 				{
-					cleanupClient = RequestFactory.CreateClient(((FileSystemEntry)context.Destination).A());
+					cleanupClient = RequestFactory.CreateClient(((FileSystemEntry)context.Destination).GetSettings());
 					cleanupClient.A(bucketName, objectPath, versionId, this.originalAcl);
 				}
 			}

@@ -26,9 +26,9 @@ public class RemoveSharedItemCommand : CopyCommandContext
 	{
 		// Only WalrusSettings accounts keep a SharedToMe list; other account types are left
 		// untouched.
-		if(Account.A() is WalrusSettings)
+		if(Account.GetSettings() is WalrusSettings)
 		{
-			((WalrusSettings)Account.A()).SharedToMe.Remove(this.Account.DisplayName);
+			((WalrusSettings)Account.GetSettings()).SharedToMe.Remove(this.Account.DisplayName);
 		}
 	}
 }
@@ -170,7 +170,7 @@ public class MoveToFolderCommand : gd
 			{
 				// The name from the parameters wins over the source's display name.
 				var sourceName = (CommandParameters as gI ?? new gI()).a() ?? this.Source.DisplayName;
-				destination = new BlobFile(((FileSystemEntry)this.Destination).A(), null, ((WalrusFolder)this.Destination).GetBucketName(), string.Format(Resources2.StringTable.GetString0(), destination.FullName, sourceName), 0L, DateTime.MinValue);
+				destination = new BlobFile(((FileSystemEntry)this.Destination).GetSettings(), null, ((WalrusFolder)this.Destination).GetBucketName(), string.Format(Resources2.StringTable.GetString0(), destination.FullName, sourceName), 0L, DateTime.MinValue);
 			}
 			command = new CopyCommand(destination, null);
 			command.Parameters = this.Parameters;
@@ -225,9 +225,9 @@ public class CloudCopyStrategy : GM
 		if (!(o.B() is WalrusFolder) || !(o.b() is WalrusFolder))
 			return false;
 
-		if ((((FileSystemEntry)o.B()).A() as WalrusSettings) != null)
+		if ((((FileSystemEntry)o.B()).GetSettings() as WalrusSettings) != null)
 		{
-			if (((WalrusSettings)((FileSystemEntry)o.B()).A()).CompareWalrusCredential((WalrusSettings)((FileSystemEntry)o.b()).A()))
+			if (((WalrusSettings)((FileSystemEntry)o.B()).GetSettings()).CompareWalrusCredential((WalrusSettings)((FileSystemEntry)o.b()).GetSettings()))
 				return false;
 		}
 
@@ -407,7 +407,7 @@ public class CloudCopyStrategy : GM
 		if (copyAclOption != PermissionsInheritance.Enable)
 		{
 			var folderPath = ((FileSystemEntry)args.B()).FullName + (string)args.C() + Resources2.StringTable.GetString1();
-			FileSystemEntry folder = new WalrusFolder(((FileSystemEntry)args.B()).A(), ((WalrusFolder)args.B()).GetBucketName(), folderPath);
+			FileSystemEntry folder = new WalrusFolder(((FileSystemEntry)args.B()).GetSettings(), ((WalrusFolder)args.B()).GetBucketName(), folderPath);
 			ByteCountingSource command = new CopyCommand(folder, null);
 			var destinationAcl = CloudCopyStrategy.A(args.B() as WalrusFolder);
 			if (destinationAcl != null)

@@ -20,7 +20,7 @@ namespace Tests.Explorer.Accounts
             OptionsFactory factory = OptionsFactory.Factory;
             CloudAccount local = factory.Instances[0];
             Assert.IsType<PhysicalFileProvider>(local);
-            Assert.Same(PhysicalFileSettings.Default, local.A());
+            Assert.Same(PhysicalFileSettings.Default, local.GetSettings());
             // The default tab names the local file system.
             Assert.Same(local, AdvancedTabControl.FindTabEndpoint(PhysicalFileSettings.Default.Name));
 
@@ -28,7 +28,7 @@ namespace Tests.Explorer.Accounts
             factory.AddSettings(work);
             CloudAccount account = AdvancedTabControl.FindTabEndpoint("work-account");
             Assert.IsType<CloudSession>(account);
-            Assert.Same(work, account.A());
+            Assert.Same(work, account.GetSettings());
             Assert.Contains(Serializer.Load(OptionsFactory.PathToConfig).SettingsCollection, s => s.Name == "work-account");
 
             // An unknown name falls back to the first account.
@@ -54,7 +54,7 @@ namespace Tests.Explorer.Accounts
 
             factory.IsAllowS3 = true;
             Assert.Equal(before, factory.Instances.Count);
-            Assert.DoesNotContain(factory.Instances, a => a.A() == azure);
+            Assert.DoesNotContain(factory.Instances, a => a.GetSettings() == azure);
             factory.RemoveSettings(azure);
         }
 

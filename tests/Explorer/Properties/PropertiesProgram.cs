@@ -32,7 +32,7 @@ namespace Tests.Explorer.Properties
 
         public void SetMfaSerial(string account, string serial)
         {
-            ((S3Settings)OptionsFactory.Factory.Instances.Find(account).A()).MFASerialNumber = serial;
+            ((S3Settings)OptionsFactory.Factory.Instances.Find(account).GetSettings()).MFASerialNumber = serial;
         }
 
         /// <summary>

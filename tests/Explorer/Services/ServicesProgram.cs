@@ -89,11 +89,11 @@ namespace Tests.Explorer.Services
 
         private static CloudAccount Account(Settings settings)
         {
-            CloudAccount account = OptionsFactory.Factory.Instances.FirstOrDefault(a => a.A().Name == settings.Name);
+            CloudAccount account = OptionsFactory.Factory.Instances.FirstOrDefault(a => a.GetSettings().Name == settings.Name);
             if (account != null)
                 return account;
             OptionsFactory.Factory.AddSettings(settings);
-            return OptionsFactory.Factory.Instances.First(a => a.A().Name == settings.Name);
+            return OptionsFactory.Factory.Instances.First(a => a.GetSettings().Name == settings.Name);
         }
 
         /// <summary>

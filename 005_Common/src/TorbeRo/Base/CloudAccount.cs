@@ -17,7 +17,7 @@ namespace TorbeRo.Base
             m_settings = settings;
         }
 
-        public Settings A()
+        public Settings GetSettings()
         {
             return m_settings;
         }
@@ -54,7 +54,7 @@ namespace TorbeRo.Base
         /// </summary>
         public CloudAccount Find(string name)
         {
-            return base.Find(account => string.Equals(account.A().Name, name, StringComparison.InvariantCultureIgnoreCase));
+            return base.Find(account => string.Equals(account.GetSettings().Name, name, StringComparison.InvariantCultureIgnoreCase));
         }
     }
 }

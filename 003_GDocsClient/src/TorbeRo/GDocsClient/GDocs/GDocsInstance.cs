@@ -17,7 +17,7 @@ namespace TorbeRo.GDocsClient.GDocs
 
         public override Bucket ConnectedBucket
         {
-            get { return new GDocsFolder(A()); }
+            get { return new GDocsFolder(GetSettings()); }
         }
     }
 }

@@ -22,7 +22,7 @@ namespace TorbeRo.Explorer.Console.Controls
 			Items.Clear();
 			foreach (CloudAccount account in accounts)
 			{
-				if (cloudTypes.Contains(account.A().CloudType))
+				if (cloudTypes.Contains(account.GetSettings().CloudType))
 					Items.Add(account);
 			}
 		}

@@ -64,11 +64,11 @@ namespace TorbeRo.Explorer.Console.Controls
             foreach (var instance in Factory.Instances)
             {
                 // Accounts without settings are skipped.
-                if (instance.A() != null && instance.A().CloudType == TorbeRo.Base.CloudType.Azure)
+                if (instance.GetSettings() != null && instance.GetSettings().CloudType == TorbeRo.Base.CloudType.Azure)
                 {
                     // The image index is looked up by the cloud type name and is -1 if the list
                     // has no such key.
-                    cmbInstance.AddItem(instance, CloudImageCatalog.GetSmallImageList().Images.IndexOfKey(instance.A().CloudType.ToString()));
+                    cmbInstance.AddItem(instance, CloudImageCatalog.GetSmallImageList().Images.IndexOfKey(instance.GetSettings().CloudType.ToString()));
                 }
             }
         }

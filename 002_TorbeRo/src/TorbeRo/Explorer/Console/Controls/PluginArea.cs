@@ -182,7 +182,7 @@ namespace TorbeRo.Explorer.Console.Controls
 				listView.EndUpdate();
 			}
 			if (LocationChanged != null)
-				LocationChanged(this, new StatusEventArgs(m_account.ToString(), m_account.A().CloudType));
+				LocationChanged(this, new StatusEventArgs(m_account.ToString(), m_account.GetSettings().CloudType));
 		}
 
 		public void RefreshFolder()

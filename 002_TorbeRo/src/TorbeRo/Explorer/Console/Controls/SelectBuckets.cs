@@ -99,7 +99,7 @@ namespace TorbeRo.Explorer.Console.Controls {
             foreach (Bucket temp in cf.SelectedBuckets) {
                 // Google Storage buckets are listed by their file name, which is their Name as
                 // for all other cloud types.
-                if (Account.A().CloudType == TorbeRo.Base.CloudType.GoogleStorage) {
+                if (Account.GetSettings().CloudType == TorbeRo.Base.CloudType.GoogleStorage) {
                     _files.Add(((StorageItem) temp).Name);
                 } else {
                     _files.Add(((StorageItem) temp).Name);

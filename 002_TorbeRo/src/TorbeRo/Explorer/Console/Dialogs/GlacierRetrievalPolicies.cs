@@ -191,9 +191,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 foreach (CloudAccount account in OptionsFactory.Factory.Instances)
                 {
                     // Only accounts with Glacier settings that are not local are listed.
-                    if (account.A() != null && account.A() is GlacierSettings && account.A().CloudType != CloudType.Local)
+                    if (account.GetSettings() != null && account.GetSettings() is GlacierSettings && account.GetSettings().CloudType != CloudType.Local)
                     {
-                        StrategyList.AddItem(account, CloudImageCatalog.GetSmallImageList().Images.IndexOfKey(account.A().CloudType.ToString()));
+                        StrategyList.AddItem(account, CloudImageCatalog.GetSmallImageList().Images.IndexOfKey(account.GetSettings().CloudType.ToString()));
                     }
                 }
                 if (StrategyList.Items.Count > 0)

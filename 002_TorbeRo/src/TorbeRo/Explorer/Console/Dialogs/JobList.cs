@@ -59,7 +59,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 // against S3 settings.
                 foreach (CloudAccount conSettings in OptionsFactory.Factory.Instances)
                 {
-                    if (conSettings.A().CloudType == CloudType.AmazonS3)
+                    if (conSettings.GetSettings().CloudType == CloudType.AmazonS3)
                     {
                         accounts.Add(conSettings);
                     }
@@ -69,7 +69,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 // "beta" and "Beta" compare equal and keep no fixed order between them.
                 accounts.Sort((delegate (CloudAccount x, CloudAccount y)
                 {
-                    return string.Compare(x.A().Name, y.A().Name,
+                    return string.Compare(x.GetSettings().Name, y.GetSettings().Name,
                                           StringComparison.CurrentCultureIgnoreCase);
                 }));
 
@@ -454,7 +454,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 Cursor = Cursors.WaitCursor;
                 try
                 {
-                    S3Settings settings = (S3Settings)account.A();
+                    S3Settings settings = (S3Settings)account.GetSettings();
                     // The wizard is opened for the selected job in import or export mode, based on
                     // the job type.
                     var dlg = new ImportExportWizard(job.JobType == JobType.Export, job.JobId, account.GetS3Model());

@@ -30,14 +30,14 @@ namespace TorbeRo.Explorer.Console.Dialogs
             this.accountComboBox.Items.Clear();
             foreach (CloudAccount account in OptionsFactory.Factory.Instances)
             {
-                // Accounts whose A() is null are skipped, so they never appear in the list.
-                if (account.A() != null)
+                // Accounts whose GetSettings() is null are skipped, so they never appear in the list.
+                if (account.GetSettings() != null)
                 {
-                    if (ArrayUtils.A(account.A().CloudType, new object[] { CloudType.Azure }))
+                    if (ArrayUtils.A(account.GetSettings().CloudType, new object[] { CloudType.Azure }))
                     {
                         // The icon index is looked up by the cloud type's name as an image key; if
                         // the key is absent the index is -1 and the item draws without an icon.
-                        this.accountComboBox.AddItem(account, CloudImageCatalog.GetSmallImageList().Images.IndexOfKey(account.A().CloudType.ToString()));
+                        this.accountComboBox.AddItem(account, CloudImageCatalog.GetSmallImageList().Images.IndexOfKey(account.GetSettings().CloudType.ToString()));
                     }
                 }
             }

@@ -31,8 +31,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 _accountclient = value;
                 // The setter reads value.AccountConfig, so a null account throws here. A CloudType
                 // that has no provider entry makes the dictionary lookup throw as well.
-                Text = CloudImageCatalog.GetProviderEntries()[value.A().CloudType].SelectBucketsText;
-                TitleLabel.Text = CloudImageCatalog.GetProviderEntries()[value.A().CloudType].SelectBucketsDescription;
+                Text = CloudImageCatalog.GetProviderEntries()[value.GetSettings().CloudType].SelectBucketsText;
+                TitleLabel.Text = CloudImageCatalog.GetProviderEntries()[value.GetSettings().CloudType].SelectBucketsDescription;
             }
         }
 

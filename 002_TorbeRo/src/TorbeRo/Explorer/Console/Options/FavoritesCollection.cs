@@ -35,7 +35,7 @@ namespace TorbeRo.Explorer.Console.Options
                 if (favorite.Account.Equals(account, StringComparison.InvariantCultureIgnoreCase))
                 {
                     // Amazon paths compare ignoring case; all others compare case-sensitively.
-                    StringComparison comparisonType = (account2.A().CloudType == CloudType.Amazon) ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture;
+                    StringComparison comparisonType = (account2.GetSettings().CloudType == CloudType.Amazon) ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture;
                     if (string.IsNullOrEmpty(favorite.Path))
                     {
                         if (string.IsNullOrEmpty(path))

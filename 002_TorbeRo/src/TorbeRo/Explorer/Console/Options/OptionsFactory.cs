@@ -466,7 +466,7 @@ namespace TorbeRo.Explorer.Console.Options {
 			// Matches by reference to the same Settings object; if none matches, Remove is called
 			// with null.
 			foreach (CloudAccount @base in m_instances) {
-				if (@base.A() == targetSettings) {
+				if (@base.GetSettings() == targetSettings) {
 					toRemove = @base;
 					break;
 				}

@@ -80,7 +80,7 @@ namespace TorbeRo.Explorer.Console.UploadRules
 			}
 			else if (m_rule == null)
 			{
-				rule.AccountID = Account.A().ID;
+				rule.AccountID = Account.GetSettings().ID;
 			}
 
 			var headerRule = rule as HttpHeaderRules;

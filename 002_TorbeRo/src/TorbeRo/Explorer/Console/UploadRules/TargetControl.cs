@@ -41,7 +41,7 @@ namespace TorbeRo.Explorer.Console.UploadRules
 			{
 				selectIncludeBuckets.Account = value;
 				selectExcludeBuckets.Account = value;
-				UiResources2 clientProviderInfo = CloudImageCatalog.GetProviderEntries()[value.A().CloudType];
+				UiResources2 clientProviderInfo = CloudImageCatalog.GetProviderEntries()[value.GetSettings().CloudType];
 				rbnThisOnly.Text = clientProviderInfo.AnyBucketText;
 				rbnIncludeBuckets.Text = clientProviderInfo.SpecificBucketText;
 				rbnExcludeBuckets.Text = clientProviderInfo.ExceptBucketText;

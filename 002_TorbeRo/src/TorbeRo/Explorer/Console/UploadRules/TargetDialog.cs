@@ -45,7 +45,7 @@ namespace TorbeRo.Explorer.Console.UploadRules
 				// Non-S3 accounts lose the All and Mask options. The control and the dialog both
 				// shrink by the freed height. Assigning again to a non-S3 account runs the
 				// collapse and shrink again.
-				if (optionContext.A().CloudType != CloudType.S3)
+				if (optionContext.GetSettings().CloudType != CloudType.S3)
 				{
 					int delta = this.targetControl.CollapseTopRadios();
 					this.targetControl.Height -= delta;

@@ -149,7 +149,7 @@ namespace TorbeRo.Explorer.Console.UploadRules
 				return;
 			}
 
-			LoadRulesToListView(OptionsFactory.Factory.UploadRules.GetRules(cbAccounts.SelectedProfile.A()), cbAccounts.SelectedProfile.A());
+			LoadRulesToListView(OptionsFactory.Factory.UploadRules.GetRules(cbAccounts.SelectedProfile.GetSettings()), cbAccounts.SelectedProfile.GetSettings());
 		}
 
         private void cbAccounts_SelectedIndexChanged(object sender, EventArgs e)
@@ -222,7 +222,7 @@ namespace TorbeRo.Explorer.Console.UploadRules
                 return;
             }
 
-            lvRules.Items.Add(GetListViewItem(dlg.Rule, (null == cbAccounts.SelectedProfile) ? null : cbAccounts.SelectedProfile.A()));
+            lvRules.Items.Add(GetListViewItem(dlg.Rule, (null == cbAccounts.SelectedProfile) ? null : cbAccounts.SelectedProfile.GetSettings()));
 
             // Updates the shared rule collection right away; it is only written to storage on
             // close, when modified is set.

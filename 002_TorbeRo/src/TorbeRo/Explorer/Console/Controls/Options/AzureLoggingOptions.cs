@@ -37,7 +37,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options {
             if (mAccount != null) {
                 // Fills the account name into the title's format placeholder. A second call finds
                 // no placeholder left, so the title keeps the first name.
-                titleLabel.Text = string.Format(titleLabel.Text, ((CloudAccount)mAccount).A().Name);
+                titleLabel.Text = string.Format(titleLabel.Text, ((CloudAccount)mAccount).GetSettings().Name);
             }
         }
 

@@ -204,7 +204,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                 {
                     // The title text is a format string; setting the account twice formats an
                     // already-formatted title.
-                    this.titleLabel.Text = string.Format(this.titleLabel.Text, ((CloudAccount) this.selectedAccount).A().Name);
+                    this.titleLabel.Text = string.Format(this.titleLabel.Text, ((CloudAccount) this.selectedAccount).GetSettings().Name);
                 }
             }
         }

@@ -17,7 +17,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 
 			foreach (CloudAccount account in OptionsFactory.Factory.Instances)
 			{
-				var accountName = account.A().Name;
+				var accountName = account.GetSettings().Name;
 				if (accountName.Equals(cloudName))
 				{
 					foundAccount = account;

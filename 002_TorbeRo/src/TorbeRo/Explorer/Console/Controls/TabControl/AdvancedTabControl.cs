@@ -224,11 +224,11 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 				// gives a tab but points it at a different account.
 				var leftAccount = FindTabEndpoint(tab.LeftTab);
 				newTab.Tracker.FirstCallback = leftAccount;
-                newTab.Image = CloudImageCatalog.GetSmallImageList().Images[leftAccount.A().CloudType.ToString()];
+                newTab.Image = CloudImageCatalog.GetSmallImageList().Images[leftAccount.GetSettings().CloudType.ToString()];
 
                 var rightAccount = FindTabEndpoint(tab.RightTab);
                 newTab.Tracker.SecondCallback = rightAccount;
-                newTab.Icon = CloudImageCatalog.GetSmallImageList().Images[rightAccount.A().CloudType.ToString()];
+                newTab.Icon = CloudImageCatalog.GetSmallImageList().Images[rightAccount.GetSettings().CloudType.ToString()];
 
 				newTab.Tracker.FirstText = new PathWrapper(tab.LeftPath);
                 newTab.Tracker.SecondText = new PathWrapper(tab.RightPath);
@@ -315,9 +315,9 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 
                 // When a target item is set, its path is saved; otherwise the pair's
                 // displayed text is saved.
-                OptionsFactory.Factory.Serializer.TabItems.Add(new TabItem(tabPair.FirstCallback.A().Name,
+                OptionsFactory.Factory.Serializer.TabItems.Add(new TabItem(tabPair.FirstCallback.GetSettings().Name,
                                                                        tabPair.FirstTarget == null ? tabPair.GetFirstText() : ((StorageItem)tabPair.FirstTarget).Path,
-                                                                       tabPair.SecondCallback.A().Name,
+                                                                       tabPair.SecondCallback.GetSettings().Name,
                                                                        tabPair.SecondTarget == null ? tabPair.GetSecondText() : ((StorageItem)tabPair.SecondTarget).Path));
             }
 			
@@ -558,8 +558,8 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
                 string rightText = pair.SecondCallback.ToString();
                 tabItem.RightText = rightText;
                 tabItem.Caption = rightText;
-                tabItem.Image = CloudImageCatalog.GetSmallImageList().Images[pair.FirstCallback.A().CloudType.ToString()];
-                tabItem.Icon = CloudImageCatalog.GetSmallImageList().Images[pair.SecondCallback.A().CloudType.ToString()];
+                tabItem.Image = CloudImageCatalog.GetSmallImageList().Images[pair.FirstCallback.GetSettings().CloudType.ToString()];
+                tabItem.Icon = CloudImageCatalog.GetSmallImageList().Images[pair.SecondCallback.GetSettings().CloudType.ToString()];
             }
 
             var changes = new List<object>(2);

@@ -82,9 +82,9 @@ namespace TorbeRo.Explorer.Console.UploadRules.RuleItem
 
         private void ApplyTargetFilter()
         {
-            // Account must be set before Rules or any target edit, since Account.A() is called
+            // Account must be set before Rules or any target edit, since Account.GetSettings() is called
             // here with no null check.
-            TargetLink.Text = BrowserLauncher.A(Rules2.BucketFilter, Account.A().CloudType);
+            TargetLink.Text = BrowserLauncher.A(Rules2.BucketFilter, Account.GetSettings().CloudType);
         }
 
 	    protected void SyncHeight(object sender, EventArgs e)

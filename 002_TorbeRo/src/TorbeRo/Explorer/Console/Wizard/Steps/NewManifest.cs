@@ -77,7 +77,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 {
                     // Only accounts whose cloud type is S3 are offered, since import and export
                     // run only against that service.
-                    if (account.A().CloudType == CloudType.S3)
+                    if (account.GetSettings().CloudType == CloudType.S3)
                     {
                         accounts.Add(account);
                     }
@@ -230,7 +230,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // GetSettings() must already have been set through SetSettings, or every call here
             // throws. The account combo must also hold a selection.
             GetSettings().a(GetBucketPath());
-            GetSettings().e(accountComboBox.SelectedProfile.A().UniqueName);
+            GetSettings().e(accountComboBox.SelectedProfile.GetSettings().UniqueName);
             GetSettings().B(commentTextBox.Text);
             // The password is stored trimmed, so leading and trailing spaces typed by the user are
             // dropped.
@@ -307,7 +307,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         private void OnBucketPathChanged(object sender, EventArgs e)
         {
-            if (GetAccount() != null && GetAccount().A() != null)
+            if (GetAccount() != null && GetAccount().GetSettings() != null)
             {
                 var item = new BucketItem2((CloudSession)GetAccount(), null, GetBucketPath().Split('/')[0]);
 
@@ -472,7 +472,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             foreach (CloudAccount account in OptionsFactory.Factory.Instances)
             {
                 // There is no break, so if several accounts share a unique name the last one wins.
-                if (account.A().UniqueName.Equals(GetSettings().K()))
+                if (account.GetSettings().UniqueName.Equals(GetSettings().K()))
                 {
                     accountComboBox.SelectedProfile = account;
                     bucketPathSelector.A(account);
