@@ -1,7 +1,7 @@
 /// <summary>
 /// A storage item whose contents are counted as they are listed. The versions pane lists the
-/// versions of such items: each source hands them over at once (HF) or page by page to the
-/// handlers added with Hf, and each version tells its number and whether it is the current one.
+/// versions of such items: each source hands them over at once (ListsVersionsAtOnce) or page by page to the
+/// handlers added with AddPageReceived, and each version tells its number and whether it is the current one.
 /// </summary>
 // ReSharper disable once CheckNamespace
 public class CountedItem : FileItem2
@@ -35,12 +35,12 @@ public class CountedItem : FileItem2
     /// <summary>
     /// Adds a handler for the pages of versions as they arrive.
     /// </summary>
-    public void Hf(PageReceivedHandler handler)
+    public void AddPageReceived(PageReceivedHandler handler)
     {
         m_pageReceived += handler;
     }
 
-    public void HG(PageReceivedHandler handler)
+    public void RemovePageReceived(PageReceivedHandler handler)
     {
         m_pageReceived -= handler;
     }
@@ -48,15 +48,15 @@ public class CountedItem : FileItem2
     /// <summary>
     /// True while a handler listens for pages.
     /// </summary>
-    public bool Hi()
+    public bool HasPageReceivedHandlers()
     {
         return m_pageReceived != null;
     }
 
     /// <summary>
-    /// True when Hg returns the whole list; otherwise Hg hands it on in pages.
+    /// True when GetVersions returns the whole list; otherwise GetVersions hands it on in pages.
     /// </summary>
-    public virtual bool HF()
+    public virtual bool ListsVersionsAtOnce()
     {
         return true;
     }
@@ -64,15 +64,15 @@ public class CountedItem : FileItem2
     /// <summary>
     /// The item's versions, newest first.
     /// </summary>
-    public virtual StorageItem[] Hg(ILoadContext context)
+    public virtual StorageItem[] GetVersions(ILoadContext context)
     {
         throw new System.NotSupportedException(NotSupported("list the versions of"));
     }
 
     /// <summary>
-    /// Forgets the versions listed so far, so the next Hg lists them from the start.
+    /// Forgets the versions listed so far, so the next GetVersions lists them from the start.
     /// </summary>
-    public virtual void He()
+    public virtual void ResetVersions()
     {
         // An item that lists no versions keeps none.
     }
@@ -80,7 +80,7 @@ public class CountedItem : FileItem2
     /// <summary>
     /// The version's number, the oldest being 1; 0 for an item that is not one version.
     /// </summary>
-    public virtual int Hh()
+    public virtual int GetVersionNumber()
     {
         return 0;
     }
@@ -88,7 +88,7 @@ public class CountedItem : FileItem2
     /// <summary>
     /// True for the current version.
     /// </summary>
-    public virtual bool HI()
+    public virtual bool IsCurrentVersion()
     {
         return true;
     }

@@ -1,16 +1,16 @@
 /// <summary>
-/// A file whose HTTP headers and versions can be read; HI is true for its current version.
+/// A file whose HTTP headers and versions can be read; IsCurrentVersion is true for its current version.
 /// </summary>
 // ReSharper disable once CheckNamespace
 public interface HeaderSource
 {
-    bool HI();
+    bool IsCurrentVersion();
 }
 
 public delegate void PageReceivedHandler(object sender, PageReceivedEventArgs e);
 
 /// <summary>
-/// One page of a listing: its items (a) and whether it is the last (B).
+/// One page of a listing: its items (GetItems) and whether it is the last (IsLast).
 /// </summary>
 public class PageReceivedEventArgs : System.EventArgs
 {
@@ -23,12 +23,12 @@ public class PageReceivedEventArgs : System.EventArgs
         m_last = last;
     }
 
-    public StorageItem[] a()
+    public StorageItem[] GetItems()
     {
         return m_items;
     }
 
-    public bool B()
+    public bool IsLast()
     {
         return m_last;
     }

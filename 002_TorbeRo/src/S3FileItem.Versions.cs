@@ -21,9 +21,9 @@ public partial class S3FileItem
     public string VersionId { get; private set; }
 
     /// <summary>
-    /// Every version of the object, newest first, numbered from the oldest; kept until He.
+    /// Every version of the object, newest first, numbered from the oldest; kept until ResetVersions.
     /// </summary>
-    public override StorageItem[] Hg(ILoadContext context)
+    public override StorageItem[] GetVersions(ILoadContext context)
     {
         if (m_versions != null)
             return m_versions;
@@ -55,22 +55,22 @@ public partial class S3FileItem
         return m_versions = versions.ToArray();
     }
 
-    public override void He()
+    public override void ResetVersions()
     {
         m_versions = null;
     }
 
-    public override int Hh()
+    public override int GetVersionNumber()
     {
         return m_number;
     }
 
-    public override bool HI()
+    public override bool IsCurrentVersion()
     {
         return m_latest;
     }
 
-    public override bool eQ()
+    public override bool IsDeleteMarker()
     {
         return m_deleteMarker;
     }

@@ -20,7 +20,7 @@ public class FileItem2 : StorageItem
     /// <summary>
     /// True for a version that marks the file deleted.
     /// </summary>
-    public virtual bool eQ()
+    public virtual bool IsDeleteMarker()
     {
         return false;
     }

@@ -90,7 +90,7 @@ public class StorageItem
     /// <summary>
     /// True when the item can be deleted: anything but an account's root.
     /// </summary>
-    public virtual bool eK()
+    public virtual bool CanDelete()
     {
         return ItemType != ObjectType.Root;
     }

@@ -121,7 +121,7 @@ namespace TorbeRo.Explorer.Console.Controls
     public bool CanActOnSelection()
     {
       // Indexing [0] is reached only after HasSelection has confirmed at least one selected item.
-      return sources != null && HasSelection() && GetSelectedItems()[0].eK();
+      return sources != null && HasSelection() && GetSelectedItems()[0].CanDelete();
     }
 
     [DefaultValue(true)]
@@ -258,7 +258,7 @@ namespace TorbeRo.Explorer.Console.Controls
     }
 
     /// <summary>
-    /// Resets each counted source with He and clears the rows shown before reloading, so the
+    /// Resets each counted source with ResetVersions and clears the rows shown before reloading, so the
     /// reload starts from the first page instead of appending to earlier pages.
     /// </summary>
     public void RefreshList()
@@ -270,7 +270,7 @@ namespace TorbeRo.Explorer.Console.Controls
           CountedItem counted = source as CountedItem;
           if (counted != null)
           {
-            counted.He();
+            counted.ResetVersions();
           }
         }
         ErrorLogger.a(string.Format(StringTable.rk(), ShowLatestVersions ? StringTable.Qw() : StringTable.rK()));
@@ -315,9 +315,9 @@ namespace TorbeRo.Explorer.Console.Controls
         foreach (StorageItem source in sources)
         {
           CountedItem counted = source as CountedItem;
-          if (counted != null && counted.Hi())
+          if (counted != null && counted.HasPageReceivedHandlers())
           {
-            counted.HG(new PageReceivedHandler(OnPageReceived));
+            counted.RemovePageReceived(new PageReceivedHandler(OnPageReceived));
           }
         }
       }
@@ -522,14 +522,14 @@ namespace TorbeRo.Explorer.Console.Controls
       CountedItem counted = item as CountedItem;
       // A version number of zero or less leaves the version column empty; a deleted marker takes
       // precedence over the current marker.
-      if (counted != null && counted.Hh() > 0)
+      if (counted != null && counted.GetVersionNumber() > 0)
       {
-        version = counted.Hh().ToString();
-        if (counted.eQ())
+        version = counted.GetVersionNumber().ToString();
+        if (counted.IsDeleteMarker())
         {
           version += Resources.strVersionDeleted;
         }
-        else if (counted.HI())
+        else if (counted.IsCurrentVersion())
         {
           version += Resources.strVersionCurrent;
         }
@@ -630,11 +630,11 @@ namespace TorbeRo.Explorer.Console.Controls
         HeaderSource source = GetSelectedItems()[0] as HeaderSource;
         if (source != null)
         {
-          if (source.HI())
+          if (source.IsCurrentVersion())
           {
             menuItemRestore.Enabled = false;
           }
-          if (((FileItem2)source).eQ())
+          if (((FileItem2)source).IsDeleteMarker())
           {
             menuItemCopy.Enabled = menuItemProperties.Enabled = menuItemRestore.Enabled = false;
           }
@@ -782,7 +782,7 @@ namespace TorbeRo.Explorer.Console.Controls
       if (GetSelectedItems().Count == 1)
       {
         HeaderSource source = GetSelectedItems()[0] as HeaderSource;
-        if (source != null && !((FileItem2)source).eQ())
+        if (source != null && !((FileItem2)source).IsDeleteMarker())
         {
           ToolStripItem openItem = new ToolStripMenuItem(Resources.strOpen);
           openItem.Click += new EventHandler(OnOpenClick);
@@ -793,9 +793,9 @@ namespace TorbeRo.Explorer.Console.Controls
     }
 
     /// <summary>
-    /// Registers OnPageReceived on every source before loading. Sources whose HF() is true return
-    /// their items directly and are combined into the result; the others deliver pages only through
-    /// OnPageReceived. With no such source no result is set, and OnWorkerCompleted changes nothing.
+    /// Registers OnPageReceived on every source before loading. Sources whose ListsVersionsAtOnce()
+    /// is true return their items directly and are combined into the result; the others deliver
+    /// pages only through OnPageReceived. With no such source no result is set, and OnWorkerCompleted changes nothing.
     /// </summary>
     private void OnWorkerDoWork(object sender, DoWorkEventArgs e)
     {
@@ -813,15 +813,15 @@ namespace TorbeRo.Explorer.Console.Controls
           // Every source must be a CountedItem; any other type throws, and the exception is
           // reported as the result.
           CountedItem counted = (CountedItem)source;
-          counted.Hf(new PageReceivedHandler(OnPageReceived));
-          anyComplete = anyComplete || counted.HF();
-          if (counted.HF())
+          counted.AddPageReceived(new PageReceivedHandler(OnPageReceived));
+          anyComplete = anyComplete || counted.ListsVersionsAtOnce();
+          if (counted.ListsVersionsAtOnce())
           {
-            loaded = Combine(loaded, counted.Hg(context));
+            loaded = Combine(loaded, counted.GetVersions(context));
           }
           else
           {
-            counted.Hg(context);
+            counted.GetVersions(context);
           }
         }
         loadedSources = workSources;
@@ -912,10 +912,10 @@ namespace TorbeRo.Explorer.Console.Controls
       }
       if (BelongsTo(source, currentSource))
       {
-        ErrorLogger.a(string.Format(Resources.strLogReceivedElements, e.a().Length, sender) + (e.B() ? Resources.strNoMoreItems : string.Empty));
+        ErrorLogger.a(string.Format(Resources.strLogReceivedElements, e.GetItems().Length, sender) + (e.IsLast() ? Resources.strNoMoreItems : string.Empty));
         // The page's completion flag becomes allLoaded, so the progress row stays until the last
         // page arrives.
-        ShowItems(MergeUnique(GetItems(), e.a()), e.B());
+        ShowItems(MergeUnique(GetItems(), e.GetItems()), e.IsLast());
         return;
       }
       ErrorLogger.B(Resources.strLogPageReadyWarning);
@@ -937,7 +937,7 @@ namespace TorbeRo.Explorer.Console.Controls
           CountedItem counted = item as CountedItem;
           if (counted != null)
           {
-            string key = string.Concat(item.Name, StringTable.ep(), counted.Hh());
+            string key = string.Concat(item.Name, StringTable.ep(), counted.GetVersionNumber());
             keys.Add(key);
           }
         }
@@ -949,7 +949,7 @@ namespace TorbeRo.Explorer.Console.Controls
           CountedItem counted = item as CountedItem;
           if (counted != null)
           {
-            string key = string.Concat(item.Name, StringTable.ep(), counted.Hh());
+            string key = string.Concat(item.Name, StringTable.ep(), counted.GetVersionNumber());
             if (!keys.Contains(key))
             {
               merged.Add(item);
@@ -1092,7 +1092,7 @@ namespace TorbeRo.Explorer.Console.Controls
         return;
       }
       HeaderSource source = item as HeaderSource;
-      if (source != null && !((FileItem2)source).eQ())
+      if (source != null && !((FileItem2)source).IsDeleteMarker())
       {
         List<StorageItem> requested = new List<StorageItem>();
         requested.Add(item);
