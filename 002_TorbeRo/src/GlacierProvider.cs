@@ -59,7 +59,7 @@ public class GlacierProvider : CloudAccount, RetrievalStrategy
     /// <summary>
     /// The regions of the account's partition (that of its region), each by itself.
     /// </summary>
-    public Dictionary<RetrievalPolicy, RetrievalPolicy> b()
+    public Dictionary<RetrievalPolicy, RetrievalPolicy> GetRegions()
     {
         if (m_regions == null)
         {
@@ -70,7 +70,7 @@ public class GlacierProvider : CloudAccount, RetrievalStrategy
         return m_regions;
     }
 
-    public RetrievalPolicyService B()
+    public RetrievalPolicyService GetPolicyService()
     {
         return new RetrievalPolicyService(this);
     }

@@ -136,8 +136,8 @@ namespace Tests.Explorer.Services
             using (var policies = new GlacierRetrievalPolicies())
                 policies.ShowDialog();
             m_answer = form => false;
-            RestoreRequest rule = provider.B().a(provider.b().Keys.First(p => p.Region.SystemName == region), null).A()[0];
-            return refused + rule.A() + " " + rule.a();
+            RestoreRequest rule = provider.GetPolicyService().GetPolicy(provider.GetRegions().Keys.First(p => p.Region.SystemName == region), null).GetRequests()[0];
+            return refused + rule.GetStrategy() + " " + rule.GetBytesPerHour();
         }
 
         private CloudSession S3Account(string key, string bucket)

@@ -43,7 +43,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
             public override string ToString()
             {
-                return Strategy.b()[this.Policy].a();
+                return Strategy.GetRegions()[this.Policy].GetDisplayName();
             }
         }
 
@@ -216,7 +216,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             comboBoxRegions.Enabled = strategy != null;
             if (strategy != null)
             {
-                foreach (RetrievalPolicy policy in strategy.b().Keys)
+                foreach (RetrievalPolicy policy in strategy.GetRegions().Keys)
                 {
                     comboBoxRegions.Items.Add(new PolicyItem2(policy, strategy));
                 }
@@ -322,7 +322,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
         {
             var data = (RetrievalJob)e.Argument;
             // Runs off the UI thread. The result is the region's current restore request batch.
-            e.Result = data.Key.Strategy.B().a(data.Key.Policy, data.Token);
+            e.Result = data.Key.Strategy.GetPolicyService().GetPolicy(data.Key.Policy, data.Token);
             if (data.Token != null)
             {
                 var cancelled = data.Token.Cancelled;
@@ -369,11 +369,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
                     panel1.Controls.RemoveAt(0);
                 }
                 // Only the first request in the batch is read. An empty batch throws here.
-                RestoreRequest request = ((RestoreRequestBatch)e.Result).A()[0];
-                control.A(ConvertRetrievalSetting(request.A()));
+                RestoreRequest request = ((RestoreRequestBatch)e.Result).GetRequests()[0];
+                control.A(ConvertRetrievalSetting(request.GetStrategy()));
                 // The size comes back in bytes and is shown in MiB, e.g. 10485760 bytes shows as
                 // 10.
-                control.A(request.a() / 1024d / 1024d);
+                control.A(request.GetBytesPerHour() / 1024d / 1024d);
                 control.Jc = true;
             }
             finally
@@ -415,10 +415,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 {
                     var request = new RestoreRequest();
                     // Converts MiB back to bytes, rounding down, e.g. 1.5 becomes 1572864.
-                    request.A((long)System.Math.Floor(i.Value.B() * 1024d * 1024d));
-                    request.A(ConvertRetrievalSetting(i.Value.a()));
+                    request.SetBytesPerHour((long)System.Math.Floor(i.Value.B() * 1024d * 1024d));
+                    request.SetStrategy(ConvertRetrievalSetting(i.Value.a()));
                     var batch = new RestoreRequestBatch();
-                    batch.A().Add(request);
+                    batch.GetRequests().Add(request);
                     entries.Add(i.Key, batch);
                 }
             }
@@ -441,7 +441,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
             var data = (SaveJob)e.Argument;
             foreach (var p in data.Entries)
             {
-                p.Key.Strategy.B().A(p.Key.Policy, p.Value, (AclOptions)null);
+                p.Key.Strategy.GetPolicyService().SetPolicy(p.Key.Policy, p.Value, (AclOptions)null);
             }
         }
 

@@ -9,22 +9,22 @@ namespace TorbeRo.S3Client.Glacier.Jobs.Retrieving
 		private GlacierRetrievalStrategy m_strategy;
 		private long m_bytesPerHour;
 
-		public GlacierRetrievalStrategy A()
+		public GlacierRetrievalStrategy GetStrategy()
 		{
 			return m_strategy;
 		}
 
-		public void A(GlacierRetrievalStrategy strategy)
+		public void SetStrategy(GlacierRetrievalStrategy strategy)
 		{
 			m_strategy = strategy;
 		}
 
-		public long a()
+		public long GetBytesPerHour()
 		{
 			return m_bytesPerHour;
 		}
 
-		public void A(long bytesPerHour)
+		public void SetBytesPerHour(long bytesPerHour)
 		{
 			m_bytesPerHour = bytesPerHour;
 		}

@@ -9,7 +9,7 @@ namespace TorbeRo.S3Client.Glacier.Jobs.Retrieving
 	{
 		private readonly List<RestoreRequest> m_requests = new List<RestoreRequest>();
 
-		public List<RestoreRequest> A()
+		public List<RestoreRequest> GetRequests()
 		{
 			return m_requests;
 		}

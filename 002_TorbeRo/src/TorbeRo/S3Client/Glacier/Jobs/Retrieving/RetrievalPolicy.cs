@@ -17,7 +17,7 @@ namespace TorbeRo.S3Client.Glacier.Jobs.Retrieving
 		/// <summary>
 		/// The name the region list shows.
 		/// </summary>
-		public string a()
+		public string GetDisplayName()
 		{
 			return Region.DisplayName;
 		}

@@ -20,17 +20,17 @@ namespace TorbeRo.S3Client.Glacier.Jobs.Retrieving
 		/// <summary>
 		/// The region's policy, one request a rule.
 		/// </summary>
-		public RestoreRequestBatch a(RetrievalPolicy region, AclOptions token)
+		public RestoreRequestBatch GetPolicy(RetrievalPolicy region, AclOptions token)
 		{
 			var batch = new RestoreRequestBatch();
 			var policy = (Dictionary<string, object>)m_account.PolicyJson("GET", region, null)["Policy"];
 			foreach (Dictionary<string, object> rule in (object[])policy["Rules"])
 			{
 				var request = new RestoreRequest();
-				request.A((GlacierRetrievalStrategy)Enum.Parse(typeof(GlacierRetrievalStrategy), (string)rule["Strategy"]));
+				request.SetStrategy((GlacierRetrievalStrategy)Enum.Parse(typeof(GlacierRetrievalStrategy), (string)rule["Strategy"]));
 				if (rule.ContainsKey("BytesPerHour"))
-					request.A(Convert.ToInt64(rule["BytesPerHour"]));
-				batch.A().Add(request);
+					request.SetBytesPerHour(Convert.ToInt64(rule["BytesPerHour"]));
+				batch.GetRequests().Add(request);
 			}
 			return batch;
 		}
@@ -38,11 +38,11 @@ namespace TorbeRo.S3Client.Glacier.Jobs.Retrieving
 		/// <summary>
 		/// Sets the region's policy to the batch's rules; the rate goes only with BytesPerHour.
 		/// </summary>
-		public void A(RetrievalPolicy region, RestoreRequestBatch batch, AclOptions token)
+		public void SetPolicy(RetrievalPolicy region, RestoreRequestBatch batch, AclOptions token)
 		{
-			object[] rules = batch.A().Select(request => request.A() == GlacierRetrievalStrategy.BytesPerHour
-				? new Dictionary<string, object> { { "Strategy", request.A().ToString() }, { "BytesPerHour", request.a() } }
-				: new Dictionary<string, object> { { "Strategy", request.A().ToString() } }).ToArray<object>();
+			object[] rules = batch.GetRequests().Select(request => request.GetStrategy() == GlacierRetrievalStrategy.BytesPerHour
+				? new Dictionary<string, object> { { "Strategy", request.GetStrategy().ToString() }, { "BytesPerHour", request.GetBytesPerHour() } }
+				: new Dictionary<string, object> { { "Strategy", request.GetStrategy().ToString() } }).ToArray<object>();
 			m_account.PolicyJson("PUT", region, new Dictionary<string, object> { { "Policy", new Dictionary<string, object> { { "Rules", rules } } } });
 		}
 	}

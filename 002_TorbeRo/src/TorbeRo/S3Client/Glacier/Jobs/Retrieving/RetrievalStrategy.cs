@@ -3,13 +3,14 @@ using System.Collections.Generic;
 namespace TorbeRo.S3Client.Glacier.Jobs.Retrieving
 {
 	/// <summary>
-	/// An account whose regions each keep a data retrieval policy: its regions (b, each with the
-	/// name the region list shows) and the service that reads and sets a region's policy (B).
+	/// An account whose regions each keep a data retrieval policy: its regions (GetRegions, each
+	/// with the name the region list shows) and the service that reads and sets a region's policy
+	/// (GetPolicyService).
 	/// </summary>
 	public interface RetrievalStrategy
 	{
-		Dictionary<RetrievalPolicy, RetrievalPolicy> b();
+		Dictionary<RetrievalPolicy, RetrievalPolicy> GetRegions();
 
-		RetrievalPolicyService B();
+		RetrievalPolicyService GetPolicyService();
 	}
 }
