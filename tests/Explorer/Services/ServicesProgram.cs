@@ -120,8 +120,8 @@ namespace Tests.Explorer.Services
                 else if (stage == 1 && panel.Enabled && panel.Controls.Count == 1)
                 {
                     var restore = (GlacierSmartRestore)panel.Controls[0];
-                    restore.A((GlacierRetrievalRateLimits)Enum.Parse(typeof(GlacierRetrievalRateLimits), strategy));
-                    restore.A(mbPerHour);
+                    restore.SetRateLimit((GlacierRetrievalRateLimits)Enum.Parse(typeof(GlacierRetrievalRateLimits), strategy));
+                    restore.SetMbPerHour(mbPerHour);
                     stage = 2;
                     Field<Button>(dialog, "btnOK").PerformClick();
                 }

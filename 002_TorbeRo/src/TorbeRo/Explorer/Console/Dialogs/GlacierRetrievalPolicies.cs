@@ -356,7 +356,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                     return;
                 }
                 var control = new GlacierSmartRestore();
-                control.JD = this.GetSelectedStrategy();
+                control.Account = this.GetSelectedStrategy();
                 control.Dock = DockStyle.Fill;
                 // The key is rebuilt from the current selection. Because stale workers are
                 // filtered out above, this matches the key that was requested.
@@ -370,11 +370,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 }
                 // Only the first request in the batch is read. An empty batch throws here.
                 RestoreRequest request = ((RestoreRequestBatch)e.Result).GetRequests()[0];
-                control.A(ConvertRetrievalSetting(request.GetStrategy()));
+                control.SetRateLimit(ConvertRetrievalSetting(request.GetStrategy()));
                 // The size comes back in bytes and is shown in MiB, e.g. 10485760 bytes shows as
                 // 10.
-                control.A(request.GetBytesPerHour() / 1024d / 1024d);
-                control.Jc = true;
+                control.SetMbPerHour(request.GetBytesPerHour() / 1024d / 1024d);
+                control.IsLoaded = true;
             }
             finally
             {
@@ -411,12 +411,12 @@ namespace TorbeRo.Explorer.Console.Dialogs
             foreach (var i in this._controls)
             {
                 // Only panels flagged as changed are sent.
-                if (i.Value.COY)
+                if (i.Value.IsChanged)
                 {
                     var request = new RestoreRequest();
                     // Converts MiB back to bytes, rounding down, e.g. 1.5 becomes 1572864.
-                    request.SetBytesPerHour((long)System.Math.Floor(i.Value.B() * 1024d * 1024d));
-                    request.SetStrategy(ConvertRetrievalSetting(i.Value.a()));
+                    request.SetBytesPerHour((long)System.Math.Floor(i.Value.GetMbPerHour() * 1024d * 1024d));
+                    request.SetStrategy(ConvertRetrievalSetting(i.Value.GetRateLimit()));
                     var batch = new RestoreRequestBatch();
                     batch.GetRequests().Add(request);
                     entries.Add(i.Key, batch);

@@ -7,7 +7,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 {
 	/// <summary>
 	/// The data retrieval policy of one region of an account: no limit, the free tier, or a rate in
-	/// MB an hour. Edits count (COY) once the loaded values are shown (Jc).
+	/// MB an hour. Edits count (IsChanged) once the loaded values are shown (IsLoaded).
 	/// </summary>
 	public class GlacierSmartRestore : UserControl
 	{
@@ -25,26 +25,26 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 		/// <summary>
 		/// The account the panel's region belongs to.
 		/// </summary>
-		public RetrievalStrategy JD { get; set; }
+		public RetrievalStrategy Account { get; set; }
 
 		/// <summary>
 		/// True once the region's values are shown; from then on edits mark the panel changed.
 		/// </summary>
-		public bool Jc { get; set; }
+		public bool IsLoaded { get; set; }
 
 		/// <summary>
 		/// True when the user changed the panel after it was loaded.
 		/// </summary>
-		public bool COY { get; private set; }
+		public bool IsChanged { get; private set; }
 
-		public GlacierRetrievalRateLimits a()
+		public GlacierRetrievalRateLimits GetRateLimit()
 		{
 			if (_rbBytesPerHour.Checked)
 				return GlacierRetrievalRateLimits.BytesPerHour;
 			return _rbFreeTier.Checked ? GlacierRetrievalRateLimits.FreeTier : GlacierRetrievalRateLimits.None;
 		}
 
-		public void A(GlacierRetrievalRateLimits limits)
+		public void SetRateLimit(GlacierRetrievalRateLimits limits)
 		{
 			_rbBytesPerHour.Checked = limits == GlacierRetrievalRateLimits.BytesPerHour;
 			_rbFreeTier.Checked = limits == GlacierRetrievalRateLimits.FreeTier;
@@ -54,12 +54,12 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 		/// <summary>
 		/// The rate in MB an hour.
 		/// </summary>
-		public double B()
+		public double GetMbPerHour()
 		{
 			return (double)_numMbPerHour.Value;
 		}
 
-		public void A(double mbPerHour)
+		public void SetMbPerHour(double mbPerHour)
 		{
 			_numMbPerHour.Value = Math.Max(_numMbPerHour.Minimum, Math.Min(_numMbPerHour.Maximum, (decimal)mbPerHour));
 		}
@@ -67,8 +67,8 @@ namespace TorbeRo.Explorer.Console.Controls.Options
 		private void OnChanged(object sender, EventArgs e)
 		{
 			_numMbPerHour.Enabled = _rbBytesPerHour.Checked;
-			if (Jc)
-				COY = true;
+			if (IsLoaded)
+				IsChanged = true;
 		}
 
 		private void InitializeComponent()
