@@ -163,7 +163,7 @@ namespace Tests.Explorer.Services
             sheet.ButtonNext.PerformClick();
             var manifest = (NewManifest)sheet.CurrentStep;
             Field<AccountComboBox>(manifest, "accountComboBox").SelectedProfile = account;
-            Field<SelectBucketAndPath>(manifest, "bucketPathSelector").A(bucket);
+            Field<SelectBucketAndPath>(manifest, "bucketPathSelector").SetPath(bucket);
             if (!sheet.ButtonNext.Enabled)
             {
                 sheet.Dispose();

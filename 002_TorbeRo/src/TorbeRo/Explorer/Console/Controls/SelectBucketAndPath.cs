@@ -8,8 +8,8 @@ namespace TorbeRo.Explorer.Console.Controls
 {
 	/// <summary>
 	/// A "bucket/path" of an account: typed, or a bucket picked from the account's buckets, which
-	/// C loads in the background (the loaded handler runs when they are in). While it loads (A) the
-	/// control is disabled.
+	/// LoadBuckets loads in the background (the loaded handler runs when they are in). While it loads
+	/// (SetLoading) the control is disabled.
 	/// </summary>
 	public class SelectBucketAndPath : UserControl
 	{
@@ -27,7 +27,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// <summary>
 		/// Whether only a listed bucket may be chosen (no path typed).
 		/// </summary>
-		public void a(bool listOnly)
+		public void SetListOnly(bool listOnly)
 		{
 			m_path.DropDownStyle = listOnly ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
 		}
@@ -35,7 +35,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// <summary>
 		/// Disables the control while its buckets load.
 		/// </summary>
-		public void A(bool loading)
+		public void SetLoading(bool loading)
 		{
 			Enabled = !loading;
 		}
@@ -43,19 +43,19 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// <summary>
 		/// The account whose buckets are offered; the path is cleared.
 		/// </summary>
-		public void A(CloudAccount account)
+		public void SetAccount(CloudAccount account)
 		{
 			m_account = account;
 			m_path.Items.Clear();
 			m_path.Text = string.Empty;
 		}
 
-		public void A(string path)
+		public void SetPath(string path)
 		{
 			m_path.Text = path ?? string.Empty;
 		}
 
-		public string B()
+		public string GetPath()
 		{
 			return m_path.Text;
 		}
@@ -63,7 +63,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// <summary>
 		/// Runs when the path changes.
 		/// </summary>
-		public void A(EventHandler handler)
+		public void AddPathChanged(EventHandler handler)
 		{
 			m_path.TextChanged += handler;
 		}
@@ -71,7 +71,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// <summary>
 		/// Runs when the buckets are loaded.
 		/// </summary>
-		public void B(EventHandler handler)
+		public void AddLoaded(EventHandler handler)
 		{
 			m_loaded += handler;
 		}
@@ -79,11 +79,11 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// <summary>
 		/// Loads the account's buckets; the path typed stays.
 		/// </summary>
-		public void C()
+		public void LoadBuckets()
 		{
 			if (m_account == null)
 				return;
-			A(true);
+			SetLoading(true);
 			var worker = new BackgroundWorker();
 			CloudAccount account = m_account;
 			worker.DoWork += (s, e) => e.Result = account.ConnectedBucket.GetItems().Select(item => item.Name).ToArray();
@@ -96,7 +96,7 @@ namespace TorbeRo.Explorer.Console.Controls
 					m_path.Items.AddRange((object[])e.Result);
 				}
 				m_path.Text = text;
-				A(false);
+				SetLoading(false);
 				if (m_loaded != null)
 					m_loaded(this, EventArgs.Empty);
 			};

@@ -55,7 +55,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 return
                     base.IsValid
                     && m_cbBootableImagesList.SelectedItem != null
-                    && !string.IsNullOrEmpty(secondaryPathSelector.B())
+                    && !string.IsNullOrEmpty(secondaryPathSelector.GetPath())
                     && passwordTextBox.Text.Trim().Length > 0
                     && !string.IsNullOrEmpty(m_cbBootableImagesList.SelectedItem.ToString());
             }
@@ -84,7 +84,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // The custom path selector is bound before the base handler rebinds both selectors.
             if (secondaryPathSelector != null)
             {
-                secondaryPathSelector.A(accountComboBox.SelectedProfile);
+                secondaryPathSelector.SetAccount(accountComboBox.SelectedProfile);
             }
             base.OnAccountSelected(sender, e);
         }

@@ -100,8 +100,8 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
             // Selector callbacks are wired here rather than in InitializeComponent so they only
             // exist for steps built with a service folder and model.
-            secondaryPathSelector.B(OnSecondaryPathLoaded);
-            bucketPathSelector.B(OnManifestDownloaded);
+            secondaryPathSelector.AddLoaded(OnSecondaryPathLoaded);
+            bucketPathSelector.AddLoaded(OnManifestDownloaded);
         }
 
         public void AddManifestLoaded(EventHandler handler)
@@ -182,22 +182,22 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         public string GetBucketPath()
         {
-            return bucketPathSelector.B();
+            return bucketPathSelector.GetPath();
         }
 
         public void SetBucketPath(string value)
         {
-            bucketPathSelector.A(value);
+            bucketPathSelector.SetPath(value);
         }
 
         public string GetSecondaryBucketPath()
         {
-            return secondaryPathSelector.B();
+            return secondaryPathSelector.GetPath();
         }
 
         public void SetSecondaryBucketPath(string value)
         {
-            secondaryPathSelector.A(value);
+            secondaryPathSelector.SetPath(value);
         }
 
         public ManifestSettings GetSettings()
@@ -218,9 +218,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 // m_success stays false until the selected account reports import/export
                 // availability.
                 return 
-                    bucketPathSelector.B() != null
+                    bucketPathSelector.GetPath() != null
                     && m_success
-                    && !string.IsNullOrEmpty(bucketPathSelector.B().Trim())
+                    && !string.IsNullOrEmpty(bucketPathSelector.GetPath().Trim())
                     && !string.IsNullOrEmpty(commentTextBox.Text.Trim());
             }
         }
@@ -272,9 +272,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 {
                     ErrorForm.ShowError(this, ex.Message, ex);
                 }
-                bucketPathSelector.A(account);
-                secondaryPathSelector.A(account);
-                secondaryPathSelector.C();
+                bucketPathSelector.SetAccount(account);
+                secondaryPathSelector.SetAccount(account);
+                secondaryPathSelector.LoadBuckets();
                 // The export context follows the chosen account, so a later fetch from the service
                 // uses that account's configuration.
                 ExportContext = account.GetS3Model();
@@ -349,9 +349,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         {
             // Reached when the bucket selector finishes loading. The path from settings is applied
             // only after loading, so it matches an entry that now exists.
-            bucketPathSelector.A(false);
+            bucketPathSelector.SetLoading(false);
 
-            bucketPathSelector.A(GetSettings().b());
+            bucketPathSelector.SetPath(GetSettings().b());
             aRy.Cursor = Cursors.Default;
 
             // The downloaded event is raised only for loads this step started itself, and
@@ -461,9 +461,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         protected virtual void ClearSelection()
         {
             accountComboBox.SelectedProfile = null;
-            bucketPathSelector.A((CloudAccount)null);
+            bucketPathSelector.SetAccount((CloudAccount)null);
             commentTextBox.Text = string.Empty;
-            secondaryPathSelector.A((CloudAccount)null);
+            secondaryPathSelector.SetAccount((CloudAccount)null);
         }
 
         protected virtual void RestoreSelection()
@@ -475,12 +475,12 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 if (account.GetSettings().UniqueName.Equals(GetSettings().K()))
                 {
                     accountComboBox.SelectedProfile = account;
-                    bucketPathSelector.A(account);
+                    bucketPathSelector.SetAccount(account);
 
-                    secondaryPathSelector.A(account);
-                    bucketPathSelector.C();
-                    secondaryPathSelector.C();
-                    secondaryPathSelector.A(GetSettings().e());
+                    secondaryPathSelector.SetAccount(account);
+                    bucketPathSelector.LoadBuckets();
+                    secondaryPathSelector.LoadBuckets();
+                    secondaryPathSelector.SetPath(GetSettings().e());
                     
                     accountLoaded = true;
                 }
@@ -497,12 +497,12 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         protected virtual void OnSecondaryPathLoaded(object sender, EventArgs e)
         {
-            secondaryPathSelector.A(false);
+            secondaryPathSelector.SetLoading(false);
             // The custom path checkbox is ticked only when the stored custom path differs from the
             // StringTable.adU() value.
             if (GetSettings().B() != StringTable.adU())
             {
-                secondaryPathSelector.A(GetSettings().B());
+                secondaryPathSelector.SetPath(GetSettings().B());
                 useCustomPathCheckBox.Checked = true;
             }
             else
@@ -635,12 +635,12 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // 
             // bucketPathSelector
             // 
-            this.bucketPathSelector.a(false);
-            this.bucketPathSelector.A(Resources.strCommentDescription);
+            this.bucketPathSelector.SetListOnly(false);
+            this.bucketPathSelector.SetPath(Resources.strCommentDescription);
             resources.ApplyResources(this.bucketPathSelector, "m_selectBucketAndPath");
-            this.bucketPathSelector.A((CloudAccount)null);
+            this.bucketPathSelector.SetAccount((CloudAccount)null);
             this.bucketPathSelector.Name = "m_selectBucketAndPath";
-            this.bucketPathSelector.A(new EventHandler(OnBucketPathChanged));
+            this.bucketPathSelector.AddPathChanged(new EventHandler(OnBucketPathChanged));
             // 
             // commentLabel
             // 
@@ -667,12 +667,12 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // 
             // secondaryPathSelector
             // 
-            this.secondaryPathSelector.a(false);
-            this.secondaryPathSelector.A(Resources.strCommentDescription);
+            this.secondaryPathSelector.SetListOnly(false);
+            this.secondaryPathSelector.SetPath(Resources.strCommentDescription);
             resources.ApplyResources(this.secondaryPathSelector, "m_cbInternalStorage");
-            this.secondaryPathSelector.A((CloudAccount)null);
+            this.secondaryPathSelector.SetAccount((CloudAccount)null);
             this.secondaryPathSelector.Name = "m_cbInternalStorage";
-            this.secondaryPathSelector.A(new EventHandler(OnSecondaryPathChanged));
+            this.secondaryPathSelector.AddPathChanged(new EventHandler(OnSecondaryPathChanged));
             // 
             // useCustomPathCheckBox
             // 
