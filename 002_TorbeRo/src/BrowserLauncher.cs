@@ -54,7 +54,7 @@ public static class BrowserLauncher
     /// <summary>
     /// How a command is listed in the progress window.
     /// </summary>
-    public static string A(ICloudCommand command)
+    public static string DescribeCommand(ICloudCommand command)
     {
         return command.ToString();
     }
@@ -62,23 +62,23 @@ public static class BrowserLauncher
     /// <summary>
     /// The progress window's text before the commands run: how many there are and the first.
     /// </summary>
-    public static string A(List<ICloudCommand> commands)
+    public static string DescribeCommands(List<ICloudCommand> commands)
     {
-        return string.Format("{0} ({1}): {2}", Resources.strExecutingOperations, commands.Count, commands.Count > 0 ? A(commands[0]) : string.Empty);
+        return string.Format("{0} ({1}): {2}", Resources.strExecutingOperations, commands.Count, commands.Count > 0 ? DescribeCommand(commands[0]) : string.Empty);
     }
 
-    public static string A(List<ICloudCommand> commands, long totalBytes)
+    public static string DescribeCommands(List<ICloudCommand> commands, long totalBytes)
     {
-        return A(commands) + ", " + ArrayUtils.FormatBytesToString(totalBytes, 3, 1);
+        return DescribeCommands(commands) + ", " + ArrayUtils.FormatBytesToString(totalBytes, 3, 1);
     }
 
     /// <summary>
     /// The progress window's text while a command runs: which one of how many, the percentage,
     /// the bytes moved and the time taken.
     /// </summary>
-    public static string A(JobProgress progress, int index, int count, int percentage, long bytes, TimeSpan elapsed)
+    public static string DescribeProgress(JobProgress progress, int index, int count, int percentage, long bytes, TimeSpan elapsed)
     {
-        return string.Format("{0} ({1}/{2}), {3}, {4}, {5} {6}", A(progress.Target), index, count,
+        return string.Format("{0} ({1}/{2}), {3}, {4}, {5} {6}", DescribeCommand(progress.Target), index, count,
             string.Format(Resources.strPercents, progress.Percent), ArrayUtils.FormatBytesToString(Math.Max(0, bytes), 3, 1),
             Resources.strElapsedTime, elapsed.ToString(@"hh\:mm\:ss"));
     }
@@ -86,7 +86,7 @@ public static class BrowserLauncher
     /// <summary>
     /// True while a designer hosts the control, which then skips its runtime setup.
     /// </summary>
-    public static bool A()
+    public static bool IsDesignMode()
     {
         return System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Designtime;
     }
@@ -129,7 +129,7 @@ public static class BrowserLauncher
     /// <summary>
     /// Which files an upload rule takes, as the rules list shows it.
     /// </summary>
-    public static string A(FileFilter filter)
+    public static string DescribeFileFilter(FileFilter filter)
     {
         string types = string.Join(", ", filter.Extensions);
         switch (filter.FilterType)
@@ -146,7 +146,7 @@ public static class BrowserLauncher
     /// <summary>
     /// Which buckets (containers, vaults) of an account of that type an upload rule takes.
     /// </summary>
-    public static string A(BucketFilter filter, CloudType cloudType)
+    public static string DescribeBucketFilter(BucketFilter filter, CloudType cloudType)
     {
         UiResources2 provider = CloudImageCatalog.GetProviderEntries()[cloudType];
         string buckets = string.Join(", ", filter.Buckets);
@@ -164,17 +164,17 @@ public static class BrowserLauncher
     /// <summary>
     /// An upload rule as the rules list shows it: what it does, to which files.
     /// </summary>
-    public static string A(BaseRules rule)
+    public static string DescribeRule(BaseRules rule)
     {
-        return rule + " " + A(rule.FileFilter);
+        return rule + " " + DescribeFileFilter(rule.FileFilter);
     }
 
     /// <summary>
     /// An upload rule of an account of that type: what it does, to which files, in which buckets.
     /// </summary>
-    public static string A(BaseRules rule, CloudType cloudType)
+    public static string DescribeRule(BaseRules rule, CloudType cloudType)
     {
-        return A(rule) + " " + A(rule.BucketFilter, cloudType);
+        return DescribeRule(rule) + " " + DescribeBucketFilter(rule.BucketFilter, cloudType);
     }
 
     /// <summary>

@@ -178,7 +178,7 @@ public class ChartDataBase
 	{
 		foreach (DataColumn item in table.Columns)
 		{
-			// Column names come from BrowserLauncher.A, so lookups must use the same formatting as
+			// Column names come from BrowserLauncher.FormatDay, so lookups must use the same formatting as
 			// RebuildColumns.
 			if (string.Compare(BrowserLauncher.FormatDay(e), item.ColumnName) == 0)
 			{

@@ -257,12 +257,12 @@ public class TravelButton : global::System.Windows.Forms.Control
 			// The VisibleChanged handler moves from the old menu to the new one, so only the
 			// current menu can reset the arrow state. Assigning the same menu again detaches and
 			// reattaches it, leaving a single subscription.
-			if (!BrowserLauncher.A() && this.dropDownMenu != null)
+			if (!BrowserLauncher.IsDesignMode() && this.dropDownMenu != null)
 			{
 				this.dropDownMenu.VisibleChanged -= new global::System.EventHandler(this.OnDropDownMenuVisibleChanged);
 			}
 			this.dropDownMenu = value;
-			if (!BrowserLauncher.A() && this.dropDownMenu != null)
+			if (!BrowserLauncher.IsDesignMode() && this.dropDownMenu != null)
 			{
 				this.dropDownMenu.VisibleChanged += new global::System.EventHandler(this.OnDropDownMenuVisibleChanged);
 			}

@@ -56,7 +56,7 @@ namespace Tests.Explorer.Misc
                         dialog.AcceptButton.PerformClick();
                     } },
             });
-            return UploadRules.Load((string)typeof(OptionsFactory).GetProperty("PathToRulesConfig", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Rules.Select(r => r.AccountID + ": " + BrowserLauncher.A(r, TorbeRo.Base.CloudType.S3)).ToArray();
+            return UploadRules.Load((string)typeof(OptionsFactory).GetProperty("PathToRulesConfig", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Rules.Select(r => r.AccountID + ": " + BrowserLauncher.DescribeRule(r, TorbeRo.Base.CloudType.S3)).ToArray();
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace Tests.Explorer.Misc
                     } },
             });
             return OptionsFactory.Factory.Instances.Select(a => a.ToString())
-                .Concat(OptionsFactory.Factory.UploadRules.Rules.Select(r => r.AccountID + ": " + BrowserLauncher.A(r))).ToArray();
+                .Concat(OptionsFactory.Factory.UploadRules.Rules.Select(r => r.AccountID + ": " + BrowserLauncher.DescribeRule(r))).ToArray();
         }
 
         /// <summary>

@@ -79,9 +79,9 @@ namespace TorbeRo.Explorer.Console.Controls
     public VersionArea()
     {
       InitializeComponent();
-      // Skips the runtime setup when BrowserLauncher.A() returns true, leaving only the
+      // Skips the runtime setup when BrowserLauncher.IsDesignMode() returns true, leaving only the
       // designer-built controls.
-      if (BrowserLauncher.A())
+      if (BrowserLauncher.IsDesignMode())
       {
         return;
       }

@@ -50,7 +50,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
             // In NFR mode the account box is never initialized, so no selection change fires and
             // no job list is loaded.
-            if (!BrowserLauncher.A())
+            if (!BrowserLauncher.IsDesignMode())
             {
                 //Initializes account selection box
                 var accounts = new AccountList();

@@ -139,7 +139,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
 		private static ListViewItem CreateListViewItem(ICloudCommand entry)
 		{
-			return new ListViewItem(BrowserLauncher.A(entry), 0) { SubItems = { string.Format(Properties.Resources.strPercents, 0) } };
+			return new ListViewItem(BrowserLauncher.DescribeCommand(entry), 0) { SubItems = { string.Format(Properties.Resources.strPercents, 0) } };
 		}
 
 		#endregion
@@ -275,10 +275,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		{
 			if (!this.GetShowSizes())
 			{
-				return BrowserLauncher.A(operations);
+				return BrowserLauncher.DescribeCommands(operations);
 			}
 
-			return BrowserLauncher.A(operations, this.GetTotalBytes());
+			return BrowserLauncher.DescribeCommands(operations, this.GetTotalBytes());
 		}
 
 		private void AddToFileList(IEnumerable<ICloudCommand> operations)
@@ -495,7 +495,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 					{
 						this.m_FilesToItems[state.Target].ImageIndex = 1;
 						this.m_FilesToItems[state.Target].SubItems[1].Text = string.Format(Properties.Resources.strPercents, state.Percent);
-						this.descriptionLabel.Text = BrowserLauncher.A(state, this.m_FilesToItems[state.Target].Index + 1, this.m_FilesToItems.Count, e.ProgressPercentage, this.m_sessionTotal, this.m_Estimated);
+						this.descriptionLabel.Text = BrowserLauncher.DescribeProgress(state, this.m_FilesToItems[state.Target].Index + 1, this.m_FilesToItems.Count, e.ProgressPercentage, this.m_sessionTotal, this.m_Estimated);
 						break;
 					}
 
@@ -504,7 +504,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 					{
 						this.m_FilesToItems[state.Target].ImageIndex = 2;
 						this.m_FilesToItems[state.Target].SubItems[1].Text = string.Format(Properties.Resources.strPercents, state.Percent);
-						this.descriptionLabel.Text = BrowserLauncher.A(state, this.m_FilesToItems[state.Target].Index + 1, this.m_FilesToItems.Count, e.ProgressPercentage, this.m_sessionTotal, this.m_Estimated);
+						this.descriptionLabel.Text = BrowserLauncher.DescribeProgress(state, this.m_FilesToItems[state.Target].Index + 1, this.m_FilesToItems.Count, e.ProgressPercentage, this.m_sessionTotal, this.m_Estimated);
 					}
 					else
 					{

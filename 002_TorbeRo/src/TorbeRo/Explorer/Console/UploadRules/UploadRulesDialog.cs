@@ -73,7 +73,7 @@ namespace TorbeRo.Explorer.Console.UploadRules
 
             // When this returns true the constructor stops before the column widths and the
             // account list are set up.
-            if (BrowserLauncher.A())
+            if (BrowserLauncher.IsDesignMode())
             {
                 return;
             }
@@ -185,7 +185,7 @@ namespace TorbeRo.Explorer.Console.UploadRules
 
         private static ListViewItem GetListViewItem(BaseRules settings, Settings account)
         {
-            string typename = (null == account) ? BrowserLauncher.A(settings) : BrowserLauncher.A(settings, account.CloudType);
+            string typename = (null == account) ? BrowserLauncher.DescribeRule(settings) : BrowserLauncher.DescribeRule(settings, account.CloudType);
 
             string accountName = (null == account) ? GetAccountName(settings.AccountID) : account.Name;
 
@@ -257,7 +257,7 @@ namespace TorbeRo.Explorer.Console.UploadRules
             this.lvRules.SelectedItems[0].Tag = dlg.Rule;
             // Only the rule-name cell is refreshed; the check box and the account cell keep their
             // old values.
-            this.lvRules.SelectedItems[0].SubItems[1].Text = BrowserLauncher.A(dlg.Rule);
+            this.lvRules.SelectedItems[0].SubItems[1].Text = BrowserLauncher.DescribeRule(dlg.Rule);
 
             this.ShowProperties();
 

@@ -38,7 +38,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
         {
             InitializeComponent();
 
-            if (BrowserLauncher.A())
+            if (BrowserLauncher.IsDesignMode())
             {
                 return;
             }
@@ -199,7 +199,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 
 		public void LoadTabsFromSettings()
 		{
-            if (BrowserLauncher.A())
+            if (BrowserLauncher.IsDesignMode())
             {
                 return;
             }

@@ -77,14 +77,14 @@ namespace TorbeRo.Explorer.Console.UploadRules.RuleItem
 
         private void ApplyFileFilters()
         {
-            FileTypesLink.Text = BrowserLauncher.A(Rules2.FileFilter);
+            FileTypesLink.Text = BrowserLauncher.DescribeFileFilter(Rules2.FileFilter);
         }
 
         private void ApplyTargetFilter()
         {
             // Account must be set before Rules or any target edit, since Account.GetSettings() is called
             // here with no null check.
-            TargetLink.Text = BrowserLauncher.A(Rules2.BucketFilter, Account.GetSettings().CloudType);
+            TargetLink.Text = BrowserLauncher.DescribeBucketFilter(Rules2.BucketFilter, Account.GetSettings().CloudType);
         }
 
 	    protected void SyncHeight(object sender, EventArgs e)

@@ -68,9 +68,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         public NewManifest()
         {
             InitializeComponent();
-            // Account list is filled only when BrowserLauncher.A() is false; OnFormLoad skips
+            // Account list is filled only when BrowserLauncher.IsDesignMode() is false; OnFormLoad skips
             // loading under the same condition.
-            if (!BrowserLauncher.A())
+            if (!BrowserLauncher.IsDesignMode())
             {
                 var accounts = new AccountList();
                 foreach (CloudAccount account in OptionsFactory.Factory.Instances)
@@ -520,7 +520,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         protected void OnFormLoad(object sender, EventArgs e)
         {
-            if (BrowserLauncher.A())
+            if (BrowserLauncher.IsDesignMode())
                 return;
 
             // The manifest is fetched from the service only when a service folder was given.
