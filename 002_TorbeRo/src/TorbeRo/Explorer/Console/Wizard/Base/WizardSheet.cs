@@ -76,8 +76,8 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 		}
 
 		/// <summary>
-		/// The Save button shows on the steps that ask for it (WizardStep.arb), with their text
-		/// (WizardStep.arC).
+		/// The Save button shows on the steps that ask for it (WizardStep.ShowSaveButton), with their
+		/// text (WizardStep.SaveButtonText).
 		/// </summary>
 		public void AddSaveClick(EventHandler handler)
 		{
@@ -97,7 +97,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 		/// <summary>
 		/// Enables Next; a step calls it when its validity changes.
 		/// </summary>
-		public void a(bool valid)
+		public void SetNextEnabled(bool valid)
 		{
 			ButtonNext.Enabled = valid;
 		}
@@ -156,9 +156,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 			}
 			m_current = index;
 			WizardStep step = CurrentStep;
-			step.aRy = this;
-			m_save.Visible = step.arb;
-			m_save.Text = step.arC;
+			step.Sheet = this;
+			m_save.Visible = step.ShowSaveButton;
+			m_save.Text = step.SaveButtonText;
 			m_title.Text = step.Title;
 			m_description.Text = step.Description;
 			step.StepChanged += StepChanged;

@@ -19,14 +19,14 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 		/// <summary>
 		/// The sheet that shows the step; null until one does.
 		/// </summary>
-		public WizardSheet aRy;
+		public WizardSheet Sheet;
 
 		/// <summary>
 		/// The text of the sheet's Save button while the step shows, and whether it shows.
 		/// </summary>
-		public string arC;
+		public string SaveButtonText;
 
-		public bool arb;
+		public bool ShowSaveButton;
 
 		public WizardStep()
 		{
@@ -124,7 +124,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Base
 		/// <summary>
 		/// Tells the sheet and the step's handlers that its validity may have changed.
 		/// </summary>
-		protected void C()
+		protected void NotifyStepChanged()
 		{
 			OnStepChanged();
 		}

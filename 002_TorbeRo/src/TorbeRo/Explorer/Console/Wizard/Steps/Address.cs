@@ -95,8 +95,8 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             InitializeComponent();
 
             _readonly = isReadOnly;
-            arC = Resources.strImportExportWizard_SaveButtonText_SaveManifest;
-            arb = true;
+            SaveButtonText = Resources.strImportExportWizard_SaveButtonText_SaveManifest;
+            ShowSaveButton = true;
             comboBoxLetterType.SelectedIndex = 0;
         }
 
@@ -316,18 +316,18 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         /// <summary>
         /// Shared by every text box and by the letter-type combo. Preview is only possible while
-        /// all required fields are filled, and the wizard is told the new validity through aRy when
+        /// all required fields are filled, and the wizard is told the new validity through Sheet when
         /// one is attached.
         /// </summary>
         private void Field_Changed(object sender, EventArgs e)
         {
             bool isValid = IsValid;
-            if (aRy != null)
+            if (Sheet != null)
             {
-                aRy.a(isValid);
+                Sheet.SetNextEnabled(isValid);
             }
             previewLink.Enabled = isValid;
-            base.C();
+            base.NotifyStepChanged();
         }
 
         #endregion

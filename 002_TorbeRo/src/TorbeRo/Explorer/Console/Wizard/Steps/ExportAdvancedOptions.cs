@@ -50,9 +50,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 			m_settings.DeviceId = m_deviceId.Text.Trim();
 			if (m_fileSystem.SelectedItem != null)
 				m_settings.FileSystem = (string)m_fileSystem.SelectedItem;
-			if (aRy != null)
-				aRy.a(IsValid);
-			C();
+			if (Sheet != null)
+				Sheet.SetNextEnabled(IsValid);
+			NotifyStepChanged();
 		}
 	}
 }

@@ -47,9 +47,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 		{
 			m_settings.DeviceId = m_deviceId.Text.Trim();
 			m_settings.EraseDevice = m_erase.Checked;
-			if (aRy != null)
-				aRy.a(IsValid);
-			C();
+			if (Sheet != null)
+				Sheet.SetNextEnabled(IsValid);
+			NotifyStepChanged();
 		}
 	}
 }

@@ -91,7 +91,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         private void onLogLevelChanged(object sender, EventArgs e)
         {
-            base.C();
+            base.NotifyStepChanged();
         }
 
         private void OnModelChanged(object sender, EventArgs e)

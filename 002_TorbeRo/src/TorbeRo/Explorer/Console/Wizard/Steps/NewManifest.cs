@@ -321,12 +321,12 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         private void UpdateValidity(object sender, EventArgs e)
         {
-            // aRy is null while the step is not attached to a wizard, so validity can't be
+            // Sheet is null while the step is not attached to a wizard, so validity can't be
             // reported yet.
-            if (aRy == null)
+            if (Sheet == null)
                 return;
-            aRy.a(IsValid);
-            base.C();
+            Sheet.SetNextEnabled(IsValid);
+            base.NotifyStepChanged();
         }
 
         private void OnBntBrowseClick(object sender, EventArgs e)
@@ -339,7 +339,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                 RestoreDirectory = true
             };
 
-            if (dlg.ShowDialog(aRy) == DialogResult.OK)
+            if (dlg.ShowDialog(Sheet) == DialogResult.OK)
             {
                 LoadManifestFile(dlg.FileName);
             }
@@ -352,7 +352,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             bucketPathSelector.SetLoading(false);
 
             bucketPathSelector.SetPath(GetSettings().b());
-            aRy.Cursor = Cursors.Default;
+            Sheet.Cursor = Cursors.Default;
 
             // The downloaded event is raised only for loads this step started itself, and
             // IsDownloading is cleared here so it fires once.
@@ -404,7 +404,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         private void LoadFileListFromLastService()
         {
             var filesList = new List<string>();
-            aRy.Cursor = Cursors.WaitCursor;
+            Sheet.Cursor = Cursors.WaitCursor;
             try
             {
                 IsDownloading = true;
@@ -422,7 +422,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             }
             finally
             {
-                aRy.Cursor = Cursors.Default;
+                Sheet.Cursor = Cursors.Default;
             }
             UpdateUiControlsWithFilesList(filesList);
         }
@@ -433,9 +433,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // failed parse.
             ManifestLines = filesList;
             ClearSelection();
-            if (aRy == null)
+            if (Sheet == null)
                 return;
-            aRy.Cursor = Cursors.WaitCursor;
+            Sheet.Cursor = Cursors.WaitCursor;
             if (m_manifestRefreshing != null)
             {
                 m_manifestRefreshing(this, new EventArgs());
@@ -448,10 +448,10 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             }
             else
             {
-                aRy.Cursor = Cursors.Default;
+                Sheet.Cursor = Cursors.Default;
                 browseButton.Enabled = true;
             }
-            C();
+            NotifyStepChanged();
             if (m_manifestLoaded != null)
             {
                 m_manifestLoaded(this, EventArgs.Empty);
@@ -489,7 +489,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // here.
             if (!accountLoaded)
             {
-                aRy.Cursor = Cursors.Default;
+                Sheet.Cursor = Cursors.Default;
             }
             SetComment(GetSettings().D());
             passwordTextBox.Text = GetSettings().G();
@@ -511,7 +511,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             }
             // This is the end of the async restore chain: the cursor and browse button go back to
             // normal.
-            aRy.Cursor = Cursors.Default;
+            Sheet.Cursor = Cursors.Default;
             browseButton.Enabled = true;
 
             if (m_pathSelected != null)
@@ -530,7 +530,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         private void OnSecondaryPathChanged(object sender, EventArgs e)
         {
-            base.C();
+            base.NotifyStepChanged();
         }
 
         private void onInternalStorageEnabledCheckedChanged(object sender, EventArgs e)
@@ -540,7 +540,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         private void OnPasswordValidating(object sender, EventArgs e)
         {
-            base.C();
+            base.NotifyStepChanged();
         }
 
         private void OnCbxShowPasswordCheckedChanged(object sender, EventArgs e)
