@@ -87,22 +87,22 @@ public class PolicyReader
 /// <summary>
 /// The effect of a statement.
 /// </summary>
-public enum qH
+public enum PolicyEffect
 {
     Allow,
     Deny
 }
 
 /// <summary>
-/// One statement of a policy: effect (bul), actions (bum) or all actions except (buN),
-/// principals, resources and conditions.
+/// One statement of a policy: effect (Effect), actions (Actions) or all actions except
+/// (NotActions), principals, resources and conditions.
 /// </summary>
 public class NodeTag
 {
     public string Sid;
-    public qH bul;
-    public List<string> bum;
-    public List<string> buN;
+    public PolicyEffect Effect;
+    public List<string> Actions;
+    public List<string> NotActions;
     public PrincipalSelection Principals;
     public List<string> ResourceItems;
     public PolicyDocument2 Condition;
@@ -121,16 +121,16 @@ public class NodeTag
             throw new FormatException(string.Format(Resources.strPolicyNotJson, string.Empty));
         var statement = new NodeTag();
         statement.Sid = (string)PolicyDocument.Get(json, "Sid");
-        statement.bul = "Deny".Equals(PolicyDocument.Get(json, "Effect")) ? qH.Deny : qH.Allow;
-        statement.bum = Strings(PolicyDocument.Get(json, "Action"));
-        statement.buN = Strings(PolicyDocument.Get(json, "NotAction"));
-        if (statement.bum.Count == 0 && statement.buN.Count == 0)
+        statement.Effect = "Deny".Equals(PolicyDocument.Get(json, "Effect")) ? PolicyEffect.Deny : PolicyEffect.Allow;
+        statement.Actions = Strings(PolicyDocument.Get(json, "Action"));
+        statement.NotActions = Strings(PolicyDocument.Get(json, "NotAction"));
+        if (statement.Actions.Count == 0 && statement.NotActions.Count == 0)
             throw new FormatException(Resources.strStatementWithoutAction);
         // Only the list the statement uses is kept, so the tree knows which one it shows.
-        if (statement.buN.Count == 0)
-            statement.buN = null;
-        else if (statement.bum.Count == 0)
-            statement.bum = null;
+        if (statement.NotActions.Count == 0)
+            statement.NotActions = null;
+        else if (statement.Actions.Count == 0)
+            statement.Actions = null;
         statement.ResourceItems = Strings(PolicyDocument.Get(json, "Resource"));
         object principal = PolicyDocument.Get(json, "Principal");
         if (principal != null)
@@ -166,7 +166,7 @@ public class NodeTag
         var json = new Dictionary<string, object>();
         if (Sid != null)
             json["Sid"] = Sid;
-        json["Effect"] = bul.ToString();
+        json["Effect"] = Effect.ToString();
         if (Principals != null && (Principals.AwsAccounts.Count > 0 || Principals.CanonicalUsers.Count > 0))
         {
             var principals = new Dictionary<string, object>();
@@ -176,10 +176,10 @@ public class NodeTag
                 principals["CanonicalUser"] = Principals.CanonicalUsers;
             json["Principal"] = principals;
         }
-        if (buN != null && buN.Count > 0)
-            json["NotAction"] = buN;
+        if (NotActions != null && NotActions.Count > 0)
+            json["NotAction"] = NotActions;
         else
-            json["Action"] = bum;
+            json["Action"] = Actions;
         if (ResourceItems != null && ResourceItems.Count > 0)
             json["Resource"] = ResourceItems;
         if (Condition != null && Condition.ConditionCollection != null && Condition.ConditionCollection.Count > 0)

@@ -29,30 +29,30 @@ public class PolicyStatementNode : PolicyNode
         set
         {
             base.Profile = value;
-            // Only the first assignment of a profile with no bum list decides the mode; a
-            // non-empty buN then means the node shows excluded actions.
-            if (profile.bum == null)
+            // Only the first assignment of a profile with no Actions list decides the mode; a
+            // non-empty NotActions then means the node shows excluded actions.
+            if (profile.Actions == null)
             {
-                if (profile.buN != null && profile.buN.Count > 0)
+                if (profile.NotActions != null && profile.NotActions.Count > 0)
                 {
                     useActions = false;
                 }
                 // Both lists are made non-null so the actions child and the dialog never see null.
-                profile.bum = new List<string>();
-                if (profile.buN == null)
+                profile.Actions = new List<string>();
+                if (profile.NotActions == null)
                 {
-                    profile.buN = new List<string>();
+                    profile.NotActions = new List<string>();
                 }
             }
             RefreshText();
             actionsNode.Editor = editor;
             if (useActions)
             {
-                actionsNode.ActionNames = profile.bum;
+                actionsNode.ActionNames = profile.Actions;
             }
             else
             {
-                actionsNode.ActionNames = profile.buN;
+                actionsNode.ActionNames = profile.NotActions;
             }
             Nodes.Add(actionsNode);
             // ShowPrincipal must be set before Profile, since the principal child is only added
@@ -81,7 +81,7 @@ public class PolicyStatementNode : PolicyNode
     protected override void RefreshText()
     {
         // Excluded-action mode appends the "all except" suffix to the effect text.
-        Text = IAM.PolicyEditor.A(profile.bul);
+        Text = IAM.PolicyEditor.EffectText(profile.Effect);
         if (!useActions)
         {
             Text += Properties.Resources.strAllExcept;
@@ -104,15 +104,15 @@ public class PolicyStatementNode : PolicyNode
 
     public override void HandleMouseClick(object sender, TreeNodeMouseClickEventArgs e)
     {
-        var effect = profile.bul;
+        PolicyEffect effect = profile.Effect;
         // Any effect other than Deny becomes Deny, so a click toggles between the two.
-        if (effect == qH.Deny)
+        if (effect == PolicyEffect.Deny)
         {
-            profile.bul = qH.Allow;
+            profile.Effect = PolicyEffect.Allow;
         }
         else
         {
-            profile.bul = qH.Deny;
+            profile.Effect = PolicyEffect.Deny;
         }
         RefreshText();
     }
@@ -134,7 +134,7 @@ public class PolicyStatementNode : PolicyNode
         // Nodes without a principal use the advanced picker.
         SelectActions dialog = ShowPrincipal ? new SelectActions() : new SelectActionsAdvanced();
         List<string> names = null;
-        names = useActions ? profile.bum : profile.buN;
+        names = useActions ? profile.Actions : profile.NotActions;
         if (names.Count < 1)
         {
             // An empty list is passed as null so the dialog starts with nothing selected.
@@ -152,19 +152,19 @@ public class PolicyStatementNode : PolicyNode
         dialog.A(useActions);
         if (dialog.ShowDialog(editor) == DialogResult.OK)
         {
-            if (profile.bum == null)
+            if (profile.Actions == null)
             {
-                profile.bum = new List<string>();
+                profile.Actions = new List<string>();
             }
-            if (profile.buN == null)
+            if (profile.NotActions == null)
             {
-                profile.buN = new List<string>();
+                profile.NotActions = new List<string>();
             }
             // The dialog may switch between listed and excluded actions; both lists are cleared
             // and only the chosen one is refilled, so they never both hold entries.
             useActions = dialog.A();
-            profile.bum.Clear();
-            profile.buN.Clear();
+            profile.Actions.Clear();
+            profile.NotActions.Clear();
             var selected = dialog.CoQ;
             if (selected != null && selected.Count > 0)
             {
@@ -172,15 +172,15 @@ public class PolicyStatementNode : PolicyNode
                 {
                     if (useActions)
                     {
-                        profile.bum.Add(pair.SecondaryName);
+                        profile.Actions.Add(pair.SecondaryName);
                     }
                     else
                     {
-                        profile.buN.Add(pair.SecondaryName);
+                        profile.NotActions.Add(pair.SecondaryName);
                     }
                 }
             }
-            actionsNode.ActionNames = useActions ? profile.bum : profile.buN;
+            actionsNode.ActionNames = useActions ? profile.Actions : profile.NotActions;
             RefreshText();
         }
     }

@@ -141,9 +141,9 @@ namespace TorbeRo.Explorer.Console.IAM
 		/// <summary>
 		/// The text of an effect.
 		/// </summary>
-		public static string A(qH effect)
+		public static string EffectText(PolicyEffect effect)
 		{
-			return effect == qH.Deny ? Resources.strDeny : Resources.strAllow;
+			return effect == PolicyEffect.Deny ? Resources.strDeny : Resources.strAllow;
 		}
 
 		/// <summary>
