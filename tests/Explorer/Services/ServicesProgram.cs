@@ -350,7 +350,7 @@ namespace Tests.Explorer.Services
             {
                 ComboBox regions = Field<ComboBox>(form, "_regions");
                 regions.SelectedItem = regions.Items.Cast<object>().First(item => item.ToString() == region);
-                Field<TextBox>(form, "jm").Text = name;
+                Field<TextBox>(form, "nameTextBox").Text = name;
                 return false;
             };
             commander.LeftArea.ListMenu.Items.Cast<ToolStripItem>().First(item => item.Text == TorbeRo.Explorer.Console.Properties.Resources.strCreateNewContainerInRegion).PerformClick();

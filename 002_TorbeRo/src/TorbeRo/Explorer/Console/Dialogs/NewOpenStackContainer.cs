@@ -9,10 +9,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
 	/// </summary>
 	public class NewOpenStackContainer : Form
 	{
-		protected Button jL;
-		protected Button jl;
-		protected Label jM;
-		protected TextBox jm;
+		protected Button okButton;
+		protected Button cancelButton;
+		protected Label nameLabel;
+		protected TextBox nameTextBox;
 
 		public NewOpenStackContainer()
 		{
@@ -21,13 +21,13 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			StartPosition = FormStartPosition.CenterParent;
 			MaximizeBox = MinimizeBox = false;
 			ClientSize = new Size(360, 110);
-			jM = new Label { Name = "nameLabel", Text = Resources.strContainerName, Bounds = new Rectangle(12, 15, 100, 20) };
-			jm = new TextBox { Name = "nameTextBox", Bounds = new Rectangle(116, 12, 232, 20) };
-			jL = new Button { Name = "okButton", Text = "OK", DialogResult = DialogResult.OK, Bounds = new Rectangle(166, 76, 88, 25) };
-			jl = new Button { Name = "cancelButton", Text = Resources.strCancel, DialogResult = DialogResult.Cancel, Bounds = new Rectangle(260, 76, 88, 25) };
-			Controls.AddRange(new Control[] { jM, jm, jL, jl });
-			AcceptButton = jL;
-			CancelButton = jl;
+			nameLabel = new Label { Name = "nameLabel", Text = Resources.strContainerName, Bounds = new Rectangle(12, 15, 100, 20) };
+			nameTextBox = new TextBox { Name = "nameTextBox", Bounds = new Rectangle(116, 12, 232, 20) };
+			okButton = new Button { Name = "okButton", Text = "OK", DialogResult = DialogResult.OK, Bounds = new Rectangle(166, 76, 88, 25) };
+			cancelButton = new Button { Name = "cancelButton", Text = Resources.strCancel, DialogResult = DialogResult.Cancel, Bounds = new Rectangle(260, 76, 88, 25) };
+			Controls.AddRange(new Control[] { nameLabel, nameTextBox, okButton, cancelButton });
+			AcceptButton = okButton;
+			CancelButton = cancelButton;
 		}
 
 		/// <summary>
@@ -35,7 +35,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		/// </summary>
 		public string ContainerName
 		{
-			get { return jm.Text.Trim(); }
+			get { return nameTextBox.Text.Trim(); }
 		}
 	}
 }

@@ -99,8 +99,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
             this.lblRegion = new Label();
             this._regions = new ComboBox();
             this.SuspendLayout();
-            resources.ApplyResources(this.jL, TextData.StringTable.CachedString163());
-            resources.ApplyResources(this.jl, TextData.StringTable.CachedString162());
+            resources.ApplyResources(this.okButton, TextData.StringTable.CachedString163());
+            resources.ApplyResources(this.cancelButton, TextData.StringTable.CachedString162());
             resources.ApplyResources(this.lblRegion, TextData.StringTable.Ea());
             this.lblRegion.Name = TextData.StringTable.Ea();
             this._regions.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -113,10 +113,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
             this.Name = TextData.StringTable.Ee();
             this.Controls.SetChildIndex(this.lblRegion, 0);
             this.Controls.SetChildIndex(this._regions, 0);
-            this.Controls.SetChildIndex(this.jL, 0);
-            this.Controls.SetChildIndex(this.jl, 0);
-            this.Controls.SetChildIndex(this.jM, 0);
-            this.Controls.SetChildIndex(this.jm, 0);
+            this.Controls.SetChildIndex(this.okButton, 0);
+            this.Controls.SetChildIndex(this.cancelButton, 0);
+            this.Controls.SetChildIndex(this.nameLabel, 0);
+            this.Controls.SetChildIndex(this.nameTextBox, 0);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
