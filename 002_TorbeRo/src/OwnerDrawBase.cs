@@ -15,12 +15,12 @@ public abstract class OwnerDrawBase : ToolStripButton
     /// <summary>
     /// Set on the add button: it is never selected, counted as a tab or closed.
     /// </summary>
-    public bool CoV;
+    public bool IsAddButton;
 
     /// <summary>
     /// Set on the selected tab: it shows the live panes rather than its stored pair.
     /// </summary>
-    public bool xg;
+    public bool IsSelectedTab;
 
     /// <summary>
     /// The tab sizes to its text rather than to a share of the strip.
@@ -72,6 +72,6 @@ public abstract class OwnerDrawBase : ToolStripButton
     /// </summary>
     public virtual bool IsFixedWidth()
     {
-        return !CoV;
+        return !IsAddButton;
     }
 }

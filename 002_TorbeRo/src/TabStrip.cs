@@ -43,7 +43,7 @@ public class TabStrip : ToolStrip
     }
 
     /// <summary>
-    /// Counts owner-drawn items that do not have CoV set, so the add button is not counted.
+    /// Counts owner-drawn items that do not have IsAddButton set, so the add button is not counted.
     /// </summary>
     protected int CountClosableTabs()
     {
@@ -51,7 +51,7 @@ public class TabStrip : ToolStrip
 
         foreach (ToolStripItem center in Items)
         {
-            if (center is OwnerDrawBase && !((OwnerDrawBase)center).CoV)
+            if (center is OwnerDrawBase && !((OwnerDrawBase)center).IsAddButton)
             {
                 result++;
             }
@@ -257,9 +257,9 @@ public class TabStrip : ToolStrip
                         {
                             Rectangle bounds3 = advancedTabItem2.Bounds;
                             var B = new Rectangle(bounds3.Left, advancedTabItem2.Bounds.Top, advancedTabItem2.Bounds.Width, advancedTabItem2.Bounds.Height + 6);
-                            // Items with CoV set never become selected by a click, so the add
+                            // Items with IsAddButton set never become selected by a click, so the add
                             // button runs its Click handler instead.
-                            if (GetSelectedTab() != advancedTabItem2 && B.Contains(e.Location) && !advancedTabItem2.CoV)
+                            if (GetSelectedTab() != advancedTabItem2 && B.Contains(e.Location) && !advancedTabItem2.IsAddButton)
                             {
                                 OwnerDrawBase activeAdvancedTabItem = GetSelectedTab();
                                 SetSelectedTab(advancedTabItem2);
@@ -299,7 +299,7 @@ public class TabStrip : ToolStrip
                 advancedTabItem.IsMouseOverVisible = rectangle.Contains(e.Location);
                 Rectangle bounds2 = advancedTabItem.Bounds;
                 var rectangle2 = new Rectangle(bounds2.Right - OwnerDrawBase.m_iconWidth - OwnerDrawBase.LeftImageOffset, advancedTabItem.Bounds.Top, OwnerDrawBase.m_iconWidth + OwnerDrawBase.LeftImageOffset, OwnerDrawBase.m_iconHeight + OwnerDrawBase.LeftImageOffset);
-                advancedTabItem.m_closeMouseOver = !advancedTabItem.CoV && rectangle2.Contains(e.Location);
+                advancedTabItem.m_closeMouseOver = !advancedTabItem.IsAddButton && rectangle2.Contains(e.Location);
             }
         }
         Invalidate();
@@ -345,18 +345,18 @@ public class TabStrip : ToolStrip
                 {
                     tabItem.Checked = false;
                     tabItem.Font = this.Font;
-                    tabItem.xg = false;
+                    tabItem.IsSelectedTab = false;
 
                 }
                 else
                 {
-                    tabItem.xg = true;
+                    tabItem.IsSelectedTab = true;
                 }
             }
             this.ResumeLayout();
         }
 
-        if (e.ClickedItem is OwnerDrawBase && !((OwnerDrawBase)e.ClickedItem).CoV)
+        if (e.ClickedItem is OwnerDrawBase && !((OwnerDrawBase)e.ClickedItem).IsAddButton)
         {
             SetSelectedTab(e.ClickedItem as OwnerDrawBase);
         }

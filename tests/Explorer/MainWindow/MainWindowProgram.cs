@@ -154,7 +154,7 @@ namespace Tests.Explorer.MainWindow
         public string[] Tabs()
         {
             var strip = m_form.Commander.Tabs.Controls.OfType<ToolStrip>().Single();
-            return strip.Items.OfType<TabButton>().Where(t => !t.CoV && !(t is ReportTabButton)).Select(t => t.LeftText + ">" + t.RightText).ToArray();
+            return strip.Items.OfType<TabButton>().Where(t => !t.IsAddButton && !(t is ReportTabButton)).Select(t => t.LeftText + ">" + t.RightText).ToArray();
         }
 
         /// <summary>

@@ -256,7 +256,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 			this.tabStrip.SetSelectedTab(activeTab);
 			// The active tab is flagged as showing the live panes, so saving reads the panes from
 			// the parent instead of the stored pair.
-			activeTab.xg = true;
+			activeTab.IsSelectedTab = true;
 
             (this.Parent as CommanderControl).A(activeTab.Tracker);
             this.tabStrip.RelayoutTabs();
@@ -304,7 +304,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 
                 // For the active tab, or a tab with no stored pair, the pair is read from the
                 // parent's current panes, since the stored one may be stale.
-                if (tabItem.Tracker == null || tabItem.xg)
+                if (tabItem.Tracker == null || tabItem.IsSelectedTab)
                 {
                     tabPair = (this.Parent as CommanderControl).A();
                 }
@@ -510,7 +510,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 				// The outgoing tab takes a snapshot of the parent's current panes, so switching
 				// back restores its locations.
 				previousTab.Tracker = (this.Parent as CommanderControl).A();
-				previousTab.xg = false;
+				previousTab.IsSelectedTab = false;
 				m_activeTab = previousTab;
 
 				if (selectedTab != null)
@@ -527,7 +527,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
                         (this.Parent as CommanderControl).A(selectedTab.Tracker ?? previousTab.Tracker);
 					}
 
-					selectedTab.xg = true;
+					selectedTab.IsSelectedTab = true;
 				}	
 			} 
 		}
@@ -642,7 +642,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
             this.tab_add.Path = "+";
             this.tab_add.Caption = TextData.AppStrings.StringTable.CachedString45();
             this.tab_add.ToolTipText = "Add Cloud Connector";
-            this.tab_add.CoV = true;
+            this.tab_add.IsAddButton = true;
             this.tab_add.CheckedChanged += new System.EventHandler(this.tab_add_CheckedChanged);
             this.tab_add.Click += new System.EventHandler(this.AddTabItem_Clicked);
             // 
