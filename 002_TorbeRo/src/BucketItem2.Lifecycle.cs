@@ -28,7 +28,7 @@ public partial class BucketItem2
     /// The bucket's lifecycle rules; a bucket without any gives null, or throws when
     /// throwIfMissing.
     /// </summary>
-    public LifecycleConfiguration A(ILoadContext context, bool throwIfMissing)
+    public LifecycleConfiguration GetLifecycleConfiguration(ILoadContext context, bool throwIfMissing)
     {
         LifecycleConfiguration configuration;
         try
@@ -49,7 +49,7 @@ public partial class BucketItem2
     /// <summary>
     /// Replaces the bucket's lifecycle rules.
     /// </summary>
-    public void A(LifecycleConfiguration configuration, ILoadContext context)
+    public void SetLifecycleConfiguration(LifecycleConfiguration configuration, ILoadContext context)
     {
         var rules = new List<Amazon.S3.Model.LifecycleRule>();
         foreach (LifecycleRule rule in configuration.Rules)
@@ -64,7 +64,7 @@ public partial class BucketItem2
     /// <summary>
     /// Takes all lifecycle rules off the bucket.
     /// </summary>
-    public void A(ILoadContext context)
+    public void DeleteLifecycleConfiguration(ILoadContext context)
     {
         m_session.Client.DeleteLifecycleConfiguration(BucketName);
     }

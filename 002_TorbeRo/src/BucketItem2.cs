@@ -18,7 +18,7 @@ public partial class BucketItem2 : S3Folder
     /// <summary>
     /// The bucket as a job names it: its name and the region it is in.
     /// </summary>
-    public TorbeRo.S3Client.ImportExport.LookupResult i()
+    public TorbeRo.S3Client.ImportExport.LookupResult GetJobBucket()
     {
         string region = m_session.Client.GetBucketLocation(BucketName).Location.Value;
         return new TorbeRo.S3Client.ImportExport.LookupResult(BucketName, string.IsNullOrEmpty(region) ? "us-east-1" : region);

@@ -122,7 +122,7 @@ namespace TorbeRo.S3Client.ImportExport
 		/// Whether the account is signed up for the service: the service refuses a list of its
 		/// jobs with OptInRequired when it is not.
 		/// </summary>
-		public bool b()
+		public bool IsSignedUp()
 		{
 			try
 			{

@@ -17,7 +17,7 @@ namespace TorbeRo.S3Client.ImportExport
 		/// <summary>
 		/// The job's comment for the bucket: its name and region.
 		/// </summary>
-		public string a()
+		public string GetComment()
 		{
 			return string.Format("{0} ({1})", m_bucket, m_region);
 		}

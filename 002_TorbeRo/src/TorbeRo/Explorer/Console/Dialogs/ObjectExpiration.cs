@@ -293,7 +293,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		{
 			m_versioningInfo = m_bucket.GetVersioningInfo();
 
-			m_lifecycleConfiguration = m_bucket.A((ILoadContext)null, false);
+			m_lifecycleConfiguration = m_bucket.GetLifecycleConfiguration((ILoadContext)null, false);
 
 			// Null configuration and null Rules are both normalized, so the UI and save code can
 			// always use Rules directly.
@@ -359,11 +359,11 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			// When no rules are left, a different call is made instead of saving an empty list.
 			if (m_lifecycleConfiguration.Rules.Count == 0)
 			{
-				m_bucket.A((ILoadContext)null);
+				m_bucket.DeleteLifecycleConfiguration((ILoadContext)null);
 			}
 			else
 			{
-				m_bucket.A(m_lifecycleConfiguration, (ILoadContext)null);
+				m_bucket.SetLifecycleConfiguration(m_lifecycleConfiguration, (ILoadContext)null);
 			}
 
 			if (backgroundSaveConfiguration.CancellationPending)

@@ -294,7 +294,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
             try
             {
-                return client.b();
+                return client.IsSignedUp();
             }
             catch (Exception exc)
             {
@@ -313,7 +313,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
                 // Changing the bucket path overwrites whatever comment the user typed with the
                 // comment looked up for that path.
-                SetComment(((LookupResult)item.i()).a());
+                SetComment(((LookupResult)item.GetJobBucket()).GetComment());
             }
 
             UpdateValidity(sender, e);
