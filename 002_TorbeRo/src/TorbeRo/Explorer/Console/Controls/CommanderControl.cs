@@ -84,7 +84,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// <summary>
 		/// What the panes show now.
 		/// </summary>
-		public TabPair A()
+		public TabPair GetTabPair()
 		{
 			return new TabPair
 			{
@@ -100,7 +100,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// <summary>
 		/// Shows the panes at the pair's accounts and folders.
 		/// </summary>
-		public void A(TabPair pair)
+		public void ShowTabPair(TabPair pair)
 		{
 			viewHost.Visible = false;
 			panes.Visible = true;
@@ -113,7 +113,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// <summary>
 		/// Shows a tab's own view in place of the panes.
 		/// </summary>
-		public void A(Control view)
+		public void ShowView(Control view)
 		{
 			viewHost.Controls.Clear();
 			view.Dock = DockStyle.Fill;
@@ -125,7 +125,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// <summary>
 		/// Called when the right pane shows another account or folder.
 		/// </summary>
-		public void A(TabEventHandler handler)
+		public void AddRightLocationChanged(TabEventHandler handler)
 		{
 			rightArea.LocationChanged += handler;
 		}
@@ -133,7 +133,7 @@ namespace TorbeRo.Explorer.Console.Controls
 		/// <summary>
 		/// Called when the left pane shows another account or folder.
 		/// </summary>
-		public void B(TabEventHandler handler)
+		public void AddLeftLocationChanged(TabEventHandler handler)
 		{
 			leftArea.LocationChanged += handler;
 		}

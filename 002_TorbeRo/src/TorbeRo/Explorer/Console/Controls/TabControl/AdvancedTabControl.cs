@@ -258,7 +258,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 			// the parent instead of the stored pair.
 			activeTab.IsSelectedTab = true;
 
-            (this.Parent as CommanderControl).A(activeTab.Tracker);
+            (this.Parent as CommanderControl).ShowTabPair(activeTab.Tracker);
             this.tabStrip.RelayoutTabs();
 		}
 
@@ -306,7 +306,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
                 // parent's current panes, since the stored one may be stale.
                 if (tabItem.Tracker == null || tabItem.IsSelectedTab)
                 {
-                    tabPair = (this.Parent as CommanderControl).A();
+                    tabPair = (this.Parent as CommanderControl).GetTabPair();
                 }
                 else
                 {
@@ -509,7 +509,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 			{
 				// The outgoing tab takes a snapshot of the parent's current panes, so switching
 				// back restores its locations.
-				previousTab.Tracker = (this.Parent as CommanderControl).A();
+				previousTab.Tracker = (this.Parent as CommanderControl).GetTabPair();
 				previousTab.IsSelectedTab = false;
 				m_activeTab = previousTab;
 
@@ -519,12 +519,12 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 					// view. Before that, the panes are reset to the previous tab's pair.
 					if (selectedTab.ParentControl != null)
 					{
-                        (this.Parent as CommanderControl).A(previousTab.Tracker);
-                        (this.Parent as CommanderControl).A(selectedTab.ParentControl);
+                        (this.Parent as CommanderControl).ShowTabPair(previousTab.Tracker);
+                        (this.Parent as CommanderControl).ShowView(selectedTab.ParentControl);
 					}
 					else
 					{
-                        (this.Parent as CommanderControl).A(selectedTab.Tracker ?? previousTab.Tracker);
+                        (this.Parent as CommanderControl).ShowTabPair(selectedTab.Tracker ?? previousTab.Tracker);
 					}
 
 					selectedTab.IsSelectedTab = true;
@@ -550,7 +550,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
             // created otherwise stays blank.
             if (this.tabStrip.Items.Count > 1)
             {
-                pair = pair ?? (this.Parent as CommanderControl).A();
+                pair = pair ?? (this.Parent as CommanderControl).GetTabPair();
 
                 string leftText = pair.FirstCallback.ToString();
                 tabItem.LeftText = leftText;
@@ -586,8 +586,8 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
                 return;
             }
 
-            (Parent as CommanderControl).A(new TabEventHandler(TabItems_TabChanged));
-            (Parent as CommanderControl).B(new TabEventHandler(TabItems_TabChangedAfter));
+            (Parent as CommanderControl).AddRightLocationChanged(new TabEventHandler(TabItems_TabChanged));
+            (Parent as CommanderControl).AddLeftLocationChanged(new TabEventHandler(TabItems_TabChangedAfter));
         }
 
         protected override void Dispose(bool disposing)
