@@ -40,7 +40,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			CancelButton = noButton;
 		}
 
-		public void A(string message)
+		public void SetMessage(string message)
 		{
 			messageLabel.Text = message;
 		}
@@ -53,7 +53,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		/// <summary>
 		/// True when the answer is for all that follow.
 		/// </summary>
-		public bool B()
+		public bool IsForAll()
 		{
 			return forAllCheckBox.Checked;
 		}

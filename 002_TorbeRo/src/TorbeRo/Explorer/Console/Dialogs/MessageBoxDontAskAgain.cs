@@ -11,9 +11,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		{
 			using (var box = new AdvancedMessageBox("Don't ask again"))
 			{
-				box.A(message);
+				box.SetMessage(message);
 				DialogResult result = box.ShowDialog(owner);
-				doNotAskAgain = box.B();
+				doNotAskAgain = box.IsForAll();
 				return result;
 			}
 		}

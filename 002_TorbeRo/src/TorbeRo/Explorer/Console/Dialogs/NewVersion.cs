@@ -12,10 +12,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		{
 			using (var box = new AdvancedMessageBox("Don't tell me again"))
 			{
-				box.A(Properties.Resources.strNewVersionIsAvailable + "\n" + descriptions + "\n" + Properties.Resources.strNewVersionDownload);
+				box.SetMessage(Properties.Resources.strNewVersionIsAvailable + "\n" + descriptions + "\n" + Properties.Resources.strNewVersionDownload);
 				box.ShowForAllBox(isAutoUpdate);
 				DialogResult result = box.ShowDialog(owner);
-				noMoreAsk = box.B();
+				noMoreAsk = box.IsForAll();
 				return result;
 			}
 		}

@@ -595,9 +595,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
 				{
 					// get user response for error message
 					var messageBox = new AdvancedMessageBox();
-					messageBox.A(string.Format(Properties.Resources.strWouldYouLikeToOverwrite, fileName));
+					messageBox.SetMessage(string.Format(Properties.Resources.strWouldYouLikeToOverwrite, fileName));
 					dr = messageBox.ShowDialog(this);
-					suitableForAll = messageBox.B();
+					suitableForAll = messageBox.IsForAll();
 					messageBox.Dispose();
 				}));
 			}
@@ -605,9 +605,9 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			{
 				// get user response for error message
 				var messageBox = new AdvancedMessageBox();
-				messageBox.A(string.Format(Properties.Resources.strWouldYouLikeToOverwrite, fileName));
+				messageBox.SetMessage(string.Format(Properties.Resources.strWouldYouLikeToOverwrite, fileName));
 				dr = messageBox.ShowDialog(this);
-				suitableForAll = messageBox.B();
+				suitableForAll = messageBox.IsForAll();
 				messageBox.Dispose();
 			}
 
