@@ -59,7 +59,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 		/// <summary>
 		/// Read-only: the fields show but do not change.
 		/// </summary>
-		public void A(bool readOnly)
+		public void SetReadOnly(bool readOnly)
 		{
 			foreach (Control control in Controls)
 			{
@@ -68,36 +68,36 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			}
 		}
 
-		public void b(string dataDescription) { m_dataDescription.Text = dataDescription; }
-		public string d() { return m_dataDescription.Text; }
+		public void SetDataDescription(string dataDescription) { m_dataDescription.Text = dataDescription; }
+		public string GetDataDescription() { return m_dataDescription.Text; }
 
-		public void B(string encryptionClassification) { m_encryptionClassification.Text = encryptionClassification; }
-		public string C() { return m_encryptionClassification.Text; }
+		public void SetEncryptionClassification(string encryptionClassification) { m_encryptionClassification.Text = encryptionClassification; }
+		public string GetEncryptionClassification() { return m_encryptionClassification.Text; }
 
-		public void B(bool encryptedData) { m_encryptedData.Checked = encryptedData; }
-		public bool D() { return m_encryptedData.Checked; }
+		public void SetEncryptedData(bool encryptedData) { m_encryptedData.Checked = encryptedData; }
+		public bool GetEncryptedData() { return m_encryptedData.Checked; }
 
-		public void a(string exportCertifierName) { m_exportCertifierName.Text = exportCertifierName; }
-		public string b() { return m_exportCertifierName.Text; }
+		public void SetExportCertifierName(string exportCertifierName) { m_exportCertifierName.Text = exportCertifierName; }
+		public string GetExportCertifierName() { return m_exportCertifierName.Text; }
 
-		public void A(string deviceDescription) { m_deviceDescription.Text = deviceDescription; }
-		public string a() { return m_deviceDescription.Text; }
+		public void SetDeviceDescription(string deviceDescription) { m_deviceDescription.Text = deviceDescription; }
+		public string GetDeviceDescription() { return m_deviceDescription.Text; }
 
-		public void A(decimal deviceValue) { m_deviceValue.Value = Math.Max(m_deviceValue.Minimum, Math.Min(m_deviceValue.Maximum, deviceValue)); }
-		public decimal B() { return m_deviceValue.Value; }
+		public void SetDeviceValue(decimal deviceValue) { m_deviceValue.Value = Math.Max(m_deviceValue.Minimum, Math.Min(m_deviceValue.Maximum, deviceValue)); }
+		public decimal GetDeviceValue() { return m_deviceValue.Value; }
 
-		public void A(TypeOfExport type) { m_typeOfExport.SelectedItem = type; }
-		public TypeOfExport E() { return (TypeOfExport)m_typeOfExport.SelectedItem; }
+		public void SetTypeOfExport(TypeOfExport type) { m_typeOfExport.SelectedItem = type; }
+		public TypeOfExport GetTypeOfExport() { return (TypeOfExport)m_typeOfExport.SelectedItem; }
 
-		public void a(bool requiresExportLicense) { m_requiresExportLicense.Checked = requiresExportLicense; }
-		public bool e() { return m_requiresExportLicense.Checked; }
+		public void SetRequiresExportLicense(bool requiresExportLicense) { m_requiresExportLicense.Checked = requiresExportLicense; }
+		public bool GetRequiresExportLicense() { return m_requiresExportLicense.Checked; }
 
-		public void a(RegionInfo country) { m_countryOfOrigin.Text = country == null ? string.Empty : country.TwoLetterISORegionName; }
+		public void SetCountryOfOrigin(RegionInfo country) { m_countryOfOrigin.Text = country == null ? string.Empty : country.TwoLetterISORegionName; }
 
 		/// <summary>
 		/// The country of origin by its two-letter code; null when none or not a country.
 		/// </summary>
-		public RegionInfo c()
+		public RegionInfo GetCountryOfOrigin()
 		{
 			try
 			{

@@ -649,32 +649,32 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         private void UserFormLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             USCustomsManifestFields form = new USCustomsManifestFields();
-            form.A(_readonly);
+            form.SetReadOnly(_readonly);
 
-            form.b(GetSettings().H().bzx);
-            form.B(GetSettings().H().bzw);
-            form.B(GetSettings().H().bzX);
-            form.a(GetSettings().H().bzV);
-            form.A(GetSettings().H().bzv);
-            form.A(GetSettings().H().bzW);
-            form.A(GetSettings().H().bzY);
-            form.a(GetSettings().H().bzy);
-            form.a(GetSettings().H().Gq());
+            form.SetDataDescription(GetSettings().H().bzx);
+            form.SetEncryptionClassification(GetSettings().H().bzw);
+            form.SetEncryptedData(GetSettings().H().bzX);
+            form.SetExportCertifierName(GetSettings().H().bzV);
+            form.SetDeviceDescription(GetSettings().H().bzv);
+            form.SetDeviceValue(GetSettings().H().bzW);
+            form.SetTypeOfExport(GetSettings().H().bzY);
+            form.SetRequiresExportLicense(GetSettings().H().bzy);
+            form.SetCountryOfOrigin(GetSettings().H().Gq());
 
             if (form.ShowDialog(this) == DialogResult.OK)
             {
                 // The settings are only changed after OK, and Field_Changed then refreshes
                 // validity and the wizard state.
                 GetSettings().H().A(true);
-                GetSettings().H().bzV = form.b();
-                GetSettings().H().bzv = form.a();
-                GetSettings().H().bzW = form.B();
-                GetSettings().H().bzY = form.E();
-                GetSettings().H().bzy = form.e();
-                GetSettings().H().GR(form.c());
-                GetSettings().H().bzx = form.d();
-                GetSettings().H().bzw = form.C();
-                GetSettings().H().bzX = form.D();
+                GetSettings().H().bzV = form.GetExportCertifierName();
+                GetSettings().H().bzv = form.GetDeviceDescription();
+                GetSettings().H().bzW = form.GetDeviceValue();
+                GetSettings().H().bzY = form.GetTypeOfExport();
+                GetSettings().H().bzy = form.GetRequiresExportLicense();
+                GetSettings().H().GR(form.GetCountryOfOrigin());
+                GetSettings().H().bzx = form.GetDataDescription();
+                GetSettings().H().bzw = form.GetEncryptionClassification();
+                GetSettings().H().bzX = form.GetEncryptedData();
 
                 Field_Changed(sender, e);
             }
