@@ -17,12 +17,12 @@ public class ExportSettings : ManifestSettings
 
     public string FileSystem { get; set; }
 
-    public string A()
+    public string GetLogLevel()
     {
         return m_logLevel;
     }
 
-    public void A(string logLevel)
+    public void SetLogLevel(string logLevel)
     {
         m_logLevel = logLevel;
     }
@@ -31,9 +31,9 @@ public class ExportSettings : ManifestSettings
     {
         text.Append("fileSystem: ").Append(FileSystem).Append('\n');
         text.Append("operations:\n");
-        text.Append("  - exportBucket: ").Append(BucketOf(b())).Append('\n');
-        if (PrefixOf(b()).Length > 0)
-            text.Append("    prefix: ").Append(PrefixOf(b())).Append('\n');
+        text.Append("  - exportBucket: ").Append(BucketOf(GetBucketPath())).Append('\n');
+        if (PrefixOf(GetBucketPath()).Length > 0)
+            text.Append("    prefix: ").Append(PrefixOf(GetBucketPath())).Append('\n');
     }
 
     protected override void ReadJob(Dictionary<string, string> values)
@@ -43,6 +43,6 @@ public class ExportSettings : ManifestSettings
         values.TryGetValue("operations.prefix", out prefix);
         if (values.TryGetValue("fileSystem", out fileSystem))
             FileSystem = fileSystem;
-        a(string.IsNullOrEmpty(prefix) ? bucket : bucket + "/" + prefix);
+        SetBucketPath(string.IsNullOrEmpty(prefix) ? bucket : bucket + "/" + prefix);
     }
 }

@@ -7,8 +7,8 @@ using System.Text;
 /// <summary>
 /// The manifest of an import job, as the Import/Export service reads it (YAML, manifestVersion
 /// 2.0): the account's access key, the device, the bucket and prefix the data goes to, the log
-/// bucket, the return address and the customs fields. ToString writes it; HD reads it back from its
-/// lines.
+/// bucket, the return address and the customs fields. ToString writes it; TryRead reads it back
+/// from its lines.
 /// </summary>
 // ReSharper disable once CheckNamespace
 public class ManifestSettings
@@ -41,12 +41,12 @@ public class ManifestSettings
     /// <summary>
     /// "bucket/prefix" the job's data goes into or comes from.
     /// </summary>
-    public string b()
+    public string GetBucketPath()
     {
         return m_bucketPath;
     }
 
-    public void a(string bucketPath)
+    public void SetBucketPath(string bucketPath)
     {
         m_bucketPath = bucketPath ?? string.Empty;
     }
@@ -55,12 +55,12 @@ public class ManifestSettings
     /// The unique name of the account, its access key, which the service checks the manifest's
     /// against the request's.
     /// </summary>
-    public string K()
+    public string GetAccessKeyId()
     {
         return m_accessKeyId;
     }
 
-    public void e(string accessKeyId)
+    public void SetAccessKeyId(string accessKeyId)
     {
         m_accessKeyId = accessKeyId ?? string.Empty;
     }
@@ -68,12 +68,12 @@ public class ManifestSettings
     /// <summary>
     /// The job's description.
     /// </summary>
-    public string D()
+    public string GetComment()
     {
         return m_comment;
     }
 
-    public void B(string comment)
+    public void SetComment(string comment)
     {
         m_comment = comment ?? string.Empty;
     }
@@ -81,12 +81,12 @@ public class ManifestSettings
     /// <summary>
     /// The device's PIN code or password.
     /// </summary>
-    public string G()
+    public string GetPassword()
     {
         return m_password;
     }
 
-    public void d(string password)
+    public void SetPassword(string password)
     {
         m_password = password ?? string.Empty;
     }
@@ -94,17 +94,12 @@ public class ManifestSettings
     /// <summary>
     /// "bucket/prefix" the service writes the job's log to; empty for none.
     /// </summary>
-    public string B()
+    public string GetLogPath()
     {
         return m_logPath;
     }
 
-    public string e()
-    {
-        return m_logPath;
-    }
-
-    public void C(string logPath)
+    public void SetLogPath(string logPath)
     {
         m_logPath = logPath ?? string.Empty;
     }
@@ -112,7 +107,7 @@ public class ManifestSettings
     /// <summary>
     /// Marks the values as taken from the wizard's steps.
     /// </summary>
-    public void A(bool edited)
+    public void SetEdited(bool edited)
     {
         m_edited = edited;
     }
@@ -120,7 +115,7 @@ public class ManifestSettings
     /// <summary>
     /// The return address and the customs fields.
     /// </summary>
-    public ManifestAddress H()
+    public ManifestAddress GetAddress()
     {
         return m_address;
     }
@@ -153,7 +148,7 @@ public class ManifestSettings
         string bucket, prefix;
         values.TryGetValue("bucket", out bucket);
         values.TryGetValue("prefix", out prefix);
-        a(string.IsNullOrEmpty(prefix) ? bucket : bucket + "/" + prefix);
+        SetBucketPath(string.IsNullOrEmpty(prefix) ? bucket : bucket + "/" + prefix);
     }
 
     public override string ToString()
@@ -206,7 +201,7 @@ public class ManifestSettings
     /// Takes the values of a manifest's lines; false, with nothing taken, when they are not a
     /// manifest.
     /// </summary>
-    public bool HD(List<string> lines)
+    public bool TryRead(List<string> lines)
     {
         var values = new Dictionary<string, string>();
         string section = string.Empty;
@@ -225,13 +220,13 @@ public class ManifestSettings
             return false;
         Func<string, string> get = key => values.ContainsKey(key) ? values[key] : string.Empty;
         CloudExplorerID = get("generator");
-        e(get("accessKeyId"));
+        SetAccessKeyId(get("accessKeyId"));
         DeviceId = get("deviceId");
         EraseDevice = get("eraseDevice") != "no";
-        B(get("description"));
-        d(get("pinCode"));
+        SetComment(get("description"));
+        SetPassword(get("pinCode"));
         ReadJob(values);
-        C(get("logPrefix").Length > 0 ? get("logBucket") + "/" + get("logPrefix") : get("logBucket"));
+        SetLogPath(get("logPrefix").Length > 0 ? get("logBucket") + "/" + get("logPrefix") : get("logBucket"));
         ManifestAddress address = m_address;
         address.bzr = get("notificationEmail");
         address.bzS = get("serviceLevel");

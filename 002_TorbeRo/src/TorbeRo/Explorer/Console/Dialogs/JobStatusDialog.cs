@@ -306,13 +306,13 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
                 // The contact and address fields for the label request are read from the job's own
                 // manifest; if it cannot be parsed, nothing is requested.
-                if (manifest.HD(new List<string>(Result.CurrentManifest.Split('\n'))))
+                if (manifest.TryRead(new List<string>(Result.CurrentManifest.Split('\n'))))
                 {
                     var request = new ImportExportClient(m_client.GetS3Model());
 
 
-                    var result = request.GetShippingLabel(Result.JobId, manifest.H().bzr, manifest.H().bzs, manifest.H().bzp, manifest.H().bzt, manifest.H().bzu, manifest.H().bzT, manifest.H().bzq,
-                        manifest.H().bzU, manifest.H().bzQ, manifest.H().bzR);
+                    var result = request.GetShippingLabel(Result.JobId, manifest.GetAddress().bzr, manifest.GetAddress().bzs, manifest.GetAddress().bzp, manifest.GetAddress().bzt, manifest.GetAddress().bzu, manifest.GetAddress().bzT, manifest.GetAddress().bzq,
+                        manifest.GetAddress().bzU, manifest.GetAddress().bzQ, manifest.GetAddress().bzR);
                     string shippingLabelURL = result.ShippingLabelURL;
 
                     string bucket;

@@ -223,22 +223,22 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         public void LoadFromSettings()
         {
-            SetCompanyName(GetSettings().H().bzp);
-            SetContactName(GetSettings().H().bzs);
-            SetStreet(GetSettings().H().bzt);
-            SetCity(GetSettings().H().bzu);
-            SetState(GetSettings().H().bzT);
-            SetZip(GetSettings().H().bzU);
-            SetPhone(GetSettings().H().bzQ);
-            SetCountry(GetSettings().H().bzq);
-            SetTaxId(GetSettings().H().bzR);
-            SetEmail(GetSettings().H().bzr);
+            SetCompanyName(GetSettings().GetAddress().bzp);
+            SetContactName(GetSettings().GetAddress().bzs);
+            SetStreet(GetSettings().GetAddress().bzt);
+            SetCity(GetSettings().GetAddress().bzu);
+            SetState(GetSettings().GetAddress().bzT);
+            SetZip(GetSettings().GetAddress().bzU);
+            SetPhone(GetSettings().GetAddress().bzQ);
+            SetCountry(GetSettings().GetAddress().bzq);
+            SetTaxId(GetSettings().GetAddress().bzR);
+            SetEmail(GetSettings().GetAddress().bzr);
 
             // The combo has two entries. Only a stored value equal to aDP selects the first one,
             // and any other non-empty value selects the second.
-            if (!String.IsNullOrEmpty(GetSettings().H().bzS))
+            if (!String.IsNullOrEmpty(GetSettings().GetAddress().bzS))
             {
-                comboBoxLetterType.SelectedIndex = GetSettings().H().bzS.Equals(StringTable.aDP()) ? 0 : 1;
+                comboBoxLetterType.SelectedIndex = GetSettings().GetAddress().bzS.Equals(StringTable.aDP()) ? 0 : 1;
             }
             else
             {
@@ -248,22 +248,22 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         public void SaveToSettings()
         {
-            GetSettings().H().bzp = GetCompanyName();
-            GetSettings().H().bzs = GetContactName();
-            GetSettings().H().bzt = GetStreet();
-            GetSettings().H().bzu = GetCity();
-            GetSettings().H().bzU = GetZip();
-            GetSettings().H().bzT = GetState();
-            GetSettings().H().bzQ = GetPhone();
-            GetSettings().H().bzq = GetCountry();
-            GetSettings().H().bzR = GetTaxId();
-            GetSettings().H().bzr = GetEmail();
+            GetSettings().GetAddress().bzp = GetCompanyName();
+            GetSettings().GetAddress().bzs = GetContactName();
+            GetSettings().GetAddress().bzt = GetStreet();
+            GetSettings().GetAddress().bzu = GetCity();
+            GetSettings().GetAddress().bzU = GetZip();
+            GetSettings().GetAddress().bzT = GetState();
+            GetSettings().GetAddress().bzQ = GetPhone();
+            GetSettings().GetAddress().bzq = GetCountry();
+            GetSettings().GetAddress().bzR = GetTaxId();
+            GetSettings().GetAddress().bzr = GetEmail();
 
             // SelectedItem is null when nothing is selected. In that case the stored letter type
             // is left unchanged.
             if (comboBoxLetterType.SelectedItem != null)
             {
-                GetSettings().H().bzS = comboBoxLetterType.SelectedItem.ToString();
+                GetSettings().GetAddress().bzS = comboBoxLetterType.SelectedItem.ToString();
             }
         }
         #endregion
@@ -471,8 +471,8 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                     {
                         continue;
                     }
-                    // An aDS line is dropped when the settings value from e() is null or empty.
-                    if (temp.StartsWith(StringTable.aDS()) && string.IsNullOrEmpty(GetSettings().e()))
+                    // An aDS line is dropped when the settings value from GetLogPath() is null or empty.
+                    if (temp.StartsWith(StringTable.aDS()) && string.IsNullOrEmpty(GetSettings().GetLogPath()))
                     {
                         continue;
                     }
@@ -651,30 +651,30 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             USCustomsManifestFields form = new USCustomsManifestFields();
             form.SetReadOnly(_readonly);
 
-            form.SetDataDescription(GetSettings().H().bzx);
-            form.SetEncryptionClassification(GetSettings().H().bzw);
-            form.SetEncryptedData(GetSettings().H().bzX);
-            form.SetExportCertifierName(GetSettings().H().bzV);
-            form.SetDeviceDescription(GetSettings().H().bzv);
-            form.SetDeviceValue(GetSettings().H().bzW);
-            form.SetTypeOfExport(GetSettings().H().bzY);
-            form.SetRequiresExportLicense(GetSettings().H().bzy);
-            form.SetCountryOfOrigin(GetSettings().H().Gq());
+            form.SetDataDescription(GetSettings().GetAddress().bzx);
+            form.SetEncryptionClassification(GetSettings().GetAddress().bzw);
+            form.SetEncryptedData(GetSettings().GetAddress().bzX);
+            form.SetExportCertifierName(GetSettings().GetAddress().bzV);
+            form.SetDeviceDescription(GetSettings().GetAddress().bzv);
+            form.SetDeviceValue(GetSettings().GetAddress().bzW);
+            form.SetTypeOfExport(GetSettings().GetAddress().bzY);
+            form.SetRequiresExportLicense(GetSettings().GetAddress().bzy);
+            form.SetCountryOfOrigin(GetSettings().GetAddress().Gq());
 
             if (form.ShowDialog(this) == DialogResult.OK)
             {
                 // The settings are only changed after OK, and Field_Changed then refreshes
                 // validity and the wizard state.
-                GetSettings().H().A(true);
-                GetSettings().H().bzV = form.GetExportCertifierName();
-                GetSettings().H().bzv = form.GetDeviceDescription();
-                GetSettings().H().bzW = form.GetDeviceValue();
-                GetSettings().H().bzY = form.GetTypeOfExport();
-                GetSettings().H().bzy = form.GetRequiresExportLicense();
-                GetSettings().H().GR(form.GetCountryOfOrigin());
-                GetSettings().H().bzx = form.GetDataDescription();
-                GetSettings().H().bzw = form.GetEncryptionClassification();
-                GetSettings().H().bzX = form.GetEncryptedData();
+                GetSettings().GetAddress().A(true);
+                GetSettings().GetAddress().bzV = form.GetExportCertifierName();
+                GetSettings().GetAddress().bzv = form.GetDeviceDescription();
+                GetSettings().GetAddress().bzW = form.GetDeviceValue();
+                GetSettings().GetAddress().bzY = form.GetTypeOfExport();
+                GetSettings().GetAddress().bzy = form.GetRequiresExportLicense();
+                GetSettings().GetAddress().GR(form.GetCountryOfOrigin());
+                GetSettings().GetAddress().bzx = form.GetDataDescription();
+                GetSettings().GetAddress().bzw = form.GetEncryptionClassification();
+                GetSettings().GetAddress().bzX = form.GetEncryptedData();
 
                 Field_Changed(sender, e);
             }

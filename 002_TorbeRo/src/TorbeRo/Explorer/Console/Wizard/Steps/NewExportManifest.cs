@@ -64,13 +64,13 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         protected override void RestoreSelection()
         {
             base.RestoreSelection();
-            this.LogLevel = ((ExportSettings)GetSettings()).A();
+            this.LogLevel = ((ExportSettings)GetSettings()).GetLogLevel();
         }
 
         public override void SaveToSettings()
         {
             base.SaveToSettings();
-            ((ExportSettings) GetSettings()).A(LogLevel);
+            ((ExportSettings) GetSettings()).SetLogLevel(LogLevel);
         }
 
         protected override void ClearSelection()

@@ -229,22 +229,22 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         {
             // GetSettings() must already have been set through SetSettings, or every call here
             // throws. The account combo must also hold a selection.
-            GetSettings().a(GetBucketPath());
-            GetSettings().e(accountComboBox.SelectedProfile.GetSettings().UniqueName);
-            GetSettings().B(commentTextBox.Text);
+            GetSettings().SetBucketPath(GetBucketPath());
+            GetSettings().SetAccessKeyId(accountComboBox.SelectedProfile.GetSettings().UniqueName);
+            GetSettings().SetComment(commentTextBox.Text);
             // The password is stored trimmed, so leading and trailing spaces typed by the user are
             // dropped.
-            GetSettings().A(true);
-            GetSettings().d(passwordTextBox.Text.Trim());
+            GetSettings().SetEdited(true);
+            GetSettings().SetPassword(passwordTextBox.Text.Trim());
             // With the custom path unchecked an empty string is stored rather than the selector's
             // value, so a stale path is never saved.
             if (useCustomPathCheckBox.Checked)
             {
-                GetSettings().C(GetSecondaryBucketPath());
+                GetSettings().SetLogPath(GetSecondaryBucketPath());
             }
             else
             {
-                GetSettings().C(string.Empty);
+                GetSettings().SetLogPath(string.Empty);
             }
         }
 
@@ -351,7 +351,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             // only after loading, so it matches an entry that now exists.
             bucketPathSelector.SetLoading(false);
 
-            bucketPathSelector.SetPath(GetSettings().b());
+            bucketPathSelector.SetPath(GetSettings().GetBucketPath());
             Sheet.Cursor = Cursors.Default;
 
             // The downloaded event is raised only for loads this step started itself, and
@@ -440,9 +440,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             {
                 m_manifestRefreshing(this, new EventArgs());
             }
-            // HD parses the lines into the settings. Only on success are the controls refilled,
+            // TryRead parses the lines into the settings. Only on success are the controls refilled,
             // and the cursor is restored later by the selector load callbacks.
-            if (GetSettings().HD(filesList))
+            if (GetSettings().TryRead(filesList))
             {
                 RestoreSelection();
             }
@@ -472,7 +472,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             foreach (CloudAccount account in OptionsFactory.Factory.Instances)
             {
                 // There is no break, so if several accounts share a unique name the last one wins.
-                if (account.GetSettings().UniqueName.Equals(GetSettings().K()))
+                if (account.GetSettings().UniqueName.Equals(GetSettings().GetAccessKeyId()))
                 {
                     accountComboBox.SelectedProfile = account;
                     bucketPathSelector.SetAccount(account);
@@ -480,7 +480,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                     secondaryPathSelector.SetAccount(account);
                     bucketPathSelector.LoadBuckets();
                     secondaryPathSelector.LoadBuckets();
-                    secondaryPathSelector.SetPath(GetSettings().e());
+                    secondaryPathSelector.SetPath(GetSettings().GetLogPath());
                     
                     accountLoaded = true;
                 }
@@ -491,8 +491,8 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             {
                 Sheet.Cursor = Cursors.Default;
             }
-            SetComment(GetSettings().D());
-            passwordTextBox.Text = GetSettings().G();
+            SetComment(GetSettings().GetComment());
+            passwordTextBox.Text = GetSettings().GetPassword();
         }
 
         protected virtual void OnSecondaryPathLoaded(object sender, EventArgs e)
@@ -500,9 +500,9 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             secondaryPathSelector.SetLoading(false);
             // The custom path checkbox is ticked only when the stored custom path differs from the
             // StringTable.adU() value.
-            if (GetSettings().B() != StringTable.adU())
+            if (GetSettings().GetLogPath() != StringTable.adU())
             {
-                secondaryPathSelector.SetPath(GetSettings().B());
+                secondaryPathSelector.SetPath(GetSettings().GetLogPath());
                 useCustomPathCheckBox.Checked = true;
             }
             else
