@@ -170,29 +170,29 @@ public class ManifestSettings
                 text.Append("logPrefix: ").Append(PrefixOf(m_logPath)).Append('\n');
         }
         ManifestAddress address = m_address;
-        if (!string.IsNullOrEmpty(address.bzr))
-            text.Append("notificationEmail: ").Append(address.bzr).Append('\n');
-        if (!string.IsNullOrEmpty(address.bzS))
-            text.Append("serviceLevel: ").Append(address.bzS).Append('\n');
+        if (!string.IsNullOrEmpty(address.NotificationEmail))
+            text.Append("notificationEmail: ").Append(address.NotificationEmail).Append('\n');
+        if (!string.IsNullOrEmpty(address.ServiceLevel))
+            text.Append("serviceLevel: ").Append(address.ServiceLevel).Append('\n');
         text.Append("returnAddress:\n");
-        foreach (var field in new[] { new[] { "name", address.bzs }, new[] { "company", address.bzp }, new[] { "street1", address.bzt }, new[] { "city", address.bzu },
-            new[] { "stateOrProvince", address.bzT }, new[] { "postalCode", address.bzU }, new[] { "phoneNumber", address.bzQ }, new[] { "country", address.bzq }, new[] { "taxId", address.bzR } })
+        foreach (var field in new[] { new[] { "name", address.Name }, new[] { "company", address.Company }, new[] { "street1", address.Street1 }, new[] { "city", address.City },
+            new[] { "stateOrProvince", address.StateOrProvince }, new[] { "postalCode", address.PostalCode }, new[] { "phoneNumber", address.PhoneNumber }, new[] { "country", address.Country }, new[] { "taxId", address.TaxId } })
         {
             if (!string.IsNullOrEmpty(field[1]))
                 text.Append("    ").Append(field[0]).Append(": ").Append(field[1]).Append('\n');
         }
-        if (address.a())
+        if (address.HasCustoms())
         {
             text.Append("customs:\n");
-            text.Append("    dataDescription: ").Append(address.bzx).Append('\n');
-            text.Append("    encryptedData: ").Append(address.bzX ? "Yes" : "No").Append('\n');
-            text.Append("    encryptionClassification: ").Append(address.bzw).Append('\n');
-            text.Append("    exportCertifierName: ").Append(address.bzV).Append('\n');
-            text.Append("    requiresExportLicense: ").Append(address.bzy ? "Yes" : "No").Append('\n');
-            text.Append("    deviceValue: ").Append(address.bzW.ToString(CultureInfo.InvariantCulture)).Append('\n');
-            text.Append("    deviceCountryOfOrigin: ").Append(address.Gq() == null ? string.Empty : address.Gq().TwoLetterISORegionName).Append('\n');
-            text.Append("    deviceDescription: ").Append(address.bzv).Append('\n');
-            text.Append("    typeOfExport: ").Append(address.bzY.ToString().ToLowerInvariant()).Append('\n');
+            text.Append("    dataDescription: ").Append(address.DataDescription).Append('\n');
+            text.Append("    encryptedData: ").Append(address.EncryptedData ? "Yes" : "No").Append('\n');
+            text.Append("    encryptionClassification: ").Append(address.EncryptionClassification).Append('\n');
+            text.Append("    exportCertifierName: ").Append(address.ExportCertifierName).Append('\n');
+            text.Append("    requiresExportLicense: ").Append(address.RequiresExportLicense ? "Yes" : "No").Append('\n');
+            text.Append("    deviceValue: ").Append(address.DeviceValue.ToString(CultureInfo.InvariantCulture)).Append('\n');
+            text.Append("    deviceCountryOfOrigin: ").Append(address.GetCountryOfOrigin() == null ? string.Empty : address.GetCountryOfOrigin().TwoLetterISORegionName).Append('\n');
+            text.Append("    deviceDescription: ").Append(address.DeviceDescription).Append('\n');
+            text.Append("    typeOfExport: ").Append(address.TypeOfExport.ToString().ToLowerInvariant()).Append('\n');
         }
         return text.ToString();
     }
@@ -228,31 +228,31 @@ public class ManifestSettings
         ReadJob(values);
         SetLogPath(get("logPrefix").Length > 0 ? get("logBucket") + "/" + get("logPrefix") : get("logBucket"));
         ManifestAddress address = m_address;
-        address.bzr = get("notificationEmail");
-        address.bzS = get("serviceLevel");
-        address.bzs = get("returnAddress.name");
-        address.bzp = get("returnAddress.company");
-        address.bzt = get("returnAddress.street1");
-        address.bzu = get("returnAddress.city");
-        address.bzT = get("returnAddress.stateOrProvince");
-        address.bzU = get("returnAddress.postalCode");
-        address.bzQ = get("returnAddress.phoneNumber");
-        address.bzq = get("returnAddress.country");
-        address.bzR = get("returnAddress.taxId");
-        address.A(values.ContainsKey("customs"));
-        if (address.a())
+        address.NotificationEmail = get("notificationEmail");
+        address.ServiceLevel = get("serviceLevel");
+        address.Name = get("returnAddress.name");
+        address.Company = get("returnAddress.company");
+        address.Street1 = get("returnAddress.street1");
+        address.City = get("returnAddress.city");
+        address.StateOrProvince = get("returnAddress.stateOrProvince");
+        address.PostalCode = get("returnAddress.postalCode");
+        address.PhoneNumber = get("returnAddress.phoneNumber");
+        address.Country = get("returnAddress.country");
+        address.TaxId = get("returnAddress.taxId");
+        address.SetHasCustoms(values.ContainsKey("customs"));
+        if (address.HasCustoms())
         {
-            address.bzx = get("customs.dataDescription");
-            address.bzX = get("customs.encryptedData") == "Yes";
-            address.bzw = get("customs.encryptionClassification");
-            address.bzV = get("customs.exportCertifierName");
-            address.bzy = get("customs.requiresExportLicense") == "Yes";
+            address.DataDescription = get("customs.dataDescription");
+            address.EncryptedData = get("customs.encryptedData") == "Yes";
+            address.EncryptionClassification = get("customs.encryptionClassification");
+            address.ExportCertifierName = get("customs.exportCertifierName");
+            address.RequiresExportLicense = get("customs.requiresExportLicense") == "Yes";
             decimal value;
-            address.bzW = decimal.TryParse(get("customs.deviceValue"), NumberStyles.Number, CultureInfo.InvariantCulture, out value) ? value : 0;
-            address.GR(get("customs.deviceCountryOfOrigin").Length == 2 ? new RegionInfo(get("customs.deviceCountryOfOrigin")) : null);
-            address.bzv = get("customs.deviceDescription");
+            address.DeviceValue = decimal.TryParse(get("customs.deviceValue"), NumberStyles.Number, CultureInfo.InvariantCulture, out value) ? value : 0;
+            address.SetCountryOfOrigin(get("customs.deviceCountryOfOrigin").Length == 2 ? new RegionInfo(get("customs.deviceCountryOfOrigin")) : null);
+            address.DeviceDescription = get("customs.deviceDescription");
             TypeOfExport type;
-            address.bzY = Enum.TryParse(get("customs.typeOfExport"), true, out type) ? type : TypeOfExport.Return;
+            address.TypeOfExport = Enum.TryParse(get("customs.typeOfExport"), true, out type) ? type : TypeOfExport.Return;
         }
         return true;
     }

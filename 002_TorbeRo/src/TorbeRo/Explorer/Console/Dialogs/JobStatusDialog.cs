@@ -311,8 +311,8 @@ namespace TorbeRo.Explorer.Console.Dialogs
                     var request = new ImportExportClient(m_client.GetS3Model());
 
 
-                    var result = request.GetShippingLabel(Result.JobId, manifest.GetAddress().bzr, manifest.GetAddress().bzs, manifest.GetAddress().bzp, manifest.GetAddress().bzt, manifest.GetAddress().bzu, manifest.GetAddress().bzT, manifest.GetAddress().bzq,
-                        manifest.GetAddress().bzU, manifest.GetAddress().bzQ, manifest.GetAddress().bzR);
+                    var result = request.GetShippingLabel(Result.JobId, manifest.GetAddress().NotificationEmail, manifest.GetAddress().Name, manifest.GetAddress().Company, manifest.GetAddress().Street1, manifest.GetAddress().City, manifest.GetAddress().StateOrProvince, manifest.GetAddress().Country,
+                        manifest.GetAddress().PostalCode, manifest.GetAddress().PhoneNumber, manifest.GetAddress().TaxId);
                     string shippingLabelURL = result.ShippingLabelURL;
 
                     string bucket;

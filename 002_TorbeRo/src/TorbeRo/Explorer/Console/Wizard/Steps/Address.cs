@@ -223,22 +223,22 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         public void LoadFromSettings()
         {
-            SetCompanyName(GetSettings().GetAddress().bzp);
-            SetContactName(GetSettings().GetAddress().bzs);
-            SetStreet(GetSettings().GetAddress().bzt);
-            SetCity(GetSettings().GetAddress().bzu);
-            SetState(GetSettings().GetAddress().bzT);
-            SetZip(GetSettings().GetAddress().bzU);
-            SetPhone(GetSettings().GetAddress().bzQ);
-            SetCountry(GetSettings().GetAddress().bzq);
-            SetTaxId(GetSettings().GetAddress().bzR);
-            SetEmail(GetSettings().GetAddress().bzr);
+            SetCompanyName(GetSettings().GetAddress().Company);
+            SetContactName(GetSettings().GetAddress().Name);
+            SetStreet(GetSettings().GetAddress().Street1);
+            SetCity(GetSettings().GetAddress().City);
+            SetState(GetSettings().GetAddress().StateOrProvince);
+            SetZip(GetSettings().GetAddress().PostalCode);
+            SetPhone(GetSettings().GetAddress().PhoneNumber);
+            SetCountry(GetSettings().GetAddress().Country);
+            SetTaxId(GetSettings().GetAddress().TaxId);
+            SetEmail(GetSettings().GetAddress().NotificationEmail);
 
             // The combo has two entries. Only a stored value equal to aDP selects the first one,
             // and any other non-empty value selects the second.
-            if (!String.IsNullOrEmpty(GetSettings().GetAddress().bzS))
+            if (!String.IsNullOrEmpty(GetSettings().GetAddress().ServiceLevel))
             {
-                comboBoxLetterType.SelectedIndex = GetSettings().GetAddress().bzS.Equals(StringTable.aDP()) ? 0 : 1;
+                comboBoxLetterType.SelectedIndex = GetSettings().GetAddress().ServiceLevel.Equals(StringTable.aDP()) ? 0 : 1;
             }
             else
             {
@@ -248,22 +248,22 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         public void SaveToSettings()
         {
-            GetSettings().GetAddress().bzp = GetCompanyName();
-            GetSettings().GetAddress().bzs = GetContactName();
-            GetSettings().GetAddress().bzt = GetStreet();
-            GetSettings().GetAddress().bzu = GetCity();
-            GetSettings().GetAddress().bzU = GetZip();
-            GetSettings().GetAddress().bzT = GetState();
-            GetSettings().GetAddress().bzQ = GetPhone();
-            GetSettings().GetAddress().bzq = GetCountry();
-            GetSettings().GetAddress().bzR = GetTaxId();
-            GetSettings().GetAddress().bzr = GetEmail();
+            GetSettings().GetAddress().Company = GetCompanyName();
+            GetSettings().GetAddress().Name = GetContactName();
+            GetSettings().GetAddress().Street1 = GetStreet();
+            GetSettings().GetAddress().City = GetCity();
+            GetSettings().GetAddress().PostalCode = GetZip();
+            GetSettings().GetAddress().StateOrProvince = GetState();
+            GetSettings().GetAddress().PhoneNumber = GetPhone();
+            GetSettings().GetAddress().Country = GetCountry();
+            GetSettings().GetAddress().TaxId = GetTaxId();
+            GetSettings().GetAddress().NotificationEmail = GetEmail();
 
             // SelectedItem is null when nothing is selected. In that case the stored letter type
             // is left unchanged.
             if (comboBoxLetterType.SelectedItem != null)
             {
-                GetSettings().GetAddress().bzS = comboBoxLetterType.SelectedItem.ToString();
+                GetSettings().GetAddress().ServiceLevel = comboBoxLetterType.SelectedItem.ToString();
             }
         }
         #endregion
@@ -651,30 +651,30 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             USCustomsManifestFields form = new USCustomsManifestFields();
             form.SetReadOnly(_readonly);
 
-            form.SetDataDescription(GetSettings().GetAddress().bzx);
-            form.SetEncryptionClassification(GetSettings().GetAddress().bzw);
-            form.SetEncryptedData(GetSettings().GetAddress().bzX);
-            form.SetExportCertifierName(GetSettings().GetAddress().bzV);
-            form.SetDeviceDescription(GetSettings().GetAddress().bzv);
-            form.SetDeviceValue(GetSettings().GetAddress().bzW);
-            form.SetTypeOfExport(GetSettings().GetAddress().bzY);
-            form.SetRequiresExportLicense(GetSettings().GetAddress().bzy);
-            form.SetCountryOfOrigin(GetSettings().GetAddress().Gq());
+            form.SetDataDescription(GetSettings().GetAddress().DataDescription);
+            form.SetEncryptionClassification(GetSettings().GetAddress().EncryptionClassification);
+            form.SetEncryptedData(GetSettings().GetAddress().EncryptedData);
+            form.SetExportCertifierName(GetSettings().GetAddress().ExportCertifierName);
+            form.SetDeviceDescription(GetSettings().GetAddress().DeviceDescription);
+            form.SetDeviceValue(GetSettings().GetAddress().DeviceValue);
+            form.SetTypeOfExport(GetSettings().GetAddress().TypeOfExport);
+            form.SetRequiresExportLicense(GetSettings().GetAddress().RequiresExportLicense);
+            form.SetCountryOfOrigin(GetSettings().GetAddress().GetCountryOfOrigin());
 
             if (form.ShowDialog(this) == DialogResult.OK)
             {
                 // The settings are only changed after OK, and Field_Changed then refreshes
                 // validity and the wizard state.
-                GetSettings().GetAddress().A(true);
-                GetSettings().GetAddress().bzV = form.GetExportCertifierName();
-                GetSettings().GetAddress().bzv = form.GetDeviceDescription();
-                GetSettings().GetAddress().bzW = form.GetDeviceValue();
-                GetSettings().GetAddress().bzY = form.GetTypeOfExport();
-                GetSettings().GetAddress().bzy = form.GetRequiresExportLicense();
-                GetSettings().GetAddress().GR(form.GetCountryOfOrigin());
-                GetSettings().GetAddress().bzx = form.GetDataDescription();
-                GetSettings().GetAddress().bzw = form.GetEncryptionClassification();
-                GetSettings().GetAddress().bzX = form.GetEncryptedData();
+                GetSettings().GetAddress().SetHasCustoms(true);
+                GetSettings().GetAddress().ExportCertifierName = form.GetExportCertifierName();
+                GetSettings().GetAddress().DeviceDescription = form.GetDeviceDescription();
+                GetSettings().GetAddress().DeviceValue = form.GetDeviceValue();
+                GetSettings().GetAddress().TypeOfExport = form.GetTypeOfExport();
+                GetSettings().GetAddress().RequiresExportLicense = form.GetRequiresExportLicense();
+                GetSettings().GetAddress().SetCountryOfOrigin(form.GetCountryOfOrigin());
+                GetSettings().GetAddress().DataDescription = form.GetDataDescription();
+                GetSettings().GetAddress().EncryptionClassification = form.GetEncryptionClassification();
+                GetSettings().GetAddress().EncryptedData = form.GetEncryptedData();
 
                 Field_Changed(sender, e);
             }
