@@ -55,7 +55,7 @@ public class CommandRequest
     /// <summary>
     /// Sets the destination after the request is built.
     /// </summary>
-    public void a(Bucket destination)
+    public void SetDestination(Bucket destination)
     {
         m_destination = destination;
     }

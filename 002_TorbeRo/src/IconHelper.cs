@@ -17,7 +17,7 @@ public static class IconHelper
     /// The list rows of items are drawn from, given blank images up to the file image where it
     /// holds fewer.
     /// </summary>
-    public static System.Windows.Forms.ImageList A(System.Windows.Forms.ImageList images)
+    public static System.Windows.Forms.ImageList PadToFileImage(System.Windows.Forms.ImageList images)
     {
         while (images.Images.Count <= FileImage)
             images.Images.Add(new System.Drawing.Bitmap(images.ImageSize.Width, images.ImageSize.Height));

@@ -57,14 +57,14 @@ internal class IncompleteUploadStatus
 	/// <summary>
 	/// The body.
 	/// </summary>
-	public Stream b()
+	public Stream GetBody()
 	{
 		return m_stream ?? new MemoryStream(m_content, false);
 	}
 
 	public string ReadContentAsString()
 	{
-		using (var reader = new StreamReader(b(), Encoding.UTF8))
+		using (var reader = new StreamReader(GetBody(), Encoding.UTF8))
 			return reader.ReadToEnd();
 	}
 

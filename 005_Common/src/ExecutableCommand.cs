@@ -97,7 +97,7 @@ public abstract class ExecutableCommand : DeleteResourceOptions, ICloudCommand
     protected UserResponse AskOverwrite(StorageItem target)
     {
         var request = new OverwriteRequest(target);
-        request.A(UserResponse.Skip);
+        request.SetResponse(UserResponse.Skip);
         if (UserInputRequested != null)
             UserInputRequested(this, request);
         return request.Response;

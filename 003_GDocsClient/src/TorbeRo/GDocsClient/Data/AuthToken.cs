@@ -58,7 +58,7 @@ namespace TorbeRo.GDocsClient.Data
 		{
 			System.Text.ASCIIEncoding encoding = new System.Text.ASCIIEncoding();
 			KeyValueList pairs;
-			using (System.IO.Stream stream = response.b())
+			using (System.IO.Stream stream = response.GetBody())
 			{
 				using (System.IO.StreamReader reader = new System.IO.StreamReader(stream, (System.Text.Encoding)encoding))
 				{

@@ -78,7 +78,7 @@ namespace TorbeRo.GDocsClient.GDocs
         /// </summary>
         public Stream GetFileAsStream(GDocsFile file, SyncContext sync)
         {
-            return Check(m_client.GetFileAsStream(file, sync, false)).b();
+            return Check(m_client.GetFileAsStream(file, sync, false)).GetBody();
         }
 
         public void DeleteResource(string resourceId, DeleteResourceOptions sync)

@@ -74,7 +74,7 @@ namespace TorbeRo.Client.Command
 
 		public UserResponse Response { get; private set; }
 
-		public void A(UserResponse response)
+		public void SetResponse(UserResponse response)
 		{
 			Response = response;
 		}

@@ -6,7 +6,7 @@ namespace TorbeRo.Explorer.Console.Capacity
 {
 	/// <summary>
 	/// The capacity tab: walks a folder and everything below it in the background and lists, per
-	/// folder, how many files it holds and their total size. b() stops the walk.
+	/// folder, how many files it holds and their total size. Cancel() stops the walk.
 	/// </summary>
 	public class CapacityReport : UserControl
 	{
@@ -37,7 +37,7 @@ namespace TorbeRo.Explorer.Console.Capacity
 		/// <summary>
 		/// Stops the walk after the folder being listed.
 		/// </summary>
-		public void b()
+		public void Cancel()
 		{
 			worker.CancelAsync();
 		}

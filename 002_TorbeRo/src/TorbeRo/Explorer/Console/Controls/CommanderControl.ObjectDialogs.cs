@@ -87,7 +87,7 @@ namespace TorbeRo.Explorer.Console.Controls
 			versions.AddCommandRequested((sender, request) =>
 			{
 				if (request.GetDestination() == null)
-					request.a(other.CurrentFolder);
+					request.SetDestination(other.CurrentFolder);
 				OnCommandRequested(sender, request);
 			});
 			versions.AddClosed((sender, e) =>

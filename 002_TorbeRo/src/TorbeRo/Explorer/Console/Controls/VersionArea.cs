@@ -370,7 +370,7 @@ namespace TorbeRo.Explorer.Console.Controls
 
     private void Initialize()
     {
-      lv.SmallImageList = IconHelper.A(imgsList);
+      lv.SmallImageList = IconHelper.PadToFileImage(imgsList);
       // Starts sorted descending by the key from StringTable.rL(); lv_ColumnClick later replaces
       // the key with a column's lower-cased header text.
       comparer = new SortComparer(StringTable.rL(), SortOrder.Descending);
@@ -724,7 +724,7 @@ namespace TorbeRo.Explorer.Console.Controls
         CommandRequest request = new CommandRequest(GetSelectedItems(), type, bucket, (Bucket)null, argument);
         if (type == CommandType.RestoreVersion)
         {
-          request.a(bucket);
+          request.SetDestination(bucket);
         }
         RaiseCommandRequested(request);
       }

@@ -584,7 +584,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
 				if (ArrayUtils.A(op.CommandType, new object[] { CommandType.CreateFolder, CommandType.CreateFile, CommandType.CreateDirectory, CommandType.CopyFromLocal }))
 				{
-					args.A(UserResponse.OverwriteAll);
+					args.SetResponse(UserResponse.OverwriteAll);
 					return;
 				}
 			}
@@ -614,10 +614,10 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			switch (dr)
 			{
 				case DialogResult.Yes:
-					args.A(suitableForAll ? UserResponse.OverwriteAll : UserResponse.Overwrite);
+					args.SetResponse(suitableForAll ? UserResponse.OverwriteAll : UserResponse.Overwrite);
 					break;
 				case DialogResult.No:
-					args.A(suitableForAll ? UserResponse.SkipAll : UserResponse.Skip);
+					args.SetResponse(suitableForAll ? UserResponse.SkipAll : UserResponse.Skip);
 					break;
 				default:
 					break;

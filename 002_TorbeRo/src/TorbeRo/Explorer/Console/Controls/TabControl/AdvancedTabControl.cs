@@ -491,7 +491,7 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 
                 if (capacityReport != null)
                 {
-                    capacityReport.b();
+                    capacityReport.Cancel();
                 }
 	        }
 
