@@ -113,7 +113,7 @@ internal class ListBucketResult
                 }
                 else if (reader.Name == StringTable.GetString144())
                 {
-                    contents.Add(ObjectSummary.A(reader));
+                    contents.Add(ObjectSummary.Read(reader));
                 }
                 else if (reader.Name == StringTable.GetString22())
                 {

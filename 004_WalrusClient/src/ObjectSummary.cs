@@ -24,7 +24,7 @@ public class ObjectSummary
     /// <summary>
     /// Reads the listing entry (an S3 Contents element) the reader is on.
     /// </summary>
-    public static ObjectSummary A(XmlReader reader)
+    public static ObjectSummary Read(XmlReader reader)
     {
         var summary = new ObjectSummary();
         ObjectTypeChecks.ForEachChild(reader, name => summary.ReadField(reader, name));
@@ -108,12 +108,7 @@ public class ObjectEntry
         get { return m_name; }
     }
 
-    public string A()
-    {
-        return m_name;
-    }
-
-    public DateTime a()
+    public DateTime GetCreationDate()
     {
         return m_date;
     }
@@ -121,7 +116,7 @@ public class ObjectEntry
     /// <summary>
     /// Reads the entry (an S3 Bucket element: Name and CreationDate) the reader is on.
     /// </summary>
-    public static ObjectEntry A(XmlReader reader)
+    public static ObjectEntry Read(XmlReader reader)
     {
         string name = null;
         DateTime date = DateTime.MinValue;

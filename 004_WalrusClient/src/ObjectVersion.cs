@@ -13,8 +13,8 @@ public class ObjectVersion: ObjectEntry
     /// </summary>
     public static ObjectVersion Parse(XmlReader reader)
     {
-        ObjectEntry entry = ObjectEntry.A(reader);
-        return new ObjectVersion(entry.A(), entry.a());
+        ObjectEntry entry = ObjectEntry.Read(reader);
+        return new ObjectVersion(entry.Name, entry.GetCreationDate());
     }
 
     /// <summary>

@@ -26,7 +26,7 @@ namespace TorbeRo.Client
 				if (reader.LocalName == "Owner")
 					result.Owner = ACLPrincipal.Parse(reader, reader.Name);
 				else if (reader.LocalName == "Bucket")
-					result.m_buckets.Add(ObjectEntry.A(reader));
+					result.m_buckets.Add(ObjectEntry.Read(reader));
 			}
 			return result;
 		}
