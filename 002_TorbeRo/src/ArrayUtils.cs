@@ -6,7 +6,7 @@ public static partial class ArrayUtils
     /// <summary>
     /// True when the value equals one of the values.
     /// </summary>
-    public static bool A(object value, object[] values)
+    public static bool Contains(object value, object[] values)
     {
         return values.Contains(value);
     }

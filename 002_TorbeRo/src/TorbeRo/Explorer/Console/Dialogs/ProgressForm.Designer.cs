@@ -582,7 +582,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 			{
 				fileName = op.Source.Name;
 
-				if (ArrayUtils.A(op.CommandType, new object[] { CommandType.CreateFolder, CommandType.CreateFile, CommandType.CreateDirectory, CommandType.CopyFromLocal }))
+				if (ArrayUtils.Contains(op.CommandType, new object[] { CommandType.CreateFolder, CommandType.CreateFile, CommandType.CreateDirectory, CommandType.CopyFromLocal }))
 				{
 					args.SetResponse(UserResponse.OverwriteAll);
 					return;

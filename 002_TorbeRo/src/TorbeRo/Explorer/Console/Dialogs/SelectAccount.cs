@@ -33,7 +33,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
                 // Accounts whose GetSettings() is null are skipped, so they never appear in the list.
                 if (account.GetSettings() != null)
                 {
-                    if (ArrayUtils.A(account.GetSettings().CloudType, new object[] { CloudType.Azure }))
+                    if (ArrayUtils.Contains(account.GetSettings().CloudType, new object[] { CloudType.Azure }))
                     {
                         // The icon index is looked up by the cloud type's name as an image key; if
                         // the key is absent the index is -1 and the item draws without an icon.

@@ -539,8 +539,8 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                         // only the value is refreshed.
                         if (String.IsNullOrEmpty(searchedTag) || searchedTag.Equals(GetManifestReplacementString(str)))
                         {
-                            var tag = Uv.b(temp);
-                            var userDefReplacement = Uv.b(str);
+                            var tag = ManifestLine.ValueOf(temp);
+                            var userDefReplacement = ManifestLine.ValueOf(str);
 
                             if (!String.IsNullOrEmpty(tag))
                             {
