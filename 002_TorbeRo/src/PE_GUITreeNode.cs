@@ -119,7 +119,7 @@ public class ActionsNode : PolicyNode
 
 		this.Text = string.Empty;
 		foreach (string s_Temp in m_TempActions) {
-			this.Text = this.Text + TorbeRo.Explorer.Console.PolicyEditor.SelectActions.A(s_Temp).SecondaryName + ", ";
+			this.Text = this.Text + TorbeRo.Explorer.Console.PolicyEditor.SelectActions.ToAction(s_Temp).SecondaryName + ", ";
 		}
 
 		this.Text = this.Text.Trim().TrimEnd(',');

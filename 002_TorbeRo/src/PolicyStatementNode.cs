@@ -138,18 +138,18 @@ public class PolicyStatementNode : PolicyNode
         if (names.Count < 1)
         {
             // An empty list is passed as null so the dialog starts with nothing selected.
-            dialog.CoQ = null;
+            dialog.SelectedActions = null;
         }
         else
         {
             var pairs = new List<NamePair>();
             foreach (var name in names)
             {
-                pairs.Add(SelectActions.A(name));
+                pairs.Add(SelectActions.ToAction(name));
             }
-            dialog.CoQ = pairs;
+            dialog.SelectedActions = pairs;
         }
-        dialog.A(useActions);
+        dialog.SetUseActions(useActions);
         if (dialog.ShowDialog(editor) == DialogResult.OK)
         {
             if (profile.Actions == null)
@@ -162,10 +162,10 @@ public class PolicyStatementNode : PolicyNode
             }
             // The dialog may switch between listed and excluded actions; both lists are cleared
             // and only the chosen one is refilled, so they never both hold entries.
-            useActions = dialog.A();
+            useActions = dialog.GetUseActions();
             profile.Actions.Clear();
             profile.NotActions.Clear();
-            var selected = dialog.CoQ;
+            var selected = dialog.SelectedActions;
             if (selected != null && selected.Count > 0)
             {
                 foreach (var pair in selected)

@@ -68,7 +68,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
 		/// <summary>
 		/// The pair that stands for the action of that name.
 		/// </summary>
-		public static NamePair A(string name)
+		public static NamePair ToAction(string name)
 		{
 			return new NamePair(name);
 		}
@@ -76,7 +76,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
 		/// <summary>
 		/// The checked actions; a group whose actions are all checked gives its wildcard.
 		/// </summary>
-		public List<NamePair> CoQ
+		public List<NamePair> SelectedActions
 		{
 			get
 			{
@@ -105,12 +105,12 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
 		/// Sets whether the checked actions are the statement's actions (true) or the ones it
 		/// excepts (false).
 		/// </summary>
-		public void A(bool useActions)
+		public void SetUseActions(bool useActions)
 		{
 			m_except.Checked = !useActions;
 		}
 
-		public bool A()
+		public bool GetUseActions()
 		{
 			return !m_except.Checked;
 		}
