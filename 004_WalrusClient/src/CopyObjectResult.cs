@@ -55,32 +55,32 @@ internal class CopyObjectResult
                 }
                 else if (reader.Name == StringTable.GetString105())
                 {
-                    eTag = ObjectTypeChecks.A(reader);
+                    eTag = ObjectTypeChecks.ReadElementText(reader);
                 }
                 else if (reader.Name == StringTable.GetString106())
                 {
-                    lastModified = ObjectTypeChecks.A(reader);
+                    lastModified = ObjectTypeChecks.ReadElementText(reader);
                 }
                 else if (reader.Name == StringTable.GetString107())
                 {
-                    ownerId = ObjectTypeChecks.A(reader);
+                    ownerId = ObjectTypeChecks.ReadElementText(reader);
                 }
                 else if (reader.Name == StringTable.GetString108())
                 {
-                    ownerName = ObjectTypeChecks.A(reader);
+                    ownerName = ObjectTypeChecks.ReadElementText(reader);
                 }
                 else if (reader.Name == StringTable.GetString109())
                 {
-                    sourceKey = ObjectTypeChecks.A(reader);
+                    sourceKey = ObjectTypeChecks.ReadElementText(reader);
                 }
                 else if (reader.Name == StringTable.GetString110())
                 {
-                    requestId = ObjectTypeChecks.A(reader);
+                    requestId = ObjectTypeChecks.ReadElementText(reader);
                 }
             }
 
             // This is checked on every node, so fields after the closing wrapper are never read.
-            if (reader.NodeType == XmlNodeType.EndElement && ObjectTypeChecks.A(reader.Name, new object[] { StringTable.GetString103(), StringTable.GetString104() }))
+            if (reader.NodeType == XmlNodeType.EndElement && ObjectTypeChecks.IsOneOf(reader.Name, new object[] { StringTable.GetString103(), StringTable.GetString104() }))
             {
                 return new CopyObjectResult(isLatest, eTag, lastModified, ownerId, ownerName, sourceKey, requestId);
             }

@@ -51,7 +51,7 @@ public class IStreamSource
 				if (name == Resources2.StringTable.GetString6())
 				{
 					request._Status = (BucketVersioningInfoStatus)Enum.Parse(
-						typeof(BucketVersioningInfoStatus), ObjectTypeChecks.A(r));
+						typeof(BucketVersioningInfoStatus), ObjectTypeChecks.ReadElementText(r));
 				}
 			}
 			if (r.NodeType == XmlNodeType.EndElement
@@ -68,6 +68,6 @@ public class IStreamSource
 		// Only Enabled maps to the first value; NA, Suspended and Disabled all produce the other.
 		string body = string.Format(Resources2.StringTable.GetString8(),
 			this.GetStatus() == BucketVersioningInfoStatus.Enabled ? Resources2.StringTable.GetString10() : Resources2.StringTable.GetString9());
-		return ObjectTypeChecks.B(body);
+		return ObjectTypeChecks.ToStream(body);
 	}
 }

@@ -87,29 +87,29 @@ internal class ListBucketResult
             {
                 if (reader.Name == StringTable.GetString11())
                 {
-                    bucketName = ObjectTypeChecks.A(reader);
+                    bucketName = ObjectTypeChecks.ReadElementText(reader);
                 }
                 else if (reader.Name == StringTable.GetString12())
                 {
-                    prefix = ObjectTypeChecks.A(reader);
+                    prefix = ObjectTypeChecks.ReadElementText(reader);
                 }
                 else if (reader.Name == StringTable.GetString143())
                 {
-                    marker = ObjectTypeChecks.A(reader);
+                    marker = ObjectTypeChecks.ReadElementText(reader);
                 }
                 else if (reader.Name == StringTable.GetString17())
                 {
                     // Malformed numbers or booleans make int.Parse or bool.Parse throw instead of
                     // being skipped.
-                    maxKeys = int.Parse(ObjectTypeChecks.A(reader));
+                    maxKeys = int.Parse(ObjectTypeChecks.ReadElementText(reader));
                 }
                 else if (reader.Name == StringTable.GetString18())
                 {
-                    isTruncated = bool.Parse(ObjectTypeChecks.A(reader));
+                    isTruncated = bool.Parse(ObjectTypeChecks.ReadElementText(reader));
                 }
                 else if (reader.Name == StringTable.GetString19())
                 {
-                    delimiter = ObjectTypeChecks.A(reader);
+                    delimiter = ObjectTypeChecks.ReadElementText(reader);
                 }
                 else if (reader.Name == StringTable.GetString144())
                 {
@@ -145,7 +145,7 @@ internal class ListBucketResult
             if (reader.NodeType == XmlNodeType.Element)
             {
                 if(reader.Name == StringTable.GetString12())
-                    yield return ObjectTypeChecks.A(reader);
+                    yield return ObjectTypeChecks.ReadElementText(reader);
             }
 
             if (reader.NodeType == XmlNodeType.EndElement && reader.Name == StringTable.GetString22())

@@ -35,9 +35,9 @@ public class ObjectSummary
     {
         switch (name)
         {
-            case "Key": Key = ObjectTypeChecks.A(reader); break;
-            case "Size": Size = long.Parse(ObjectTypeChecks.A(reader), CultureInfo.InvariantCulture); break;
-            case "LastModified": LastModified = XmlConvert.ToDateTime(ObjectTypeChecks.A(reader), XmlDateTimeSerializationMode.Local); break;
+            case "Key": Key = ObjectTypeChecks.ReadElementText(reader); break;
+            case "Size": Size = long.Parse(ObjectTypeChecks.ReadElementText(reader), CultureInfo.InvariantCulture); break;
+            case "LastModified": LastModified = XmlConvert.ToDateTime(ObjectTypeChecks.ReadElementText(reader), XmlDateTimeSerializationMode.Local); break;
             case "Owner": Owner = ACLPrincipal.Parse(reader, name); break;
         }
     }
@@ -79,11 +79,11 @@ public class RemoteFileItem : ObjectSummary
     protected override void ReadField(XmlReader reader, string name)
     {
         if (name == "ETag")
-            m_etag = ObjectTypeChecks.A(reader);
+            m_etag = ObjectTypeChecks.ReadElementText(reader);
         else if (name == "VersionId")
-            VersionId = ObjectTypeChecks.A(reader);
+            VersionId = ObjectTypeChecks.ReadElementText(reader);
         else if (name == "StorageClass")
-            StorageType = ObjectTypeChecks.A(reader) == "GLACIER";
+            StorageType = ObjectTypeChecks.ReadElementText(reader) == "GLACIER";
         else
             base.ReadField(reader, name);
     }
@@ -123,9 +123,9 @@ public class ObjectEntry
         ObjectTypeChecks.ForEachChild(reader, field =>
         {
             if (field == "Name")
-                name = ObjectTypeChecks.A(reader);
+                name = ObjectTypeChecks.ReadElementText(reader);
             else if (field == "CreationDate")
-                date = XmlConvert.ToDateTime(ObjectTypeChecks.A(reader), XmlDateTimeSerializationMode.Local);
+                date = XmlConvert.ToDateTime(ObjectTypeChecks.ReadElementText(reader), XmlDateTimeSerializationMode.Local);
         });
         return new ObjectEntry(name, date);
     }

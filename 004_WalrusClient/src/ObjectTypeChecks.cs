@@ -14,14 +14,6 @@ using System.Xml;
 public static class ObjectTypeChecks
 {
     /// <summary>
-    /// The text of the element the reader is on; the reader is left on its end tag.
-    /// </summary>
-    public static string A(XmlReader reader)
-    {
-        return reader.ReadString();
-    }
-
-    /// <summary>
     /// Calls read with the name of each child element of the element the reader is on; read
     /// leaves the reader on the child's end tag (or on the child, when it is empty).
     /// </summary>
@@ -37,9 +29,12 @@ public static class ObjectTypeChecks
         }
     }
 
+    /// <summary>
+    /// The text of the element the reader is on; the reader is left on its end tag.
+    /// </summary>
     public static string ReadElementText(XmlReader reader)
     {
-        return A(reader);
+        return reader.ReadString();
     }
 
     public static bool IsOneOf(object value, object[] candidates)
@@ -52,19 +47,9 @@ public static class ObjectTypeChecks
         return IsOneOf(value, candidates);
     }
 
-    public static bool A(object value, object[] candidates)
-    {
-        return IsOneOf(value, candidates);
-    }
-
     public static Stream ToStream(string text)
     {
         return new MemoryStream(Encoding.UTF8.GetBytes(text));
-    }
-
-    public static Stream B(string text)
-    {
-        return ToStream(text);
     }
 
     public static TextReader CreateStringReader(string text)

@@ -30,7 +30,7 @@ public class ObjectVersion: ObjectEntry
             {
                 if (reader.Name == StringTable.GetString101())
                 {
-                    result = ObjectTypeChecks.A(reader).Equals(StringTable.GetString102(), StringComparison.InvariantCulture);
+                    result = ObjectTypeChecks.ReadElementText(reader).Equals(StringTable.GetString102(), StringComparison.InvariantCulture);
                     break;
                 }
             }

@@ -348,25 +348,25 @@ public class CloudCopyStrategy : GM
 		switch (commandType)
 		{
 			case CommandType.Delete:
-				// For Delete, Move, Copy and Preserve, null is returned when ObjectTypeChecks.A
+				// For Delete, Move, Copy and Preserve, null is returned when ObjectTypeChecks.IsOneOf
 				// matches the entry's type against Folder or Object. Callers must accept a null
 				// command.
-				if (ObjectTypeChecks.A(account.d(), new object[] { ObjectType.Folder, ObjectType.Object }))
+				if (ObjectTypeChecks.IsOneOf(account.d(), new object[] { ObjectType.Folder, ObjectType.Object }))
 					return null;
 				command = base.CreateCommandStub(account, destination, strategy, commandType, parameters);
 				break;
 			case CommandType.Move:
-				if (ObjectTypeChecks.A(account.d(), new object[] { ObjectType.Folder, ObjectType.Object }))
+				if (ObjectTypeChecks.IsOneOf(account.d(), new object[] { ObjectType.Folder, ObjectType.Object }))
 					return null;
 				command = new PrepareAndRunCommand(account, destination, strategy);
 				break;
 			case CommandType.Copy:
-				if (ObjectTypeChecks.A(account.d(), new object[] { ObjectType.Folder, ObjectType.Object }))
+				if (ObjectTypeChecks.IsOneOf(account.d(), new object[] { ObjectType.Folder, ObjectType.Object }))
 					return null;
 				command = new PrepareOrSkipCommand(account, destination, strategy);
 				break;
 			case CommandType.Preserve:
-				if (ObjectTypeChecks.A(account.d(), new object[] { ObjectType.Folder, ObjectType.Object }))
+				if (ObjectTypeChecks.IsOneOf(account.d(), new object[] { ObjectType.Folder, ObjectType.Object }))
 					return null;
 				command = new ExistenceAwareCommand(account, destination, strategy);
 				break;

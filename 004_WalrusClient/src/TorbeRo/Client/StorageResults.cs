@@ -86,9 +86,9 @@ namespace TorbeRo.Client
 				if (name == "Version" || name == "DeleteMarker")
 					versions.Add(RemoteFileItem.Parse(reader));
 				else if (name == "CommonPrefixes")
-					ObjectTypeChecks.ForEachChild(reader, inner => prefixes.Add(ObjectTypeChecks.A(reader)));
+					ObjectTypeChecks.ForEachChild(reader, inner => prefixes.Add(ObjectTypeChecks.ReadElementText(reader)));
 				else
-					fields[name] = ObjectTypeChecks.A(reader);
+					fields[name] = ObjectTypeChecks.ReadElementText(reader);
 			});
 			string value;
 			return new ListVersionsResult(Field(fields, "Name"), Field(fields, "Prefix"), Field(fields, "KeyMarker"), Field(fields, "VersionIdMarker"),
