@@ -303,14 +303,6 @@ internal static class ErrorLogger
     public static void Log(Object message) { logger.Info(message); }
     public static void Log(Object message, Exception exception) { logger.Error(message, exception); }
     public static void structuredLog(Object message) { logger.Debug(message); }
-    public static void a(Object message) { logger.Debug(message); }
-    public static void a(String format, Object arg) { logger.DebugFormat(format, arg); }
-    public static void A(Object message) { logger.Info(message); }
-    public static void A(String format, Object arg0, Object arg1) { logger.InfoFormat(format, arg0, arg1); }
-    public static void B(Object message) { logger.Warn(message); }
-    public static void B(Object message, Exception exception) { logger.Warn(message, exception); }
-    public static void b(Object message) { logger.Error(message); }
-    public static void b(Object message, Exception exception) { logger.Error(message, exception); }
     #endregion
 
     /// <summary>

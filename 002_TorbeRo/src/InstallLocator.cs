@@ -59,7 +59,7 @@ public class InstallLocator
 		}
 		catch (Exception ex)
 		{
-			ErrorLogger.B(StringTable.Yk(), ex);
+			ErrorLogger.Warn(StringTable.Yk(), ex);
 			// The page format depends on LicenseChecker<ActivationProduct>.IsRegistered(), and both formats are filled with the
 			// product ID.
 			string text2 = LicenseChecker<ActivationProduct>.IsRegistered() ? string.Format(StringTable.Yl(), OptionsFactory.ProductID) : string.Format(StringTable.YL(), OptionsFactory.ProductID);

@@ -19,7 +19,7 @@ namespace Tests.Explorer
                 AppInfo.SetLevel(LoggingLevel.Normal);
                 ErrorLogger.Info("Close application {0}", "X1");
                 ErrorLogger.Trace("debug line not written");
-                ErrorLogger.b("Failed to save Favorites", new IOException("disk full"));
+                ErrorLogger.WriteError("Failed to save Favorites", new IOException("disk full"));
                 AppInfo.SetLevel(LoggingLevel.Debug);
                 ErrorLogger.Trace("debug line written");
 

@@ -367,7 +367,7 @@ namespace TorbeRo.Explorer.Console.CloudFront
             }
             catch (Exception ex)
             {
-                ErrorLogger.b((object)Resources.strOperationCompleteWithErrors, ex);
+                ErrorLogger.WriteError((object)Resources.strOperationCompleteWithErrors, ex);
                 ErrorForm.ShowError(this, Resources.strOperationCompleteWithErrors, ex);
             }
         }
@@ -412,7 +412,7 @@ namespace TorbeRo.Explorer.Console.CloudFront
                 {
                     KeyPairCreateResult oai = mgr.CreateOriginAccessIdentity(bucketName);
 
-                    ErrorLogger.A("New Origin Access Identity created: id: {0}, S3CanonicalId: {1}", oai.GetId(), oai.GetCanonicalUserId());
+                    ErrorLogger.TraceInformation("New Origin Access Identity created: id: {0}, S3CanonicalId: {1}", oai.GetId(), oai.GetCanonicalUserId());
 
                     KeyPair newOai = new KeyPair();
                     newOai.SetComment(oai.GetComment());
@@ -429,12 +429,12 @@ namespace TorbeRo.Explorer.Console.CloudFront
 
                 foreach (var oai in ois.Values)
                 {
-                    ErrorLogger.A("Obtained Origin Access Identity: id: {0}, S3CanonicalId: {1}", oai.GetId(), oai.GetCanonicalUserId());
+                    ErrorLogger.TraceInformation("Obtained Origin Access Identity: id: {0}, S3CanonicalId: {1}", oai.GetId(), oai.GetCanonicalUserId());
                 }
             }
             catch (NotSignedInCloudFrontException ex)
             {
-                ErrorLogger.b((object)Resources.strNotSignedUpForCloudFront, ex);
+                ErrorLogger.WriteError((object)Resources.strNotSignedUpForCloudFront, ex);
             }
 
             privateContent.LoadDistribution(new LoadResult(null, ois));

@@ -41,7 +41,7 @@ namespace TorbeRo.Explorer.Console.Controls
 			}
 			catch (Exception ex)
 			{
-				ErrorLogger.b(ex.Message, ex);
+				ErrorLogger.WriteError(ex.Message, ex);
 				ErrorForm.ShowError(this, ex.Message, ex);
 			}
 		}

@@ -75,13 +75,13 @@ namespace TorbeRo.Explorer.Console.Controls
 
         public void RequestPromoLine()
         {
-            ErrorLogger.a((object)StringTable.CachedString349());
+            ErrorLogger.WriteDebug((object)StringTable.CachedString349());
             ServiceObj_LazyLoader.GetPromoLineTextAsync();
         }
 
         private void LoadWithIndex(int index)
         {
-            ErrorLogger.a(StringTable.CachedString350(), index);
+            ErrorLogger.WriteLine(StringTable.CachedString350(), index);
             ServiceObj_LazyLoader.GetPromoLineTextByPositionAsync(index);
         }
 
@@ -113,24 +113,24 @@ namespace TorbeRo.Explorer.Console.Controls
         {
             if (e.Cancelled)
             {
-                ErrorLogger.b((object)StringTable.CachedString351());
+                ErrorLogger.TraceError((object)StringTable.CachedString351());
                 return;
             }
             if (e.Error != null)
             {
-                ErrorLogger.b((object)StringTable.CachedString352(), e.Error);
+                ErrorLogger.WriteError((object)StringTable.CachedString352(), e.Error);
                 return;
             }
 
             // The index is stored before the empty-result check, so an empty response still moves
             // the position.
             m_promoIndex = e.pos;
-            ErrorLogger.a(StringTable.CachedString353(), m_promoIndex);
+            ErrorLogger.WriteLine(StringTable.CachedString353(), m_promoIndex);
 
             var htmlDescription = e.Result;
             if (string.IsNullOrEmpty(htmlDescription))
             {
-                ErrorLogger.b((object)StringTable.CachedString354());
+                ErrorLogger.TraceError((object)StringTable.CachedString354());
                 return;
             }
 
@@ -147,21 +147,21 @@ namespace TorbeRo.Explorer.Console.Controls
         {
             if (e.Cancelled)
             {
-                ErrorLogger.b((object)StringTable.CachedString351());
+                ErrorLogger.TraceError((object)StringTable.CachedString351());
                 return;
             }
             if (e.Error != null)
             {
-                ErrorLogger.b((object)StringTable.CachedString352(), e.Error);
+                ErrorLogger.WriteError((object)StringTable.CachedString352(), e.Error);
                 return;
             }
 
             m_promoIndex = e.pos;
-            ErrorLogger.a(StringTable.CachedString353(), m_promoIndex);
+            ErrorLogger.WriteLine(StringTable.CachedString353(), m_promoIndex);
             var htmlDescription = e.Result;
             if (string.IsNullOrEmpty(htmlDescription))
             {
-                ErrorLogger.b((object)StringTable.CachedString354());
+                ErrorLogger.TraceError((object)StringTable.CachedString354());
                 return;
             }
 

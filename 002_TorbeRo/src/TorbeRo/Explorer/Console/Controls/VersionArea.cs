@@ -173,7 +173,7 @@ namespace TorbeRo.Explorer.Console.Controls
       loading = value;
       if (value)
       {
-        ErrorLogger.a(string.Format(Resources.strLogShowRetrievingData, ShowLatestVersions ? StringTable.Qw() : StringTable.rK()));
+        ErrorLogger.WriteDebug(string.Format(Resources.strLogShowRetrievingData, ShowLatestVersions ? StringTable.Qw() : StringTable.rK()));
         SetVirtualListSize(1);
         ClearCache();
         Redraw();
@@ -189,7 +189,7 @@ namespace TorbeRo.Explorer.Console.Controls
     {
       if (newItems == null)
       {
-        ErrorLogger.B(Resources.strLogElementsIsNull);
+        ErrorLogger.Warn(Resources.strLogElementsIsNull);
         return;
       }
       items = newItems;
@@ -210,7 +210,7 @@ namespace TorbeRo.Explorer.Console.Controls
 
     protected void SetVirtualListSize(int size)
     {
-      ErrorLogger.A(string.Format(Resources.strLogListSizeSetTo, size));
+      ErrorLogger.WriteInfo(string.Format(Resources.strLogListSizeSetTo, size));
       // Size changes can arrive from worker callbacks, so the call is marshalled to the list
       // view's thread; any exception from setting the size is swallowed.
       try
@@ -273,7 +273,7 @@ namespace TorbeRo.Explorer.Console.Controls
             counted.ResetVersions();
           }
         }
-        ErrorLogger.a(string.Format(StringTable.rk(), ShowLatestVersions ? StringTable.Qw() : StringTable.rK()));
+        ErrorLogger.WriteDebug(string.Format(StringTable.rk(), ShowLatestVersions ? StringTable.Qw() : StringTable.rK()));
         ShowItems(new StorageItem[0], true);
         LoadSource(sources);
       }
@@ -408,7 +408,7 @@ namespace TorbeRo.Explorer.Console.Controls
       {
         return CreateListItem(GetItems()[index - offset]);
       }
-      ErrorLogger.b(Resources.strLogIncorrectListViewItem);
+      ErrorLogger.TraceError(Resources.strLogIncorrectListViewItem);
       return new ListViewItem(PadToColumns(new string[] { string.Empty }));
     }
 
@@ -677,7 +677,7 @@ namespace TorbeRo.Explorer.Console.Controls
 
     private void OpenSelected()
     {
-      ErrorLogger.A(Resources.strLogOnEnterPress);
+      ErrorLogger.WriteInfo(Resources.strLogOnEnterPress);
       if (GetSelectedItems().Count > 0)
       {
         OpenItem(GetItemAt(lv.SelectedIndices[0]));
@@ -688,7 +688,7 @@ namespace TorbeRo.Explorer.Console.Controls
     {
       if (menuItemCopy.Enabled)
       {
-        ErrorLogger.A(Resources.strLogOnCopy);
+        ErrorLogger.WriteInfo(Resources.strLogOnCopy);
         RequestCommand(CommandType.Copy);
       }
     }
@@ -697,7 +697,7 @@ namespace TorbeRo.Explorer.Console.Controls
     {
       if (menuItemMove.Enabled)
       {
-        ErrorLogger.A(Resources.strLogOnMove);
+        ErrorLogger.WriteInfo(Resources.strLogOnMove);
         RequestCommand(CommandType.Move);
       }
     }
@@ -748,7 +748,7 @@ namespace TorbeRo.Explorer.Console.Controls
       {
         return;
       }
-      ErrorLogger.A(Resources.strLogSortElements);
+      ErrorLogger.WriteInfo(Resources.strLogSortElements);
       Array.Sort(items, (IComparer)comparer);
       ClearCache();
       Redraw();
@@ -825,7 +825,7 @@ namespace TorbeRo.Explorer.Console.Controls
           }
         }
         loadedSources = workSources;
-        ErrorLogger.A(Resources.strLogWaitingPageReadyEvent);
+        ErrorLogger.WriteInfo(Resources.strLogWaitingPageReadyEvent);
         if (anyComplete)
         {
           e.Result = new object[] { workSources, loaded };
@@ -874,7 +874,7 @@ namespace TorbeRo.Explorer.Console.Controls
         List<StorageItem> resultSources = (List<StorageItem>)result[0];
         if (result[1] is Exception)
         {
-          ErrorLogger.b(Resources.strOperationCompleteWithErrors, (Exception)result[1]);
+          ErrorLogger.WriteError(Resources.strOperationCompleteWithErrors, (Exception)result[1]);
           ShowItems(new StorageItem[0], true);
           return;
         }
@@ -912,13 +912,13 @@ namespace TorbeRo.Explorer.Console.Controls
       }
       if (BelongsTo(source, currentSource))
       {
-        ErrorLogger.a(string.Format(Resources.strLogReceivedElements, e.GetItems().Length, sender) + (e.IsLast() ? Resources.strNoMoreItems : string.Empty));
+        ErrorLogger.WriteDebug(string.Format(Resources.strLogReceivedElements, e.GetItems().Length, sender) + (e.IsLast() ? Resources.strNoMoreItems : string.Empty));
         // The page's completion flag becomes allLoaded, so the progress row stays until the last
         // page arrives.
         ShowItems(MergeUnique(GetItems(), e.GetItems()), e.IsLast());
         return;
       }
-      ErrorLogger.B(Resources.strLogPageReadyWarning);
+      ErrorLogger.Warn(Resources.strLogPageReadyWarning);
     }
 
     /// <summary>
@@ -1017,7 +1017,7 @@ namespace TorbeRo.Explorer.Console.Controls
         }
         catch (Exception ex)
         {
-          ErrorLogger.b(StringTable.rl(), ex);
+          ErrorLogger.WriteError(StringTable.rl(), ex);
           ErrorForm.ShowError(this, ex.Message, ex);
         }
       }
@@ -1055,7 +1055,7 @@ namespace TorbeRo.Explorer.Console.Controls
         }
         catch (Exception ex)
         {
-          ErrorLogger.b(StringTable.rl(), ex);
+          ErrorLogger.WriteError(StringTable.rl(), ex);
           ErrorForm.ShowError(this, ex.Message, ex);
         }
       }
@@ -1307,7 +1307,7 @@ namespace TorbeRo.Explorer.Console.Controls
       }
       if (e.Item == null)
       {
-        ErrorLogger.b(StringTable.QW());
+        ErrorLogger.TraceError(StringTable.QW());
         e.Item = new ListViewItem(new string[] { string.Empty, string.Empty, string.Empty, string.Empty });
       }
     }

@@ -320,7 +320,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
 			if (e.Error != null)
 			{
-				ErrorLogger.b("GetLifecycleConfiguration", e.Error);
+				ErrorLogger.WriteError("GetLifecycleConfiguration", e.Error);
 				MessageBox.Show(this, e.Error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
@@ -384,7 +384,7 @@ namespace TorbeRo.Explorer.Console.Dialogs
 
 			if (e.Error != null)
 			{
-				ErrorLogger.b("SaveLifecycleConfiguration", e.Error);
+				ErrorLogger.WriteError("SaveLifecycleConfiguration", e.Error);
 				MessageBox.Show(this, e.Error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				btnOK.Enabled = true;
 				blockControl.Visible = false;

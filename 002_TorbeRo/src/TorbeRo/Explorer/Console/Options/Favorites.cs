@@ -69,7 +69,7 @@ namespace TorbeRo.Explorer.Console.Options
             catch (Exception exception)
             {
                 favorites2 = new Favorites();
-                ErrorLogger.b("Failed to load Favorites", exception);
+                ErrorLogger.WriteError("Failed to load Favorites", exception);
                 try
                 {
                     // The unreadable file is kept as a backup, for example favorites.xml.20240105143000.bak,
@@ -78,7 +78,7 @@ namespace TorbeRo.Explorer.Console.Options
                 }
                 catch (Exception backupError)
                 {
-                    ErrorLogger.b("Failed to back up Favorites", backupError);
+                    ErrorLogger.WriteError("Failed to back up Favorites", backupError);
                 }
             }
             // Path is set even on the fallback instance, so a later Save writes back to the same
@@ -112,7 +112,7 @@ namespace TorbeRo.Explorer.Console.Options
             }
             catch (Exception exception)
             {
-                ErrorLogger.b("Failed to save Favorites", exception);
+                ErrorLogger.WriteError("Failed to save Favorites", exception);
             }
         }
 

@@ -12,7 +12,7 @@ namespace TorbeRo.Explorer.Console.Options
     {
         public void Remove(string account, string path)
         {
-            ErrorLogger.a(string.Format("Remove from favorites: account: {0}, path: {1}", account, path));
+            ErrorLogger.WriteDebug(string.Format("Remove from favorites: account: {0}, path: {1}", account, path));
             // Removes only the first match; duplicates remain.
             Favorite favorite = this.GetFavorite(account, path);
             if (favorite != null)

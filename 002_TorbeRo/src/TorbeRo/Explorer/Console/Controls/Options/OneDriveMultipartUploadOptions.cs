@@ -104,7 +104,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             }
             catch (Exception exception)
             {
-                ErrorLogger.b(StringTable.CachedString141(), exception);
+                ErrorLogger.WriteError(StringTable.CachedString141(), exception);
             }
         }
 

@@ -298,7 +298,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             }
             catch (Exception exc)
             {
-                ErrorLogger.b("ImportExport.Resource.IsAvailable() raised an exception", exc);
+                ErrorLogger.WriteError("ImportExport.Resource.IsAvailable() raised an exception", exc);
                 // The exception is logged and rethrown so OnAccountSelected can show it to the
                 // user.
                 throw;
@@ -416,7 +416,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             }
             catch (Exception ex)
             {
-                ErrorLogger.b(StringTable.Ux(), ex);
+                ErrorLogger.WriteError(StringTable.Ux(), ex);
 
                 ErrorForm.ShowError(this, Resources.strErrorIsOccurred, ex);
             }
