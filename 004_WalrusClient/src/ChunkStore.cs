@@ -111,7 +111,7 @@ public class ChunkStore : BaseInterface
         _chunkSettings = (chunkSettings == null) ? new ChunkSettings() : chunkSettings;
         chunkManager = new ChunkMapper(this, _chunkSettings);
         _encryptionSetting = (encryptionSetting == null) ? new EncryptionSettings() : encryptionSetting;
-        LogFacade.Debug4(StringTable.GetString146(), StringTable.GetString147(), endPoint.IsHttps);
+        LogFacade.DebugFormat(StringTable.GetString146(), StringTable.GetString147(), endPoint.IsHttps);
     }
 
     #region Some Walrus-specific API
@@ -141,9 +141,9 @@ public class ChunkStore : BaseInterface
 
     public bool CreateBucket(string bucketName)
     {
-        LogFacade.Info5(StringTable.GetString148(), bucketName);
+        LogFacade.InfoFormat(StringTable.GetString148(), bucketName);
         WalrusResponse response = ExecuteRequestGeneral(bucketName, null, (x, y) => x.GetBucket(bucketName), null);
-        LogFacade.Info4(StringTable.GetString149(), bucketName, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString149(), bucketName, response.StatusCode.Code);
 
         return response.StatusCode == HttpStatusCodes.NotFound;
     }
@@ -154,20 +154,20 @@ public class ChunkStore : BaseInterface
     /// </summary>
     public bool BucketExists(string bucketName)
     {
-        LogFacade.Info5(StringTable.GetString150(), bucketName);
+        LogFacade.InfoFormat(StringTable.GetString150(), bucketName);
         WalrusResponse response = ExecuteRequestGeneral(bucketName, null, (x, y) => x.GetBucketInfo(bucketName), null);
-        LogFacade.Info4(StringTable.GetString151(), bucketName, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString151(), bucketName, response.StatusCode.Code);
 
         if (response.StatusCode.Equals(HttpStatusCodes.Ok)) return true;
 
         if (response.StatusCode.Equals(HttpStatusCodes.Forbidden))
         {
-            LogFacade.Debug7(StringTable.GetString152() + HttpStatusCodes.Forbidden.Description);
+            LogFacade.Debug(StringTable.GetString152() + HttpStatusCodes.Forbidden.Description);
             throw new Status403Exception(HttpStatusCodes.Forbidden.Description);
         }
 
         Exception ex = ChunkStore.CreateException(response);
-        LogFacade.Error6(string.Format(StringTable.GetString153(), bucketName), ex);
+        LogFacade.Error(string.Format(StringTable.GetString153(), bucketName), ex);
         throw ex;
     }
 
@@ -184,9 +184,9 @@ public class ChunkStore : BaseInterface
     {
         get
         {
-            LogFacade.Info7(StringTable.GetString154());
+            LogFacade.Info(StringTable.GetString154());
             WalrusResponse response = _endPoint.GetServiceInfo();
-            LogFacade.Info5(StringTable.GetString155(), response.StatusCode.Code);
+            LogFacade.InfoFormat(StringTable.GetString155(), response.StatusCode.Code);
             string date = response.ResponseInfo[HeaderNames.Date];
             return DateTime.Parse(date).ToUniversalTime();
         }
@@ -253,9 +253,9 @@ public class ChunkStore : BaseInterface
 
     public ListBucketsResult GetListBuckets()
     {
-        LogFacade.Info2(StringTable.GetString156(), new object[0]);
+        LogFacade.InfoFormat(StringTable.GetString156(), new object[0]);
         WalrusResponse response = _endPoint.ListBuckets();
-        LogFacade.Info5(StringTable.GetString157(), response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString157(), response.StatusCode.Code);
 
         if (response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
@@ -269,14 +269,14 @@ public class ChunkStore : BaseInterface
         }
 
         Exception ex = ChunkStore.CreateException(response);
-        LogFacade.Error6(StringTable.GetString158(), ex);
+        LogFacade.Error(StringTable.GetString158(), ex);
         throw ex;
     }
     public bool BucketRequestPaymentGet(string bucketName)
     {
-        LogFacade.Info5(StringTable.GetString159(), bucketName);
+        LogFacade.InfoFormat(StringTable.GetString159(), bucketName);
         WalrusResponse response = ExecuteRequestGeneral(bucketName, null, (x, y) => x.GetObjectAcl(y, bucketName), null);
-        LogFacade.Info4(StringTable.GetString160(), bucketName, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString160(), bucketName, response.StatusCode.Code);
 
         if (response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
@@ -286,15 +286,15 @@ public class ChunkStore : BaseInterface
             }
         }
         Exception ex = ChunkStore.CreateException(response);
-        LogFacade.Error6(string.Format(StringTable.GetString161(), bucketName), ex);
+        LogFacade.Error(string.Format(StringTable.GetString161(), bucketName), ex);
         throw ex;
     }
 
     public void SetBucketRequestPaymentGet(string bucketName, bool isRequsterPays)
     {
-        LogFacade.Info5(StringTable.GetString162(), bucketName);
+        LogFacade.InfoFormat(StringTable.GetString162(), bucketName);
         WalrusResponse response = ExecuteRequestGeneral(bucketName, null, (x, y) => x.SetObjectAclPublic(y, bucketName, isRequsterPays), null);
-        LogFacade.Info4(StringTable.GetString163(), bucketName, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString163(), bucketName, response.StatusCode.Code);
 
         // An Ok response can still fail. If requester-pays was requested and the returned header
         // has a different value, an exception is thrown.
@@ -305,14 +305,14 @@ public class ChunkStore : BaseInterface
                 !response.ResponseInfo[StorageConstants.HeaderNames.CacheControlHeader].Equals(StringTable.GetString164()))
             {
                 ex = new Exception(Resources.strImpossibleSetRequestPayProperly);
-                LogFacade.Error6(Resources.strImpossibleSetRequestPayProperly, ex);
+                LogFacade.Error(Resources.strImpossibleSetRequestPayProperly, ex);
                 throw ex;
             }
         }
         else
         {
             ex = ChunkStore.CreateException(response);
-            LogFacade.Error6(string.Format(StringTable.GetString165(), bucketName), ex);
+            LogFacade.Error(string.Format(StringTable.GetString165(), bucketName), ex);
             throw ex;
         }
     }
@@ -324,33 +324,33 @@ public class ChunkStore : BaseInterface
 
     public void SetRequestPaymentForBucket(string bucketName, Datacenter datacenter)
     {
-        LogFacade.Info4(StringTable.GetString166(), bucketName, datacenter);
+        LogFacade.InfoFormat(StringTable.GetString166(), bucketName, datacenter);
         Exception ex = null;
         // The EU datacenter requires a bucket name that is valid as a DNS label.
         if (Datacenter.EU == datacenter && !VerifyBucketName(bucketName, BucketNaming.ValidDNS))
         {
             ex = new ArgumentException(Resources.strBucketNameIsNotValidforVHost, StringTable.GetString167());
-            LogFacade.Error6(Resources.strBucketNameIsNotValidforVHost, ex);
+            LogFacade.Error(Resources.strBucketNameIsNotValidforVHost, ex);
             throw ex;
         }
         WalrusResponse response = _endPoint.CreateBucketInRegion(bucketName, datacenter);
-        LogFacade.Info3(StringTable.GetString168(), bucketName, datacenter, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString168(), bucketName, datacenter, response.StatusCode.Code);
 
         if (response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
             return;
         }
         ex = ChunkStore.CreateException(response);
-        LogFacade.Error6(string.Format(StringTable.GetString169(), bucketName, datacenter), ex);
+        LogFacade.Error(string.Format(StringTable.GetString169(), bucketName, datacenter), ex);
         throw ex;
 
     }
 
     public void DeleteBucket(string bucketName)
     {
-        LogFacade.Info5(StringTable.GetString170(), bucketName);
+        LogFacade.InfoFormat(StringTable.GetString170(), bucketName);
         WalrusResponse response = ExecuteRequestGeneral(bucketName, null, (x, y) => x.GetObjectMetadata(y, bucketName), null);
-        LogFacade.Info4(StringTable.GetString171(), bucketName, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString171(), bucketName, response.StatusCode.Code);
 
         if (response.StatusCode.Equals(HttpStatusCodes.NoContent))
         {
@@ -359,7 +359,7 @@ public class ChunkStore : BaseInterface
 
         Exception ex = ChunkStore.CreateException(response);
 
-        LogFacade.Error6(string.Format(StringTable.GetString172(), bucketName), ex);
+        LogFacade.Error(string.Format(StringTable.GetString172(), bucketName), ex);
         throw ex;
     }
 
@@ -504,7 +504,7 @@ public class ChunkStore : BaseInterface
         {
             parameters[StringTable.GetString179()] = delimiter;
         }
-        LogFacade.Info2(StringTable.GetString180(), new object[] { bucketName, prefix, keyMarker, maxKeys, delimiter });
+        LogFacade.InfoFormat(StringTable.GetString180(), new object[] { bucketName, prefix, keyMarker, maxKeys, delimiter });
         WalrusResponse response = ExecuteRequestGeneral(bucketName, null, (x, y) => x.SendWithHeaders(y, bucketName, parameters, progress), null);
         // A null response is treated as NoContent. That is not Ok, so it ends in the cancellation
         // check or an exception.
@@ -512,7 +512,7 @@ public class ChunkStore : BaseInterface
         {
             response = new WalrusResponse(HttpStatusCodes.NoContent, new ChunkMetadata(), new MemoryStream());
         }
-        LogFacade.Info2(StringTable.GetString181(), new object[] { bucketName, prefix, keyMarker, maxKeys, delimiter, response.StatusCode.Code });
+        LogFacade.InfoFormat(StringTable.GetString181(), new object[] { bucketName, prefix, keyMarker, maxKeys, delimiter, response.StatusCode.Code });
 
         if (response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
@@ -539,7 +539,7 @@ public class ChunkStore : BaseInterface
             return new ListVersionsResult(bucketName, prefix, keyMarker, versionIdMarker, null, null, maxKeys, false, delimiter, new List<RemoteFileItem>(), new List<string>());
 
         Exception ex = ChunkStore.CreateException(response);
-        LogFacade.Error6(string.Format(StringTable.GetString183(), new object[] { bucketName, prefix, keyMarker, maxKeys, delimiter }), ex);
+        LogFacade.Error(string.Format(StringTable.GetString183(), new object[] { bucketName, prefix, keyMarker, maxKeys, delimiter }), ex);
         throw ex;
     }
 
@@ -572,10 +572,10 @@ public class ChunkStore : BaseInterface
 
     private void DeleteSingleObject(string bucketName, string key, string version)
     {
-        LogFacade.Info4(StringTable.GetString184(), bucketName, key);
+        LogFacade.InfoFormat(StringTable.GetString184(), bucketName, key);
 
         WalrusResponse response = ExecuteRequestGeneral(bucketName, key, (x, y) => x.PutObjectTagging(y, bucketName, key, version), null);
-        LogFacade.Info3(StringTable.GetString185(), bucketName, key, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString185(), bucketName, key, response.StatusCode.Code);
 
         if (response.StatusCode.Equals(HttpStatusCodes.NoContent))
         {
@@ -583,7 +583,7 @@ public class ChunkStore : BaseInterface
         }
 
         Exception ex = ChunkStore.CreateException(response);
-        LogFacade.Error6(string.Format(StringTable.GetString186(), bucketName, key), ex);
+        LogFacade.Error(string.Format(StringTable.GetString186(), bucketName, key), ex);
         throw ex;
     }
 
@@ -622,7 +622,7 @@ public class ChunkStore : BaseInterface
     /// </summary>
     public bool VersioningGetObjectMetadata(string bucketName, string key, string versionId, out ChunkMetadata metadata)
     {
-        LogFacade.Info4(StringTable.GetString187(), bucketName, key);
+        LogFacade.InfoFormat(StringTable.GetString187(), bucketName, key);
 
         if (string.IsNullOrEmpty(key))
         {
@@ -640,7 +640,7 @@ public class ChunkStore : BaseInterface
 
         WalrusResponse headResponse = ExecuteRequestGeneral(bucketName, key, (x, y) => x.ListObjectVersions(y, bucketName, key, versionId), null);
 
-        LogFacade.Info3(StringTable.GetString188(), bucketName, key, headResponse.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString188(), bucketName, key, headResponse.StatusCode.Code);
 
         if (headResponse.StatusCode.Equals(HttpStatusCodes.Ok))
         {
@@ -654,7 +654,7 @@ public class ChunkStore : BaseInterface
         }
 
         Exception headEx = ChunkStore.CreateException(headResponse);
-        LogFacade.Error6(string.Format(StringTable.GetString189(), bucketName, key), headEx);
+        LogFacade.Error(string.Format(StringTable.GetString189(), bucketName, key), headEx);
         throw headEx;
     }
 
@@ -676,9 +676,9 @@ public class ChunkStore : BaseInterface
 
     public ChunkMetadata LoadObjectMetadata(string bucketName, string key, string versionId)
     {
-        LogFacade.Info4(StringTable.GetString190(), bucketName, key);
+        LogFacade.InfoFormat(StringTable.GetString190(), bucketName, key);
         WalrusResponse response = ExecuteRequestGeneral(bucketName, key, (x, y) => x.ListObjectVersions(y, bucketName, key, versionId), null);
-        LogFacade.Info3(StringTable.GetString191(), bucketName, key, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString191(), bucketName, key, response.StatusCode.Code);
 
         if (response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
@@ -686,7 +686,7 @@ public class ChunkStore : BaseInterface
         }
 
         Exception ex = ChunkStore.CreateException(response);
-        LogFacade.Error6(string.Format(StringTable.GetString192(), bucketName, key), ex);
+        LogFacade.Error(string.Format(StringTable.GetString192(), bucketName, key), ex);
         throw ex;
     }
 
@@ -735,9 +735,9 @@ public class ChunkStore : BaseInterface
 
     public Stream VersioningGetObject(string bucketName, string key, string versionId, bool flag, ProgressCallback progress)
     {
-        LogFacade.Info3(StringTable.GetString193(), bucketName, key, flag);
+        LogFacade.InfoFormat(StringTable.GetString193(), bucketName, key, flag);
         WalrusResponse response = ExecuteRequestGeneral(bucketName, key, (x, y) => x.GetObjectWithOptions(y, bucketName, key, versionId, flag, progress), progress);
-        LogFacade.Info2(StringTable.GetString194(), new object[] { bucketName, key, flag, response.StatusCode.Code });
+        LogFacade.InfoFormat(StringTable.GetString194(), new object[] { bucketName, key, flag, response.StatusCode.Code });
 
         if (response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
@@ -751,7 +751,7 @@ public class ChunkStore : BaseInterface
         }
 
         Exception ex = ChunkStore.CreateException(response);
-        LogFacade.Error6(string.Format(StringTable.GetString195(), bucketName, key), ex);
+        LogFacade.Error(string.Format(StringTable.GetString195(), bucketName, key), ex);
         throw ex;
     }
 
@@ -775,12 +775,12 @@ public class ChunkStore : BaseInterface
     /// </summary>
     public void SaveObject(string bucketName, string key, ChunkMetadata metadata, string file, ProgressCallback progress)
     {
-        LogFacade.Info3(StringTable.GetString196(), bucketName, key, file);
+        LogFacade.InfoFormat(StringTable.GetString196(), bucketName, key, file);
 
         Fn<Stream> onWriteStream = () => LongPathFile.Open(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
         this.SaveObject(bucketName, key, metadata, onWriteStream, true, new LongPathFileInfo(file).Length, progress);
 
-        LogFacade.Info3(StringTable.GetString197(), bucketName, key, file);
+        LogFacade.InfoFormat(StringTable.GetString197(), bucketName, key, file);
     }
 
     /// <summary>
@@ -1158,7 +1158,7 @@ public class ChunkStore : BaseInterface
                             }
                             catch
                             {
-                                LogFacade.Debug5(StringTable.GetString198(), addedChunk);
+                                LogFacade.DebugFormat(StringTable.GetString198(), addedChunk);
                             }
                         }
                     }
@@ -1200,7 +1200,7 @@ public class ChunkStore : BaseInterface
     /// </summary>
     private void SaveSingleObject(string bucketName, string key, ChunkMetadata metadata, Fn<Stream> onWriteStream, bool canSeek, long length, ProgressCallback progress)
     {
-        LogFacade.Info4(StringTable.GetString199(), bucketName, key);
+        LogFacade.InfoFormat(StringTable.GetString199(), bucketName, key);
 
         // The headers are set on a fresh ChunkMetadata built from the argument, so the caller's
         // instance is not the one written to.
@@ -1216,21 +1216,21 @@ public class ChunkStore : BaseInterface
             {
                 byte[] md5Bytes = new byte[] { 0xD4, 0x1D, 0x8C, 0xD9, 0x8F, 0x00, 0xB2, 0x04, 0xE9, 0x80, 0x09, 0x98, 0xEC, 0xF8, 0x42, 0x7E };
                 metadata[HeaderNames.ContentMd5] = Convert.ToBase64String(md5Bytes);
-                LogFacade.Debug7(string.Format(Resources.strCalculedMD5, ObjectTypeChecks.ToHex(md5Bytes)));
+                LogFacade.Debug(string.Format(Resources.strCalculedMD5, ObjectTypeChecks.ToHex(md5Bytes)));
             }
             else
             {
                 Stream stream = onWriteStream();
                 if (!stream.CanSeek)
                 {
-                    LogFacade.Warn7(Resources.strCalculatingMD5HashForNonSeakableStreamIsNotImplmented);
+                    LogFacade.Warn(Resources.strCalculatingMD5HashForNonSeakableStreamIsNotImplmented);
                 }
                 else
                 {
                     byte[] md5Bytes = ObjectTypeChecks.ComputeMd5(stream);
                     metadata[HeaderNames.ContentMd5] =
                         Convert.ToBase64String(md5Bytes);
-                    LogFacade.Debug7(string.Format(Resources.strCalculedMD5, ObjectTypeChecks.ToHex(md5Bytes)));
+                    LogFacade.Debug(string.Format(Resources.strCalculedMD5, ObjectTypeChecks.ToHex(md5Bytes)));
                     // The stream is rewound after hashing, because the PUT reads from the current
                     // position.
                     stream.Position = 0;
@@ -1245,10 +1245,10 @@ public class ChunkStore : BaseInterface
         if (!response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
             exception = ChunkStore.CreateException(response);
-            LogFacade.Error6(string.Format(StringTable.GetString201(), bucketName, key), exception);
+            LogFacade.Error(string.Format(StringTable.GetString201(), bucketName, key), exception);
             throw exception;
         }
-        LogFacade.Info3(StringTable.GetString200(), bucketName, key, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString200(), bucketName, key, response.StatusCode.Code);
     }
 
     public void UploadStream(string bucketName, string key, ChunkMetadata metadata, Fn<Stream> onWriteStream, bool canSeek, long length, ProgressCallback progress)
@@ -1262,18 +1262,18 @@ public class ChunkStore : BaseInterface
     /// </summary>
     public CopyResult UpdateObjectMetadata(string bucketName, string key, ChunkMetadata metadata)
     {
-        LogFacade.Info4(StringTable.GetString202(), bucketName, key);
+        LogFacade.InfoFormat(StringTable.GetString202(), bucketName, key);
         CopyResult result = null;
         try
         {
             AclTree acl = GetObjectACL(bucketName, key, null);
             result = CopyObject(bucketName, key, null, bucketName, key, MetadataDirective.Replace, metadata, null);
             SetObjectACL(bucketName, key, null, acl);
-            LogFacade.Info4(StringTable.GetString203(), bucketName, key);
+            LogFacade.InfoFormat(StringTable.GetString203(), bucketName, key);
         }
         catch (Exception ex)
         {
-            LogFacade.Error6(string.Format(StringTable.GetString204(), bucketName, key), ex);
+            LogFacade.Error(string.Format(StringTable.GetString204(), bucketName, key), ex);
             throw;
         }
         return result;
@@ -1386,7 +1386,7 @@ public class ChunkStore : BaseInterface
     /// </summary>
     private CopyResult CopySingleObject(string sourceBucket, string sourceKey, string sourceVersionId, string destinationBucket, string destinationKey, MetadataDirective metadataDirective, ChunkMetadata metadata, ProgressCallback progress)
     {
-        LogFacade.Info2(StringTable.GetString205(), new object[] { sourceBucket, sourceKey, destinationBucket, destinationKey });
+        LogFacade.InfoFormat(StringTable.GetString205(), new object[] { sourceBucket, sourceKey, destinationBucket, destinationKey });
 
         bool restoreVersion = !string.IsNullOrEmpty(sourceVersionId) &&
             string.Compare(sourceBucket, destinationBucket, StringComparison.InvariantCulture) == 0 &&
@@ -1396,7 +1396,7 @@ public class ChunkStore : BaseInterface
             WalrusResponse headResponse = ExecuteRequestGeneral(sourceBucket, sourceKey, (x, y) => x.ListObjectVersions(y, sourceBucket, sourceKey, sourceVersionId), progress);
             if (!(headResponse != null && headResponse.StatusCode == HttpStatusCodes.Ok))
             {
-                LogFacade.Info3(StringTable.GetString206(), sourceBucket, sourceKey, sourceVersionId);
+                LogFacade.InfoFormat(StringTable.GetString206(), sourceBucket, sourceKey, sourceVersionId);
                 throw ChunkStore.CreateException(headResponse);
             }
             metadata = headResponse.ResponseInfo;
@@ -1418,7 +1418,7 @@ public class ChunkStore : BaseInterface
 
         WalrusResponse response = ExecuteRequestGeneral(destinationBucket, destinationKey,
             (x, y) => x.CopyObject(y, sourceBucket, sourceKey, sourceVersionId, destinationBucket, destinationKey, metadataDirective, metadata, progress), progress);
-        LogFacade.Info2(StringTable.GetString207(), new object[] { sourceBucket, sourceKey, destinationBucket, destinationKey, response.StatusCode.Code });
+        LogFacade.InfoFormat(StringTable.GetString207(), new object[] { sourceBucket, sourceKey, destinationBucket, destinationKey, response.StatusCode.Code });
 
         if (response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
@@ -1435,7 +1435,7 @@ public class ChunkStore : BaseInterface
         }
 
         Exception copyObjectException = ChunkStore.CreateException(response);
-        LogFacade.Error6(string.Format(StringTable.GetString208(), new object[] { sourceBucket, sourceKey, destinationBucket, destinationKey }), copyObjectException);
+        LogFacade.Error(string.Format(StringTable.GetString208(), new object[] { sourceBucket, sourceKey, destinationBucket, destinationKey }), copyObjectException);
         throw copyObjectException;
     }
 
@@ -1469,7 +1469,7 @@ public class ChunkStore : BaseInterface
         // that it returned nothing. Both cases, like a 301, retry once on the regional host.
         if (response == null || response.StatusCode.Equals(HttpStatusCodes.MovedPermanently))
         {
-            LogFacade.Info5(StringTable.GetString210(), regionHost);
+            LogFacade.InfoFormat(StringTable.GetString210(), regionHost);
             retryOnHost(regionHost);
         }
 
@@ -1478,7 +1478,7 @@ public class ChunkStore : BaseInterface
         if (response != null && response.StatusCode.Equals(HttpStatusCodes.TemporaryRedirect))
         {
             string host = new Uri(response.ResponseInfo[HeaderNames.Location]).Host;
-            LogFacade.Info5(StringTable.GetString211(), host);
+            LogFacade.InfoFormat(StringTable.GetString211(), host);
             retryOnHost(host);
         }
         return response;
@@ -1498,8 +1498,8 @@ public class ChunkStore : BaseInterface
         }
 
         HttpStatusCodes status = response.StatusCode;
-        LogFacade.Error5(StringTable.GetString213(), status);
-        LogFacade.Error7(response.ResponseText);
+        LogFacade.ErrorFormat(StringTable.GetString213(), status);
+        LogFacade.Error(response.ResponseText);
         switch (status.Code)
         {
             case 407:
@@ -1539,7 +1539,7 @@ public class ChunkStore : BaseInterface
         }
         catch (Exception)
         {
-            LogFacade.Warn7(StringTable.GetString218());
+            LogFacade.Warn(StringTable.GetString218());
         }
 
         if (403 == status.Code)
@@ -1631,9 +1631,9 @@ public class ChunkStore : BaseInterface
         {
             parameters[StringTable.GetString179()] = delimiter;
         }
-        LogFacade.Info2(StringTable.GetString222(), new object[] { bucketName, prefix, marker, maxKeys, delimiter });
+        LogFacade.InfoFormat(StringTable.GetString222(), new object[] { bucketName, prefix, marker, maxKeys, delimiter });
         WalrusResponse response = ExecuteRequestGeneral(bucketName, null, (x, y) => x.GetObjectWithHeaders(y, bucketName, parameters, progress), null);
-        LogFacade.Info2(StringTable.GetString223(), new object[] { bucketName, prefix, marker, maxKeys, delimiter, response.StatusCode.Code });
+        LogFacade.InfoFormat(StringTable.GetString223(), new object[] { bucketName, prefix, marker, maxKeys, delimiter, response.StatusCode.Code });
 
         if (response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
@@ -1652,8 +1652,8 @@ public class ChunkStore : BaseInterface
             }
             catch (Exception parseEx)
             {
-                LogFacade.Error6(StringTable.GetString224(), parseEx);
-                LogFacade.Error7(text);
+                LogFacade.Error(StringTable.GetString224(), parseEx);
+                LogFacade.Error(text);
                 throw;
             }
         }
@@ -1662,15 +1662,15 @@ public class ChunkStore : BaseInterface
             return new ListBucketResult(bucketName, prefix, marker, maxKeys, false, delimiter, new List<ObjectSummary>(), new List<string>());
 
         Exception ex = ChunkStore.CreateException(response);
-        LogFacade.Error6(string.Format(StringTable.GetString225(), new object[] { bucketName, prefix, marker, maxKeys, delimiter }), ex);
+        LogFacade.Error(string.Format(StringTable.GetString225(), new object[] { bucketName, prefix, marker, maxKeys, delimiter }), ex);
         throw ex;
     }
 
     public bool GetBucketVersioning(string bucketName)
     {
-        LogFacade.Info5(StringTable.GetString226(), bucketName);
+        LogFacade.InfoFormat(StringTable.GetString226(), bucketName);
         WalrusResponse response = ExecuteRequestGeneral(bucketName, null, (x, y) => x.ListObjects(bucketName), null);
-        LogFacade.Info4(StringTable.GetString227(), bucketName, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString227(), bucketName, response.StatusCode.Code);
 
         bool versioning = false;
         if (response.StatusCode.Equals(HttpStatusCodes.Ok))
@@ -1691,10 +1691,10 @@ public class ChunkStore : BaseInterface
 
     public void SetBucketVersion(string bucketName, bool bucketVersion)
     {
-        LogFacade.Info5(StringTable.GetString228(), bucketName);
+        LogFacade.InfoFormat(StringTable.GetString228(), bucketName);
         IStreamSource configuration = bucketVersion ? IStreamSource.CreateEnabled() : IStreamSource.CreateSuspended();
         WalrusResponse response = ExecuteRequestGeneral(bucketName, null, (x, y) => x.PutObject(bucketName, configuration), null);
-        LogFacade.Info4(StringTable.GetString229(), bucketName, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString229(), bucketName, response.StatusCode.Code);
 
         if (!response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
@@ -1729,9 +1729,9 @@ public class ChunkStore : BaseInterface
 
     private AclTree LoadObjectAcl(string bucketName, string key)
     {
-        LogFacade.Info4(StringTable.GetString230(), bucketName, key);
+        LogFacade.InfoFormat(StringTable.GetString230(), bucketName, key);
         WalrusResponse response = ExecuteRequestGeneral(bucketName, key, (x, y) => x.DeleteObjectVersion(y, bucketName, key), null);
-        LogFacade.Info3(StringTable.GetString231(), bucketName, key, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString231(), bucketName, key, response.StatusCode.Code);
 
         if (response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
@@ -1741,7 +1741,7 @@ public class ChunkStore : BaseInterface
             }
         }
         Exception ex = ChunkStore.CreateException(response);
-        LogFacade.Error6(string.Format(StringTable.GetString232(), bucketName, key), ex);
+        LogFacade.Error(string.Format(StringTable.GetString232(), bucketName, key), ex);
         throw ex;
     }
 
@@ -1827,7 +1827,7 @@ public class ChunkStore : BaseInterface
             writer.WriteEndDocument();
             writer.Flush();
 
-            LogFacade.Info4(StringTable.GetString248(), bucketName, key);
+            LogFacade.InfoFormat(StringTable.GetString248(), bucketName, key);
             WalrusResponse response = ExecuteRequestGeneral(bucketName, key, (x, y) =>
             {
                 // The position is reset on every attempt, because ExecuteRequestGeneral may run
@@ -1840,14 +1840,14 @@ public class ChunkStore : BaseInterface
                 }
                 return x.PutObjectStreamTyped(y, bucketName, key, buffer);
             }, null);
-            LogFacade.Info3(StringTable.GetString249(), bucketName, key, response.StatusCode.Code);
+            LogFacade.InfoFormat(StringTable.GetString249(), bucketName, key, response.StatusCode.Code);
 
             if (response.StatusCode.Equals(HttpStatusCodes.Ok))
             {
                 return;
             }
             Exception ex = ChunkStore.CreateException(response);
-            LogFacade.Error6(string.Format(StringTable.GetString250(), bucketName, key), ex);
+            LogFacade.Error(string.Format(StringTable.GetString250(), bucketName, key), ex);
             throw ex;
         }
     }
@@ -1922,7 +1922,7 @@ public class ChunkStore : BaseInterface
         }
 
         Exception ex = ClientLibException.Create(Resources.strFaildParseACL);
-        LogFacade.Error6(StringTable.GetString256(), ex);
+        LogFacade.Error(StringTable.GetString256(), ex);
         throw ex;
     }
 
@@ -1932,10 +1932,10 @@ public class ChunkStore : BaseInterface
     /// </summary>
     public Datacenter GetBucketLocationContraint(string bucketName)
     {
-        LogFacade.Info5(StringTable.GetString257(), bucketName);
+        LogFacade.InfoFormat(StringTable.GetString257(), bucketName);
 
         WalrusResponse response = ExecuteRequestGeneral(bucketName, null, (x, y) => x.GetObject(y, bucketName), null);
-        LogFacade.Info4(StringTable.GetString258(), bucketName, response.StatusCode.Code);
+        LogFacade.InfoFormat(StringTable.GetString258(), bucketName, response.StatusCode.Code);
 
         if (response.StatusCode.Equals(HttpStatusCodes.Ok))
         {
@@ -1947,7 +1947,7 @@ public class ChunkStore : BaseInterface
         }
 
         Exception ex = ClientLibException.Create(Resources.strFaildParseLocationConstraint);
-        LogFacade.Error6(string.Format(StringTable.GetString259(), bucketName), ex);
+        LogFacade.Error(string.Format(StringTable.GetString259(), bucketName), ex);
         throw ex;
     }
 
@@ -1966,7 +1966,7 @@ public class ChunkStore : BaseInterface
         }
 
         Exception ex = ClientLibException.Create(Resources.strFaildParseLocationConstraint);
-        LogFacade.Error6(StringTable.GetString261(), ex);
+        LogFacade.Error(StringTable.GetString261(), ex);
         throw ex;
     }
 

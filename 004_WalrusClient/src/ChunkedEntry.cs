@@ -191,11 +191,11 @@ public class ChunkedEntry : BlobFile
         // The broken state is a bit set, so several conditions can apply at once, and each is
         // handled by its own check below.
         BrokenState brokenState = GetBrokenState();
-        LogFacade.Debug3("Upload source={0} path={1} brokenState={2}", (object)parent, (object)path, (object)brokenState);
+        LogFacade.DebugFormat("Upload source={0} path={1} brokenState={2}", (object)parent, (object)path, (object)brokenState);
         // Nothing is flagged, so the remote copy is taken as complete and no bytes are sent.
         if (brokenState == BrokenState.None)
         {
-            LogFacade.Warn5("Remote file is ok. Skip uploading", (object)Name);
+            LogFacade.WarnFormat("Remote file is ok. Skip uploading", (object)Name);
             return true;
         }
 
@@ -203,7 +203,7 @@ public class ChunkedEntry : BlobFile
         // deleted and the whole file is copied again from the start.
         if ((brokenState & (BrokenState.NameMismatch | BrokenState.Unknown | BrokenState.BrokenChunk | BrokenState.SizeMismatch)) != 0)
         {
-            LogFacade.Warn3("Name, size, chunk or map is broken. Re-upload the whole file: source={0} path={1}", (object)parent, (object)path, (object)brokenState);
+            LogFacade.WarnFormat("Name, size, chunk or map is broken. Re-upload the whole file: source={0} path={1}", (object)parent, (object)path, (object)brokenState);
             Delete(notification);
             return ((FileSystemEntry)destination).CopyTo((DirectoryEntry)ParentDirectory, null, notification);
         }
@@ -213,7 +213,7 @@ public class ChunkedEntry : BlobFile
         // manifest's count.
         if ((brokenState & BrokenState.IntegretyFileMissed) != 0)
         {
-            LogFacade.Warn4("Missing integrity file: source={0} path={1}", (object)parent, (object)path);
+            LogFacade.WarnFormat("Missing integrity file: source={0} path={1}", (object)parent, (object)path);
 
             // Keys are collected first and removed afterwards, because removing from the
             // dictionary while enumerating its keys would throw.
@@ -224,14 +224,14 @@ public class ChunkedEntry : BlobFile
             {
                 if (partNumber > chunkMap.Chunks.Count)
                 {
-                    LogFacade.Debug4("Missing chunk info for part={0} path={1}", (object)chunks[partNumber].Parent.Name, (object)chunks[partNumber].FullName);
+                    LogFacade.DebugFormat("Missing chunk info for part={0} path={1}", (object)chunks[partNumber].Parent.Name, (object)chunks[partNumber].FullName);
                     duplicatedItems.Add(partNumber);
                 }
             }
 
             foreach (int num in duplicatedItems)
             {
-                LogFacade.Info4("Remove extra chunk part={0} path={1}", (object)chunks[num].Parent.Name, (object)chunks[num].FullName);
+                LogFacade.InfoFormat("Remove extra chunk part={0} path={1}", (object)chunks[num].Parent.Name, (object)chunks[num].FullName);
                 chunks[num].Delete();
                 chunks.Remove(num);
             }
@@ -252,7 +252,7 @@ public class ChunkedEntry : BlobFile
                 totalNudoSize += node.Size;
                 chunkCount++;
             }
-            LogFacade.Debug3("Chunked upload: source={0} path={1} size={2}", (object)parent, (object)path, (object)totalNudoSize);
+            LogFacade.DebugFormat("Chunked upload: source={0} path={1} size={2}", (object)parent, (object)path, (object)totalNudoSize);
 
             Stream fileStream = destination.GetFileStream((ProgressCallback)notification);
             try
@@ -274,7 +274,7 @@ public class ChunkedEntry : BlobFile
                 }
                 else
                 {
-                    LogFacade.Debug2("Encrypted chunked upload: source={0} path={1} algorithm={2} keySize={3}", new object[] { parent, path, chunkMap.EncryptionInfo.Algo, chunkMap.EncryptionInfo.KeySize });
+                    LogFacade.DebugFormat("Encrypted chunked upload: source={0} path={1} algorithm={2} keySize={3}", new object[] { parent, path, chunkMap.EncryptionInfo.Algo, chunkMap.EncryptionInfo.KeySize });
 
                     string password = AppConfig.GetInstance().CurrentOptions.AdvancedOptions.EncryptionSettings.Password;
                     // The key is derived from the configured password. Its hash is compared with
@@ -283,7 +283,7 @@ public class ChunkedEntry : BlobFile
                     byte[] hash = KeyDeriver.DeriveKey(password, chunkMap.EncryptionInfo.KeySize);
                     if (chunkMap.EncryptionInfo.Hash != null && !KeyDeriver.HashesEqual(KeyDeriver.ComputeHash(hash), chunkMap.EncryptionInfo.Hash))
                     {
-                        LogFacade.Error4("Invalid encryption password parent={0} path={1}", (object)parent, (object)path);
+                        LogFacade.ErrorFormat("Invalid encryption password parent={0} path={1}", (object)parent, (object)path);
                         throw new InvalidKeyException(StringTable.GetString47());
                     }
 
@@ -292,7 +292,7 @@ public class ChunkedEntry : BlobFile
                 bool compress = chunkMap.CompressionInfo != null && chunkMap.CompressionInfo.compressionAlgo == ChunkCompressionInfo.CompressionAlgorithm.Snappy;
                 if (compress)
                 {
-                    LogFacade.Debug4("Compressed chunked upload: source={0} path={1}", (object)parent, (object)path);
+                    LogFacade.DebugFormat("Compressed chunked upload: source={0} path={1}", (object)parent, (object)path);
                 }
                 // A stored file that is both compressed and encrypted cannot be resumed here.
                 if (compress && encryptionSettings.UseEncryption)
@@ -436,12 +436,12 @@ public class ChunkedEntry : BlobFile
                                 bytesToSkip -= memoryStream.Position;
                             }
                             remaining -= read;
-                            LogFacade.Debug3("Eof reached. Extra bytes: source={0} path={1} size={2}", (object)parent, (object)path, (object)remaining);
+                            LogFacade.DebugFormat("Eof reached. Extra bytes: source={0} path={1} size={2}", (object)parent, (object)path, (object)remaining);
                             // If the skip consumed the whole source, there is no new data to
                             // upload and the resume is treated as a failure.
                             if (0 >= remaining)
                             {
-                                LogFacade.Error3("Something went wrong - we didn't read anything: source={0} path={1} size={2}", (object)parent, (object)path, (object)(-remaining));
+                                LogFacade.ErrorFormat("Something went wrong - we didn't read anything: source={0} path={1} size={2}", (object)parent, (object)path, (object)(-remaining));
                                 throw new ClientLibException(StringTable.GetString52());
                             }
 
@@ -450,7 +450,7 @@ public class ChunkedEntry : BlobFile
                             // next part. For example, with 1000 bytes to skip and 1024 written, 24
                             // bytes are carried over.
                             long overshoot = -bytesToSkip;
-                            LogFacade.Debug3("Skip beginning of chunk: source={0} path={1} size={2}", (object)parent, (object)path, (object)overshoot);
+                            LogFacade.DebugFormat("Skip beginning of chunk: source={0} path={1} size={2}", (object)parent, (object)path, (object)overshoot);
                             ObjectTypeChecks.MoveRange((Stream)memoryStream, memoryStream.Position - overshoot, 0L, overshoot);
 
                             bool lastIteration = false;
@@ -574,7 +574,7 @@ public class ChunkedEntry : BlobFile
                     }
                 }
 
-                LogFacade.Debug4("Step 2 completed: source={0} path={1}", (object)parent, (object)path);
+                LogFacade.DebugFormat("Step 2 completed: source={0} path={1}", (object)parent, (object)path);
                 // Completed is set only after every part is stored. Until then, GetBrokenState
                 // reports IncompleteChunk and a later call resumes.
                 chunkMap.ChunkCount = currentPartNumber;
@@ -585,7 +585,7 @@ public class ChunkedEntry : BlobFile
                     store.UploadStream(parent, ChunkMapper.GenerateManifestFileName(path), metadata, () => finalMapStream, true, finalMapStream.Length, (ProgressCallback)notification);
                 }
 
-                LogFacade.Debug4("Uploading integrity file: source={0} path={1}", (object)parent, (object)chunkFolder);
+                LogFacade.DebugFormat("Uploading integrity file: source={0} path={1}", (object)parent, (object)chunkFolder);
                 // The integrity file is written last, after the completed manifest is in place.
                 store.UploadStream(parent, chunkFolder, null, null, true, 0L, null);
             }
@@ -774,7 +774,7 @@ public class ChunkedEntry : BlobFile
         }
 
         this.InitializeCache();
-        LogFacade.Debug4("Find chunk map: source={0} path={1}", (object)Parent.Name, (object)this.manifest.FullName);
+        LogFacade.DebugFormat("Find chunk map: source={0} path={1}", (object)Parent.Name, (object)this.manifest.FullName);
         this.chunkManifest = this.mapper.GetChunkMap(Parent.Name, this.manifest.FullName, (ProgressCallback)null);
         return this.chunkManifest;
     }

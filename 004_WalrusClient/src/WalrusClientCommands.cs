@@ -483,7 +483,7 @@ public class CloudCopyStrategy : GM
 		}
 		catch (Exception er)
 		{
-			LogFacade.Warn6(Resources2.StringTable.GetString2(), er);
+			LogFacade.Warn(Resources2.StringTable.GetString2(), er);
 			result = null;
 		}
 		return result;
@@ -578,7 +578,7 @@ internal static class CopyCommandHelper
 
 				if (destinationACL == null)
 				{
-					LogFacade.Warn7(Resources2.StringTable.GetString3());
+					LogFacade.Warn(Resources2.StringTable.GetString3());
 				}
 				else if (destinationACL is IWebItemUrls)
 				{

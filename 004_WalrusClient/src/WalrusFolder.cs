@@ -226,8 +226,8 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
     ///</summary>        
     protected virtual bool LoadContent(ReadOnlyList<string> inputPaths, List<ObjectSummary> list, ListOptions token, bool bForceUpdate)
     {
-        LogFacade.Debug4(StringTable.GetString61(), inputPaths.Count, list.Count);
-        LogFacade.Debug4(StringTable.GetString62(), bucketName, keyPrefix);
+        LogFacade.DebugFormat(StringTable.GetString61(), inputPaths.Count, list.Count);
+        LogFacade.DebugFormat(StringTable.GetString62(), bucketName, keyPrefix);
         string currentPath;
         // The folder is locked while Nodes and the counters are changed. The listing and ACL task
         // after the lock runs unlocked.
@@ -290,8 +290,8 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
                     DebufDictionaryContent(Nodes));
 
                 ContentPreviewException newEx = new ContentPreviewException(e.Message, e, sContentInfo);
-                LogFacade.Error6(StringTable.GetString67(), e);
-                LogFacade.Error7(sContentInfo);
+                LogFacade.Error(StringTable.GetString67(), e);
+                LogFacade.Error(sContentInfo);
                 throw newEx;
             }
 
@@ -435,8 +435,8 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
                     DebufCollectionContent((IEnumerable<ObjectSummary>)list));
                 sContentInfo += String.Format(StringTable.GetString66(), DebufDictionaryContent(Nodes));
                 ContentPreviewException newEx = new ContentPreviewException(e.Message, e, sContentInfo);
-                LogFacade.Error6(StringTable.GetString67(), e);
-                LogFacade.Error7(sContentInfo);
+                LogFacade.Error(StringTable.GetString67(), e);
+                LogFacade.Error(sContentInfo);
                 throw newEx;
             }
         }
@@ -465,8 +465,8 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
 
     protected virtual bool LoadContentFast(ReadOnlyList<string> inputPaths, List<ObjectSummary> list, ListOptions token, bool bForceUpdate)
     {
-        LogFacade.Debug4(StringTable.GetString72(), inputPaths.Count, list.Count);
-        LogFacade.Debug4(StringTable.GetString62(), bucketName, keyPrefix);
+        LogFacade.DebugFormat(StringTable.GetString72(), inputPaths.Count, list.Count);
+        LogFacade.DebugFormat(StringTable.GetString62(), bucketName, keyPrefix);
 
         int files_cnt = 0;
         long size = 0;
@@ -603,9 +603,9 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
                     DebufCollectionContent((IEnumerable<ObjectSummary>)list));
                 sContentInfo += String.Format(StringTable.GetString66(), DebufDictionaryContent(Nodes));
                 ContentPreviewException newEx = new ContentPreviewException(e.Message, e, sContentInfo);
-                LogFacade.Error4(StringTable.GetString62(), bucketName, keyPrefix);
-                LogFacade.Error6(StringTable.GetString74(), e);
-                LogFacade.Error7(sContentInfo);
+                LogFacade.ErrorFormat(StringTable.GetString62(), bucketName, keyPrefix);
+                LogFacade.Error(StringTable.GetString74(), e);
+                LogFacade.Error(sContentInfo);
                 throw newEx;
             }
         }

@@ -1028,7 +1028,7 @@ public class WalrusRequest : WalrusClientBase
                 // treated as a refusal and raised as its own exception type.
                 if (string.Compare(formCanonicalString, StringTable.GetString305(), false) == 0)
                 {
-                    LogFacade.Error7(StringTable.GetString306());
+                    LogFacade.Error(StringTable.GetString306());
                     throw new SecurityGateway403Exception();
                 }
             }
@@ -1038,7 +1038,7 @@ public class WalrusRequest : WalrusClientBase
             }
             catch (Exception ex)
             {
-                LogFacade.Error6(StringTable.GetString307(), ex);
+                LogFacade.Error(StringTable.GetString307(), ex);
                 throw;
             }
         }
