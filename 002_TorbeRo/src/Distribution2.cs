@@ -55,7 +55,7 @@ public abstract class Distribution2 : CloudFrontDistribution
 
 	public DistributionDetails GetConfig()
 	{
-		return new DistributionDetails((XElement)m_distribution.Elements().Single(e => e.Name.LocalName.EndsWith("Config")));
+		return new DistributionDetails(m_distribution.Elements().Single(e => e.Name.LocalName.EndsWith("Config")));
 	}
 
 	public string GetOriginName()

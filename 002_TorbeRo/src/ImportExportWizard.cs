@@ -103,7 +103,7 @@ public class ImportExportWizard : JobDialogBase
 		m_welcome = new NewWelcome(m_isExport, m_jobId != null);
 		Dialog.Steps.Add(m_welcome);
 
-		m_manifest = m_isExport ? (NewManifest)new NewExportManifest(m_jobId != null, m_jobId, m_config) : new NewManifest(m_jobId != null, m_jobId, m_config);
+		m_manifest = m_isExport ? new NewExportManifest(m_jobId != null, m_jobId, m_config) : new NewManifest(m_jobId != null, m_jobId, m_config);
 		
 		m_manifest.SetSettings(m_importOptions);
 		m_manifest.AddManifestLoaded(new EventHandler(Manifest_OnLoaded));

@@ -469,15 +469,15 @@ public class ValueNode : PolicyNode, IDataSource
 			Value = s.ToString();
 		}
 
-		((List<object>)((StatementNode)this.Parent).Statement.Values)[Index - 1] = Value;
+		((StatementNode)this.Parent).Statement.Values[Index - 1] = Value;
 	}
 
 	public void DeleteValue()
 	{
-		((List<object>)((StatementNode)this.Parent).Statement.Values).RemoveAt(Index - 1);
+		((StatementNode)this.Parent).Statement.Values.RemoveAt(Index - 1);
 
 		//Если все детко удалены - грохаем предка
-		if (((List<object>)((StatementNode)this.Parent).Statement.Values).Count == 0) {
+		if (((StatementNode)this.Parent).Statement.Values.Count == 0) {
 			((StatementNode)this.Parent).RemoveFromPolicy();
 			// Removing the last value removes the whole statement, so an empty statement never
 			// stays in the policy.

@@ -392,7 +392,7 @@ public class ThemedControl : Button
                     ptiButton = new PointF((this.Width - this.Image.Width) / 2 + 2, (this.Height - this.Image.Height) / 2 + 2);
                 else
                     ptiButton = new PointF((this.Width - this.Image.Width) / 2, (this.Height - this.Image.Height) / 2);
-                pevent.Graphics.DrawImage(this.Image, (float)ptiButton.X, ptiButton.Y, this.Image.Width, this.Image.Height);
+                pevent.Graphics.DrawImage(this.Image, ptiButton.X, ptiButton.Y, this.Image.Width, this.Image.Height);
             }
             else
             {

@@ -31,7 +31,7 @@ public class FileEntry : FileInfo2
 		}
 		set
 		{
-			LastModifiedLocal = System.DateTime.ParseExact(value, MessageResources.MessageStrings.j(), (IFormatProvider)CultureInfo.InvariantCulture).ToLocalTime();
+			LastModifiedLocal = System.DateTime.ParseExact(value, MessageResources.MessageStrings.j(), CultureInfo.InvariantCulture).ToLocalTime();
 		}
 	}
 

@@ -191,11 +191,11 @@ public class ChunkedEntry : BlobFile
         // The broken state is a bit set, so several conditions can apply at once, and each is
         // handled by its own check below.
         BrokenState brokenState = GetBrokenState();
-        LogFacade.DebugFormat("Upload source={0} path={1} brokenState={2}", (object)parent, (object)path, (object)brokenState);
+        LogFacade.DebugFormat("Upload source={0} path={1} brokenState={2}", parent, path, brokenState);
         // Nothing is flagged, so the remote copy is taken as complete and no bytes are sent.
         if (brokenState == BrokenState.None)
         {
-            LogFacade.WarnFormat("Remote file is ok. Skip uploading", (object)Name);
+            LogFacade.WarnFormat("Remote file is ok. Skip uploading", Name);
             return true;
         }
 
@@ -203,9 +203,9 @@ public class ChunkedEntry : BlobFile
         // deleted and the whole file is copied again from the start.
         if ((brokenState & (BrokenState.NameMismatch | BrokenState.Unknown | BrokenState.BrokenChunk | BrokenState.SizeMismatch)) != 0)
         {
-            LogFacade.WarnFormat("Name, size, chunk or map is broken. Re-upload the whole file: source={0} path={1}", (object)parent, (object)path, (object)brokenState);
+            LogFacade.WarnFormat("Name, size, chunk or map is broken. Re-upload the whole file: source={0} path={1}", parent, path, brokenState);
             Delete(notification);
-            return ((FileSystemEntry)destination).CopyTo((DirectoryEntry)ParentDirectory, null, notification);
+            return ((FileSystemEntry)destination).CopyTo(ParentDirectory, null, notification);
         }
 
         // Parts numbered above the manifest's chunk list are surplus. They are deleted remotely
@@ -213,7 +213,7 @@ public class ChunkedEntry : BlobFile
         // manifest's count.
         if ((brokenState & BrokenState.IntegretyFileMissed) != 0)
         {
-            LogFacade.WarnFormat("Missing integrity file: source={0} path={1}", (object)parent, (object)path);
+            LogFacade.WarnFormat("Missing integrity file: source={0} path={1}", parent, path);
 
             // Keys are collected first and removed afterwards, because removing from the
             // dictionary while enumerating its keys would throw.
@@ -224,14 +224,14 @@ public class ChunkedEntry : BlobFile
             {
                 if (partNumber > chunkMap.Chunks.Count)
                 {
-                    LogFacade.DebugFormat("Missing chunk info for part={0} path={1}", (object)chunks[partNumber].Parent.Name, (object)chunks[partNumber].FullName);
+                    LogFacade.DebugFormat("Missing chunk info for part={0} path={1}", chunks[partNumber].Parent.Name, chunks[partNumber].FullName);
                     duplicatedItems.Add(partNumber);
                 }
             }
 
             foreach (int num in duplicatedItems)
             {
-                LogFacade.InfoFormat("Remove extra chunk part={0} path={1}", (object)chunks[num].Parent.Name, (object)chunks[num].FullName);
+                LogFacade.InfoFormat("Remove extra chunk part={0} path={1}", chunks[num].Parent.Name, chunks[num].FullName);
                 chunks[num].Delete();
                 chunks.Remove(num);
             }
@@ -252,9 +252,9 @@ public class ChunkedEntry : BlobFile
                 totalNudoSize += node.Size;
                 chunkCount++;
             }
-            LogFacade.DebugFormat("Chunked upload: source={0} path={1} size={2}", (object)parent, (object)path, (object)totalNudoSize);
+            LogFacade.DebugFormat("Chunked upload: source={0} path={1} size={2}", parent, path, totalNudoSize);
 
-            Stream fileStream = destination.GetFileStream((ProgressCallback)notification);
+            Stream fileStream = destination.GetFileStream(notification);
             try
             {
                 InitializeCache();
@@ -283,7 +283,7 @@ public class ChunkedEntry : BlobFile
                     byte[] hash = KeyDeriver.DeriveKey(password, chunkMap.EncryptionInfo.KeySize);
                     if (chunkMap.EncryptionInfo.Hash != null && !KeyDeriver.HashesEqual(KeyDeriver.ComputeHash(hash), chunkMap.EncryptionInfo.Hash))
                     {
-                        LogFacade.ErrorFormat("Invalid encryption password parent={0} path={1}", (object)parent, (object)path);
+                        LogFacade.ErrorFormat("Invalid encryption password parent={0} path={1}", parent, path);
                         throw new InvalidKeyException(StringTable.GetString47());
                     }
 
@@ -292,7 +292,7 @@ public class ChunkedEntry : BlobFile
                 bool compress = chunkMap.CompressionInfo != null && chunkMap.CompressionInfo.compressionAlgo == ChunkCompressionInfo.CompressionAlgorithm.Snappy;
                 if (compress)
                 {
-                    LogFacade.DebugFormat("Compressed chunked upload: source={0} path={1}", (object)parent, (object)path);
+                    LogFacade.DebugFormat("Compressed chunked upload: source={0} path={1}", parent, path);
                 }
                 // A stored file that is both compressed and encrypted cannot be resumed here.
                 if (compress && encryptionSettings.UseEncryption)
@@ -331,7 +331,7 @@ public class ChunkedEntry : BlobFile
 
                 using (MemoryStream memoryStream = new MemoryStream(bufferSize * 2))
                 {
-                    ChunkReader outputStream = new ChunkReader((Stream)memoryStream, chunkSettings.Size, totalLength);
+                    ChunkReader outputStream = new ChunkReader(memoryStream, chunkSettings.Size, totalLength);
                     try
                     {
                         // The bytes already stored are reported first, so progress starts at the
@@ -353,7 +353,7 @@ public class ChunkedEntry : BlobFile
                             {
                                 // The IV comes from the manifest, so the resumed data uses the
                                 // same cipher parameters as the earlier parts.
-                                encryptedStreamAes = new EncryptingStream((Stream)memoryStream, encryptionSettings.Algorithm, encryptionSettings.Key, chunkMap.EncryptionInfo.IV);
+                                encryptedStreamAes = new EncryptingStream(memoryStream, encryptionSettings.Algorithm, encryptionSettings.Key, chunkMap.EncryptionInfo.IV);
                                 encryptedOutput = encryptedStreamAes;
                             }
                             else
@@ -436,12 +436,12 @@ public class ChunkedEntry : BlobFile
                                 bytesToSkip -= memoryStream.Position;
                             }
                             remaining -= read;
-                            LogFacade.DebugFormat("Eof reached. Extra bytes: source={0} path={1} size={2}", (object)parent, (object)path, (object)remaining);
+                            LogFacade.DebugFormat("Eof reached. Extra bytes: source={0} path={1} size={2}", parent, path, remaining);
                             // If the skip consumed the whole source, there is no new data to
                             // upload and the resume is treated as a failure.
                             if (0 >= remaining)
                             {
-                                LogFacade.ErrorFormat("Something went wrong - we didn't read anything: source={0} path={1} size={2}", (object)parent, (object)path, (object)(-remaining));
+                                LogFacade.ErrorFormat("Something went wrong - we didn't read anything: source={0} path={1} size={2}", parent, path, -remaining);
                                 throw new ClientLibException(StringTable.GetString52());
                             }
 
@@ -450,8 +450,8 @@ public class ChunkedEntry : BlobFile
                             // next part. For example, with 1000 bytes to skip and 1024 written, 24
                             // bytes are carried over.
                             long overshoot = -bytesToSkip;
-                            LogFacade.DebugFormat("Skip beginning of chunk: source={0} path={1} size={2}", (object)parent, (object)path, (object)overshoot);
-                            ObjectTypeChecks.MoveRange((Stream)memoryStream, memoryStream.Position - overshoot, 0L, overshoot);
+                            LogFacade.DebugFormat("Skip beginning of chunk: source={0} path={1} size={2}", parent, path, overshoot);
+                            ObjectTypeChecks.MoveRange(memoryStream, memoryStream.Position - overshoot, 0L, overshoot);
 
                             bool lastIteration = false;
                             while (!lastIteration)
@@ -459,7 +459,7 @@ public class ChunkedEntry : BlobFile
                                 // Each pass reads up to one chunk of source. A short or empty
                                 // final read marks the last pass, which flushes the compressor
                                 // tail and the final cipher block before the parts are taken.
-                                long readFromSource = ChunkReader.Copy(fileStream, finalStream, chunkSettings.Size, remaining, (ProgressCallback)innerNotification);
+                                long readFromSource = ChunkReader.Copy(fileStream, finalStream, chunkSettings.Size, remaining, innerNotification);
                                 remaining -= readFromSource;
 
                                 if (remaining <= 0L)
@@ -513,12 +513,12 @@ public class ChunkedEntry : BlobFile
                                     // never for a resume.
                                     if (1 == currentPartNumber)
                                     {
-                                        store.UploadStream(parent, chunkFolder, null, null, true, 0L, (ProgressCallback)innerNotification);
+                                        store.UploadStream(parent, chunkFolder, null, null, true, 0L, innerNotification);
                                     }
 
                                     string nodeId = ChunkMapper.GeneratePartFileName(path, currentPartNumber);
 
-                                    store.UploadStream(parent, nodeId, metadata, () => part, true, block, (ProgressCallback)innerNotification);
+                                    store.UploadStream(parent, nodeId, metadata, () => part, true, block, innerNotification);
 
                                     uploadedSoFar += block;
                                     if ((object)notification is ByteCountingSource)
@@ -543,7 +543,7 @@ public class ChunkedEntry : BlobFile
                                     using (MemoryStream mapStream = chunkMap.GetMapStream())
                                     {
                                         string manifestName = ChunkMapper.GenerateManifestFileName(path);
-                                        store.UploadStream(parent, manifestName, metadata, () => mapStream, true, mapStream.Length, (ProgressCallback)innerNotification);
+                                        store.UploadStream(parent, manifestName, metadata, () => mapStream, true, mapStream.Length, innerNotification);
                                     }
                                 }
 
@@ -574,7 +574,7 @@ public class ChunkedEntry : BlobFile
                     }
                 }
 
-                LogFacade.DebugFormat("Step 2 completed: source={0} path={1}", (object)parent, (object)path);
+                LogFacade.DebugFormat("Step 2 completed: source={0} path={1}", parent, path);
                 // Completed is set only after every part is stored. Until then, GetBrokenState
                 // reports IncompleteChunk and a later call resumes.
                 chunkMap.ChunkCount = currentPartNumber;
@@ -582,10 +582,10 @@ public class ChunkedEntry : BlobFile
 
                 using (MemoryStream finalMapStream = chunkMap.GetMapStream())
                 {
-                    store.UploadStream(parent, ChunkMapper.GenerateManifestFileName(path), metadata, () => finalMapStream, true, finalMapStream.Length, (ProgressCallback)notification);
+                    store.UploadStream(parent, ChunkMapper.GenerateManifestFileName(path), metadata, () => finalMapStream, true, finalMapStream.Length, notification);
                 }
 
-                LogFacade.DebugFormat("Uploading integrity file: source={0} path={1}", (object)parent, (object)chunkFolder);
+                LogFacade.DebugFormat("Uploading integrity file: source={0} path={1}", parent, chunkFolder);
                 // The integrity file is written last, after the completed manifest is in place.
                 store.UploadStream(parent, chunkFolder, null, null, true, 0L, null);
             }
@@ -774,7 +774,7 @@ public class ChunkedEntry : BlobFile
         }
 
         this.InitializeCache();
-        LogFacade.DebugFormat("Find chunk map: source={0} path={1}", (object)Parent.Name, (object)this.manifest.FullName);
+        LogFacade.DebugFormat("Find chunk map: source={0} path={1}", Parent.Name, this.manifest.FullName);
         this.chunkManifest = this.mapper.GetChunkMap(Parent.Name, this.manifest.FullName, (ProgressCallback)null);
         return this.chunkManifest;
     }

@@ -26,7 +26,7 @@ public class ObjectClient: WalrusFolder
     public override void Delete(DeleteObjectRequest request)
     {
         // The second argument feeds the option flag of the client factory.
-        ChunkStore store = RequestFactory.CreateClientWithOptions(((FileSystemEntry)this).GetSettings(), GetItemInfo().IsExternal());
+        ChunkStore store = RequestFactory.CreateClientWithOptions(GetSettings(), GetItemInfo().IsExternal());
         store.DeleteBucket(bucketName);
     }
 

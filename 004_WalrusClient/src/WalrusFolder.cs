@@ -285,7 +285,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
             {
                 string sContentInfo = String.Format(StringTable.GetString64(), currentPath);
                 sContentInfo += String.Format(StringTable.GetString65(),
-                    DebufCollectionContent((IEnumerable<string>)inputPaths));
+                    DebufCollectionContent(inputPaths));
                 sContentInfo += String.Format(StringTable.GetString66(),
                     DebufDictionaryContent(Nodes));
 
@@ -432,7 +432,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
             {
                 String sContentInfo = String.Format(StringTable.GetString70(), currentPath);
                 sContentInfo += String.Format(StringTable.GetString71(),
-                    DebufCollectionContent((IEnumerable<ObjectSummary>)list));
+                    DebufCollectionContent(list));
                 sContentInfo += String.Format(StringTable.GetString66(), DebufDictionaryContent(Nodes));
                 ContentPreviewException newEx = new ContentPreviewException(e.Message, e, sContentInfo);
                 LogFacade.Error(StringTable.GetString67(), e);
@@ -600,7 +600,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
             {
                 String sContentInfo = String.Format(StringTable.GetString70(), currentPath);
                 sContentInfo += String.Format(StringTable.GetString71(),
-                    DebufCollectionContent((IEnumerable<ObjectSummary>)list));
+                    DebufCollectionContent(list));
                 sContentInfo += String.Format(StringTable.GetString66(), DebufDictionaryContent(Nodes));
                 ContentPreviewException newEx = new ContentPreviewException(e.Message, e, sContentInfo);
                 LogFacade.ErrorFormat(StringTable.GetString62(), bucketName, keyPrefix);

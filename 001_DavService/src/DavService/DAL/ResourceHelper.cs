@@ -141,7 +141,7 @@ namespace DavService.DAL
             {
                 string tempFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
                 Directory.CreateDirectory(tempFolder);
-                ((FileResource)resource).StorageItem.MakeFolder(((IStorageSession)new LocalStorageSession()).GetFolder(tempFolder));
+                ((FileResource)resource).StorageItem.MakeFolder(new LocalStorageSession().GetFolder(tempFolder));
 
 
                 byte[] buffer = new byte[2000];

@@ -100,11 +100,11 @@ namespace TorbeRo.GDocsClient.Data
 		{
 			if (GAuthType == AuthenticationType.ClientLogin)
 			{
-				return string.Format("GoogleLogin auth={0}", (object)Auth);
+				return string.Format("GoogleLogin auth={0}", Auth);
 			}
 			if (GAuthType == AuthenticationType.OAuth || GAuthType == AuthenticationType.OAuth2)
 			{
-				return string.Format("OAuth {0}", (object)Auth);
+				return string.Format("OAuth {0}", Auth);
 			}
 			return null;
 		}

@@ -251,9 +251,9 @@ namespace TorbeRo.GDocsClient.Data
 		public override string ToString()
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			stringBuilder.AppendFormat("Title: {0}", (object)title);
+			stringBuilder.AppendFormat("Title: {0}", title);
 			stringBuilder.AppendLine();
-			stringBuilder.AppendFormat("Id: {0}", (object)id);
+			stringBuilder.AppendFormat("Id: {0}", id);
 			return stringBuilder.ToString();
 		}
 	}

@@ -299,7 +299,7 @@ namespace TorbeRo.GDocsClient.IO
         public override void Delete(DeleteResourceOptions eventSync)
         {
             GDocsConnection conn = GetConnection();
-            conn.DeleteResource((StorageItem)this, eventSync);            
+            conn.DeleteResource(this, eventSync);            
         }
 
         public override string SizeString

@@ -134,7 +134,7 @@ namespace TorbeRo.Explorer.Console.Controls
       set
       {
         showLatestVersions = value;
-        menuItemMove.Image = (Image)(showLatestVersions ? Resources.move1 : Resources.move2);
+        menuItemMove.Image = showLatestVersions ? Resources.move1 : Resources.move2;
       }
     }
 

@@ -34,8 +34,8 @@ namespace TorbeRo.Explorer.Console.Dialogs {
     public override void LoadItem(Bucket value) {
         accountContext = (AccountContext)value;
         streamingDistributionOptions.SetResourceTarget(accountContext);
-        streamingDistributionPrivateContentOptions.SetSession((Bucket)accountContext);
-        cloudFrontLoggingOptions.SetBucket((Bucket)accountContext);
+        streamingDistributionPrivateContentOptions.SetSession(accountContext);
+        cloudFrontLoggingOptions.SetBucket(accountContext);
     }
 
     public StreamingDistributionProperties() {
@@ -146,11 +146,11 @@ namespace TorbeRo.Explorer.Console.Dialogs {
         request.TargetEndPoint = Path();
         // A requested disable wins over any save and deletes the distribution.
         if (forceDelete) {
-          action = new CommandRequest(items, CommandType.DeleteStreamingDistribution, (Bucket)accountContext, (Bucket)null,
+          action = new CommandRequest(items, CommandType.DeleteStreamingDistribution, accountContext, (Bucket)null,
                                               new DistributionRequestBase(accountContext.GetConnection(), request.LoggingSetting.GetId()));
         }
         else if (forceSave || cfChanged)
-          action = new CommandRequest(items, request.LoggingSetting == null ? CommandType.CreateStreamingDistribution : CommandType.UpdateStreamingDistribution, (Bucket)accountContext, (Bucket)null, request);
+          action = new CommandRequest(items, request.LoggingSetting == null ? CommandType.CreateStreamingDistribution : CommandType.UpdateStreamingDistribution, accountContext, (Bucket)null, request);
         else {
           // Nothing changed counts as success.
           success = true;

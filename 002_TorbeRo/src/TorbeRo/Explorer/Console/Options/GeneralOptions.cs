@@ -510,7 +510,7 @@ namespace TorbeRo.Explorer.Console.Options
 			{
 				// Rounds down to whole KB/s. For example, 102,400 bytes/s reads as 100, and 1,500
 				// reads as 1.
-				return (long)Throttle.Upload.MaxBytesPerSecond / 1024L;
+				return Throttle.Upload.MaxBytesPerSecond / 1024L;
 			}
 			set
 			{
@@ -534,7 +534,7 @@ namespace TorbeRo.Explorer.Console.Options
 		{
 			get
 			{
-				return (long)Throttle.Download.MaxBytesPerSecond / 1024L;
+				return Throttle.Download.MaxBytesPerSecond / 1024L;
 			}
 			set
 			{
@@ -560,7 +560,7 @@ namespace TorbeRo.Explorer.Console.Options
 		{
 			get
 			{
-				return (long)ConnectionPool.GeneralPurpose.Throttle.MaxBytesPerSecond / 1024L;
+				return ConnectionPool.GeneralPurpose.Throttle.MaxBytesPerSecond / 1024L;
 			}
 			set
 			{

@@ -129,7 +129,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
 
         private void _loadPolicyWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            _loadPolicyTask = new PolicyLoader((IEditPolicyDocument)_policySource);
+            _loadPolicyTask = new PolicyLoader(_policySource);
             _loadPolicyTask.Run();
 
             if (_loadPolicyTask.LastError != null)
@@ -173,7 +173,7 @@ namespace TorbeRo.Explorer.Console.PolicyEditor
 
         private void _savePolicyWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            _savePolicyTask = new PolicySaver((IEditPolicyDocument)_policySource, new PolicyComponents(_policyJson));
+            _savePolicyTask = new PolicySaver(_policySource, new PolicyComponents(_policyJson));
             _savePolicyTask.Run();
 
             if (_savePolicyTask.LastError != null)

@@ -109,7 +109,7 @@ namespace TorbeRo.Explorer.Console.Controls.Options
             // Only the first entry's container cache is flushed. The cast throws if that container
             // is not a Bucket, and an empty list throws too.
             if (IsChanged)
-                ((Bucket)_entries[0].ParentItem).FlushCache();
+                _entries[0].ParentItem.FlushCache();
         }
 
         public void PreInit()

@@ -246,9 +246,9 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                 enabledCheckBox.Checked = distribution.GetConfig().IsEnabled();
                 // This assumes the config is a DistributionDetails. Any other config type throws
                 // InvalidCastException here.
-                trustedSignersCheckBox.Checked = ((DistributionDetails) distribution.GetConfig()).HasTrustedSigners();
-                defaultRootTextBox.Text = ((DistributionDetails) distribution.GetConfig()).GetDefaultRoot();
-                ttlOptions.SetTotalSeconds(((DistributionDetails) distribution.GetConfig()).GetTtl());
+                trustedSignersCheckBox.Checked = distribution.GetConfig().HasTrustedSigners();
+                defaultRootTextBox.Text = distribution.GetConfig().GetDefaultRoot();
+                ttlOptions.SetTotalSeconds(distribution.GetConfig().GetTtl());
             }
         }
 

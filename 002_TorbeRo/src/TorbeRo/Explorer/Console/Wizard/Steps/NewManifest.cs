@@ -313,7 +313,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
                 // Changing the bucket path overwrites whatever comment the user typed with the
                 // comment looked up for that path.
-                SetComment(((LookupResult)item.GetJobBucket()).GetComment());
+                SetComment(item.GetJobBucket().GetComment());
             }
 
             UpdateValidity(sender, e);
