@@ -103,8 +103,7 @@ internal class ResourceRouter
         if (kt.Count == 1)
             return currentOb;
         kt.RemoveAt(0);
-        DavItem retobj = FromUri(currentOb, string.Join(ResourceStrings.DavConstants.M(), kt.ToArray()), out isObjestExist);
-        return retobj;
+        return FromUri(currentOb, string.Join(ResourceStrings.DavConstants.M(), kt.ToArray()), out isObjestExist);
 
     }
     public static IResource GetResource(Uri uri)

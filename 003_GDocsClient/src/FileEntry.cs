@@ -41,8 +41,7 @@ public class FileEntry : FileInfo2
 	/// </summary>
 	public new FileInfo2 GetName()
 	{
-		FileInfo2 fileInfo = new FileInfo2(GetSize(), base.GetName());
-		return fileInfo;
+		return new FileInfo2(GetSize(), base.GetName());
 	}
 
 	public FileEntry()

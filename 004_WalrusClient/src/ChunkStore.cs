@@ -1866,8 +1866,7 @@ public class ChunkStore : BaseInterface
     /// </summary>
     public AclTree GetNewObjectACL()
     {
-        AclTree result = new AclTree(false, CallerPrincipal, ChunkStore.GetPermissionName);
-        return result;
+        return new AclTree(false, CallerPrincipal, ChunkStore.GetPermissionName);
     }
 
     /// <summary>

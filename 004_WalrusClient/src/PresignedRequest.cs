@@ -77,7 +77,6 @@ internal class PresignedRequest
     /// </summary>
     public string BuildUrl()
     {
-        string url = BucketName() + WalrusRequest.BuildResourcePathWithSlash(ObjectKey(), AccessKey(), SecretKey(), RequestStyle(), false);
-        return url;
+        return BucketName() + WalrusRequest.BuildResourcePathWithSlash(ObjectKey(), AccessKey(), SecretKey(), RequestStyle(), false);
     }
 }

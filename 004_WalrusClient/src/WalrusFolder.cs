@@ -824,8 +824,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
             ChunkStore client = RequestFactory.CreateClientWithOptions(AppSettings, GetItemInfo().IsExternal());
             string prefix = GetPrefixPath() + folderName + StringTable.GetString1();
             client.SaveObject(bucketName, prefix, new ChunkMetadata(), new byte[0], wsHelper);
-            WalrusFolder mq = new WalrusFolder(AppSettings, bucketName, prefix);
-            return mq;
+            return new WalrusFolder(AppSettings, bucketName, prefix);
         }
     }
 
@@ -847,8 +846,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
                 walrus.SetRequestPaymentForBucket(folder_name, Datacenter.US_WEST_1);
                 break;
         }
-        WalrusFolder mq = new WalrusFolder(AppSettings, bucketName, null);
-        return mq;
+        return new WalrusFolder(AppSettings, bucketName, null);
     }
 
     /// <summary>
@@ -1576,9 +1574,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
     /// <returns></returns>
     public override FolderBrowserBase GetCloudInstance()
     {
-        FolderBrowserBase apiInstance = new SharedToMeFolder(AppSettings);
-
-        return apiInstance;
+        return new SharedToMeFolder(AppSettings);
     }
 
     /// <summary>

@@ -259,8 +259,7 @@ public class WalrusRequest : WalrusClientBase
 
     public WalrusResponse ListObjects(string bucket)
     {
-        WalrusResponse response = SendRequest(HttpUtil.RequestStyle.BucketInResource, HttpMethods.Get, bucket, null, RequestKeys.UploadsKey, null, null, false, null);
-        return response;
+        return SendRequest(HttpUtil.RequestStyle.BucketInResource, HttpMethods.Get, bucket, null, RequestKeys.UploadsKey, null, null, false, null);
     }
 
     public WalrusResponse PutObject(string bucket, IStreamSource source)

@@ -98,8 +98,7 @@ public class LegacyChunkUpload : IChunkUpload
 
     private string GetManifestFileName()
     {
-        string name = GDocsChunkStore.GetChunkFileName(ObjectName());
-        return name;
+        return GDocsChunkStore.GetChunkFileName(ObjectName());
     }
 
     private UploadOptions VerifyChunkerOptions(ChunkUploader uploader)
@@ -479,8 +478,7 @@ public class LegacyChunkUpload : IChunkUpload
             null,
             entry);
 
-        CommandGDocsUploadChunk command = new CommandGDocsUploadChunk(m_OuterCommand.Source, m_OuterCommand.Destination, parameters);
-        return command;
+        return new CommandGDocsUploadChunk(m_OuterCommand.Source, m_OuterCommand.Destination, parameters);
     }
 
     public String GetObjectName()
@@ -802,8 +800,7 @@ namespace TorbeRo.GDocsClient.Chunks
                 null,
                 null);
 
-            CommandGDocsUploadChunk command = new CommandGDocsUploadChunk(m_OuterCommand.Source, m_OuterCommand.Destination, parameters);
-            return command;
+            return new CommandGDocsUploadChunk(m_OuterCommand.Source, m_OuterCommand.Destination, parameters);
         }
 
         public String GetObjectName()

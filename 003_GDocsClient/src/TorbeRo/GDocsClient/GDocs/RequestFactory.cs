@@ -81,8 +81,7 @@ namespace TorbeRo.GDocsClient.GDocs
             headers.Add(ResponseHeaders.ContentLength, ms.Length.ToString());
             RetryStrategy strategy = RetryStrategy;
 
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.POST, GDocsConstants.ClientLoginPath, headers, ms, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.POST, GDocsConstants.ClientLoginPath, headers, ms, sync, strategy);
         }
 
         public ServiceRequest CreateListFolderRequest(IGDocsItem folder, AuthToken token, SyncContext sync)
@@ -107,8 +106,7 @@ namespace TorbeRo.GDocsClient.GDocs
             
             RetryStrategy strategy = RetryStrategy;
 
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.GET, TorbeRo.GDocsClient.GDocs.GDocsClient.DefaultRootUri != _client.DocsUploadRoot ? "" : folderToList, headers, null, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.GET, TorbeRo.GDocsClient.GDocs.GDocsClient.DefaultRootUri != _client.DocsUploadRoot ? "" : folderToList, headers, null, sync, strategy);
         }
 
         public ServiceRequest CreateGetNextResultsRequest(string nextLink, AuthToken token, SyncContext sync)
@@ -123,8 +121,7 @@ namespace TorbeRo.GDocsClient.GDocs
 
             RetryStrategy strategy = RetryStrategy;
             
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.GET, folderToList, headers, null, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.GET, folderToList, headers, null, sync, strategy);
 
         }
 
@@ -169,8 +166,7 @@ namespace TorbeRo.GDocsClient.GDocs
 
             RetryStrategy strategy = RetryStrategy;
             
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.GET, TorbeRo.GDocsClient.GDocs.GDocsClient.DefaultRootUri != _client.DocsUploadRoot ? "" : folderToList, headers, null, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.GET, TorbeRo.GDocsClient.GDocs.GDocsClient.DefaultRootUri != _client.DocsUploadRoot ? "" : folderToList, headers, null, sync, strategy);
         }
 
         public ServiceRequest CreateListFilesRequest(GDocsFolder folder, AuthToken token, SyncContext sync)
@@ -216,8 +212,7 @@ namespace TorbeRo.GDocsClient.GDocs
             ms.Position = 0;
             RetryStrategy strategy = RetryStrategy;
 
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.POST, collectionId, headers, ms, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.POST, collectionId, headers, ms, sync, strategy);
         }
 
         /// <summary>
@@ -248,8 +243,7 @@ namespace TorbeRo.GDocsClient.GDocs
 
             RetryStrategy strategy = RetryStrategy;
 
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.POST, folderToCreate, headers, metadataStream, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.POST, folderToCreate, headers, metadataStream, sync, strategy);
         }
 
         /// <summary>
@@ -268,8 +262,7 @@ namespace TorbeRo.GDocsClient.GDocs
 
             RetryStrategy strategy = RetryStrategy;
 
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.PUT, location, headers, inputStream, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.PUT, location, headers, inputStream, sync, strategy);
         }
 
         /// <summary>
@@ -288,8 +281,7 @@ namespace TorbeRo.GDocsClient.GDocs
 
             RetryStrategy strategy = RetryStrategy;
 
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.PUT, location, headers, inputStream, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.PUT, location, headers, inputStream, sync, strategy);
         }
 
         public ServiceRequest CreateGetResumableMediaLinkRequest(GDocsFolder parent, AuthToken token, SyncContext sync)
@@ -309,8 +301,7 @@ namespace TorbeRo.GDocsClient.GDocs
             
             RetryStrategy strategy = RetryStrategy;
 
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.GET, path, headers, null, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.GET, path, headers, null, sync, strategy);
         }
 
         public ServiceRequest CreateGetFileRequest(IGDocsItem file, AuthToken token, SyncContext sync, bool bufferOutput)
@@ -362,8 +353,7 @@ namespace TorbeRo.GDocsClient.GDocs
             folderToRemove += "?delete=true";
             RetryStrategy strategy = RetryStrategy;
 
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.DELETE, folderToRemove, headers, null, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.DELETE, folderToRemove, headers, null, sync, strategy);
         }
 
         public ServiceRequest CreateMoveResourceRequest(string resourceId, string destCollectionId, Stream metadataStream, AuthToken token, SyncContext sync)
@@ -387,8 +377,7 @@ namespace TorbeRo.GDocsClient.GDocs
 
             RetryStrategy strategy = RetryStrategy;
 
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.POST, path, headers, metadataStream, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.POST, path, headers, metadataStream, sync, strategy);
         }
 
         internal ServiceRequest CreateGetMetadataRequest(AuthToken token, SyncContext streamSync)
@@ -402,8 +391,7 @@ namespace TorbeRo.GDocsClient.GDocs
 
             RetryStrategy strategy = RetryStrategy;
 
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.GET, folderToRemove, headers, null, streamSync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.GET, folderToRemove, headers, null, streamSync, strategy);
         }
 
         public ServiceRequest CreateGetIncompleteUploadCurrentPosition(string location, AuthToken token, SyncContext sync)
@@ -416,8 +404,7 @@ namespace TorbeRo.GDocsClient.GDocs
 
             RetryStrategy strategy = RetryStrategy;
 
-            ServiceRequest request = ServiceRequest.Create(HttpMethod.PUT, location, headers, null, sync, strategy);
-            return request;
+            return ServiceRequest.Create(HttpMethod.PUT, location, headers, null, sync, strategy);
         }
     }
 }
