@@ -1542,7 +1542,7 @@ public class ChunkStore : BaseInterface
             LogFacade.Warn(StringTable.GetString218());
         }
 
-        if (403 == status.Code)
+        if (status.Code == HttpStatusCodes.Forbidden.Code)
         {
             if (details.ContainsKey(StringTable.GetString107()) && details[StringTable.GetString107()] == StringTable.GetString219())
             {
