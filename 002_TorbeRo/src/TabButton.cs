@@ -36,6 +36,7 @@ public class TabButton : OwnerDrawBase
   private System.Drawing.Image imgIcon;
   private System.ComponentModel.IContainer components;
   private bool compareMode;
+  private const int minWidth = 96;
 
   #endregion
 
@@ -133,8 +134,6 @@ public class TabButton : OwnerDrawBase
     Pen whitePen = new Pen(Color.FromArgb(0xFF, 0xFF, 0xFF));
     GraphicsPath path = new GraphicsPath();
     SizeF textSize = g.MeasureString(Path, this.Font), textLeftSize = g.MeasureString(Caption, this.Font);
-
-    const int minWidth = 96;
 
     if (!this.IsSelectedTabCloseVisible)
     {
@@ -265,9 +264,9 @@ public class TabButton : OwnerDrawBase
 
     if (!IsSelectedTabCloseVisible)
     {
-      // This uses the same 96 px allowance as PaintTab, so change both together. It measures the
-      // full LeftText and RightText, not the shortened Path and Caption.
-      TabWidth = 96 + (int)mesLeftText.Width + (int)mesRightText.Width;
+      // This uses the same minWidth allowance as PaintTab. It measures the full LeftText and
+      // RightText, not the shortened Path and Caption.
+      TabWidth = minWidth + (int)mesLeftText.Width + (int)mesRightText.Width;
       return TabWidth + this.Margin.Left;
     }
     else
