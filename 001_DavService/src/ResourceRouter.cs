@@ -42,10 +42,10 @@ internal class ResourceRouter
         }
         return mSFactory;
     }
-    public static IResource CreateResourceAt(Uri accountUri, DavItem hz, bool iz)
+    public static IResource CreateResourceAt(Uri accountUri, DavItem item, bool exists)
     {
-        Uri newAccountUri = new Uri(accountUri, hz.Name() + ResourceStrings.DavConstants.M());
-        return ResourceFromBucket(newAccountUri, hz, iz);
+        Uri newAccountUri = new Uri(accountUri, item.Name() + ResourceStrings.DavConstants.M());
+        return ResourceFromBucket(newAccountUri, item, exists);
     }
     public static string GetBasePath()
     {
@@ -73,19 +73,19 @@ internal class ResourceRouter
     }
 
     //根据url获得file或者dir的方法
-    private static DavItem FromUri(DavItem currentVirtualDir, string path, out bool isObjestExist)
+    private static DavItem FromUri(DavItem currentVirtualDir, string path, out bool isObjectExist)
     {
         // The first segment is looked up at this level. The rest is joined again and handed to the
         // next recursion level, where it is split on '/' once more.
-        List<string> kt = new List<string>(path.Split('/'));
-        isObjestExist = true;
-        DavItem[] ku;
+        List<string> segments = new List<string>(path.Split('/'));
+        isObjectExist = true;
+        DavItem[] matches;
 
         // If a non-collection is reached while segments remain, that item is returned and the
         // leftover segments are ignored.
         if (currentVirtualDir is DavCollection)
         {
-            ku = (currentVirtualDir as DavCollection).FindChildren(kt[0]);
+            matches = (currentVirtualDir as DavCollection).FindChildren(segments[0]);
         }
         else
         {
@@ -93,17 +93,17 @@ internal class ResourceRouter
         }
         // When no child matches, the flag is set to false and the result of NewChild for the segment is
         // returned, so callers can still build a resource for a path that does not exist.
-        if (ku.Length == 0)
+        if (matches.Length == 0)
         {
-            isObjestExist = false;
-            return (currentVirtualDir as DavCollection).NewChild(kt[0]);
+            isObjectExist = false;
+            return (currentVirtualDir as DavCollection).NewChild(segments[0]);
         }
         // If several children match the segment, only the first one is used.
-        DavItem currentOb = ku[0];
-        if (kt.Count == 1)
+        DavItem currentOb = matches[0];
+        if (segments.Count == 1)
             return currentOb;
-        kt.RemoveAt(0);
-        return FromUri(currentOb, string.Join(ResourceStrings.DavConstants.M(), kt.ToArray()), out isObjestExist);
+        segments.RemoveAt(0);
+        return FromUri(currentOb, string.Join(ResourceStrings.DavConstants.M(), segments.ToArray()), out isObjectExist);
 
     }
     public static IResource GetResource(Uri uri)
@@ -117,61 +117,61 @@ internal class ResourceRouter
         }
         // The path is lowercased before lookup, so items are always searched by their lowercase
         // path.
-        string cute = uriObject.GetFullPath().ToLower();
-        DavItem fristOb = null;
+        string fullPath = uriObject.GetFullPath().ToLower();
+        DavItem item = null;
 
         // Paths containing the separator are walked from the root bucket. A single-segment path is
         // looked up directly as a bucket name.
-        if (cute.Contains(ResourceStrings.DavConstants.M()))
+        if (fullPath.Contains(ResourceStrings.DavConstants.M()))
         {
-            DavCollection rootWh = GetServer().FindBucket(GetPassword());
-            fristOb = FromUri(rootWh, cute.Trim('/'), out isObjectExist);
+            DavCollection root = GetServer().FindBucket(GetPassword());
+            item = FromUri(root, fullPath.Trim('/'), out isObjectExist);
         }
         else
         {
-            fristOb = GetServer().FindBucket(cute);
+            item = GetServer().FindBucket(fullPath);
         }
-        return CreateResourceAt(uri, fristOb, isObjectExist);
+        return CreateResourceAt(uri, item, isObjectExist);
     }
 
-    private static IResource ResourceFromBucket(Uri uri, DavItem fz, bool iz)
+    private static IResource ResourceFromBucket(Uri uri, DavItem item, bool exists)
     {
-        IResource rsouce = null;
+        IResource resource = null;
         // A null item still yields an UnknownResource rather than null, so callers never have to
         // check for a null resource.
-        if (fz == null)
+        if (item == null)
         {
-            return new UnknownResource(fz, uri);
+            return new UnknownResource(item, uri);
         }
-        switch (fz.GetObjectType())
+        switch (item.GetObjectType())
         {
             case ObjectType.Root:
-                rsouce = new RootCollectionResource(fz, uri);
+                resource = new RootCollectionResource(item, uri);
                 break;
             case ObjectType.File:
                 // A file becomes a FileResource if it was found by path or if Exists() holds on it.
                 // Otherwise it is reported as unknown.
-                if (iz)
+                if (exists)
                 {
-                    rsouce = new FileResource(fz, uri);
+                    resource = new FileResource(item, uri);
                 }
-                else if (fz.Exists())
+                else if (item.Exists())
                 {
-                   rsouce= new FileResource(fz,uri);
+                   resource= new FileResource(item,uri);
                 }
                 else
                 {
-                    rsouce = new UnknownResource(fz, uri);
+                    resource = new UnknownResource(item, uri);
                 }
                 break;
             case ObjectType.Bucket:
-                rsouce = new CollectionResource2(fz, uri);
+                resource = new CollectionResource2(item, uri);
                 break;
              default :
-                rsouce = new UnknownResource(fz, uri);
+                resource = new UnknownResource(item, uri);
                 break;
         }
-        return rsouce;
+        return resource;
     }
    
 
@@ -183,7 +183,7 @@ internal class ResourceRouter
         }
         
     }
-    public static bool DeleteResource(ResourceBase resource, ref ICollection<DeleteStatus> dse)
+    public static bool DeleteResource(ResourceBase resource, ref ICollection<DeleteStatus> statuses)
     {
         try
         {
