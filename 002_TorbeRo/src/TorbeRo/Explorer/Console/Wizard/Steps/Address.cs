@@ -373,8 +373,6 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
             var tempList = new List<string>();
             var originalUnkownListFormShipperModificationIndex = -1;
             var originalUnkownListFormReceiverModificationIndex = -1;
-            var originalUnkownListFormContentIndex = -1;
-            var originalUnkownListFormParticipantsModificationIndex = -1;
             var isContentChanged = false;
 
             for (int i = 0; i < unkownList.Count; i++)
@@ -406,16 +404,6 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
                     isContentChanged = true;
                     unkownList.RemoveAt(i--);           
                     continue;
-                }
-                // These positions are indices in the pruned copy. The last pass looks the headers
-                // up again in the merged lines to insert content and participant lines after them.
-                if (temp.Trim().Equals(StringTable.aDq()))
-                {
-                    originalUnkownListFormContentIndex = i;
-                }
-                if (temp.Trim().StartsWith(StringTable.aDR()))
-                {
-                    originalUnkownListFormParticipantsModificationIndex = i;
                 }
                 if (originalUnkownListFormReceiverModificationIndex > -1 && i >= originalUnkownListFormReceiverModificationIndex)
                 {
