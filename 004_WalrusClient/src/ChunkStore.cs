@@ -1585,7 +1585,7 @@ public class ChunkStore : BaseInterface
             }
 
             nextMarker = null;
-            if (result.IsTruncated && nextMarker == null)
+            if (result.IsTruncated)
             {
                 if (result.Contents.Count > 0)
                 {
