@@ -80,7 +80,7 @@ public static class AclTool
             AWSKey = awsKey,
             AWSSecretEncrypted = encryptedSecret,
             RequestStyle = TorbeRo.Base.HttpUtil.RequestStyle.Auto,
-            UseSSL = false
+            UseSSL = true
         };
 
         var connection = (CloudSession) ConnectionFactory.Create(settings);
@@ -93,6 +93,7 @@ public static class AclTool
         var aclOriginal = new BucketAclDescriptor(connection, bucketName, string.Empty, null);
 
         ErrorLogger.WriteDebug(string.Format(Resources.strLogListingBucket, bucketName));
+        var listedAt = System.DateTime.Now;
         var files = uploader.ListCounterContent(bucketName, null);
 
         var lastAclSetDate = System.DateTime.MinValue;
@@ -107,6 +108,7 @@ public static class AclTool
         }
 
         ErrorLogger.WriteDebug(string.Format(Resources.strApplyACLAfterDate, lastAclSetDate));
+        var allApplied = true;
         foreach (BucketAclEntry file in files)
         {
             // Objects with a modification time equal to the stored date are skipped.
@@ -119,6 +121,7 @@ public static class AclTool
                 catch (Exception ex)
                 {
                     ErrorLogger.WriteError(string.Format(Resources.strLogApplyAclFail, file.Name), ex);
+                    allApplied = false;
                 }
             }
         }
@@ -129,9 +132,11 @@ public static class AclTool
             OptionsFactory.Factory.Serializer.BucketSettings.Add(bucketSettings);
         }
 
-        // The stored date is the local time at the end, so objects added while this loop was
-        // running are not picked up by the next run.
-        bucketSettings.LastAclSetDate = System.DateTime.Now;
+        // The stored date is the local time the listing began, so objects changed while this run
+        // went on are picked up by the next run; after a failed object it stays, so the next run
+        // tries that object again.
+        if (allApplied)
+            bucketSettings.LastAclSetDate = listedAt;
         bucketSettings.ACL = FakeCloudClientACL.Clone(aclOriginal);
         OptionsFactory.Factory.SaveSettings(false);
     }
