@@ -55,7 +55,18 @@ namespace Tests.Explorer.Accounts
             factory.IsAllowS3 = true;
             Assert.Equal(before, factory.Instances.Count);
             Assert.DoesNotContain(factory.Instances, a => a.GetSettings() == azure);
+
+            // Accounts are added and removed while the list waits to be rebuilt.
+            var work = new S3Settings { Name = "work-after-reset", CloudType = CloudType.Amazon };
+            factory.IsAllowS3 = false;
+            factory.AddSettings(work);
+            factory.IsAllowS3 = true;
             factory.RemoveSettings(azure);
+            Assert.Contains(factory.Instances, a => a.GetSettings() == work);
+            factory.IsAllowS3 = false;
+            factory.RemoveSettings(work);
+            Assert.DoesNotContain(Serializer.Load(OptionsFactory.PathToConfig).SettingsCollection, s => s.Name == "work-after-reset" || s.Name == "azure-account");
+            factory.IsAllowS3 = true;
         }
 
         [Fact]

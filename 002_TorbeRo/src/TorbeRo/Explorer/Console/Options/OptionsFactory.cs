@@ -441,8 +441,8 @@ namespace TorbeRo.Explorer.Console.Options {
 
 		#region public
 		/// <summary>
-		/// Saves to disk before updating the live account list; m_instances must already be built
-		/// (read Instances first) or this throws.
+		/// Saves to disk before updating the live account list; a list not built yet is built from the
+		/// saved settings on its next read.
 		/// </summary>
 		public void AddSettings(Settings newSettings, bool browse) {
 			this.Serializer.SettingsCollection.Add(newSettings);
@@ -450,7 +450,7 @@ namespace TorbeRo.Explorer.Console.Options {
 			// The new account is added even when its cloud type is one that Instances leaves out,
 			// until the list is rebuilt.
 			CloudAccount account = ConnectionFactory.Create(newSettings);
-			if (account != null)
+			if (account != null && m_instances != null)
 				m_instances.Add(account);
 			OnSettingsChanged(browse);
 		}
@@ -465,7 +465,7 @@ namespace TorbeRo.Explorer.Console.Options {
 			CloudAccount toRemove = null;
 			// Matches by reference to the same Settings object; if none matches, Remove is called
 			// with null.
-			foreach (CloudAccount @base in m_instances) {
+			foreach (CloudAccount @base in Instances) {
 				if (@base.GetSettings() == targetSettings) {
 					toRemove = @base;
 					break;
