@@ -47,7 +47,7 @@ public class PublicAccessState {
 
     /// <summary>
     /// Clears all five rights, FullControl included, on every Everyone and AuthenticatedUser entry
-    /// of the fetched ACL. A failure is kept as the status text and not rethrown.
+    /// of the fetched ACL and writes it back. A failure is kept as the status text and not rethrown.
     /// </summary>
     public void RevokePublicAccess() {
         try {
@@ -63,6 +63,7 @@ public class PublicAccessState {
                     ace.WriteACP      = false;
                 }
             }
+            acl.Save();
 
         } catch (Exception ex) {
             reason = ex.Message;

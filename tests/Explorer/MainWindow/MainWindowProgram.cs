@@ -149,6 +149,14 @@ namespace Tests.Explorer.MainWindow
         }
 
         /// <summary>
+        /// Takes public access off an object of the pane's folder, as the security report's state does.
+        /// </summary>
+        public void RevokePublicAccess(bool left, string name)
+        {
+            new PublicAccessState(Area(left).CurrentFolder.CreateItem(name)).RevokePublicAccess();
+        }
+
+        /// <summary>
         /// The tabs' labels, left to right, the add button left out.
         /// </summary>
         public string[] Tabs()

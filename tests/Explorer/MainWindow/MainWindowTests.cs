@@ -259,6 +259,9 @@ namespace Tests.Explorer.MainWindow
             Assert.Contains("open.txt|Yes|", security);
             Assert.Contains("full.txt|Yes|", security);
             Assert.Contains("a.txt|No|", security);
+
+            window.RevokePublicAccess(Left, "open.txt");
+            Assert.DoesNotContain(m_servers.S3.GetACL(new GetACLRequest { BucketName = "reports", Key = "open.txt" }).AccessControlList.Grants, g => g.Grantee.URI != null);
             window.Close();
         }
     }
