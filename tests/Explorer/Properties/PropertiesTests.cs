@@ -134,7 +134,8 @@ namespace Tests.Explorer.Properties
             window.Type(string.Empty);
             seen = window.Properties(Right, dialog => At<CheckBox>(dialog, "versioningOptions", "MfaCheckBox").Checked = true, "refusals");
 
-            Assert.Equal(new[] { "Form| OK Cancel", "S3Properties|stayed open" }, seen);
+            // The code is asked for in the MFA dialog (its texts are hidden strings, left blank).
+            Assert.Equal(new[] { "SpecifyMFA|    ", "S3Properties|stayed open" }, seen);
             Assert.Equal(VersionStatus.Off, m_servers.S3.GetBucketVersioning(new GetBucketVersioningRequest { BucketName = "refusals" }).VersioningConfig.Status);
             window.Close();
         }

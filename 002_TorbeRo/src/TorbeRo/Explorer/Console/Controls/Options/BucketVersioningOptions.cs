@@ -161,8 +161,8 @@ namespace TorbeRo.Explorer.Console.Controls.Options
                     // user cancels or enters nothing, Apply fails and nothing is sent.
                     if (mInfo != null && mInfo.MfaEnabled != mfa)
                     {
-                        mfaCode =
-                            NewFolder.Create(this);
+                        using (var form = new SpecifyMFA())
+                            mfaCode = form.ShowDialog(this) == DialogResult.OK ? form.Code : null;
 
 
                         if (string.IsNullOrEmpty(mfaCode))
