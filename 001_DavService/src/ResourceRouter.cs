@@ -165,6 +165,7 @@ internal class ResourceRouter
                 }
                 break;
             case ObjectType.Bucket:
+            case ObjectType.Folder:
                 resource = new CollectionResource2(item, uri);
                 break;
              default :

@@ -6,6 +6,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Linq;
+using Amazon.Runtime;
+using Amazon.S3;
 using TorbeRo.Client.Options;
 using DavConstants = ResourceStrings.DavConstants;
 
@@ -24,6 +26,11 @@ namespace Tests.DavService
         private readonly List<string> proxyLog = new List<string>();
 
         public Uri BaseUri { get; }
+
+        /// <summary>
+        /// moto_server, reached directly.
+        /// </summary>
+        public AmazonS3Client S3 { get; }
 
         public DavServerFixture()
         {
@@ -44,6 +51,7 @@ namespace Tests.DavService
             domain = AppDomain.CreateDomain("DavService", null, setup);
             ServiceStarter starter = (ServiceStarter)domain.CreateInstanceAndUnwrap(typeof(ServiceStarter).Assembly.FullName, typeof(ServiceStarter).FullName);
             BaseUri = starter.Start(davPort, proxyPort);
+            S3 = new AmazonS3Client(new BasicAWSCredentials("AKIADAVTEST", "davtest-secret"), new AmazonS3Config { ServiceURL = "http://127.0.0.1:" + motoPort, ForcePathStyle = true });
         }
 
         public string[] ProxyLog
@@ -53,6 +61,7 @@ namespace Tests.DavService
 
         public void Dispose()
         {
+            S3.Dispose();
             AppDomain.Unload(domain);
             File.Delete(configFile);
             foreach (Process p in new[] { moto, proxy })

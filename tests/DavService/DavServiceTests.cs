@@ -66,6 +66,10 @@ namespace Tests.DavService
             Assert.Equal(403, Send("DELETE", "", depth: "1").Status);
             Assert.Equal(405, Send("MKCOL", "").Status);
             Assert.Equal(409, Send("MKCOL", "new-folder").Status);
+
+            // A folder is listed as a collection.
+            server.S3.PutObject(new Amazon.S3.Model.PutObjectRequest { BucketName = "davtest-home", Key = "kept-folder/a.txt", ContentBody = "a" });
+            Assert.Contains("/kept-folder", List());
         }
 
         private string[] List()
