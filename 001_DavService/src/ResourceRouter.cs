@@ -188,13 +188,12 @@ internal class ResourceRouter
     {
         try
         {
-            // Items that are not ContentResource are not deleted, yet the method still reports
-            // success.
+            // Items that are not ContentResource are not deleted, and the method reports failure.
             if (resource.StorageItem is ContentResource)
             {
                 ((DavItem)(resource.StorageItem as ContentResource)).Delete();//执行删除操作
             }
-            return true;
+            return resource.StorageItem is ContentResource;
         }
         catch (Exception)
         {

@@ -67,9 +67,11 @@ namespace Tests.DavService
             Assert.Equal(405, Send("MKCOL", "").Status);
             Assert.Equal(409, Send("MKCOL", "new-folder").Status);
 
-            // A folder is listed as a collection.
+            // A folder is listed as a collection; it is not deleted, and the delete says so.
             server.S3.PutObject(new Amazon.S3.Model.PutObjectRequest { BucketName = "davtest-home", Key = "kept-folder/a.txt", ContentBody = "a" });
             Assert.Contains("/kept-folder", List());
+            Assert.Equal(403, Send("DELETE", "kept-folder").Status);
+            Assert.NotNull(server.S3.GetObject("davtest-home", "kept-folder/a.txt"));
         }
 
         private string[] List()
