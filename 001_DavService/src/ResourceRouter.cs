@@ -44,7 +44,7 @@ internal class ResourceRouter
     }
     public static IResource CreateResourceAt(Uri accountUri, DavItem item, bool exists)
     {
-        Uri newAccountUri = new Uri(accountUri, item.Name() + ResourceStrings.DavConstants.M());
+        Uri newAccountUri = item == null ? accountUri : new Uri(accountUri, item.Name() + ResourceStrings.DavConstants.M());
         return ResourceFromBucket(newAccountUri, item, exists);
     }
     public static string GetBasePath()
