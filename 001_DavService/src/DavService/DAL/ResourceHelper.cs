@@ -132,8 +132,8 @@ namespace DavService.DAL
 
         /// <summary>
         /// Materialises the file in a new folder under the system temp folder, copies it by name
-        /// into data in 2000-byte chunks, then deletes the folder. Any exception is swallowed, so a
-        /// failed download leaves data partly written or empty with no error.
+        /// into data in 2000-byte chunks, then deletes the folder. An exception is passed on to the
+        /// caller.
         /// </summary>
         public static void DownloadFile(IResource resource, Stream data)
         {
@@ -167,7 +167,7 @@ namespace DavService.DAL
             }
             catch
             {
-
+                throw;
             }
         }
     }
