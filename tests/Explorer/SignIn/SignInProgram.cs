@@ -1,9 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Tests.Explorer.Options;
 using TorbeRo.Base.Options;
 using TorbeRo.Client.MIVEVO;
+using TorbeRo.Shared.Controls;
+using TorbeRo.Shared.Dialogs;
+using Timer = System.Windows.Forms.Timer;
 using StoredSettingsServiceOptions = TorbeRo.Explorer.Console.Controls.Options.StoredSettingsServiceOptions;
 
 namespace Tests.Explorer.SignIn
@@ -71,6 +76,38 @@ namespace Tests.Explorer.SignIn
                 string signedIn = top.Controls[0].GetType().Name + ": " + OptionsDialogTests.Field<Label>(top.Controls[0], "_lblSignedIn").Text;
                 Click(page, "m_youAreSignedIn_SignOutLinkLabelClick");
                 return signedIn + ", " + top.Controls[0].GetType().Name;
+            }
+        }
+
+        /// <summary>
+        /// The sign-in panel's forgotten-password link, answered with the address: the windows it
+        /// opened, then what escaped the click (empty when nothing did).
+        /// </summary>
+        public string ForgotPassword(string email)
+        {
+            AccountFilterSettings.ProductIcon = TorbeRo.Explorer.Console.Options.OptionsFactory.ProductIcon;
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.DialogResult == DialogResult.None).ToList())
+                {
+                    seen.Add(form.GetType().Name);
+                    var dialog = form as ForgotPasswordDlg;
+                    if (dialog != null)
+                        dialog.EMail = email;
+                    form.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            using (var host = new Form())
+            {
+                var panel = new SignInToMIVEVOAccount();
+                host.Controls.Add(panel);
+                host.Show();
+                string escaped = Run(() => typeof(SignInToMIVEVOAccount).GetMethod("linkForgotPasssword_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { null, null }));
+                timer.Dispose();
+                return string.Join(",", seen) + "|" + escaped;
             }
         }
 

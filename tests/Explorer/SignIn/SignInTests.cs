@@ -40,6 +40,8 @@ namespace Tests.Explorer.SignIn
                 m_program.SignIn(SignInStandIn.Email, "wrong"));
             Assert.Equal("MIVEVOAuthenticationFailedException: No account is registered for john@example.com.",
                 m_program.SignIn("john@example.com", SignInStandIn.Password));
+            // A password for an unknown account is not sent; the panel shows why.
+            Assert.Equal("ForgotPasswordDlg,ErrorForm|", m_program.ForgotPassword("john@example.com"));
         }
 
         [Fact]

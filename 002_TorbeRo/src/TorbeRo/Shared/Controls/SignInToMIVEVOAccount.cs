@@ -201,19 +201,26 @@ namespace TorbeRo.Shared.Controls
 		private void linkForgotPasssword_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			// The recovery request is sent only when the dialog closes with OK. Unlike sign-in, it
-			// runs without a wait form or exception handling.
+			// runs without a wait form; a failure is logged and shown as sign-in's is.
 			using (ForgotPasswordDlg dlg = new ForgotPasswordDlg())
 			{
 				DialogResult res = dlg.ShowDialog();
 				if (res == DialogResult.OK)
 				{
-					AccountService.GetInstance().ForgotPassword(dlg.EMail);
-					MessageBox.Show(
-						UiResources.A().M(), 
-						FindForm().Text, 
-						MessageBoxButtons.OK, 
-						MessageBoxIcon.Information);
-
+					try
+					{
+						AccountService.GetInstance().ForgotPassword(dlg.EMail);
+						MessageBox.Show(
+							UiResources.A().M(), 
+							FindForm().Text, 
+							MessageBoxButtons.OK, 
+							MessageBoxIcon.Information);
+					}
+					catch (Exception ex)
+					{
+						AccountFilterSettings.GetLogger().Error(ex);
+						ErrorForm.ShowError(this, ex.Message, ex);
+					}
 				}
 			}
 		}
