@@ -1,4 +1,7 @@
 using System;
+using System.Windows.Forms;
+using Tests.Explorer.Options;
+using TorbeRo.Shared.Controls;
 using Xunit;
 
 namespace Tests.Explorer.SignIn
@@ -42,6 +45,21 @@ namespace Tests.Explorer.SignIn
                 m_program.SignIn("john@example.com", SignInStandIn.Password));
             // A password for an unknown account is not sent; the panel shows why.
             Assert.Equal("ForgotPasswordDlg,ErrorForm|", m_program.ForgotPassword("john@example.com"));
+        }
+
+        [Fact]
+        public void EncryptionPasswordPanelIsValidOnlyWithAMatchingPassword()
+        {
+            var panel = new SpecifySettingsEncryptionPassword();
+            PasswordControl passwords = panel.GetPasswordControl();
+            OptionsDialogTests.Field<TextBox>(passwords, "passwordTextBox").Text = "secret";
+            OptionsDialogTests.Field<TextBox>(passwords, "repeatPassword").Text = "other";
+            Assert.False(((IValidatingPanel)panel).ValidStatement);
+            OptionsDialogTests.Field<TextBox>(passwords, "repeatPassword").Text = "secret";
+            Assert.True(((IValidatingPanel)panel).ValidStatement);
+            OptionsDialogTests.Field<TextBox>(passwords, "passwordTextBox").Text = string.Empty;
+            OptionsDialogTests.Field<TextBox>(passwords, "repeatPassword").Text = string.Empty;
+            Assert.False(((IValidatingPanel)panel).ValidStatement);
         }
 
         [Fact]

@@ -31,11 +31,11 @@ namespace TorbeRo.Shared.Controls
 		#region IValidatingPanel Members
 
 		/// <summary>
-		/// Always valid, so the host can proceed with any password entry, including an empty one.
+		/// Valid once a password is typed and its confirmation matches it.
 		/// </summary>
 		public bool CanProceed()
 		{
-			return true;
+			return !String.IsNullOrEmpty(passwdControl.GetPassword()) && passwdControl.PasswordsMatch();
 		}
 
 		#endregion

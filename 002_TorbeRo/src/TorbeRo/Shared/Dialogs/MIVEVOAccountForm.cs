@@ -56,6 +56,7 @@ namespace TorbeRo.Shared.Dialogs
             m_signIn.AddSignedInHandler(OnSignedIn);
             m_signIn.AddCreateAccountHandler((sender, e) => Show(m_register));
             m_register.AddCreatedHandler(OnRegistered);
+            m_encryptionPassword.AddChangedHandler((sender, e) => m_ok.Enabled = m_encryptionPassword.CanProceed());
         }
 
         /// <summary>
@@ -65,6 +66,7 @@ namespace TorbeRo.Shared.Dialogs
         {
             Show(m_encryptionPassword);
             m_ok.Visible = true;
+            m_ok.Enabled = m_encryptionPassword.CanProceed();
             AcceptButton = m_ok;
             if (ShowDialog(owner) == DialogResult.OK)
             {
