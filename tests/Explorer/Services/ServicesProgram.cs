@@ -150,9 +150,11 @@ namespace Tests.Explorer.Services
         /// <summary>
         /// Goes through the Import/Export wizard for a new import job of the account into the
         /// bucket, returned to the address (company, name, street, city, state, postal code, phone,
-        /// country, e-mail); the new job's id, or what the windows it opened said.
+        /// country, e-mail); the new job's id, or what the windows it opened said. With preview, the
+        /// address first names a draft company and is previewed and accepted, then gets its own
+        /// company; the manifest the step then gives is returned, and no job is made.
         /// </summary>
-        public string CreateImportJob(string key, string bucket, string[] address)
+        public string CreateImportJob(string key, string bucket, string[] address, bool preview = false)
         {
             CloudSession account = S3Account(key, bucket);
             m_said.Clear();
@@ -173,7 +175,7 @@ namespace Tests.Explorer.Services
             Named<TextBox>(sheet.CurrentStep, "deviceIdTextBox").Text = "DEVICE-1";
             sheet.ButtonNext.PerformClick();
             var step = (Address)sheet.CurrentStep;
-            step.SetCompanyName(address[0]);
+            step.SetCompanyName(preview ? "Draft" : address[0]);
             step.SetContactName(address[1]);
             step.SetStreet(address[2]);
             step.SetCity(address[3]);
@@ -182,6 +184,14 @@ namespace Tests.Explorer.Services
             step.SetPhone(address[6]);
             step.SetCountry(address[7]);
             step.SetEmail(address[8]);
+            if (preview)
+            {
+                typeof(Address).GetMethod("previewLink_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(step, new object[] { null, null });
+                step.SetCompanyName(address[0]);
+                string previewed = step.GetManifest();
+                sheet.Dispose();
+                return previewed;
+            }
             sheet.ButtonNext.PerformClick();
             string jobId = ((NewFinish)sheet.CurrentStep).Response.JobId;
             sheet.Dispose();

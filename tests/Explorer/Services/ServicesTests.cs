@@ -28,6 +28,9 @@ namespace Tests.Explorer.Services
             Assert.Contains("=Pending", listed);
             Assert.Contains("bucket: import-bucket", listed);
             Assert.Contains("    name: Jane Roe\n    company: Example Corp\n    street1: 123 Any Street\n    city: Anytown", listed);
+
+            // A field changed after the preview was accepted reaches the manifest.
+            Assert.Contains("    company: Example Corp\n", m_program.CreateImportJob(ServiceServers.SignedUpKey, "import-bucket", Address, true));
         }
 
         [Fact]

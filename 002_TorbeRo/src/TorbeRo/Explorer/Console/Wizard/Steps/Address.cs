@@ -102,8 +102,8 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
 
         #region Public methds
         /// <summary>
-        /// Once the user has accepted an edit in the preview, the stored text is returned as it is.
-        /// Later field changes do not rebuild it.
+        /// Once the user has accepted an edit in the preview, the stored text is returned as it is
+        /// until a field changes; then it is rebuilt with the edited lines merged in.
         /// </summary>
         public string GetManifest()
         {
@@ -321,6 +321,7 @@ namespace TorbeRo.Explorer.Console.Wizard.Steps
         /// </summary>
         private void Field_Changed(object sender, EventArgs e)
         {
+            ManifestChanged = false;
             bool isValid = IsValid;
             if (Sheet != null)
             {
