@@ -149,6 +149,16 @@ namespace Tests.Explorer.MainWindow
         }
 
         /// <summary>
+        /// The selected tab's label, or null when the strip no longer holds the selected tab.
+        /// </summary>
+        public string SelectedTab()
+        {
+            var strip = m_form.Commander.Tabs.Controls.OfType<TabStrip>().Single();
+            var selected = strip.GetSelectedTab() as TabButton;
+            return strip.Items.Contains(selected) ? selected.LeftText + ">" + selected.RightText : null;
+        }
+
+        /// <summary>
         /// Takes public access off an object of the pane's folder, as the security report's state does.
         /// </summary>
         public void RevokePublicAccess(bool left, string name)

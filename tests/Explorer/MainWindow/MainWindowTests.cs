@@ -196,6 +196,14 @@ namespace Tests.Explorer.MainWindow
             Assert.Equal(new[] { "My Computer>s3", "My Computer>s3" }, again.Tabs());
             Assert.Equal(m_disk, again.PathText(Left));
             Assert.Equal("tabs", again.PathText(Right));
+
+            // Closing the selected tab twice selects a tab the strip still holds.
+            again.NewTab();
+            again.Answer(DialogResult.Yes, DialogResult.Yes);
+            again.CloseTab();
+            again.CloseTab();
+            Assert.Single(again.Tabs());
+            Assert.Equal("My Computer>s3", again.SelectedTab());
             again.Close();
         }
 

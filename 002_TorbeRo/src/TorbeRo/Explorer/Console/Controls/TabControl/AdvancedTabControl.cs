@@ -457,6 +457,8 @@ namespace TorbeRo.Explorer.Console.Controls.TabControl
 					tabStrip.SetSelectedTab(prevTab);
                     
 					SelectTab(this, new StatusEventArgs(string.Empty, changes));
+					// SelectTab remembers the closed tab as the previous one; it is forgotten.
+					m_activeTab = null;
 				}
 				else
 				{
