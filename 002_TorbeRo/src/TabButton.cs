@@ -288,10 +288,9 @@ public class TabButton : OwnerDrawBase
   public override void FitLabels(Graphics g)
   {
     IsTabWide = false;
-    SizeF dotMark = g.MeasureString(TextData.StringTable.DotMark(), this.Font);
-    // The budget comes only from the measured dot mark: twice its width plus one pixel. A 5.4 px
-    // mark gives 11.
-    int avalWid = (int)(dotMark.Width * 2) + 1;
+    // The budget is the tab width less the minWidth allowance that PaintTab keeps for icons and
+    // gaps.
+    int avalWid = this.Width - minWidth;
 
     // IsTabWide is cleared before this return, so a tab in the close-visible state also stops
     // sizing to its text.

@@ -216,7 +216,6 @@ namespace TextData
 		public static string DistributionAddTrustedSignerKey() => Placeholder;
 		public static string DistributionOptionsName() => Placeholder;
 		public static string DistributionPropertiesFormName() => Placeholder;
-		public static string DotMark() => Placeholder;
 		public static string DreamObjectsName() => Placeholder;
 		public static string DunkelName() => Placeholder;
 		public static string EA() => Placeholder;

@@ -208,6 +208,17 @@ namespace Tests.Explorer.MainWindow
         }
 
         [Fact]
+        public void TabLabelsAreFittedToTheTabsWidth()
+        {
+            var tab = new TabButton { LeftText = "My Computer", RightText = "photos", Width = 400 };
+            using (var image = new System.Drawing.Bitmap(1, 1))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image))
+                tab.FitLabels(g);
+            Assert.StartsWith("My Comp", tab.Path);
+            Assert.StartsWith("pho", tab.Caption);
+        }
+
+        [Fact]
         public void ANewerVersionIsToldAtStartAndNoneWhenTheServiceKnowsAnOlder()
         {
             MainWindowProgram window = m_servers.Start(m_home, m_servers.Newer, true);
