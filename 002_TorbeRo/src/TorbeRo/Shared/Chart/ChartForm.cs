@@ -62,6 +62,12 @@ namespace TorbeRo.Shared.Chart
         
         private void OnRecordsLoaded(object sender, LogRecordsEventArgs e)
         {
+            // Records are raised on the loading worker's thread; the chart is updated on its own.
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new EventHandler<LogRecordsEventArgs>(this.OnRecordsLoaded), sender, e);
+                return;
+            }
             this.chartControl.AddRecords(e.GetLogRecords());
         }
         
