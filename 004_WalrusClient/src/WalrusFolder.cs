@@ -801,7 +801,7 @@ public partial class WalrusFolder : DirectoryEntry, IWebItemUrls, IWebItem
         else
         {
             ChunkStore client = RequestFactory.CreateClientWithOptions(AppSettings, GetItemInfo().IsExternal());
-            client.SaveObject(bucketName, StringTable.GetString1(), new ChunkMetadata(), new byte[0], wsHelper);
+            client.SaveObject(bucketName, keyPrefix.TrimEnd(new char[] { '/' }) + StringTable.GetString1(), new ChunkMetadata(), new byte[0], wsHelper);
         }
     }
 
