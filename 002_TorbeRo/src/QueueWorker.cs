@@ -407,13 +407,7 @@ public class JobRunner
             }
         } while (count > 0);
 
-
-        // Raised directly here, and RunWorkerCompleted raises WorkCompleted again, so subscribers
-        // get it twice.
-        if (WorkCompleted != null)
-        {
-            WorkCompleted(this, new RunWorkerCompletedEventArgs(this, null, false));
-        }
+        // WorkCompleted is raised once, from RunWorkerCompleted, after this returns.
     }
 
 
